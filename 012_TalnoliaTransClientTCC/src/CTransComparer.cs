@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+using System.Collections;
+using TCCCommon = Talnolia.TransClient.TCCCommon;
+
+namespace Talnolia.TransClient.TCC
+{
+	/// <summary>
+	/// Comparer object.
+	/// </summary>
+	public class CTransComparer : IComparer 
+	{
+        public int Compare(Object x, Object y)
+        {
+            // Both items must be CTransComboItem; any other type throws on the cast.
+            TCCCommon.CTransComboItem x1 = ((TCCCommon.CTransComboItem)x);
+            TCCCommon.CTransComboItem y1 = ((TCCCommon.CTransComboItem)y);
+            // Case is ignored under the current culture, and null DisplayData sorts first.
+            return (new CaseInsensitiveComparer().Compare(x1.DisplayData, y1.DisplayData));  
+        }
+    }
+}

@@ -1,0 +1,58 @@
+namespace Talnolia.TransClient.TCCCB
+{
+    using Talnolia.Common;
+
+    /// <summary>
+    /// Status update for one file, tied to its job through FileIndex and CSQueueId, which carries
+    /// the request type the update belongs to.
+    /// </summary>
+    class CJobStatus
+    {
+        private string m_FileName;
+        private CTCCUtils.FileStatus m_Status;
+        private long m_FileIndex;
+        private string m_ErrorText;
+        private long m_CSQueueId;
+        private string m_TFilePath;
+        /// <summary>
+        /// Set alongside Status so that a handler can tell which kind of request produced this
+        /// status.
+        /// </summary>
+        private ERequestType m_ReqType;
+        public string FileName
+        {
+            get { return m_FileName; }
+            set { m_FileName = value; }
+        }
+        public ERequestType ReqType
+        {
+            get { return m_ReqType; }
+            set { m_ReqType = value; }
+        }
+        public string TranslationFilePath
+        {
+            get { return m_TFilePath; }
+            set { m_TFilePath = value; }
+        }
+        public string ErrorText
+        {
+            get { return m_ErrorText; }
+            set { m_ErrorText = value; }
+        }
+        public CTCCUtils.FileStatus Status
+        {
+            get { return m_Status; }
+            set { m_Status = value; }
+        }
+        public long FileIndex
+        {
+            get { return m_FileIndex; }
+            set { m_FileIndex = value; }
+        }
+        public long CSQueueId
+        {
+            get { return m_CSQueueId; }
+            set { m_CSQueueId = value; }
+        }
+    }
+}
