@@ -1753,6 +1753,10 @@ namespace Talnolia.Common
                 {
                     return EFileType.HtmlDocument;
                 }
+                else if (Enum.IsDefined(typeof(EFileType), ToEnumValue(pFileTypeString)))
+                {
+                    return (EFileType)ToEnumValue(pFileTypeString);
+                }
                 else
                 {
                     return EFileType.unknown;
@@ -1825,6 +1829,10 @@ namespace Talnolia.Common
             else if (pRequestString.Trim().ToLower().Equals("15"))
             {
                 return ERequestType.SecureEmail;
+            }
+            else if (Enum.IsDefined(typeof(ERequestType), ToEnumValue(pRequestString)))
+            {
+                return (ERequestType)ToEnumValue(pRequestString);
             }
             else
             {
@@ -1919,6 +1927,15 @@ namespace Talnolia.Common
                 iter = null;
             }
         }
+        /// <summary>
+        /// The number an enum member is written as in a package, or 0 (no member) when the text is not one.
+        /// </summary>
+        private static int ToEnumValue(string pValue)
+        {
+            int value;
+            return int.TryParse(pValue.Trim(), out value) ? value : 0;
+        }
+
         public static EProductType GetProductType(String pValue)
         {
             if (pValue.Trim().ToLower().Equals("1"))
@@ -1932,6 +1949,10 @@ namespace Talnolia.Common
             else if (pValue.Trim().ToLower().Equals("2"))
             {
                 return EProductType.PRO;
+            }
+            else if (Enum.IsDefined(typeof(EProductType), ToEnumValue(pValue)))
+            {
+                return (EProductType)ToEnumValue(pValue);
             }
             else
             {

@@ -5,7 +5,30 @@ namespace Talnolia.Common
 	{
 		LIGHT = 1,
 		PRO,
-		CORP
+		CORP,
+		Trial,
+		Feature,
+		TransClient,
+		TransClientAddIn,
+		TransPro,
+		TransPro_Lingotek,
+		Outlook,
+		PersonalWordAddin,
+		TCCCB,
+		TCCCBPro,
+		TalnoliaStandardTranslationMemory,
+		TalnoliaEnterpriseTranslationMemory,
+		enumEntProd,
+		// Other names of the three licence levels above
+		Light = LIGHT,
+		CLIENT_STD = LIGHT,
+		Pro = PRO,
+		Professional = PRO,
+		CLIENT_PRO_2005 = PRO,
+		Corporate = CORP,
+		enumCorpProd = CORP,
+		TransClientC = CORP,
+		CLIENT_PRO_2007 = CORP
 	}
 
 	public enum EOfficeVersion
@@ -25,7 +48,10 @@ namespace Talnolia.Common
 	public enum EOutlookEditor
 	{
 		OUTLOOK_EDITOR_INTERNAL = 0,  // Whatever Outlook Internal Editor offer and whatever Post solution Offer
-		OUTLOOK_EDITOR_WORD = 1       // Word 2000/XP/2003 => Setup HTML & Text & Rtf Outlook Post Editor
+		OUTLOOK_EDITOR_WORD = 1,       // Word 2000/XP/2003 => Setup HTML & Text & Rtf Outlook Post Editor
+		OUTLOOK_EDITOR = OUTLOOK_EDITOR_INTERNAL,
+		WORD_EDITOR = OUTLOOK_EDITOR_WORD,
+		WORD = OUTLOOK_EDITOR_WORD
 	}
 	public enum ERequestType
 	{
@@ -43,7 +69,29 @@ namespace Talnolia.Common
 		Unknown,
 		DSDUpdate,
 		CSDUpdate,
-		SecureEmail
+		SecureEmail,
+		OTHER,
+		NONE,
+		DICTIONARY_DOWNLOAD,
+		AAT_DOCUMENT,
+		TCC,
+		OutlookAddIn,
+		IEAddIn,
+		IEAddInWrite,
+		Download,
+		// Other names of the request types above
+		UNKNOWN = Unknown,
+		WEB_SITE = Web,
+		TextTranslation = WordText,
+		TextRequest = WordText,
+		REQ_TYPE_WORD_TRANSLATE_TEXT_BY_ADDIN = WordText,
+		WORD_DOCUMENT = WordDoc,
+		DOCUMENT = WordDoc,
+		REQ_TYPE_WORD_TRANSLATE_REQUEST = WordDoc,
+		QUALITY = WordCheck,
+		REQ_TYPE_WORD_CHECK_REQUEST = WordCheck,
+		OutlookClientAddin = OutlookAddIn,
+		manUploadIE = IEAddIn
 	}
 
 
@@ -58,6 +106,20 @@ namespace Talnolia.Common
 		ExcelDocument,
 		XMLDocument,
         	PPTDocument,
+		MHT,
+		WORD_2007_DOCX,
+		// Other names of the file types above
+		DOC = WordDocument,
+		DocumentFile = WordDocument,
+		TEXT = PlainText,
+		TXT = PlainText,
+		TextFile = PlainText,
+		RTF = RtfDocument,
+		HTML = HtmlDocument,
+		Web = HtmlDocument,
+		PDF = PDFDocument,
+		XML = XMLDocument,
+		Other = unknown
 	}
 
 	/// <summary>
