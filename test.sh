@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# The one test command (README): installs what is missing (Mono, Xvfb, libgdiplus; NuGet packages),
+# builds and installs the product (install.sh), then runs every test under Xvfb with MONO_IOMAP=all.
+set -euo pipefail
+cd "$(dirname "$0")"
+missing=""
+for package in mono-devel xvfb libgdiplus; do
+	dpkg -s "$package" >/dev/null 2>&1 || missing="$missing $package"
+done
+if [ -n "$missing" ]; then
+	sudo=""; [ "$(id -u)" = 0 ] || sudo=sudo
+	$sudo apt-get update
+	DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y $missing
+fi
+export DOTNET_NOLOGO=1 DOTNET_CLI_TELEMETRY_OPTOUT=1
+dotnet restore TalnoliaTransClient.slnx
+./install.sh
+xvfb-run -a env MONO_IOMAP=all dotnet test tests/Talnolia.Tests.csproj
