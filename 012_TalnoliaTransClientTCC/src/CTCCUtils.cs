@@ -12,7 +12,7 @@ namespace Talnolia.TransClient.TCC
     {
         [DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
         private static extern void SetForegroundWindow(IntPtr HWND);
-        public static MemoryMappedFile sharedMemory;
+        public static MemoryMappedFile sharedMemory = new MemoryMappedFile("TCCMain");
 
         [DllImport("user32.dll", EntryPoint = "ShowWindowAsync")]
         private static extern bool ShowWindowAsync(IntPtr hWnd, int nCmdShow);

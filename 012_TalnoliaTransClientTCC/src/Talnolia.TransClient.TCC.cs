@@ -680,7 +680,9 @@ namespace Talnolia.TransClient.TCC
 				_EventLog(ex.Message);
 				try
 				{
-					if(((Label)lblConnectionStatus).Text!="")
+					// The label is empty until this failure is shown, so the icon changes on the
+					// first failed poll.
+					if(((Label)lblConnectionStatus).Text=="")
 					{
 						string directory = Talnolia.TransClient.Common.CTransRegistry.GetDirectoryNameFromRegistry();
 						if(directory.EndsWith(@"\"))

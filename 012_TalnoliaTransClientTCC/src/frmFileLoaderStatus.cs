@@ -871,5 +871,20 @@ namespace Talnolia.TransClient.TCC
         {
             this.DisposeWord();
         }
+
+        /// <summary>
+        /// Returns the document variable named pObjReference, or null when the document has none.
+        /// </summary>
+        private Word.Variable GetVariable(Word.Document pDocument, object pObjReference)
+        {
+            try
+            {
+                return pDocument.Variables.Item(ref pObjReference);
+            }
+            catch
+            {
+                return null;
+            }
+        }
     }
 }

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 
-using TDM;
 using Microsoft.Office.Interop.Word;
 using Talnolia.TransClient.ALI;
 using Talnolia.TransClient.Common;

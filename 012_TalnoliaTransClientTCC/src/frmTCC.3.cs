@@ -516,7 +516,7 @@ namespace Talnolia.TransClient.TCC
                     _lFormality = "Informal";
                 }
                _lDictionaryProfile="";
-                _lDictionaryProfile = TransClientUser.dictionaryProfileForTCC;
+                _lDictionaryProfile = TransClientUser.DictionaryProfileForTCC;
                 bool validFile = false;
                 _lIsTranslated = false;
 

@@ -61,7 +61,7 @@ namespace Talnolia.TransClient.TCC
                             }
                             else
                             {
-                                CboDocumentFormality.SelectedIndex = 2;
+                                CboDocumentFormality.SelectedIndex = -1;
                             }
 
                             if (dr["AllowAlternateTranslations"].ToString() == "True")
@@ -235,7 +235,7 @@ namespace Talnolia.TransClient.TCC
             {
                 if (ClickStatus == true)
                 {
-                    if (CboDocumentSourceLanguage.SelectedIndex != 6)
+                    if (CboDocumentSourceLanguage.SelectedIndex != -1)
                     {
 
                         string wAlreadySet = "";
@@ -276,7 +276,7 @@ namespace Talnolia.TransClient.TCC
             {
                 if (ClickStatus == true)
                 {
-                    if (CboDocumentTargetLanguage.SelectedIndex != 6)
+                    if (CboDocumentTargetLanguage.SelectedIndex != -1)
                     {
                         m_dataTable = DSSource.Tables["Task"];
                         m_dataTable.Rows[SelectedRowIndex][3] = (CboDocumentTargetLanguage.Text);
@@ -298,7 +298,7 @@ namespace Talnolia.TransClient.TCC
         {
             if (ClickStatus == true)
             {
-                if (CboDocumentFormality.SelectedIndex != 2)
+                if (CboDocumentFormality.SelectedIndex != -1)
                 {
                     m_dataTable = DSSource.Tables["Task"];
                     m_dataTable.Rows[SelectedRowIndex][4] = CboDocumentFormality.Text;

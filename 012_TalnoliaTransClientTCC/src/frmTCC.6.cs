@@ -14,13 +14,14 @@ using System.Xml;
 using System.Runtime.InteropServices;
 using Microsoft.Office;
 using Microsoft.Office.Interop.Word;
-using TDM = Microsoft.Office.Core;
+using OfficeCore = Microsoft.Office.Core;
 using Microsoft.Win32;
 using mshtml;
 using Talnolia.TransClient.ALI;
 using Talnolia.TransClient.Common;
 using System.Linq;
 using Talnolia.Common;
+using Talnolia.AddIn.IE.QualaVel;
 
 namespace Talnolia.TransClient.TCC
 {
@@ -113,7 +114,7 @@ namespace Talnolia.TransClient.TCC
                         }
                     }
                 }
-                TransClientUser.dictionaryProfileForTCC = CboPropertyDictionaryProfile.Text.ToString();
+                TransClientUser.DictionaryProfileForTCC = CboPropertyDictionaryProfile.Text.ToString();
 
                 if (TransClientUser.IsCorpUser != true)
                 {
@@ -336,7 +337,7 @@ namespace Talnolia.TransClient.TCC
             menuItemAboutUs.Enabled = false;
             AboutUS frmAboutUS = new AboutUS(TransClientUser.EmailAddress.ToString(), TransClientUser.ActivationCode.ToString());
             frmAboutUS.ShowDialog();
-            if ((frmAboutUS.AboutTCCViewMode == AboutUSDialogMode.OK))
+            if ((frmAboutUS.AboutTCCViewMode == Talnolia.TransClient.Common.Interfaces.AboutUSDialogMode.OK))
             {
                 menuItemAboutUs.Enabled = true;
             }
@@ -484,14 +485,14 @@ namespace Talnolia.TransClient.TCC
                 //Word Version 2003...
                 if (_WordApplication.Version == "11.0")
                 {
-                    _WordApplication.AutomationSecurity = TDM.MsoAutomationSecurity.msoAutomationSecurityForceDisable;
+                    _WordApplication.AutomationSecurity = OfficeCore.MsoAutomationSecurity.msoAutomationSecurityForceDisable;
                     _WordApplication.DisplayAlerts = WdAlertLevel.wdAlertsNone;
                     doc = _WordApplication.Documents.Open(ref fileName, ref missing, ref readOnly, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
                 }
                 //Word Version 2002...
                 else if (_WordApplication.Version == "10.0")
                 {
-                    _WordApplication.AutomationSecurity = TDM.MsoAutomationSecurity.msoAutomationSecurityForceDisable;
+                    _WordApplication.AutomationSecurity = OfficeCore.MsoAutomationSecurity.msoAutomationSecurityForceDisable;
                     _WordApplication.DisplayAlerts = WdAlertLevel.wdAlertsNone;
                     doc = _WordApplication.Documents.Open2002(ref fileName, ref missing, ref readOnly, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
                 }
@@ -560,7 +561,7 @@ namespace Talnolia.TransClient.TCC
                             pFormality = "Informal";
                         }
                         pAllowAlternateTranslations = TransClientUser.MultiModeTranslationForTCC.ToString();
-                        pDictionaryProfile = TransClientUser.dictionaryProfileForTCC;
+                        pDictionaryProfile = TransClientUser.DictionaryProfileForTCC;
                     }
                 }
                 return true;
@@ -625,7 +626,7 @@ namespace Talnolia.TransClient.TCC
                     _lFormality = "Informal";
                 }
                 _lAllowAlternateTranslations = TransClientUser.MultiModeTranslationForTCC.ToString();
-                _lDictionaryProfile = TransClientUser.dictionaryProfileForTCC;
+                _lDictionaryProfile = TransClientUser.DictionaryProfileForTCC;
                 return GetNumberOfWords(strBufferText);
             }
             catch
@@ -869,7 +870,7 @@ namespace Talnolia.TransClient.TCC
 
                     //Decrypt the file
                     byte[] contentToShow = _objXMLPacker.DecryptInsertedFile(pFileName);
-                    string getVal = _objXMLPacker.GetAttributeValue(pFileName);
+                    _objXMLPacker.GetAttributeValue(pFileName);
                     string sourcelanguage = _getLanguageByCode(_objXMLPacker.SourceLanguage.ToString());
                     string targetlanguage = _getLanguageByCode(_objXMLPacker.TargetLanguage.ToString());
                     string packedFileName = Path.GetFileName(_objXMLPacker.FileName);

@@ -15,7 +15,6 @@ using Talnolia.TransClient.ALI;
 using ComboDataGridTest;
 using Word=Microsoft.Office.Interop.Word ;
 using System.Xml;
-using TDM;
 #endregion
 
 namespace Talnolia.TransClient.TCC
@@ -636,7 +635,7 @@ namespace Talnolia.TransClient.TCC
 
 		private void CboDocumentDictionaryProfile_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if((ClickStatus == true) && (CboDocumentDictionaryProfile.SelectedIndex!=2))
+			if((ClickStatus == true) && (CboDocumentDictionaryProfile.SelectedIndex!=-1))
 			{
 				m_dataTable = DSSource.Tables["Task"];
 				

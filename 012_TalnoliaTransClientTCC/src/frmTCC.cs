@@ -12,8 +12,6 @@ using _Word = Microsoft.Office.Interop.Word;
 using System.Xml.Serialization;
 
 using System.Net.Mail;
-using WordNames;
-using AddiPDF;
 using System.Data.SqlClient;
 using Talnolia.TransClient.TDM;
 using mshtml;
@@ -578,7 +576,7 @@ namespace Talnolia.TransClient.TCC
                 CboPropertyDictionaryProfile.ValueMember = "P_GUID";
                 // This is set after DataSource and DisplayMember, so the text is matched against
                 // P_Name to select the stored profile.
-                CboPropertyDictionaryProfile.Text = TransClientUser.dictionaryProfileForTCC;
+                CboPropertyDictionaryProfile.Text = TransClientUser.DictionaryProfileForTCC;
 
                 CboDocumentDictionaryProfile.DataSource = DSDropdownProfile1.Tables[0];
                 CboDocumentDictionaryProfile.DisplayMember = "P_Name";

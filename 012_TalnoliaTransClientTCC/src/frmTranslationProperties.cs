@@ -6,7 +6,7 @@ using System.Data;
 using Talnolia.TransClient.Common;
 using Talnolia.TransClient.TDM;
 using Talnolia.TransClient.TCCCommon;
-using Talnolia.TransClient.TCCCommon.TCCUser;
+using static Talnolia.TransClient.TCCCommon.TCCUser;
 
 
 namespace Talnolia.TransClient.TCC
@@ -38,6 +38,7 @@ namespace Talnolia.TransClient.TCC
                 // designer's range); the catch below then closes the form.
                 nudSize.Value = Convert.ToInt32(TransClientUser.MaximumSizeOfDocumentToBeTranslatedForTCC);
                 cmbSL.SelectedValue = TransClientUser.SourceLanguageForTCC;
+                cmbTL.SelectedValue = TransClientUser.TargetLanguageForTCC;
                 if (TransClientUser.FormalityForTCC)
                 {
                     cmbFormality.SelectedValue = "1";
