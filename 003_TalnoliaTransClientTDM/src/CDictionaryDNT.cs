@@ -26,13 +26,19 @@ namespace Talnolia.TransClient.TDM
 		}
 
         public DataSet GetDictionaryDNT(string pEmailAddress, string pLCID, string pFilter,
+            int pPageNo, int pPageSize, out int pTotalRec)
+        {
+            return GetDictionaryDNT(pEmailAddress, pLCID, pFilter, pPageNo, pPageSize, "", out pTotalRec);
+        }
+
+        public DataSet GetDictionaryDNT(string pEmailAddress, string pLCID, string pFilter,
             int pPageNo, int pPageSize, string strFilter, out int pTotalRec)
         {
             pLCID = CTDMCommon.CheckForChineseLanguage(pLCID);
             string strXPATH = "";
             string[] strFilterArray = null;
 
-            if ("All".ToUpper() == pFilter)
+            if (pFilter.ToUpper() == "ALL")
             {
                 strXPATH = @"/Dictionaries/RegUser[@EmailAddress='" + pEmailAddress + "']/Dictionary/Entries[@LCID='" + pLCID + "']/Entry[@Type='dnt']";
             }

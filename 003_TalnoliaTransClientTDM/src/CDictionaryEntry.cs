@@ -304,6 +304,7 @@ namespace Talnolia.TransClient.TDM
                 {
                     foreach (XmlNode tmp in objEntriesList)
                     {
+                        _MapString.Length = 0;
                         if (tmp.ParentNode.Attributes["Mode"].Value != "0")
                         {
                             if (tmp.ParentNode.Attributes["Mode"].Value == ((int)Mode.RemapTargetEntry).ToString())

@@ -52,7 +52,13 @@ namespace Talnolia.TransClient.TDM
 		public enum SourceApp 
 		{
 			MSWord = 1,
-			MSOutlook = 2
+			MSOutlook = 2,
+			// Names the add-ins use for the same two applications.
+			WORD = MSWord,
+			MSWORD = MSWord,
+			Word = MSWord,
+			WORDADDIN = MSWord,
+			Windows_Outlook = MSOutlook
 		};
 
 		/// <summary>	

@@ -77,4 +77,60 @@ namespace Talnolia.TransClient.TDM
         
         
     }
+
+    /// <summary>
+    /// What DeleteTranslationTerm may do with a target, as CheckTargetEntryForDeletion finds it
+    /// (0 means it may not be deleted). Only a target that no other source maps to and that maps
+    /// to nothing itself has its entry deleted with the mapping.
+    /// </summary>
+    public enum DelMode
+    {
+        UpdateTargetEntry = 1,
+        DeleteTargetEntryAndUpdateSource = 2,
+        DeleteMapping = 3,
+        DeleteMapAndTargetEntry = 4,
+        DeleteTargetEntry = DeleteMapAndTargetEntry
+    }
+
+    /// <summary>
+    /// The Mode attribute of a NewEntries/Target element (0 means no change, any other value
+    /// creates the target).
+    /// </summary>
+    public enum Mode
+    {
+        RemapTargetEntry = 1,
+        UpdateExistingTargetEntry = 2,
+        DeleteTargetEntry = 3,
+        CreateTargetEntry = 4
+    }
+
+    /// <summary>Where AddMap appends a map: to the source's Map or to the language's Mapping.</summary>
+    public enum SourceTargetMap
+    {
+        CreateDictionaryEntry = 1,
+        CreateTranslationTerm = 2
+    }
+
+    /// <summary>Which kind of entry AddEntry adds.</summary>
+    public enum CheckDictEntry
+    {
+        Source = 1,
+        Target = 2
+    }
+
+    /// <summary>Error numbers of CTransClientTDMEx, which are also its resource keys.</summary>
+    public enum CTransClientTDMExceptionType
+    {
+        I18N_EX_3001 = 3001,
+        I18N_EX_3002 = 3002
+    }
+
+    public class TDMConstants
+    {
+        /// <summary>The file numbers CTDMFileHandler.SaveFile takes.</summary>
+        public class MergeType
+        {
+            public const int FULL = 2;
+        }
+    }
 }

@@ -14,7 +14,9 @@ namespace Talnolia.Common
 		{
 			ENCRYPTION_VERSION_UNDEFINED = 0,
 			ENCRYPTION_VERSION_V1,
-			ENCRYPTION_VERSION_V2
+			ENCRYPTION_VERSION_V2,
+			// The V1 format under the name the dictionary files' upgrade uses.
+			Version069_3010 = ENCRYPTION_VERSION_V1
 		}
 
 		#region private member variables
