@@ -847,8 +847,8 @@ namespace Talnolia.Common
                     pXMLReqElem.SetAttribute("SourceLanguage", pSourceLanguage);
                     pXMLReqElem.SetAttribute("TargetLanguage", pTargetLanguage);
                     pXMLReqElem.SetAttribute("URLString", pUrlString);
-                    pXMLReqElem.SetAttribute("File", pFileNameWithPath.Substring(pFileNameWithPath.LastIndexOf('\\') + 1));
-                    pXMLReqElem.SetAttribute("Directory", pFileNameWithPath.Substring(0, Convert.ToInt32(pFileNameWithPath.Length - pFileNameWithPath.Substring(pFileNameWithPath.LastIndexOf('\\')).Length)));
+                    pXMLReqElem.SetAttribute("File", Path.GetFileName(pFileNameWithPath));
+                    pXMLReqElem.SetAttribute("Directory", Path.GetDirectoryName(pFileNameWithPath));
                     pXMLReqElem.SetAttribute("FileType", System.Convert.ToInt32(EFileType.HtmlDocument).ToString());
                     pXMLReqElem.SetAttribute("UserDateTime", _DateTimeToStringWithNoPipe(DateTime.Now));
                     pXMLReqElem = this.InsertChildNode(_XmlDoc, pNode, "File");
@@ -894,8 +894,8 @@ namespace Talnolia.Common
                     pXMLReqElem.SetAttribute("localizationID", pLocalisationId);
                     pXMLReqElem.SetAttribute("SourceLanguage", pSourceLanguage);
                     pXMLReqElem.SetAttribute("TargetLanguage", pTargetLanguage);
-                    pXMLReqElem.SetAttribute("File", pFileNameWithPath.Substring(pFileNameWithPath.LastIndexOf('\\') + 1));
-                    pXMLReqElem.SetAttribute("Directory", pFileNameWithPath.Substring(0, Convert.ToInt32(pFileNameWithPath.Length - pFileNameWithPath.Substring(pFileNameWithPath.LastIndexOf('\\')).Length)));
+                    pXMLReqElem.SetAttribute("File", Path.GetFileName(pFileNameWithPath));
+                    pXMLReqElem.SetAttribute("Directory", Path.GetDirectoryName(pFileNameWithPath));
                     pXMLReqElem.SetAttribute("FileType", System.Convert.ToInt32(PFileType).ToString());
                     pXMLReqElem.SetAttribute("FormalityForWord", pFormality ? "y" : "n");
                     pXMLReqElem.SetAttribute("MultimodeTranslationForWord", pMultiModeTranslation ? "y" : "n");

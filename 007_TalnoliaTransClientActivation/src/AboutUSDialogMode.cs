@@ -1,9 +1,7 @@
 using System;
-using TDM.Business.MasterSetup;
 using System.Windows.Forms;
 using Talnolia.TransClient.Common;
 using Talnolia.Common;
-using Talnolia.Common.ConfigHandler;
 
 
 namespace Talnolia.TransClient.Activation

@@ -5,7 +5,7 @@ namespace Talnolia.TransClient.ALI
 	/// <summary>
 	/// Summary description for CTransConstants.
 	/// </summary>
-	public class CTransConstants
+	internal class CTransConstants
 	{
         #region Constants Declaration
         #region HTTP Header fileds

@@ -6,7 +6,7 @@ namespace Talnolia.TransClient.ALI
 	/// <summary>
 	/// Summary description for CTransEncryption.
 	/// </summary>
-	public class CTransEncryption
+	internal class CTransEncryption
 	{
 		#region Decalarations
 		//Creating Instance for CTransConstants Class

@@ -193,6 +193,21 @@ namespace Talnolia.TransClient.Common
         public string CONST_MAXIMUM_SIZE_OF_THE_WEB_PAGE = "MaximumSizeOftheWebPage";
         public string CONST_TCC_PROCESS_NAME = "TCC";
         public string CONST_OUTLOOKEDITOR_DIALOG_DISPLAYED = "OutlookEditorDialogDisplayed";
+
+        // Word add-in bookmark and document variable names.
+        public string CONST_SELECTED_TEXT_COUNT = "Talnolia_Count";
+        public string CONST_TRANSLATE_TEXT = "Talnolia_TranslateText";
+        public string CONST_DO_NOT_TRANSLATE = "Talnolia_DNT";
+        public string CONST_DO_NOT_TRANSLATE_COUNT = "Talnolia_DntCount";
+        public string CONST_TRANSLATED_TEXT = "Talnolia_TranslatedText";
+        public string CONST_MSD_DICTIONARY = "Talnolia_MSD";
+
+        public string CONST_CODE_FOR_ENGLISH = "0x0809";
+        public string CONST_CODE_FOR_FRENCH = "0x040C";
+        public string CONST_CODE_FOR_GERMAN = "0x0407";
+        public string CONST_CODE_FOR_ITALIAN = "0x0410";
+        public string CONST_CODE_FOR_SPANISH = "0x0C0A";
+        public string CONST_CODE_FOR_PORTUGUESE = "0x0816";
     }
 
 }

@@ -437,7 +437,7 @@ namespace Talnolia.TransClient.Common
                             // GuidString is set after loading and keeps the ".xml" extension, for
                             // example "abc.xml", which differs from the bare Guid passed to
                             // Submit.
-                            TransRequestAttributes[Counter].GuidString = XMLFilePaths[Counter].Substring(XMLFilePaths[Counter].LastIndexOf('\\') + 1);
+                            TransRequestAttributes[Counter].GuidString = Path.GetFileName(XMLFilePaths[Counter]);
                         }
 
                         else

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using TCCCommon = Talnolia.TransClient.TCCCommon;
+using Talnolia.TransClient.Common;
 
 namespace Talnolia.TransClient.TCC
 {
@@ -13,8 +13,8 @@ namespace Talnolia.TransClient.TCC
         public int Compare(Object x, Object y)
         {
             // Both items must be CTransComboItem; any other type throws on the cast.
-            TCCCommon.CTransComboItem x1 = ((TCCCommon.CTransComboItem)x);
-            TCCCommon.CTransComboItem y1 = ((TCCCommon.CTransComboItem)y);
+            CTransComboItem x1 = ((CTransComboItem)x);
+            CTransComboItem y1 = ((CTransComboItem)y);
             // Case is ignored under the current culture, and null DisplayData sorts first.
             return (new CaseInsensitiveComparer().Compare(x1.DisplayData, y1.DisplayData));  
         }

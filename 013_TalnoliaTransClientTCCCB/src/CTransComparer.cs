@@ -1,5 +1,5 @@
 using System.Collections;
-using Talnolia.TransClient.TCCCommon;
+using Talnolia.TransClient.Common;
 
 namespace Talnolia.TransClient.TCCCB
 {

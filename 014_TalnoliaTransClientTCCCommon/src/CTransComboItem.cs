@@ -2,9 +2,9 @@ namespace Talnolia.TransClient.TCCCommon
 {
     /// <summary>
     /// A pair of text shown in a combo box and the value behind it, both fixed once the item is
-    /// built.
+    /// built. Internal: callers use the shared Talnolia.TransClient.Common.CTransComboItem.
     /// </summary>
-    public class CTransComboItem
+    internal class CTransComboItem
     {
         private string m_DisplayData;
         private string m_ValueData;

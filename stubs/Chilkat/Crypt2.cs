@@ -83,7 +83,7 @@ namespace Chilkat
 					return decryptor.TransformFinalBlock(data, 0, data.Length);
 				}
 			}
-			catch (CryptographicException)
+			catch (Exception)
 			{
 				return new byte[0];
 			}
