@@ -32,6 +32,23 @@ namespace Talnolia.TransClient.TCCCommon
         public static string PendingJobDirectory;
         public static EProductType UserProductType;
 
+        /// <summary>The wizard's names for the help preferences, with the ETCCApssToLoad values.</summary>
+        public enum TCC_MODE
+        {
+            TM_EMAIL = (int)ETCCApssToLoad.Outlook,
+            TM_WORD = (int)ETCCApssToLoad.Word
+        }
+
+        public static void SetTCCHelpPref(TCC_MODE AppType, bool blnShow)
+        {
+            SetTCCHelpPref((int)AppType, blnShow);
+        }
+
+        public static bool GetTCCHelpPref(TCC_MODE AppType)
+        {
+            return GetTCCHelpPref((int)AppType);
+        }
+
         /// <summary>
         /// Installed means the App Paths key for Winword.exe can be opened under HKLM; any registry
         /// error counts as not installed.
