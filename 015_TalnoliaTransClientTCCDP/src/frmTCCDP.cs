@@ -227,10 +227,6 @@ namespace Talnolia.TransClient.TCCDP
                         ErrorText = objErrorNode.Attributes["ErrorMessage"].Value.ToString();
                         res = false;
                     }
-                    else
-                    {
-                        CTDMFileHandler.DownloadDictionary(strEMail, objRes);
-                    }
                 }
             }
             //Fixed 11353-2005/09/10: TCC user monitor issues :TCCDP/ Have webException..
@@ -714,7 +710,7 @@ namespace Talnolia.TransClient.TCCDP
             // request as text.
             string CSQueueId = e.Argument.ToString();
             CTCCDPUtils.DictCompileResult result = new CTCCDPUtils.DictCompileResult();
-            result.CSQueueId = Convert.ToInt32(CSQueueId);
+            result.CSQueueId = Convert.ToInt64(CSQueueId);
             string QueueStatus="";
             string ErrorMsg="";
             string QueueStatusDesc="";
@@ -725,6 +721,7 @@ namespace Talnolia.TransClient.TCCDP
                     // A non-numeric Status makes Convert.ToInt32 throw, and the catch below turns
                     // that into Error.
                     result.Status = this.ConvertCSQueueStatus(Convert.ToInt32(QueueStatus));
+                    result.ErrorMsg = ErrorMsg;
                 }
                 else
                 {
@@ -737,11 +734,11 @@ namespace Talnolia.TransClient.TCCDP
                 // since the last one.
                 if (result.Status == CTCCDPUtils.DictCompileStatus.Error)
                 {
-                    objCompile.UpdateCLogStatus(TCCUser.TransClientUser.EmailAddress, result.CSQueueId, QueueStatus, QueueStatusDesc);
+                    objCompile.UpdateCLogStatus(TCCUser.TransClientUser.EmailAddress, result.CSQueueId, QueueStatus, result.ErrorMsg);
                 }
                 else
                 {
-                    objCompile.UpdateCLogStatus(TCCUser.TransClientUser.EmailAddress, result.CSQueueId, QueueStatus, result.ErrorMsg);
+                    objCompile.UpdateCLogStatus(TCCUser.TransClientUser.EmailAddress, result.CSQueueId, QueueStatus, QueueStatusDesc);
                 }
             }
             catch (Exception ex)
