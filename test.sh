@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
-# The one test command (README): installs what is missing (Mono, Xvfb, libgdiplus; NuGet packages),
+# The one test command (README): installs what is missing (Mono, Xvfb and xauth, libgdiplus; NuGet packages),
 # builds and installs the product (install.sh), then runs every test under Xvfb with MONO_IOMAP=all.
 set -euo pipefail
 cd "$(dirname "$0")"
 missing=""
-for package in mono-devel xvfb libgdiplus; do
+for package in mono-devel xvfb xauth libgdiplus; do
 	dpkg -s "$package" >/dev/null 2>&1 || missing="$missing $package"
 done
 if [ -n "$missing" ]; then

@@ -1,5 +1,6 @@
 using Talnolia.Common;
 using Talnolia.TransClient.Common;
+using Talnolia.TransClient.TCCCommon;
 using Xunit;
 
 namespace Talnolia.Tests
@@ -14,6 +15,15 @@ namespace Talnolia.Tests
 			Assert.Equal("http://127.0.0.1:8417/Activation", config.ActivationURL);
 			Assert.Equal(750, config.ALIMaxSize);
 			Assert.Equal("0x0409", config.SourceLanguage);
+		}
+
+		[Fact]
+		public void TccReadsItsServiceUrls()
+		{
+			TCCConfig.LoadAppConfiguration();
+			Assert.Equal("http://127.0.0.1:8417/TCCUpload", TCCConfig.UploadURL);
+			Assert.Equal("http://127.0.0.1:8417/Purchase", TCCConfig.UpgradeToProURL);
+			Assert.False(TCCConfig.IsSecure);
 		}
 
 		[Fact]
