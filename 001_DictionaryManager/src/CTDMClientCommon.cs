@@ -68,6 +68,9 @@ namespace DictionaryManager
         public const string CONST_TREE_EXPAND_ALL = "1";
         public const string CONST_TREE_COLLAPSE_ALL = "0";
 
+        /// <summary>Separates the fields of a tree node's tag ("id;type;language").</summary>
+        public const string SEMICOLON = ";";
+
 
         public CTDMClientCommon()
         {

@@ -1181,7 +1181,7 @@ namespace DictionaryManager
 							DataView DV = (DataView)(dgDictionaryEntryUSD.DataSource);
 							DataRow row = DV[lSelectedRow].Row;
 							// Only nouns and proper nouns may be moved to DNT entries
-							if(row[2].ToString() == "NOUN" ||  row[2].ToString() == "PROPER NOUN")
+							if(row[2].ToString() == "NOUN" ||  row[2].ToString() == CTDMClientCommon.CONST_POS_PNOUN)
 							{
 								CDictionaryDNT objCDictionaryDNT = new CDictionaryDNT();
 								// Sends the id from column 0 and the source term from column 1.

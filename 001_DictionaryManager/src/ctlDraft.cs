@@ -1419,8 +1419,16 @@ namespace DictionaryManager
             }
         }
 
+        /// <summary>
+        /// Prints the drafts with CTDMPrint (report 2): the page shown, or all of them. Does
+        /// nothing when there are no drafts.
+        /// </summary>
         public void PrintEntries()
         {
+            if (_lTotalRec > 0)
+            {
+                new CTDMPrint(2, _DataView, _lTotalRec).ShowDialog();
+            }
         }
 
         private void btnPrint_Click(object sender, System.EventArgs e)

@@ -2800,16 +2800,39 @@ namespace DictionaryManager
             rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
             rtxtSearchMsg.Find(cmbFPOS.Text);
             rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
-            rtxtSearchMsg.Find(txtFTerm.Text);
-            rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
+            // An empty term finds nothing; Mono's RichTextBox.Find throws on an empty string.
+            if (txtFTerm.Text.Length > 0)
+            {
+                rtxtSearchMsg.Find(txtFTerm.Text);
+                rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
+            }
             rtxtSearchMsg.Find(_TransLocalization.GetResourceString("TDMMessage163"));
             rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
 
         }
 
+        /// <summary>
+        /// Prints the entries of the last search (term type, language, POS and term) with CTDMPrint:
+        /// report 0 for dictionary entries, 1 for DNT entries. An empty result prints nothing.
+        /// </summary>
         public void PrintEntries()
         {
-
+            int intCount;
+            bool blnDNT = m_strFTermType == CTDMClientCommon.CONST_TERMTYPE_DNT;
+            DataSet objEntries = new DataSet();
+            if (blnDNT)
+            {
+                objEntries = new CDictionaryDNT().GetDictionaryDNT(CUserClientProperties.strEmailAddress, m_strFSL, m_strFPOS, 0, 0, m_strFTerm, out intCount);
+            }
+            else
+            {
+                objEntries.ReadXml(new StringReader(new CDictionaryEntry().GetDictionaryEntriesV2(CUserClientProperties.strEmailAddress, m_strFSL, m_strFPOS, m_strFTerm, out intCount)));
+            }
+            DataTable objTable = objEntries.Tables[blnDNT ? "DNT" : "Entry"];
+            if (objTable != null)
+            {
+                new CTDMPrint(blnDNT ? 1 : 0, objTable.DefaultView, intCount).ShowDialog(this);
+            }
         }
 
         /// <summary>

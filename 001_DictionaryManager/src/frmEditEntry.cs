@@ -1108,7 +1108,7 @@ namespace DictionaryManager
 							// target Id joined by "|".
 							bool allowDelete = _CDictionaryEntry.CheckTargetEntryForDeletion(CUserClientProperties.strEmailAddress,
 								objCtlTB.TargetLanguage,
-								strSourceMapId + "|" + this.tbNounEdit.TabPages[i].Tag.ToString());
+								strSourceMapId + "|" + this.tbNounEdit.TabPages[i].Tag.ToString()) != 0;
 							if(allowDelete == true)
 							{
 								//Remove a target

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Talnolia.TDM.BusinessEntities;
-using Talnolia.TDM.WSProxyClasses;
 
 namespace DictionaryManager
 {

@@ -304,7 +304,7 @@ namespace DictionaryManager
 
 					_CDictionaryDNT = new CDictionaryDNT();
 
-					_CDictionaryDNT.SaveDNTEntry(  CUserClientProperties.strEmailAddress, CUserClientProperties.strSourceLanguageLCID, _DNTEntryID ,richTxtDNTEntry.Text.ToString() ,"U"); 
+					_CDictionaryDNT.SaveDNTEntry(  CUserClientProperties.strEmailAddress, CUserClientProperties.strSourceLanguageLCID, _DNTEntryID ,richTxtDNTEntry.Text.ToString() ,CTDMClientCommon.CONST_POS_PNOUN); 
 
 					// The form closes only after a successful save. On an exception it stays open
 					// with the text intact.

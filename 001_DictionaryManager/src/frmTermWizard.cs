@@ -8,7 +8,6 @@ using System.Text;
 using System.Xml;
 using Talnolia.Common;
 using Talnolia.TransClient.Common;
-using Talnolia.WebServiceHelper;
 using System.Data;
 using Talnolia.TransClient.TDM;
 using System.Configuration;

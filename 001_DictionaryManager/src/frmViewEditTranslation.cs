@@ -36,7 +36,7 @@ namespace DictionaryManager
 		private System.Windows.Forms.Panel pnlVETLB;
 		private System.Windows.Forms.Label lblVETLBCaption;
 		private System.Windows.Forms.Button btnVETLB;
-		private Talnolia.TransClient.Common.ctlTransLangBar ctlVETTransLangBar;
+		private ctlTransLangBar ctlVETTransLangBar;
 		private bool m_TargetUpdated = false;
 
 		/// <summary>
@@ -134,7 +134,7 @@ namespace DictionaryManager
 			this.btnVETUpdate = new System.Windows.Forms.Button();
 			this.btnVETCancel = new System.Windows.Forms.Button();
 			this.pnlVETLB = new System.Windows.Forms.Panel();
-			this.ctlVETTransLangBar = new Talnolia.TransClient.Common.ctlTransLangBar();
+			this.ctlVETTransLangBar = new ctlTransLangBar();
 			this.lblVETLBCaption = new System.Windows.Forms.Label();
 			this.btnVETLB = new System.Windows.Forms.Button();
 			this.pnlVETLB.SuspendLayout();
@@ -379,11 +379,11 @@ namespace DictionaryManager
 			// This ID gets its label from a resource string instead of a localised language name.
 			if(m_TargetLCID == "0x0004") 
 			{
-				objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(frmDM.GetResourceString("TDMMessage198"), m_TargetLCID));
+				objData.Add(new CTransComboItem(frmDM.GetResourceString("TDMMessage198"), m_TargetLCID));
 			} 
 			else 
 			{
-				objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(objLang.GetLocalisedLanguage(m_TargetLCID).ToString(), m_TargetLCID));
+				objData.Add(new CTransComboItem(objLang.GetLocalisedLanguage(m_TargetLCID).ToString(), m_TargetLCID));
 			} 
 			
 			// Populate the language combo
@@ -404,7 +404,7 @@ namespace DictionaryManager
 		private void LoadPOS(string strSelPOS) 
 		{
 			ArrayList objData = new ArrayList();
-			objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(_TransLocalization.GetResourceString(CTDMClientCommon.GetPOSResourceKey(strSelPOS)), CTDMClientCommon.GetPOSConstant(strSelPOS)));
+			objData.Add(new CTransComboItem(_TransLocalization.GetResourceString(CTDMClientCommon.GetPOSResourceKey(strSelPOS)), CTDMClientCommon.GetPOSConstant(strSelPOS)));
 			
 			// Populate the part of speech combo
 			cmbVETPOS.DataSource = null;
@@ -452,16 +452,16 @@ namespace DictionaryManager
 				switch(strArray[i].ToString()) 
 				{
 					case "U":
-						objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(frmDM.GetResourceString("TDMMessage108"), "U"));
+						objData.Add(new CTransComboItem(frmDM.GetResourceString("TDMMessage108"), "U"));
 						break;
 					case "M":
-						objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(frmDM.GetResourceString("TDMMessage109"), "M"));
+						objData.Add(new CTransComboItem(frmDM.GetResourceString("TDMMessage109"), "M"));
 						break;
 					case "F":
-						objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(frmDM.GetResourceString("TDMMessage110"), "F"));
+						objData.Add(new CTransComboItem(frmDM.GetResourceString("TDMMessage110"), "F"));
 						break;
 					case "N":
-						objData.Add(new Talnolia.TransClient.TDM.CTransComboItem(frmDM.GetResourceString("TDMMessage111"), "N"));
+						objData.Add(new CTransComboItem(frmDM.GetResourceString("TDMMessage111"), "N"));
 						break;
 				}
 			}
@@ -484,7 +484,7 @@ namespace DictionaryManager
 			}
 		}
 
-		private void LoadLanguageBar(string strLang, ref System.Windows.Forms.Panel objPanel, ref Talnolia.TransClient.Common.ctlTransLangBar objBar, ref System.Windows.Forms.Label objCaption, ref System.Windows.Forms.Button objBtnHelp) 
+		private void LoadLanguageBar(string strLang, ref System.Windows.Forms.Panel objPanel, ref ctlTransLangBar objBar, ref System.Windows.Forms.Label objCaption, ref System.Windows.Forms.Button objBtnHelp) 
 		{
 			// For these two language IDs, the bar panel is collapsed to width 0 and hidden with
 			// its caption and help button. Otherwise it is 50 wide and loaded for that language.
