@@ -7,6 +7,7 @@ using System.IO;
 using System.Net;
 using System.Security;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Talnolia.Common;
 
@@ -60,7 +61,7 @@ namespace TranslationServer
 						break;
 					case "setcompletejob":
 					case "tccsetcompletejob":
-						pReply = _SetComplete(pRequest.QueryString["QueueId"]);
+						pReply = _SetComplete(pRequest.QueryString["QueueId"], pRequest.QueryString["Send"] == "1");
 						break;
 					case "canceljob":
 					case "tcccanceljob":
@@ -145,6 +146,13 @@ namespace TranslationServer
 			pJob.EMail = pHeader.GetAttribute("EMailAddress");
 			pJob.Document = pHeader.GetAttribute("File");
 			pJob.Directory = pHeader.GetAttribute("Directory");
+			pJob.MailJobType = pHeader.GetAttribute("SEJobType");
+			pJob.MailTo = pHeader.GetAttribute("MailTo");
+			pJob.SendCopy = pHeader.GetAttribute("SendCopy") == "y";
+			if (pJob.MailJobType != "" && pJob.MailTo.Trim(';', ' ') == "")
+			{
+				return _Error(1, "The mail has no recipients.");
+			}
 			string pExtension = Path.GetExtension(pJob.Document).ToLowerInvariant();
 			bool pIsHtml = pHeader.GetAttribute("FileType") == ((int)EFileType.HtmlDocument).ToString() || pExtension == ".htm" || pExtension == ".html";
 			string pError;
@@ -208,7 +216,13 @@ namespace TranslationServer
 			}
 			foreach (CServerJob pJob in pList)
 			{
+				bool pWasTranslated = pJob.Stage == 2;
 				_Jobs.Advance(pJob, true);
+				// A simple mail is sent by the server: at the status call after the one that saw it translated.
+				if (pJob.MailJobType == "SimpleEmail" && pWasTranslated && !pJob.Completed && !pJob.Failed)
+				{
+					_SendMail(pJob);
+				}
 				pReply.Append("<Job QueueId=\"" + pJob.QueueId + "\" Status=\"" + pJob.StatusV2 + "\" ErrorText=\"" + SecurityElement.Escape(pJob.ErrorText) + "\"/>");
 			}
 			return pReply.Append("</TalnoliaResponse>").ToString();
@@ -229,12 +243,17 @@ namespace TranslationServer
 			return _LoadXml(File.ReadAllBytes(_Jobs.GetPacketFile(pJob.QueueId))).OuterXml;
 		}
 
-		private string _SetComplete(string pQueueId)
+		/// <summary>With pSend, a translated review mail is sent first.</summary>
+		private string _SetComplete(string pQueueId, bool pSend)
 		{
 			CServerJob pJob = _Jobs.Find(pQueueId ?? "");
 			if (pJob != null && pJob.Failed)
 			{
 				_Jobs.Remove(pJob);
+			}
+			else if (pJob != null && pJob.Stage == 2 && pSend && pJob.MailJobType == "ReviewEmail" && !pJob.Completed)
+			{
+				_SendMail(pJob);
 			}
 			else if (pJob != null && pJob.Stage == 2)
 			{
@@ -269,6 +288,34 @@ namespace TranslationServer
 		private string _JobReply(string pQueueId, CServerJob pJob)
 		{
 			return "<TalnoliaResponse QueueId=\"" + SecurityElement.Escape(pQueueId ?? "") + "\" Status=\"" + (pJob == null ? "0" : pJob.StatusText) + "\"/>";
+		}
+
+		/// <summary>
+		/// "Sends" a translated mail: the translated HTML, its title as the subject, lands as
+		/// &lt;data&gt;/mail/&lt;address&gt;/&lt;QueueId&gt;.eml for each recipient, and for the sender when a copy was asked for.
+		/// </summary>
+		private void _SendMail(CServerJob pJob)
+		{
+			string pHtml = Encoding.UTF8.GetString(new CTransXMLPacker().DecryptInsertedFile(_Jobs.GetPacketFile(pJob.QueueId))).TrimStart('\uFEFF');
+			Match pTitle = Regex.Match(pHtml, @"<title[^>]*>(.*?)</title\s*>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+			string pSubject = pTitle.Success ? WebUtility.HtmlDecode(pTitle.Groups[1].Value).Trim() : "";
+			List<string> pRecipients = new List<string>(pJob.MailTo.Split(new char[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries));
+			string pMail = "From: " + pJob.EMail + "\r\nTo: " + string.Join(", ", pRecipients.ToArray()) + "\r\nSubject: =?utf-8?B?"
+				+ Convert.ToBase64String(Encoding.UTF8.GetBytes(pSubject)) + "?=\r\nDate: " + DateTime.UtcNow.ToString("r", CultureInfo.InvariantCulture)
+				+ "\r\nMIME-Version: 1.0\r\nContent-Type: text/html; charset=utf-8\r\nContent-Transfer-Encoding: 8bit\r\nX-Talnolia-QueueId: "
+				+ pJob.QueueId + "\r\n\r\n" + pHtml;
+			if (pJob.SendCopy)
+			{
+				pRecipients.Add(pJob.EMail);
+			}
+			foreach (string pRecipient in pRecipients)
+			{
+				string pFolder = _Jobs.GetMailFolder(pRecipient);
+				Directory.CreateDirectory(pFolder);
+				File.WriteAllText(Path.Combine(pFolder, pJob.QueueId + ".eml"), pMail, new UTF8Encoding(false));
+			}
+			pJob.Completed = true;
+			_Jobs.Save();
 		}
 
 		#endregion

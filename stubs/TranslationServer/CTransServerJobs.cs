@@ -24,6 +24,11 @@ namespace TranslationServer
 		public bool Cancelled;
 		/// <summary>Not empty when the job failed or was cancelled.</summary>
 		public string ErrorText = "";
+		/// <summary>A mail of the e-mail editor (TSE): "SimpleEmail" or "ReviewEmail", else "".</summary>
+		public string MailJobType = "";
+		/// <summary>The mail's recipients, separated by ';'.</summary>
+		public string MailTo = "";
+		public bool SendCopy;
 
 		public bool Failed
 		{
@@ -89,12 +94,23 @@ namespace TranslationServer
 
 		public string GetDictionaryFile(string pEMail)
 		{
-			string pName = pEMail.Trim().ToLowerInvariant();
+			return Path.Combine(Path.Combine(_DataFolder, "dictionaries"), _GetFileName(pEMail) + ".xml");
+		}
+
+		/// <summary>Where the mail sent to a mailbox lands: &lt;data&gt;/mail/&lt;address&gt;/.</summary>
+		public string GetMailFolder(string pAddress)
+		{
+			return Path.Combine(Path.Combine(_DataFolder, "mail"), _GetFileName(pAddress));
+		}
+
+		private static string _GetFileName(string pAddress)
+		{
+			string pName = pAddress.Trim().ToLowerInvariant();
 			foreach (char c in Path.GetInvalidFileNameChars())
 			{
 				pName = pName.Replace(c, '_');
 			}
-			return Path.Combine(Path.Combine(_DataFolder, "dictionaries"), pName + ".xml");
+			return pName;
 		}
 
 		public CServerJob Add(CServerJob pJob, byte[] pPacket)
@@ -117,9 +133,10 @@ namespace TranslationServer
 			return long.TryParse(pQueueId, out pId) ? Find(pId) : null;
 		}
 
+		/// <summary>The user's translation or compilation jobs; mails of the e-mail editor are followed by their queue id only.</summary>
 		public List<CServerJob> GetJobs(string pEMail, bool pCompile)
 		{
-			return _Jobs.FindAll(delegate (CServerJob j) { return j.IsCompile == pCompile && string.Equals(j.EMail, pEMail, StringComparison.OrdinalIgnoreCase); });
+			return _Jobs.FindAll(delegate (CServerJob j) { return j.IsCompile == pCompile && j.MailJobType == "" && string.Equals(j.EMail, pEMail, StringComparison.OrdinalIgnoreCase); });
 		}
 
 		public void Remove(CServerJob pJob)
@@ -174,6 +191,9 @@ namespace TranslationServer
 				pNode.SetAttribute("Completed", pJob.Completed ? "1" : "0");
 				pNode.SetAttribute("Cancelled", pJob.Cancelled ? "1" : "0");
 				pNode.SetAttribute("ErrorText", pJob.ErrorText);
+				pNode.SetAttribute("MailJobType", pJob.MailJobType);
+				pNode.SetAttribute("MailTo", pJob.MailTo);
+				pNode.SetAttribute("SendCopy", pJob.SendCopy ? "1" : "0");
 				pRoot.AppendChild(pNode);
 			}
 			pDoc.Save(Path.Combine(_DataFolder, "jobs.xml"));
@@ -203,6 +223,9 @@ namespace TranslationServer
 				pJob.Completed = pNode.GetAttribute("Completed") == "1";
 				pJob.Cancelled = pNode.GetAttribute("Cancelled") == "1";
 				pJob.ErrorText = pNode.GetAttribute("ErrorText");
+				pJob.MailJobType = pNode.GetAttribute("MailJobType");
+				pJob.MailTo = pNode.GetAttribute("MailTo");
+				pJob.SendCopy = pNode.GetAttribute("SendCopy") == "1";
 				_Jobs.Add(pJob);
 			}
 		}

@@ -12,6 +12,11 @@
 //                                          children carry QueueId and Status (1, 2, 3, 6 done, 0 error)
 //   GetDownloadFilePath, TCCDownloadURL    ?QueueId=: the request's packet with File holding the translation
 //   SetCompleteJobURL, TCCSetCompleteJobURL ?QueueId=: a translated job becomes downloaded; a failed one is dropped
+//   (mail)                                 a packet whose Header has SEJobType (the e-mail editor, TSE) is a mail, with
+//                                          MailTo (recipients, ';') and SendCopy (y/n), its subject the HTML's title; it
+//                                          is "sent" as <data>/mail/<address>/<QueueId>.eml to each recipient (and to the
+//                                          sender for a copy): a SimpleEmail at the status call after the one that saw it
+//                                          translated (then status 6), a ReviewEmail at SetCompleteJob with &Send=1
 //   CancelJobURL, TCCCancelJobURL          ?QueueId=: a job not yet translated is cancelled (status 0)
 //   TCCCompilationURL, CompilationURL      POST compile request: the user's dictionary (USD) is kept; reply QueueId
 //   TCCCompilationStatusURL, CompilationStatusURL ?QueueId=&Version=1: TalnoliaResponse/Header@Status 1, 8, 9 (0 error)
@@ -28,7 +33,7 @@
 //                                          <data>/UserPreferences.xml:
 //                                          <UserPreferences><User EMail="a@b"><Preference Id="4">1</Preference></User></UserPreferences>;
 //                                          "" for an unknown user or preference.
-// State: in memory and in the data folder (jobs.xml, jobs/, dictionaries/, UserPreferences.xml).
+// State: in memory and in the data folder (jobs.xml, jobs/, dictionaries/, mail/, UserPreferences.xml).
 using System;
 using System.IO;
 using System.Net;

@@ -31,6 +31,8 @@ namespace Talnolia.Install
 			new string[] { "015_TalnoliaTransClientTCCDP", "TCC", null },
 			new string[] { "016_TalnoliaTransClientTCCWizard", "TCC", null },
 			new string[] { "017_TalnoliaTransClientTSE", "TCC", null },
+			// The wizard starts the add-in help stand-in by its bare name from its own folder.
+			new string[] { "stubs/TCCAddInHelp", "TCC", null },
 			new string[] { "001_DictionaryManager", "DM", null },
 		};
 
