@@ -425,7 +425,8 @@ namespace Talnolia.TransClient.TCC
                     object OriginalFormat = null;
                     object RoutteDocument = null;
                     m_WordApplication.Quit(ref SaveChanges, ref OriginalFormat, ref RoutteDocument);
-                    Marshal.ReleaseComObject(m_WordApplication);
+                    if (Marshal.IsComObject(m_WordApplication))
+                        Marshal.ReleaseComObject(m_WordApplication);
                     m_WordApplication = null;
                 }
             }

@@ -29,7 +29,7 @@ namespace Talnolia.TransClient.TCC
             this.btnOK = new Button();
             this.lblWelcome.Location = new Point(12, 12);
             this.lblWelcome.Size = new Size(360, 60);
-            this.lblWelcome.Text = "Welcome to the Talnolia Control Centre, " + _EMailAddress + ".\n\nDrop documents on the Translate tab or use Select Files, then press Translate. Finished translations are fetched for you.";
+            this.lblWelcome.Text = "Welcome to the Talnolia Control Centre, " + _EMailAddress + ".\n\nDrop documents on the Document tab or use Select Files, then press Translate. Finished translations are fetched for you.";
             this.chkDoNotShow.Location = new Point(12, 80);
             this.chkDoNotShow.Size = new Size(250, 20);
             this.chkDoNotShow.Text = "Do not show this message again";

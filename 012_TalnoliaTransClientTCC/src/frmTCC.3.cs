@@ -450,6 +450,8 @@ namespace Talnolia.TransClient.TCC
             // Word is released once after the whole batch, not after each file.
             DisposeWord();
             this.GrdDocument.AllowSorting = false;
+            // Mono's DataGrid shows rows added to a view with AllowNew off only after a refresh.
+            ((CurrencyManager)this.BindingContext[GrdDocument.DataSource, GrdDocument.DataMember]).Refresh();
 
         }
         #endregion
@@ -853,6 +855,7 @@ namespace Talnolia.TransClient.TCC
 			progressBarXofY.Value = 0;
 			EnableDisableProperty(false);
 			this.GrdDocument.AllowSorting = false;
+			((CurrencyManager)this.BindingContext[GrdDocument.DataSource, GrdDocument.DataMember]).Refresh();
 			menuItemClose.Enabled = true;
 			BtnBrowse.Enabled = true;
 		}

@@ -355,8 +355,12 @@ namespace Talnolia.TransClient.TCC
                     object optFalse = false;
                     object optMissing = null;
                     _WordApplication.Quit(ref optFalse, ref optMissing, ref optMissing);
-                    Marshal.ReleaseComObject(_WordApplication);
-                    Marshal.ReleaseThreadCache();
+                    // Only the real Word is a COM object; the Word stand-in under Mono is not.
+                    if (Marshal.IsComObject(_WordApplication))
+                    {
+                        Marshal.ReleaseComObject(_WordApplication);
+                        Marshal.ReleaseThreadCache();
+                    }
                     _WordApplication = null;
                 }
             }

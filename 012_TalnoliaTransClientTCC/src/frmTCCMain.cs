@@ -273,7 +273,8 @@ namespace Talnolia.TransClient.TCC
                 if (m_WordApplication != null)
                 {
                     m_WordApplication.Quit(ref o, ref m, ref m);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_WordApplication);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(m_WordApplication))
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(m_WordApplication);
                     m_WordApplication = null;
                     blnResult = true;
                 }
