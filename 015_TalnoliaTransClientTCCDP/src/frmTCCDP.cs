@@ -205,6 +205,7 @@ namespace Talnolia.TransClient.TCCDP
                 StreamReader sr = new StreamReader(s, enc);
                 objRes = new XmlDocument();
                 objRes.Load(sr);
+                response.Close();
                 // A root element with no children means the service holds no dictionary for this
                 // user. That is reported as a failure with guidance text rather than as an empty
                 // update.
@@ -677,6 +678,7 @@ namespace Talnolia.TransClient.TCCDP
                 XmlDocument objRes;
                 objRes = new XmlDocument();
                 objRes.Load(sr);
+                response.Close();
 
                 string strQStatus = objRes.SelectSingleNode("TalnoliaResponse/Header").Attributes["Status"].Value;
                 QueueStatus = strQStatus;
