@@ -347,7 +347,9 @@ namespace Talnolia.TransClient.TCC
             // Another process brings the window forward by writing to this marker file. Only
             // LastWrite changes raise the event, not file creation.
             _FileWatcher_Open.Filter = "TCCFileWatcherToOpen.txt";
-            _FileWatcher_Open.Path = Talnolia.TransClient.Common.CTransRegistry.GetDirectoryNameFromRegistry() + "\\TCC\\";
+            // The watchers take the folder as it is (MONO_IOMAP does not map it), so the
+            // separators are made the system's own.
+            _FileWatcher_Open.Path = (Talnolia.TransClient.Common.CTransRegistry.GetDirectoryNameFromRegistry() + "\\TCC\\").Replace('\\', Path.DirectorySeparatorChar);
             _FileWatcher_Open.Changed += new FileSystemEventHandler(_menuItemOpen_Click);
             _FileWatcher_Open.NotifyFilter = System.IO.NotifyFilters.LastWrite;
             _FileWatcher_Open.EnableRaisingEvents = true;
@@ -355,7 +357,7 @@ namespace Talnolia.TransClient.TCC
             // Only Changed events are handled, so a new job file is acted on when it is written
             // to, not merely when it is created.
             _FileWatcher.Filter = "*.xml";
-            _FileWatcher.Path = Talnolia_Request;
+            _FileWatcher.Path = Talnolia_Request.Replace('\\', Path.DirectorySeparatorChar);
             _FileWatcher.Changed += new FileSystemEventHandler(_FileWatcher_OnChange);
             _FileWatcher.NotifyFilter = System.IO.NotifyFilters.LastWrite;
             _FileWatcher.EnableRaisingEvents = true;
