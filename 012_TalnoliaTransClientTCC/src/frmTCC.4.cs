@@ -507,6 +507,7 @@ namespace Talnolia.TransClient.TCC
         {
             if(TransClientUser.IsLightUser)
             {            
+                _DownloadDictionary();
             }
         }
 
@@ -698,6 +699,7 @@ namespace Talnolia.TransClient.TCC
                             // index.
                             this.TransClientUser.DictionaryDownloadInterval=this.TxtDictionaryDownloadInterval.Text.ToString();
                             this.TransClientUser.HDWInstallDictionary =this.CboHDWInstallDictionary.SelectedIndex.ToString();
+                            _StartDictionaryDownloadTimer();
                             // The Apply button is disabled only after a successful save, so a
                             // failed save can be retried.
                             this.btnApplySettings.Enabled=false;

@@ -321,6 +321,7 @@ namespace Talnolia.TransClient.TCC
                 LoadProperties();
                 LoadCombobox();
                 LoadDocumentDataGrid();
+                _StartDictionaryDownloadTimer();
                 // AppSettings returns null for a missing key, and null is not equal to "". So the
                 // status load is skipped only when GetStatusURL is present and explicitly empty.
                 if (System.Configuration.ConfigurationSettings.AppSettings["GetStatusURL"] != "")
