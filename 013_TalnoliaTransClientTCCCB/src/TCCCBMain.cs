@@ -291,7 +291,7 @@ namespace Talnolia.TransClient.TCCCB
             // Drops the last segment of CommonAppDataPath. This must give the same folder that
             // btnTranslate_Click writes the source .htm into; if the two drift apart, translations
             // of editor text go to DownloadDirectory instead.
-            string strSourceDirectory = Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf("\\"));
+            string strSourceDirectory = Path.GetDirectoryName(Application.CommonAppDataPath);
             // Both sides go through GetFullPath, lose a trailing backslash and compare
             // case-insensitively, so "C:\A\B\" and "c:\a\b" count as the same folder.
             return string.Equals(Path.GetFullPath(strDirectory).TrimEnd('\\'), Path.GetFullPath(strSourceDirectory).TrimEnd('\\'), StringComparison.OrdinalIgnoreCase);
@@ -644,6 +644,7 @@ namespace Talnolia.TransClient.TCCCB
             }
             objJob = null;
             SetTranslationStatus(jobSts.Status, jobSts.ErrorText);
+            EnableTranslate();
         }
 
         private void bkdownloader_DoWork(object sender, DoWorkEventArgs e)
@@ -671,6 +672,11 @@ namespace Talnolia.TransClient.TCCCB
                             sts.ReqType = ReqType;
                             sts.TranslationFilePath = DFilePath;
                             sts.Status = CTCCUtils.FileStatus.Completed;
+                        }
+                        else
+                        {
+                            sts.Status = CTCCUtils.FileStatus.Error;
+                            sts.ErrorText = "The translation could not be saved.";
                         }
                     }
                     else
@@ -719,6 +725,7 @@ namespace Talnolia.TransClient.TCCCB
                 MessageBox.Show(jobSts.ErrorText);
                 objJob = null;
             }
+            EnableTranslate();
         }
 
         private void bkStatusFinder_DoWork(object sender, DoWorkEventArgs e)
@@ -844,6 +851,7 @@ namespace Talnolia.TransClient.TCCCB
                 objJob.CSQueueId = jobSts.CSQueueId;
             }
             SetTranslationStatus(jobSts.Status, jobSts.ErrorText);
+            EnableTranslate();
         }
 
         private void bkUploader_DoWork(object sender, DoWorkEventArgs e)
@@ -1126,7 +1134,7 @@ namespace Talnolia.TransClient.TCCCB
                 // The source file is written beside CommonAppDataPath, one level up, under a new
                 // GUID name. IsSourceFileDirectory recognises this folder when the result comes
                 // back.
-                string filePath = Application.CommonAppDataPath.Substring(0, Application.CommonAppDataPath.LastIndexOf("\\")) + "\\" + Guid.NewGuid() + ".htm";
+                string filePath = Path.Combine(Path.GetDirectoryName(Application.CommonAppDataPath), Guid.NewGuid() + ".htm");
 
                 FileInfo toSave = new FileInfo(filePath);
                 FileStream fsSourceFile = toSave.Create();
@@ -1141,21 +1149,29 @@ namespace Talnolia.TransClient.TCCCB
                 objJob.FileName = filePath;
                 objJob.FileExt = EFileType.HTML;
                 objJob.Formality = cmbFormality.SelectedValue.ToString();
-                // RunWorkerAsync throws if the uploader is still busy; the catch below then shows
-                // the general message.
+                // Translate stays off until this job ends (EnableTranslate), so the uploader is free
+                // here and no second job replaces this one.
                 bkUploader.RunWorkerAsync(objJob);
-
-                btnTranslate.Enabled = true;
             }
             catch
             {
+                objJob = null;
                 MessageBox.Show("There has been a problem in executing the action performed. Please try again or contact the administrator");
                 return;
             }
             finally
             {
-                btnTranslate.Enabled = true;
+                EnableTranslate();
             }             
+        }
+
+        /// <summary>
+        /// Translate is on while no job is in flight: none is set, or the last one ended in Error or
+        /// Completed.
+        /// </summary>
+        private void EnableTranslate()
+        {
+            btnTranslate.Enabled = objJob == null || objJob.Status == CTCCUtils.FileStatus.Error || objJob.Status == CTCCUtils.FileStatus.Completed;
         }
 
         /// <summary>
