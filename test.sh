@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # The one test command (README): installs what is missing (Mono, Xvfb and xauth, libgdiplus; NuGet packages),
-# builds and installs the product (install.sh), then runs every test under Xvfb with MONO_IOMAP=all.
+# builds and installs the product (install.sh), sets up the printer (printer.sh), then runs every test under Xvfb
+# with MONO_IOMAP=all.
 set -euo pipefail
 cd "$(dirname "$0")"
 missing=""
@@ -15,4 +16,5 @@ fi
 export DOTNET_NOLOGO=1 DOTNET_CLI_TELEMETRY_OPTOUT=1
 dotnet restore TalnoliaTransClient.slnx
 ./install.sh
+./printer.sh
 xvfb-run -a env MONO_IOMAP=all dotnet test tests/Talnolia.Tests.csproj

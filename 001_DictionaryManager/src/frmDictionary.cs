@@ -2939,6 +2939,8 @@ namespace DictionaryManager
                 // response refers to.
                 objXml.XmlResolver = null;
                 objXml.Load(objRead);
+                // Closed at once: an open response keeps its connection, and the next polls would wait for one.
+                objWRes.Close();
                 string strStatus = objXml.SelectSingleNode("TalnoliaResponse/Header").Attributes["Status"].Value;
                 string strErrorText;
                 // The status decides which header attribute becomes the stored text. Any value

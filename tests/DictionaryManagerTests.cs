@@ -1,0 +1,251 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using DictionaryManager;
+using Microsoft.Win32;
+using Talnolia.Common;
+using Talnolia.TransClient.Common;
+using Talnolia.TransClient.TDM;
+using Xunit;
+
+namespace Talnolia.Tests
+{
+	/// <summary>
+	/// The Dictionary Manager's jobs through its own windows under Xvfb, started as the program starts them: in its
+	/// install folder (DM), with its settings (the test project's config is 001's App.config), for the current user
+	/// (a Pro user of its own, set up through the user store); compilation goes to the server stand-in the test starts.
+	/// </summary>
+	public class DictionaryManagerTests : IClassFixture<ServerFixture>, IDisposable
+	{
+		private const string CONST_EN = "0x0809";
+		private readonly string _Email = "dm-" + Guid.NewGuid().ToString("N") + "@example.com";
+		private readonly object _PreviousUser;
+
+		public DictionaryManagerTests(ServerFixture pServer)
+		{
+			Directory.SetCurrentDirectory(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "DM"));
+			int errorId = 0;
+			string errorMessage = "";
+			Stream reply = new CTransXMLPacker().CreateActivationResponse(true, EProductType.PRO, 0, 0, "", DateTime.Now.AddDays(-3));
+			Assert.True(new CTransClientUser(_Email).ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Talnolia"))
+			{
+				_PreviousUser = key.GetValue("EMailAddress");
+				key.SetValue("EMailAddress", _Email);
+			}
+			// The compilation URLs point at this test's server, polled every 0.1 s: set in the settings Mono has loaded
+			// (its RefreshSection does not reload them).
+			object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			KeyValueConfigurationCollection settings = ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+			settings["CompilationURL"].Value = pServer.BaseUrl + "CompilationURL";
+			settings["CompilationStatusURL"].Value = pServer.BaseUrl + "CompilationStatusURL";
+			settings["CSPingInterval"].Value = "100";
+		}
+
+		public void Dispose()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Talnolia"))
+			{
+				if (_PreviousUser != null)
+				{
+					key.SetValue("EMailAddress", _PreviousUser);
+				}
+			}
+		}
+
+		private static T Field<T>(object pObject, string pName)
+		{
+			return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
+		}
+
+		/// <summary>
+		/// Starts the main window on a UI thread of its own and runs pJob once it shows. Every modal window the job
+		/// opens (message boxes, dialogs) is handed to pDialog, when given, then closed; their types are returned.
+		/// </summary>
+		private static List<string> Run(Action<frmDM> pJob, Action<Form> pDialog = null)
+		{
+			List<string> dialogs = new List<string>();
+			Exception error = null;
+			Thread ui = new Thread(() =>
+			{
+				try
+				{
+					SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+					frmDM main = new frmDM();
+					HashSet<Form> seen = new HashSet<Form>();
+					System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+					closer.Tick += delegate
+					{
+						foreach (Form form in new List<Form>(EnumerateForms()))
+						{
+							if (form.Modal && seen.Add(form))
+							{
+								dialogs.Add(form.GetType().Name);
+								if (pDialog != null)
+								{
+									pDialog(form);
+								}
+								form.Close();
+							}
+						}
+					};
+					closer.Start();
+					main.Shown += delegate
+					{
+						try
+						{
+							pJob(main);
+						}
+						catch (Exception e)
+						{
+							error = e;
+						}
+						main.Close();
+					};
+					Application.Run(main);
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+			});
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "the Dictionary Manager did not finish the job");
+			Assert.Null(error);
+			return dialogs;
+		}
+
+		private static IEnumerable<Form> EnumerateForms()
+		{
+			foreach (Form form in Application.OpenForms)
+			{
+				yield return form;
+			}
+		}
+
+		/// <summary>Adds a noun the way the term wizard fills the entry template.</summary>
+		private void CreateEntry(string pTerm)
+		{
+			XmlDocument template = new XmlDocument();
+			template.Load("NewDictionaryEntry.xml");
+			XmlNode entry = template.SelectSingleNode("NewEntries/Source/Entry");
+			entry.Attributes["Type"].Value = "multi";
+			entry.Attributes["POS"].Value = "NOUN";
+			entry.Attributes["LCID"].Value = CONST_EN;
+			entry.FirstChild.InnerText = pTerm;
+			new CDictionaryEntry().CreateNewDictionaryEntry(_Email, CONST_EN, "<NewEntries><Source LCID='" + CONST_EN + "' MapID=''>" + entry.OuterXml + "</Source></NewEntries>");
+		}
+
+		private static TreeNode Root(frmDM pMain)
+		{
+			return Field<TreeView>(pMain.Dictionary, "trvDictionary").Nodes[0];
+		}
+
+		[Fact]
+		public void StartOpensTheCurrentUsersDictionary()
+		{
+			Run(main =>
+			{
+				Assert.Equal(_Email, CUserClientProperties.strEmailAddress);
+				Assert.Equal(CONST_EN, CUserClientProperties.strSourceLanguageLCID);
+				Assert.Same(main, main.Dictionary.MdiParent);
+				Assert.Equal(0, Root(main).Nodes.Count);
+
+				CreateEntry("house");
+				main.Dictionary.RefreshEntries();
+				Assert.Equal("house", Root(main).Nodes[0].Text);
+			});
+		}
+
+		[Fact]
+		public void CompileSendsTheDictionaryAndTheCompileMenuFollowsItsStatus()
+		{
+			Func<string> lastStatus = () =>
+			{
+				XmlNode log = CTDMCommon.GetLogs().SelectSingleNode("//RegUser[@EmailAddress='" + _Email + "']/CLogs/CLog[last()]");
+				return log == null ? "" : log.Attributes["L_Status"].Value;
+			};
+			List<string> dialogs = Run(main =>
+			{
+				MenuItem compilation = main.Menu.MenuItems[2];
+				MenuItem compile = compilation.MenuItems[0];
+				compile.PerformClick();
+				// The status is polled in the background until the server reports the dictionary compiled (9).
+				for (int i = 0; i < 300 && !(compile.Enabled && lastStatus() == "9"); i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+				Assert.True(compile.Enabled);
+				typeof(MenuItem).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(compilation, new object[] { EventArgs.Empty });
+				Assert.EndsWith(": Compiled", compilation.MenuItems[1].Text);
+			});
+			Assert.Equal(new[] { "MessageBoxForm" }, dialogs);
+			Assert.Equal("9", lastStatus());
+			string queueId;
+			Assert.Equal("0", new CDictionaryCompile().GetCompilationStatus(_Email, out queueId));
+		}
+
+		[Fact]
+		public void PrintShowsTheEntriesFoundInAPrintPreview()
+		{
+			CTDMFileHandler.CreateUSD(_Email, CONST_EN);
+			CreateEntry("house");
+			CreateEntry("garden");
+			PreviewPageInfo[] pages = null;
+			Run(main => main.Dictionary.PrintEntries(), dialog =>
+			{
+				PrintDocument document = Field<PrintDocument>(dialog, "reportDocument");
+				PreviewPrintController preview = new PreviewPrintController();
+				document.PrintController = preview;
+				document.Print();
+				pages = preview.GetPreviewPageInfo();
+			});
+			Assert.Equal(1, pages.Length);
+		}
+
+		[Fact]
+		public void DraftsShowTheWordsTheAddInsCollected()
+		{
+			CTDMFileHandler.CreateUSD(_Email, CONST_EN);
+			new CDictionaryDrafts().CreateDEDraft(_Email, "teapot", CTDMCommon.SourceApp.MSWord, "a.doc", CONST_EN);
+			Run(main =>
+			{
+				main.Menu.MenuItems[1].MenuItems[0].PerformClick();
+				ctlDraft drafts = (ctlDraft)main.ActiveMdiChild.Controls[0];
+				DataView rows = (DataView)Field<DataGrid>(drafts, "dgDictEntryDrafts").DataSource;
+				Assert.Equal("teapot", rows[0]["D_Entry"]);
+			});
+		}
+
+		[Fact]
+		public void ChangePasswordRefusesAWrongOrShortOneAndSavesAValidOne()
+		{
+			Func<string> password = () => CTDMCommon.GetUSD().SelectSingleNode("//RegUser[@EmailAddress='" + _Email + "']").Attributes["Password"].Value;
+			Run(main =>
+			{
+				// Old password, new one, the password kept: the first two are refused.
+				foreach (string[] change in new string[][] { new[] { "wrong", "secret1", "password" }, new[] { "password", "short", "password" }, new[] { "password", "secret1", "secret1" } })
+				{
+					frmChangePassword form = new frmChangePassword();
+					form.Show();
+					Field<TextBox>(form, "txtOldPwdChangePwd").Text = change[0];
+					Field<TextBox>(form, "txtNewPwdChangePwd").Text = change[1];
+					Field<TextBox>(form, "txtConfirmNewPwdChangePwd").Text = change[1];
+					Field<Button>(form, "btnOKChangePassword").PerformClick();
+					form.Close();
+					Assert.Equal(change[2], password());
+				}
+			});
+		}
+	}
+}
