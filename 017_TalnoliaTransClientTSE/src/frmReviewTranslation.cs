@@ -88,7 +88,7 @@ namespace Talnolia.TransClient.TSE
                 ReviewEditor.Document.Body.InnerHtml = "";
                 // OpenNew(true) replaces the whole document, and m_ReviewText is written as raw
                 // HTML. Any failure is shown in a message box instead of being thrown.
-                HtmlDocument CReviewDoc = ReviewEditor.Document.OpenNew(true);
+                TransEditor.TransHtmlDocument CReviewDoc = ReviewEditor.Document.OpenNew(true);
 
                 CReviewDoc.Write(m_ReviewText);
                 for (int i = 1; i < 100000; i++)
