@@ -145,6 +145,19 @@ namespace Talnolia.Tests
 			new CDictionaryEntry().CreateNewDictionaryEntry(_Email, CONST_EN, "<NewEntries><Source LCID='" + CONST_EN + "' MapID=''>" + entry.OuterXml + "</Source></NewEntries>");
 		}
 
+		/// <summary>The main window's menu of that title (resource key).</summary>
+		private static ToolStripMenuItem Menu(frmDM pMain, string pKey)
+		{
+			foreach (ToolStripItem item in pMain.MainMenuStrip.Items)
+			{
+				if (item.Text == frmDM.GetResourceString(pKey))
+				{
+					return (ToolStripMenuItem)item;
+				}
+			}
+			return null;
+		}
+
 		private static TreeNode Root(frmDM pMain)
 		{
 			return Field<TreeView>(pMain.Dictionary, "trvDictionary").Nodes[0];
@@ -176,8 +189,8 @@ namespace Talnolia.Tests
 			};
 			List<string> dialogs = Run(main =>
 			{
-				MenuItem compilation = main.Menu.MenuItems[2];
-				MenuItem compile = compilation.MenuItems[0];
+				ToolStripMenuItem compilation = Menu(main, "DMMenuCompilation");
+				ToolStripItem compile = compilation.DropDownItems[0];
 				compile.PerformClick();
 				// The status is polled in the background until the server reports the dictionary compiled (9).
 				for (int i = 0; i < 300 && !(compile.Enabled && lastStatus() == "9"); i++)
@@ -186,8 +199,7 @@ namespace Talnolia.Tests
 					Thread.Sleep(50);
 				}
 				Assert.True(compile.Enabled);
-				typeof(MenuItem).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(compilation, new object[] { EventArgs.Empty });
-				Assert.EndsWith(": Compiled", compilation.MenuItems[1].Text);
+				Assert.EndsWith(": Compiled", compilation.DropDownItems[1].Text);
 			});
 			Assert.Equal(new[] { "MessageBoxForm" }, dialogs);
 			Assert.Equal("9", lastStatus());
@@ -220,7 +232,7 @@ namespace Talnolia.Tests
 			new CDictionaryDrafts().CreateDEDraft(_Email, "teapot", CTDMCommon.SourceApp.MSWord, "a.doc", CONST_EN);
 			Run(main =>
 			{
-				main.Menu.MenuItems[1].MenuItems[0].PerformClick();
+				Menu(main, "DMMenuTools").DropDownItems[0].PerformClick();
 				ctlDraft drafts = (ctlDraft)main.ActiveMdiChild.Controls[0];
 				DataView rows = (DataView)Field<DataGrid>(drafts, "dgDictEntryDrafts").DataSource;
 				Assert.Equal("teapot", rows[0]["D_Entry"]);

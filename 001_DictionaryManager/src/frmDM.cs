@@ -24,8 +24,8 @@ namespace DictionaryManager
 
 		private frmDictionary _Dictionary;
 		private Form _Drafts;
-		private MenuItem mnuCompile;
-		private MenuItem mnuCompileStatus;
+		private ToolStripMenuItem mnuCompile;
+		private ToolStripMenuItem mnuCompileStatus;
 
 		public frmDM()
 		{
@@ -33,29 +33,32 @@ namespace DictionaryManager
 			Text = GetResourceString("DMTitle");
 			Size = new Size(1024, 740);
 			StartPosition = FormStartPosition.CenterScreen;
-			mnuCompile = new MenuItem(GetResourceString("DMMenuCompileDictionary"), mnuCompile_Click);
-			mnuCompileStatus = new MenuItem("") { Enabled = false };
-			MenuItem mnuCompilation = new MenuItem(GetResourceString("DMMenuCompilation"), new MenuItem[] { mnuCompile, mnuCompileStatus });
-			mnuCompilation.Popup += mnuCompilation_Popup;
-			Menu = new MainMenu(new MenuItem[] {
-				new MenuItem(GetResourceString("DMMenuFile"), new MenuItem[] {
-					new MenuItem(GetResourceString("DMMenuHome"), delegate { _Dictionary.GotoHome(); }),
-					new MenuItem(GetResourceString("DMMenuRefresh"), delegate { _Dictionary.RefreshEntries(); }, Shortcut.F5),
-					new MenuItem(GetResourceString("DMMenuPrint"), delegate { _Dictionary.PrintEntries(); }, Shortcut.CtrlP),
-					new MenuItem(GetResourceString("DMMenuUpload"), delegate { _Dictionary.ShowUpload(); }),
-					new MenuItem("-"),
-					new MenuItem(GetResourceString("DMMenuExit"), delegate { Close(); }) }),
-				new MenuItem(GetResourceString("DMMenuTools"), new MenuItem[] {
-					new MenuItem(GetResourceString("DMMenuDrafts"), mnuDrafts_Click),
-					new MenuItem(GetResourceString("DMMenuProfiles"), delegate { new frmProfiles().ShowDialog(this); }),
-					new MenuItem(GetResourceString("DMMenuChangePassword"), delegate { new frmChangePassword().ShowDialog(this); }) }),
+			mnuCompile = new ToolStripMenuItem(GetResourceString("DMMenuCompileDictionary"), null, mnuCompile_Click);
+			mnuCompileStatus = new ToolStripMenuItem(GetResourceString("DMCompileNone")) { Enabled = false };
+			ToolStripMenuItem mnuCompilation = new ToolStripMenuItem(GetResourceString("DMMenuCompilation"), null, mnuCompile, mnuCompileStatus);
+			mnuCompilation.DropDownOpening += mnuCompilation_DropDownOpening;
+			ToolStripMenuItem mnuWindow = new ToolStripMenuItem(GetResourceString("DMMenuWindow"), null,
+				new ToolStripMenuItem(GetResourceString("DMMenuCascade"), null, delegate { LayoutMdi(MdiLayout.Cascade); }));
+			MainMenuStrip = new MenuStrip { MdiWindowListItem = mnuWindow };
+			MainMenuStrip.Items.AddRange(new ToolStripItem[] {
+				new ToolStripMenuItem(GetResourceString("DMMenuFile"), null,
+					new ToolStripMenuItem(GetResourceString("DMMenuHome"), null, delegate { _Dictionary.GotoHome(); }),
+					new ToolStripMenuItem(GetResourceString("DMMenuRefresh"), null, delegate { _Dictionary.RefreshEntries(); }, Keys.F5),
+					new ToolStripMenuItem(GetResourceString("DMMenuPrint"), null, delegate { _Dictionary.PrintEntries(); }, Keys.Control | Keys.P),
+					new ToolStripMenuItem(GetResourceString("DMMenuUpload"), null, delegate { _Dictionary.ShowUpload(); }),
+					new ToolStripSeparator(),
+					new ToolStripMenuItem(GetResourceString("DMMenuExit"), null, delegate { Close(); })),
+				new ToolStripMenuItem(GetResourceString("DMMenuTools"), null,
+					new ToolStripMenuItem(GetResourceString("DMMenuDrafts"), null, mnuDrafts_Click),
+					new ToolStripMenuItem(GetResourceString("DMMenuProfiles"), null, delegate { new frmProfiles().ShowDialog(this); }),
+					new ToolStripMenuItem(GetResourceString("DMMenuChangePassword"), null, delegate { new frmChangePassword().ShowDialog(this); })),
 				mnuCompilation,
-				new MenuItem(GetResourceString("DMMenuWindow"), new MenuItem[] {
-					new MenuItem(GetResourceString("DMMenuCascade"), delegate { LayoutMdi(MdiLayout.Cascade); }) }) { MdiList = true },
-				new MenuItem(GetResourceString("DMMenuHelp"), new MenuItem[] {
-					new MenuItem(GetResourceString("DMMenuSearchHelp"), delegate { new frmSearchTermHelp().ShowDialog(this); }),
-					new MenuItem(GetResourceString("DMMenuLangBarHelp"), delegate { new frmLangBarHelp().ShowDialog(this); }),
-					new MenuItem(GetResourceString("DMMenuLegend"), delegate { new frmLegend().ShowDialog(this); }) }) });
+				mnuWindow,
+				new ToolStripMenuItem(GetResourceString("DMMenuHelp"), null,
+					new ToolStripMenuItem(GetResourceString("DMMenuSearchHelp"), null, delegate { new frmSearchTermHelp().ShowDialog(this); }),
+					new ToolStripMenuItem(GetResourceString("DMMenuLangBarHelp"), null, delegate { new frmLangBarHelp().ShowDialog(this); }),
+					new ToolStripMenuItem(GetResourceString("DMMenuLegend"), null, delegate { new frmLegend().ShowDialog(this); })) });
+			Controls.Add(MainMenuStrip);
 			Load += frmDM_Load;
 		}
 
@@ -84,6 +87,7 @@ namespace DictionaryManager
 			if (pMenu == CONST_MENU_COMPILE)
 			{
 				mnuCompile.Enabled = pEnabled;
+				ShowCompilationStatus();
 			}
 		}
 
@@ -100,6 +104,7 @@ namespace DictionaryManager
 			_Dictionary = new frmDictionary();
 			_Dictionary.MdiParent = this;
 			_Dictionary.Show();
+			ShowCompilationStatus();
 		}
 
 		/// <summary>Shows the drafts (ctlDraft) in a child window of their own, made once.</summary>
@@ -160,8 +165,13 @@ namespace DictionaryManager
 			}
 		}
 
-		/// <summary>Shows the state of the last compilation request from the compilation log.</summary>
-		private void mnuCompilation_Popup(object sender, EventArgs e)
+		private void mnuCompilation_DropDownOpening(object sender, EventArgs e)
+		{
+			ShowCompilationStatus();
+		}
+
+		/// <summary>Shows the state of the last compilation request, from the compilation log, in the compilation menu.</summary>
+		public void ShowCompilationStatus()
 		{
 			string strStatus = GetResourceString("DMCompileNone");
 			try
