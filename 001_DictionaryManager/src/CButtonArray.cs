@@ -29,7 +29,7 @@ namespace DictionaryManager
 				btnChar.Location = new Point((intIndex % intColumns) * 24, (intIndex / intColumns) * 23);
 				btnChar.FlatStyle = FlatStyle.Popup;
 				btnChar.BackColor = Color.PeachPuff;
-				btnChar.Font = new Font("Microsoft Sans Serif", 10F);
+				btnChar.Font = new Font("Microsoft Sans Serif", 11F);
 				pParent.Controls.Add(btnChar);
 				intIndex++;
 			}

@@ -104,7 +104,7 @@ namespace DictionaryManager
 				if (strText != null && strText.Length > 0)
 				{
 					string[] arrText = strText.Split('|');
-					objSB.Append("  " + arrText[0] + "\t" + (arrText.Length > 1 ? arrText[1] : "") + "\r\n");
+					objSB.Append("  " + arrText[0] + " = " + (arrText.Length > 1 ? arrText[1] : "") + "\r\n");
 				}
 			}
 			txtHelp.Text = objSB.ToString();

@@ -55,10 +55,10 @@ namespace DictionaryManager
 				+ "- Part of speech: all, or one part of speech (dictionary entries only).\r\n"
 				+ "- Term: leave it empty to list every entry, or type a word. Case does not matter.\r\n\r\n"
 				+ "A * stands for any letters and may be put only at the start and/or the end of the word:\r\n"
-				+ "  house\t finds the term house\r\n"
-				+ "  house*\t finds words that begin with house (household)\r\n"
-				+ "  *house\t finds words that end with house (greenhouse)\r\n"
-				+ "  *house*\t finds words that contain house (households)\r\n\r\n"
+				+ "  house finds the term house\r\n"
+				+ "  house* finds words that begin with house (household)\r\n"
+				+ "  *house finds words that end with house (greenhouse)\r\n"
+				+ "  *house* finds words that contain house (households)\r\n\r\n"
 				+ "Reset puts the criteria back to their first values and lists every entry again.";
 			// 
 			// btnOK
