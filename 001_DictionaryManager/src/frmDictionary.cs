@@ -2798,9 +2798,12 @@ namespace DictionaryManager
             rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
             rtxtSearchMsg.Find(cmbTermType.Text);
             rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
-            rtxtSearchMsg.Find(cmbFPOS.Text);
-            rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
-            // An empty term finds nothing; Mono's RichTextBox.Find throws on an empty string.
+            // An empty POS (DNT entries) or term finds nothing; Mono's RichTextBox.Find throws on an empty string.
+            if (cmbFPOS.Text.Length > 0)
+            {
+                rtxtSearchMsg.Find(cmbFPOS.Text);
+                rtxtSearchMsg.SelectionFont = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
+            }
             if (txtFTerm.Text.Length > 0)
             {
                 rtxtSearchMsg.Find(txtFTerm.Text);
