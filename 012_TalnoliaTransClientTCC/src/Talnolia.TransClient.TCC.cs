@@ -592,7 +592,9 @@ namespace Talnolia.TransClient.TCC
 					}
 					jobstatusReader.Close();
 					myWebResponse.Close();
-					GrdJobStatus.DataSource=JobStatusDS;
+					// The grid is rebound with the table it shows. (Setting DataSource alone makes
+					// Mono's DataGrid drop DataMember and the "Table" style's columns.)
+					GrdJobStatus.SetDataBinding(JobStatusDS,GrdJobStatus.DataMember);
 					if(JobStatusDS.Tables.Count>0)
 					{
 						if(JobStatusDS.Tables[0].Rows.Count>=1)
@@ -722,7 +724,7 @@ namespace Talnolia.TransClient.TCC
 							}
 						}
 					}
-					GrdJobStatus.DataSource=JobStatusDS;
+					GrdJobStatus.SetDataBinding(JobStatusDS,GrdJobStatus.DataMember);
 					if(JobStatusDS.Tables.Count>0)
 					{
 						if(JobStatusDS.Tables[0].Rows.Count>=1)
@@ -733,7 +735,7 @@ namespace Talnolia.TransClient.TCC
 					// ReadXml on a DataSet that already has tables adds the file's rows to them,
 					// so this call must follow the snapshot copy above or those rows are lost.
 					JobStatusDS.ReadXml(pendingxml);
-					GrdJobStatus.DataSource=JobStatusDS;
+					GrdJobStatus.SetDataBinding(JobStatusDS,GrdJobStatus.DataMember);
 					if(JobStatusDS.Tables.Count>0)
 					{
 						if(JobStatusDS.Tables[0].Rows.Count>=1)
