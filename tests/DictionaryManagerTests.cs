@@ -164,9 +164,9 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
-		public void StartOpensTheCurrentUsersDictionary()
+		public void StartOpensTheCurrentUsersDictionaryToSearch()
 		{
-			Run(main =>
+			List<string> dialogs = Run(main =>
 			{
 				Assert.Equal(_Email, CUserClientProperties.strEmailAddress);
 				Assert.Equal(CONST_EN, CUserClientProperties.strSourceLanguageLCID);
@@ -176,7 +176,35 @@ namespace Talnolia.Tests
 				CreateEntry("house");
 				main.Dictionary.RefreshEntries();
 				Assert.Equal("house", Root(main).Nodes[0].Text);
+
+				new CDictionaryDNT().CreateNewDNTEntry(_Email, "Talnolia Ltd", "PNOUN", CONST_EN, "Talnolia Ltd", "");
+				Field<ComboBox>(main.Dictionary, "cmbTermType").SelectedValue = "2";
+				Field<Button>(main.Dictionary, "btnFTerm").PerformClick();
+				Assert.Equal("Talnolia Ltd", Root(main).Nodes[0].Text);
 			});
+			Assert.Empty(dialogs);
+		}
+
+		[Fact]
+		public void ALightUserCreatesEntriesUpToFifty()
+		{
+			int errorId = 0;
+			string errorMessage = "";
+			Stream reply = new CTransXMLPacker().CreateActivationResponse(true, EProductType.LIGHT, 0, 0, "", DateTime.Now.AddDays(-3));
+			Assert.True(new CTransClientUser(_Email).ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
+			CTDMFileHandler.CreateUSD(_Email, CONST_EN);
+			// DNT entries count toward the limit as translated terms do.
+			CDictionaryDNT dnt = new CDictionaryDNT();
+			for (int i = 1; i < 50; i++)
+			{
+				dnt.CreateNewDNTEntry(_Email, "Name" + i, "PNOUN", CONST_EN, "Name" + i, "");
+			}
+			MethodInfo createEntry = typeof(frmDictionary).GetMethod("mnuCreateDictEntry_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+			Action<frmDM> create = main => createEntry.Invoke(main.Dictionary, new object[] { null, EventArgs.Empty });
+			Assert.Equal(new[] { "frmTermWizard" }, Run(create));
+			dnt.CreateNewDNTEntry(_Email, "Name50", "PNOUN", CONST_EN, "Name50", "");
+			// The limit is reached: a message instead of the term wizard.
+			Assert.Equal(new[] { "MessageBoxForm" }, Run(create));
 		}
 
 		[Fact]
