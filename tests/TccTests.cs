@@ -1,0 +1,104 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Talnolia.Common;
+using Talnolia.TransClient.Common;
+using Talnolia.TransClient.TCC;
+using Xunit;
+
+namespace Talnolia.Tests
+{
+	/// <summary>
+	/// TCC's jobs, as a Pro user set up through the user store, against the server stand-in.
+	/// </summary>
+	public class TccTests : IClassFixture<ServerFixture>
+	{
+		private readonly ServerFixture _Server;
+
+		public TccTests(ServerFixture pServer)
+		{
+			_Server = pServer;
+		}
+
+		/// <summary>
+		/// The add-in path: a request the Word add-in queues in the Request folder is sent by TCC at its start ("Silent",
+		/// as the add-ins start it), translated, fetched and saved next to the document. TCC runs as its own program from a
+		/// copy whose app.config points at this test's server.
+		/// </summary>
+		[Fact]
+		public void AddInRequestIsSentTranslatedAndFetched()
+		{
+			using (ProductUser user = new ProductUser("tcc", EProductType.PRO))
+			{
+				string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+				Directory.CreateDirectory(folder);
+				string source = Path.Combine(folder, "letter.doc");
+				File.WriteAllText(source, "<WordDocument><Paragraph>Dear Sir</Paragraph></WordDocument>");
+				string requests = Path.Combine(Path.Combine(CTransRegistry.GetRequestFolder(), "Talnolia"), "Request");
+				Directory.CreateDirectory(requests);
+				new CTransRequestSubmit().Submit(user.Email, "0x0809", "0x040C", source, ERequestType.WordDoc, requests, false, false, "Standard");
+
+				string program = Path.Combine(folder, "TCC");
+				Directory.CreateDirectory(program);
+				DirectoryInfo repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+				while (!File.Exists(Path.Combine(repo.FullName, "TalnoliaTransClient.slnx")))
+				{
+					repo = repo.Parent;
+				}
+				string built = Path.Combine(repo.FullName, "012_TalnoliaTransClientTCC/bin/Debug");
+				foreach (string file in Directory.GetFiles(built))
+				{
+					File.Copy(file, Path.Combine(program, Path.GetFileName(file)));
+				}
+				string config = Path.Combine(program, "Talnolia.TransClient.TCC.exe.config");
+				File.WriteAllText(config, File.ReadAllText(config).Replace("http://127.0.0.1:8417/", _Server.BaseUrl));
+				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Talnolia"))
+				{
+					// The current user is read by the other program from the stored registry.
+					key.Flush();
+				}
+				bool mono = Type.GetType("Mono.Runtime") != null;
+				string exe = Path.Combine(program, "Talnolia.TransClient.TCC.exe");
+				ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "Silent");
+				start.UseShellExecute = false;
+				using (Process tcc = Process.Start(start))
+				{
+					string result = Path.Combine(folder, "letter ENG-FRA.doc");
+					for (int i = 0; i < 600 && !File.Exists(result); i++)
+					{
+						Thread.Sleep(100);
+					}
+					Thread.Sleep(500);
+					if (!tcc.HasExited)
+					{
+						tcc.Kill();
+						tcc.WaitForExit();
+					}
+					Assert.Contains("[fr-FR] Dear Sir", File.ReadAllText(result));
+				}
+				Directory.Delete(folder, true);
+			}
+		}
+
+		/// <summary>The licence gate: a user the activation server never answered for is turned away at the start.</summary>
+		[Fact]
+		public void UnregisteredUserIsTurnedAway()
+		{
+			using (ProductUser user = new ProductUser("tcc-light", EProductType.LIGHT))
+			{
+				string email = "tcc-new-" + Guid.NewGuid().ToString("N") + "@example.com";
+				new CTransClientUser(email);
+				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
+				{
+					key.SetValue("EMailAddress", email);
+				}
+				frmTCC form = null;
+				FormsThread.Invoke(() => form = new frmTCC(true));
+				FormsThread.Invoke(() => form.Dispose());
+				Assert.True((bool)typeof(frmTCC).GetField("_Exit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+			}
+		}
+	}
+}
