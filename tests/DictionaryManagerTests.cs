@@ -67,37 +67,59 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// Starts the main window on a UI thread of its own and runs pJob once it shows. Every modal window the job
-		/// opens (message boxes, dialogs) is handed to pDialog, when given, then closed; their types are returned.
+		/// The tests' UI thread, with one message loop for all of them: Mono's WinForms keeps state from the first UI
+		/// threads (the synchronization context's control, the message queues that timers need), so it must not end.
+		/// </summary>
+		private static Control _UiThread;
+
+		/// <summary>
+		/// Shows the main window on the tests' UI thread and runs pJob once it shows. Every modal window the job opens
+		/// (message boxes, dialogs) is handed to pDialog, when given, then closed; their types are returned.
 		/// </summary>
 		private static List<string> Run(Action<frmDM> pJob, Action<Form> pDialog = null)
 		{
+			if (_UiThread == null)
+			{
+				ManualResetEvent ready = new ManualResetEvent(false);
+				Thread thread = new Thread(() =>
+				{
+					_UiThread = new Control();
+					_UiThread.CreateControl();
+					ready.Set();
+					Application.Run();
+				});
+				thread.IsBackground = true;
+				thread.SetApartmentState(ApartmentState.STA);
+				thread.Start();
+				ready.WaitOne();
+			}
 			List<string> dialogs = new List<string>();
 			Exception error = null;
-			Thread ui = new Thread(() =>
+			ManualResetEvent done = new ManualResetEvent(false);
+			_UiThread.BeginInvoke((MethodInvoker)delegate
 			{
+				HashSet<Form> seen = new HashSet<Form>();
+				System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+				closer.Tick += delegate
+				{
+					foreach (Form form in new List<Form>(EnumerateForms()))
+					{
+						// Only this thread's windows: other tests' windows may be left in the list.
+						if (!form.InvokeRequired && form.Modal && seen.Add(form))
+						{
+							dialogs.Add(form.GetType().Name);
+							if (pDialog != null)
+							{
+								pDialog(form);
+							}
+							form.Close();
+						}
+					}
+				};
+				closer.Start();
 				try
 				{
-					SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 					frmDM main = new frmDM();
-					HashSet<Form> seen = new HashSet<Form>();
-					System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
-					closer.Tick += delegate
-					{
-						foreach (Form form in new List<Form>(EnumerateForms()))
-						{
-							if (form.Modal && seen.Add(form))
-							{
-								dialogs.Add(form.GetType().Name);
-								if (pDialog != null)
-								{
-									pDialog(form);
-								}
-								form.Close();
-							}
-						}
-					};
-					closer.Start();
 					main.Shown += delegate
 					{
 						try
@@ -108,18 +130,19 @@ namespace Talnolia.Tests
 						{
 							error = e;
 						}
+						closer.Stop();
 						main.Close();
+						done.Set();
 					};
-					Application.Run(main);
+					main.Show();
 				}
 				catch (Exception e)
 				{
 					error = e;
+					done.Set();
 				}
 			});
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.Start();
-			Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "the Dictionary Manager did not finish the job");
+			Assert.True(done.WaitOne(TimeSpan.FromSeconds(60)), "the Dictionary Manager did not finish the job");
 			Assert.Null(error);
 			return dialogs;
 		}
