@@ -19,8 +19,13 @@ namespace Talnolia.Tests
 	/// </summary>
 	internal class ProductUser : IDisposable
 	{
+		// Mono's WindowsFormsSynchronizationContext posts every worker's report through one control, made on the
+		// first thread that used the class (not always the forms thread): while a test runs, it is the forms thread's.
+		private static readonly FieldInfo _InvokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+
 		public readonly string Email;
 		private readonly object _Previous;
+		private readonly object _PreviousInvokeControl;
 
 		public ProductUser(string pPrefix, EProductType pProduct)
 		{
@@ -40,10 +45,24 @@ namespace Talnolia.Tests
 			TCCUser.LoadCurrentUser();
 			TCCConfig.LoadAppConfiguration();
 			Assert.Equal(pProduct, TCCUser.UserProductType);
+			if (_InvokeControl != null)
+			{
+				_PreviousInvokeControl = _InvokeControl.GetValue(null);
+				FormsThread.Invoke(() =>
+				{
+					Control control = new Control();
+					control.CreateControl();
+					_InvokeControl.SetValue(null, control);
+				});
+			}
 		}
 
 		public void Dispose()
 		{
+			if (_InvokeControl != null)
+			{
+				_InvokeControl.SetValue(null, _PreviousInvokeControl);
+			}
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
 			{
 				if (_Previous != null)
@@ -139,7 +158,7 @@ namespace Talnolia.Tests
 							}
 						}
 					}
-					if (status != null && OnlyOpen(form))
+					if (status != null && !DialogOpen())
 					{
 						watch.Stop();
 						form.Close();
@@ -154,9 +173,17 @@ namespace Talnolia.Tests
 			return status;
 		}
 
-		private static bool OnlyOpen(Form pMain)
+		/// <summary>Whether one of the windows the mail's job opens is still open.</summary>
+		private static bool DialogOpen()
 		{
-			return Application.OpenForms.Count == 1 && Application.OpenForms[0] == pMain;
+			foreach (Form open in Application.OpenForms)
+			{
+				if (open is frmJobStatus || open is frmReviewTranslation || open.GetType().Name.Contains("MessageBox"))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		[Fact]
