@@ -20,12 +20,12 @@ namespace Talnolia.Tests
 	internal class ProductUser : IDisposable
 	{
 		// Mono's WindowsFormsSynchronizationContext posts every worker's report through one control, made on the
-		// first thread that used the class (not always the forms thread): while a test runs, it is the forms thread's.
+		// first thread that used the class: while a test runs, it is the forms thread's; after it, one of the runner's
+		// thread (as the Dictionary Manager's tests, whose windows run on threads of their own, make it).
 		private static readonly FieldInfo _InvokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
 
 		public readonly string Email;
 		private readonly object _Previous;
-		private readonly object _PreviousInvokeControl;
 
 		public ProductUser(string pPrefix, EProductType pProduct)
 		{
@@ -47,7 +47,6 @@ namespace Talnolia.Tests
 			Assert.Equal(pProduct, TCCUser.UserProductType);
 			if (_InvokeControl != null)
 			{
-				_PreviousInvokeControl = _InvokeControl.GetValue(null);
 				FormsThread.Invoke(() =>
 				{
 					Control control = new Control();
@@ -61,7 +60,9 @@ namespace Talnolia.Tests
 		{
 			if (_InvokeControl != null)
 			{
-				_InvokeControl.SetValue(null, _PreviousInvokeControl);
+				Control control = new Control();
+				control.CreateControl();
+				_InvokeControl.SetValue(null, control);
 			}
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
 			{
