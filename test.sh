@@ -22,7 +22,15 @@ dotnet restore TalnoliaTransClient.slnx
 # that can stall the windows of the next.
 dotnet build tests/Talnolia.Tests.csproj -nologo -v q -clp:ErrorsOnly
 failed=0
+log=$(mktemp)
 for class in $(sed -n 's/^\s*public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/*Tests.cs); do
-	xvfb-run -a env MONO_IOMAP=all dotnet test tests/Talnolia.Tests.csproj --no-build --filter "FullyQualifiedName~Talnolia.Tests.$class." || failed=1
+	timeout 900 xvfb-run -a env MONO_IOMAP=all dotnet test tests/Talnolia.Tests.csproj --no-build \
+		--filter "FullyQualifiedName~Talnolia.Tests.$class." 2>&1 | tee -a "$log" || failed=1
 done
-exit $failed
+# One closing line for the whole run: "N passed, N failed".
+passes=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' "$log" | awk '{n+=$1} END {print n+0}')
+failures=$(sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' "$log" | awk '{n+=$1} END {print n+0}')
+rm -f "$log"
+echo "$passes passed, $failures failed"
+[ "$passes" -gt 0 ] && [ "$failures" -eq 0 ] && exit $failed
+exit 1
