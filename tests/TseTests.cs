@@ -19,6 +19,11 @@ namespace Talnolia.Tests
 	/// </summary>
 	internal class ProductUser : IDisposable
 	{
+		// Mono's WindowsFormsSynchronizationContext posts every worker's report through one control, made on the
+		// first thread that used the class: while a test runs, it is the forms thread's; after it, one of the runner's
+		// thread (as the Dictionary Manager's tests, whose windows run on threads of their own, make it).
+		private static readonly FieldInfo _InvokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+
 		public readonly string Email;
 		private readonly object _Previous;
 
@@ -40,10 +45,25 @@ namespace Talnolia.Tests
 			TCCUser.LoadCurrentUser();
 			TCCConfig.LoadAppConfiguration();
 			Assert.Equal(pProduct, TCCUser.UserProductType);
+			if (_InvokeControl != null)
+			{
+				FormsThread.Invoke(() =>
+				{
+					Control control = new Control();
+					control.CreateControl();
+					_InvokeControl.SetValue(null, control);
+				});
+			}
 		}
 
 		public void Dispose()
 		{
+			if (_InvokeControl != null)
+			{
+				Control control = new Control();
+				control.CreateControl();
+				_InvokeControl.SetValue(null, control);
+			}
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
 			{
 				if (_Previous != null)
