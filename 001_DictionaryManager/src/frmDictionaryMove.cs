@@ -1,84 +1,18 @@
 using System;
-using System.Drawing;
-using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace DictionaryManager
 {
 	/// <summary>
 	/// Tells how dictionary entries are moved to the do-not-translate (DNT) list.
 	/// </summary>
-	public class frmDictionaryMove : System.Windows.Forms.Form
+	public class frmDictionaryMove : frmHelpText
 	{
-		private System.Windows.Forms.TextBox txtHelp;
-		private System.Windows.Forms.Button btnOK;
-		private System.ComponentModel.Container components = null;
-
 		public frmDictionaryMove()
+			: base("Move Entries",
+				"To move dictionary entries to the do-not-translate (DNT) list, select them in the list and click \"Move to DNT Entries\". A moved entry loses its translations.",
+				80)
 		{
-			InitializeComponent();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			this.txtHelp = new System.Windows.Forms.TextBox();
-			this.btnOK = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// txtHelp
-			// 
-			this.txtHelp.BackColor = System.Drawing.Color.White;
-			this.txtHelp.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.txtHelp.Location = new System.Drawing.Point(12, 12);
-			this.txtHelp.Multiline = true;
-			this.txtHelp.Name = "txtHelp";
-			this.txtHelp.ReadOnly = true;
-			this.txtHelp.Size = new System.Drawing.Size(376, 80);
-			this.txtHelp.TabStop = false;
-			this.txtHelp.Text = "To move dictionary entries to the do-not-translate (DNT) list, select them in the list and click \"Move to DNT Entries\". A moved entry loses its translations.";
-			// 
-			// btnOK
-			// 
-			this.btnOK.BackColor = System.Drawing.Color.PeachPuff;
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnOK.Location = new System.Drawing.Point(313, 100);
-			this.btnOK.Name = "btnOK";
-			this.btnOK.Size = new System.Drawing.Size(75, 23);
-			this.btnOK.TabIndex = 0;
-			this.btnOK.Text = "OK";
-			this.btnOK.UseVisualStyleBackColor = false;
-			// 
-			// frmDictionaryMove
-			// 
-			this.AcceptButton = this.btnOK;
-			this.BackColor = System.Drawing.Color.White;
-			this.CancelButton = this.btnOK;
-			this.ClientSize = new System.Drawing.Size(400, 135);
-			this.Controls.Add(this.btnOK);
-			this.Controls.Add(this.txtHelp);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
 			this.Name = "frmDictionaryMove";
-			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "Move Entries";
-			this.ResumeLayout(false);
-			this.PerformLayout();
 		}
-		#endregion
 	}
 }
