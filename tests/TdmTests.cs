@@ -146,6 +146,31 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void TermMovesToTheDntListWithoutItsTranslationsAndBackAsAProperNounForItsUserOnly()
+		{
+			// Two users with the same entries (their ids are counted per user): only the second one's moves back.
+			string other = NewUser();
+			CDictionaryDNT dnt = new CDictionaryDNT();
+			int total;
+			foreach (string user in new[] { _Email, other })
+			{
+				CreateEntry(user, "harbour", "port");
+				string sourceId = FindEntries(user).SelectSingleNode("/Entries/Entry[@E_Source='harbour']").Attributes["E_ID"].Value;
+				Assert.True(dnt.MoveTermtoDNT(user, CONST_EN, sourceId));
+				Assert.Null(FindEntries(user).SelectSingleNode("//Entry"));
+			}
+			DataRow row = dnt.GetDictionaryDNT(other, CONST_EN, "All", 1, 25, out total).Tables["DNT"].Rows[0];
+			Assert.Equal("harbour", row[0]);
+
+			new CDictionaryEntry().MoveDNTToDictionaryEntry(other, CONST_EN, row[2].ToString(), "", "PNOUN");
+			Assert.Empty(dnt.GetDictionaryDNT(other, CONST_EN, "All", 1, 25, out total).Tables);
+			XmlNode entry = Decrypt("TDM.dict").SelectSingleNode("//RegUser[@EmailAddress='" + other + "']//Entry[Base='harbour']");
+			Assert.Equal(new[] { "multi", "PNOUN" }, new[] { entry.Attributes["Type"].Value, entry.Attributes["POS"].Value });
+			Assert.Null(FindEntries(other).SelectSingleNode("//Target"));
+			Assert.Single(dnt.GetDictionaryDNT(_Email, CONST_EN, "All", 1, 25, out total).Tables["DNT"].Rows);
+		}
+
+		[Fact]
 		public void DraftsArePagedAndDeletedByTheirId()
 		{
 			CDictionaryDrafts drafts = new CDictionaryDrafts();

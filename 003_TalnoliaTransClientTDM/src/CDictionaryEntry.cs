@@ -1236,7 +1236,7 @@ namespace Talnolia.TransClient.TDM
             try
             {
                 XmlDocument objUSD = CTDMCommon.GetUSD();
-                XmlNode objNewEntry = objUSD.SelectSingleNode("Dictionaries/RegUser/Dictionary/Entries/Entry[@ID=" + XPathLiteral(pEntryId) + "]");
+                XmlNode objNewEntry = objUSD.SelectSingleNode("Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Dictionary/Entries/Entry[@ID=" + XPathLiteral(pEntryId) + "]");
 
                 if (objNewEntry != null)
                 {
