@@ -77,7 +77,9 @@ namespace TranslationServer
 
 		private readonly string _DataFolder;
 		private readonly List<CServerJob> _Jobs = new List<CServerJob>();
-		private long _NextId = 1;
+		// A new data folder numbers its jobs from the second it starts, so that it gives no queue id again that the
+		// clients' logs (in the users' folders) still hold from an earlier data folder.
+		private long _NextId = (long)(DateTime.UtcNow - new DateTime(2020, 1, 1)).TotalSeconds;
 
 		public CServerJobs(string pDataFolder)
 		{
