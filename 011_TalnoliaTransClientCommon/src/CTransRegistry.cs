@@ -12,7 +12,9 @@ namespace Talnolia.TransClient.Common
 	/// </summary>
 	public class CTransRegistry
 	{
-		private const string CONST_DEFAULT_LOCALIZATION_ID = "0x0409";
+		// English (UK), the English of the product's localised texts (AboutUS, the TDM error texts, the TCC language
+		// names): their switches know 0x0809 and no 0x0409.
+		private const string CONST_DEFAULT_LOCALIZATION_ID = "0x0809";
 
 		/// <summary>The install folder, or "" when the installation is missing.</summary>
 		public static string GetDirectoryNameFromRegistry()
@@ -32,7 +34,7 @@ namespace Talnolia.TransClient.Common
 			return GetFolderPath();
 		}
 
-		/// <summary>The user interface language as a hex LCID such as "0x0409".</summary>
+		/// <summary>The user interface language as a hex LCID such as "0x0809".</summary>
 		public static string GetLocalizationID()
 		{
 			return _GetTalnoliaDirectoryValue("LocalizationID", CONST_DEFAULT_LOCALIZATION_ID);

@@ -134,7 +134,7 @@ namespace Talnolia.Install
 				// The user interface language is left as the user set it.
 				if (key.GetValue("LocalizationID") == null)
 				{
-					key.SetValue("LocalizationID", "0x0409");
+					key.SetValue("LocalizationID", "0x0809");
 				}
 			}
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CONST_TALNOLIA_KEY + @"\ALI"))
