@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Talnolia.Common;
 using Talnolia.TransClient.Common;
 using Talnolia.TransClient.TCC;
@@ -79,6 +81,48 @@ namespace Talnolia.Tests
 					Assert.Contains("[fr-FR] Dear Sir", File.ReadAllText(result));
 				}
 				Directory.Delete(folder, true);
+			}
+		}
+
+		/// <summary>
+		/// Documents dropped on TCC (files and folders, as the Document tab takes them) get a row each with their word
+		/// count: one longer than the size limit is flagged 1 and not ticked, a type TCC can't translate gets no row, nor
+		/// does a file dropped again.
+		/// </summary>
+		[Fact]
+		public void DroppedDocumentsAreCountedAndTheTooBigOnesFlagged()
+		{
+			using (ProductUser user = new ProductUser("tcc-drop", EProductType.PRO))
+			{
+				CTransClientUser preferences = new CTransClientUser(user.Email);
+				preferences.SourceLanguageForTCC = "0x0809";
+				preferences.TargetLanguageForTCC = "0x040C";
+				preferences.MaximumSizeOfDocumentToBeTranslatedForTCC = 5;
+				string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+				Directory.CreateDirectory(folder);
+				string letter = Path.Combine(folder, "letter.txt");
+				File.WriteAllText(letter, "Dear Sir");
+				File.WriteAllText(Path.Combine(folder, "data.xyz"), "Dear Sir");
+				string report = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
+				File.WriteAllText(report, "The harbour is busy and the port is full today");
+
+				frmTCC form = null;
+				System.Data.DataTable rows = null;
+				FormsThread.Invoke(() =>
+				{
+					form = new frmTCC(true);
+					// The document grid's window, which the drop's refresh of the grid needs; the form stays unshown.
+					Assert.NotEqual(IntPtr.Zero, ((Control)typeof(frmTCC).GetField("GrdDocument", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Handle);
+					DataObject files = new DataObject(DataFormats.FileDrop, new[] { folder, report, letter });
+					typeof(frmTCC).GetMethod("frmTCC_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(form, new object[] { form, new DragEventArgs(files, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+					rows = ((System.Data.DataTable)typeof(frmTCC).GetField("m_dataTable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Copy();
+					form.Dispose();
+				});
+				Assert.Equal(new[] { letter + " 2 0 true", report + " 10 1 false" }, rows.Select().Select(row =>
+					row["Description"] + " " + row["Size"] + " " + row["ErrorFlag"] + " " + row["Translate"]).ToArray());
+				Directory.Delete(folder, true);
+				File.Delete(report);
 			}
 		}
 
