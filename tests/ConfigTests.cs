@@ -14,7 +14,7 @@ namespace Talnolia.Tests
 			CTransConfig config = new CTransConfig();
 			Assert.Equal("http://127.0.0.1:8417/Activation", config.ActivationURL);
 			Assert.Equal(750, config.ALIMaxSize);
-			Assert.Equal("0x0409", config.SourceLanguage);
+			Assert.Equal("0x0809", config.SourceLanguage);
 		}
 
 		[Fact]

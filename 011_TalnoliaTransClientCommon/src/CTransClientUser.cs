@@ -942,7 +942,7 @@ namespace Talnolia.TransClient.Common
 		private string _DefaultSourceLanguage()
 		{
 			CTransConfig oConfig = _GetConfig();
-			return oConfig == null || oConfig.SourceLanguage == "" ? "0x0409" : oConfig.SourceLanguage;
+			return oConfig == null || oConfig.SourceLanguage == "" ? _TransConstants.CONST_CODE_FOR_ENGLISH : oConfig.SourceLanguage;
 		}
 
 		private string _DefaultTargetLanguage()
