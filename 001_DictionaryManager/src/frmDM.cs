@@ -104,7 +104,6 @@ namespace DictionaryManager
 			_Dictionary = new frmDictionary();
 			_Dictionary.MdiParent = this;
 			_Dictionary.Show();
-			ShowCompilationStatus();
 		}
 
 		/// <summary>Shows the drafts (ctlDraft) in a child window of their own, made once.</summary>
