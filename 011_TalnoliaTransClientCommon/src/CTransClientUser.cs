@@ -34,7 +34,6 @@ namespace Talnolia.TransClient.Common
 		private CTransConfig _Config;
 		private bool _ConfigRead;
 		private string _EmailAddress = "";
-		private MemoryStream _StreamGlobal = new MemoryStream();
 
 		/// <summary>The current user: HKCU\Software\Talnolia@EMailAddress, or no user when it is not set.</summary>
 		public CTransClientUser()
@@ -184,10 +183,10 @@ namespace Talnolia.TransClient.Common
 				{
 					return 0;
 				}
-				if (IsActivatedUser)
+				if (oUser.GetAttribute(_TransConstants.CONST_IS_ACTIVATED_USER) == "y")
 				{
 					DateTime lastSent = _StringToDateTime(oUser.GetAttribute(_TransConstants.CONST_LAST_SENT_MAIL), DateTime.MinValue);
-					if (lastSent < _GetPeriodStart(ActivationDate))
+					if (lastSent < _GetPeriodStart(_StringToDateTime(oUser.GetAttribute(_TransConstants.CONST_ACTIVATION_DATE), DateTime.MinValue)))
 					{
 						return 0;
 					}
@@ -262,10 +261,16 @@ namespace Talnolia.TransClient.Common
 
 		#region Users and the user file
 
-		/// <summary>The user file as last read, for readers of its XML.</summary>
+		/// <summary>The user file, for readers of its XML.</summary>
 		public Stream StreamGlobal
 		{
-			get { return _StreamGlobal; }
+			get
+			{
+				MemoryStream oStream = new MemoryStream();
+				_LoadUsers().Save(oStream);
+				oStream.Position = 0;
+				return oStream;
+			}
 		}
 
 		/// <summary>The addresses of the users in the user file.</summary>
@@ -745,7 +750,6 @@ namespace Talnolia.TransClient.Common
 			{
 				oDocument.AppendChild(oDocument.CreateElement(_TransConstants.CONST_REGISTERED_USER));
 			}
-			_KeepStream(oDocument);
 			return oDocument;
 		}
 
@@ -754,14 +758,6 @@ namespace Talnolia.TransClient.Common
 			string fileName = _GetUserFileName();
 			Directory.CreateDirectory(Path.GetDirectoryName(fileName));
 			pDocument.Save(fileName);
-			_KeepStream(pDocument);
-		}
-
-		private void _KeepStream(XmlDocument pDocument)
-		{
-			_StreamGlobal = new MemoryStream();
-			pDocument.Save(_StreamGlobal);
-			_StreamGlobal.Position = 0;
 		}
 
 		private string _GetUserFileName()
