@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Runtime.CompilerServices;
 using System.Xml;
+
+[assembly: InternalsVisibleTo("Talnolia.Install")]
 
 namespace Talnolia.TransClient.ALI
 {
@@ -32,9 +35,9 @@ namespace Talnolia.TransClient.ALI
         private const string CONST_UNKNOWN = "UNK";
         private const string CONST_ERROR_IN_ALI = "ErrorInALI";
 
-        private static readonly int[] _MethodGramSizes = { 3, 4, 0 };
+        internal static readonly int[] _MethodGramSizes = { 3, 4, 0 };
         // Per method: chars range, minimums, maximums, chars removed, items, probabilities.
-        private static readonly string[][] _MethodNodeNames = {
+        internal static readonly string[][] _MethodNodeNames = {
             new string[] { CAutoLangDetectionConstants.CONST_TRIGRAM_METHOD_CHARS_RANGE_NODE_NAME, CAutoLangDetectionConstants.CONST_TRIGRAM_METHOD_MINIMUMS_NODE_NAME,
                            CAutoLangDetectionConstants.CONST_TRIGRAM_METHOD_MAXIMUMS_NODE_NAME, CAutoLangDetectionConstants.CONST_TRIGRAM_CHARS_REMOVED_NODE_NAME,
                            CAutoLangDetectionConstants.CONST_TRIGRAM_NODE_NAME, CAutoLangDetectionConstants.CONST_TRIGRAM_PROB_NODE_NAME },
@@ -159,7 +162,7 @@ namespace Talnolia.TransClient.ALI
         /// Lower-cases the text and turns white space and the removed characters into single spaces. The model
         /// builder (AliModelBuilder) cleans its samples the same way.
         /// </summary>
-        private static string _GetCleanText(string pText, string pCharsRemoved)
+        internal static string _GetCleanText(string pText, string pCharsRemoved)
         {
             StringBuilder cleaned = new StringBuilder(pText.Length);
             foreach (char c in pText.ToLowerInvariant())
@@ -174,7 +177,7 @@ namespace Talnolia.TransClient.ALI
         /// <summary>
         /// The words of a clean text (pGramSize 0), or the n-grams of each word marked "_word_".
         /// </summary>
-        private static List<string> _GetItems(string pCleanText, int pGramSize)
+        internal static List<string> _GetItems(string pCleanText, int pGramSize)
         {
             List<string> items = new List<string>();
             foreach (string word in pCleanText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))

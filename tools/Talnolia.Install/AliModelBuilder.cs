@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using Talnolia.TransClient.ALI;
 
 namespace Talnolia.Install
 {
@@ -16,9 +17,6 @@ namespace Talnolia.Install
 		private const string CONST_CHARS_REMOVED = "0123456789.,;:!?¿¡\"'’‘“”«»„()[]{}<>/\\|_-–—*&%$#@+=~^°§";
 		// Web pages add menu marks and symbols, and need more text than documents before a method is used.
 		private const string CONST_WEB_CHARS_REMOVED = CONST_CHARS_REMOVED + "©®™•·►▪…";
-		private static readonly string[] _Methods = { "trigram", "quadgram", "word" };
-		private static readonly string[] _ItemNodes = { "trigrams", "quadgrams", "words" };
-		private static readonly int[] _GramSizes = { 3, 4, 0 };
 		private static readonly int[] _DocMinimumChars = { 20, 40, 10 };
 		private static readonly int[] _WebMinimumChars = { 30, 50, 20 };
 		private static readonly int[] _DocMinimumItems = { 10, 10, 3 };
@@ -36,73 +34,44 @@ namespace Talnolia.Install
 			settings.Encoding = new UTF8Encoding(false);
 			using (XmlWriter writer = XmlWriter.Create(modelXmlPath, settings))
 			{
-				writer.WriteStartElement("langdetdata");
-				for (int m = 0; m < _Methods.Length; m++)
+				// Per method, the detector's node names: chars range, minimums, maximums, chars removed, items, probabilities.
+				string[][] nodes = CLanguageDetection._MethodNodeNames;
+				writer.WriteStartElement(CAutoLangDetectionConstants.CONST_MAIN_NODE_NAME);
+				for (int m = 0; m < nodes.Length; m++)
 				{
 					int minimumChars = isWeb ? _WebMinimumChars[m] : _DocMinimumChars[m];
-					writer.WriteElementString(_Methods[m] + "MethodCharsRange", minimumChars + " " + int.MaxValue);
-					writer.WriteElementString(_Methods[m] + "MethodMinimums", (isWeb ? _WebMinimumItems[m] : _DocMinimumItems[m]).ToString());
-					writer.WriteElementString(_Methods[m] + "MethodMaximums", _MaximumItems[m].ToString());
-					writer.WriteElementString(_Methods[m] + "CharsRemoved", charsRemoved);
+					writer.WriteElementString(nodes[m][0], minimumChars + " " + int.MaxValue);
+					writer.WriteElementString(nodes[m][1], (isWeb ? _WebMinimumItems[m] : _DocMinimumItems[m]).ToString());
+					writer.WriteElementString(nodes[m][2], _MaximumItems[m].ToString());
+					writer.WriteElementString(nodes[m][3], charsRemoved);
 				}
 
 				foreach (string sample in Directory.GetFiles(samplesFolder, "0x*.txt").OrderBy(f => f, StringComparer.Ordinal))
 				{
 					string code = Path.GetFileNameWithoutExtension(sample);
-					string text = _Clean(File.ReadAllText(sample, Encoding.UTF8), charsRemoved);
-					writer.WriteStartElement("language");
+					string text = CLanguageDetection._GetCleanText(File.ReadAllText(sample, Encoding.UTF8), charsRemoved);
+					writer.WriteStartElement(CAutoLangDetectionConstants.CONST_LANG_NODE_NAME);
 					writer.WriteAttributeString("code", code);
 					writer.WriteAttributeString("name", _LanguageName(code));
 
 					// The letters beyond a-z that the language uses.
 					string specialChars = new string(text.Where(c => c > 'z' && char.IsLetter(c)).Distinct()
 						.OrderBy(c => c).ToArray());
-					writer.WriteElementString("specialChars", specialChars);
+					writer.WriteElementString(CAutoLangDetectionConstants.CONST_SPECIAL_CHARS_NODE_NAME, specialChars);
 
-					for (int m = 0; m < _Methods.Length; m++)
+					for (int m = 0; m < nodes.Length; m++)
 					{
-						List<string> items = _Items(text, _GramSizes[m]);
+						List<string> items = CLanguageDetection._GetItems(text, CLanguageDetection._MethodGramSizes[m]);
 						var kept = items.GroupBy(i => i, StringComparer.Ordinal).Where(g => g.Count() >= 2)
 							.OrderByDescending(g => g.Count()).ThenBy(g => g.Key, StringComparer.Ordinal).Take(_KeptItems[m]).ToList();
-						writer.WriteElementString(_ItemNodes[m], string.Join(" ", kept.Select(g => g.Key)));
-						writer.WriteElementString(_Methods[m] + "Probs", string.Join(" ",
+						writer.WriteElementString(nodes[m][4], string.Join(" ", kept.Select(g => g.Key)));
+						writer.WriteElementString(nodes[m][5], string.Join(" ",
 							kept.Select(g => ((double)g.Count() / items.Count).ToString("G6", CultureInfo.InvariantCulture))));
 					}
 					writer.WriteEndElement();
 				}
 				writer.WriteEndElement();
 			}
-		}
-
-		// Same cleaning and items as the detector: lower case, white space and the removed characters as single
-		// spaces; words, or the n-grams of each word marked "_word_".
-		private static string _Clean(string pText, string pCharsRemoved)
-		{
-			StringBuilder cleaned = new StringBuilder(pText.Length);
-			foreach (char c in pText.ToLowerInvariant())
-			{
-				bool space = char.IsWhiteSpace(c) || pCharsRemoved.IndexOf(c) >= 0;
-				if (!space) cleaned.Append(c);
-				else if (cleaned.Length > 0 && cleaned[cleaned.Length - 1] != ' ') cleaned.Append(' ');
-			}
-			return cleaned.ToString().Trim();
-		}
-
-		private static List<string> _Items(string pCleanText, int pGramSize)
-		{
-			List<string> items = new List<string>();
-			foreach (string word in pCleanText.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				if (pGramSize == 0)
-				{
-					items.Add(word);
-					continue;
-				}
-				string marked = "_" + word + "_";
-				for (int i = 0; i + pGramSize <= marked.Length; i++)
-					items.Add(marked.Substring(i, pGramSize));
-			}
-			return items;
 		}
 
 		private static string _LanguageName(string pCode)

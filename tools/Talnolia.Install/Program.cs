@@ -17,23 +17,21 @@ namespace Talnolia.Install
 		public const string CONST_SERVER_URL = "http://127.0.0.1:8417/";
 
 		private const string CONST_TALNOLIA_KEY = @"SOFTWARE\Talnolia";
-		private const string CONST_APP_PATHS_KEY = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\";
 
 		/// <summary>
-		/// The built programs: the repo folder whose bin/Debug output is copied, the install subfolder it goes to
-		/// ("" for the install folder itself), and the App Paths name a host stand-in is registered under (or null).
-		/// A row whose program is not built is skipped.
+		/// The built programs: the repo folder whose bin/Debug output is copied, and the install subfolder it goes to
+		/// ("" for the install folder itself). A row whose program is not built is skipped.
 		/// </summary>
 		private static readonly string[][] _Programs =
 		{
-			new string[] { "012_TalnoliaTransClientTCC", "TCC", null },
-			new string[] { "013_TalnoliaTransClientTCCCB", "TCC", null },
-			new string[] { "015_TalnoliaTransClientTCCDP", "TCC", null },
-			new string[] { "016_TalnoliaTransClientTCCWizard", "TCC", null },
-			new string[] { "017_TalnoliaTransClientTSE", "TCC", null },
+			new string[] { "012_TalnoliaTransClientTCC", "TCC" },
+			new string[] { "013_TalnoliaTransClientTCCCB", "TCC" },
+			new string[] { "015_TalnoliaTransClientTCCDP", "TCC" },
+			new string[] { "016_TalnoliaTransClientTCCWizard", "TCC" },
+			new string[] { "017_TalnoliaTransClientTSE", "TCC" },
 			// The wizard starts the add-in help stand-in by its bare name from its own folder.
-			new string[] { "stubs/TCCAddInHelp", "TCC", null },
-			new string[] { "001_DictionaryManager", "DM", null },
+			new string[] { "stubs/TCCAddInHelp", "TCC" },
+			new string[] { "001_DictionaryManager", "DM" },
 		};
 
 		/// <summary>The install subfolders that receive 003's data files: the programs open them by relative path.</summary>
@@ -55,7 +53,7 @@ namespace Talnolia.Install
 
 			foreach (string[] program in _Programs)
 			{
-				_InstallProgram(repo, install, program[0], program[1], program[2]);
+				_InstallProgram(repo, install, program[0], program[1]);
 			}
 			_WriteDataFiles(repo, install);
 			_SetRegistry(install);
@@ -69,23 +67,14 @@ namespace Talnolia.Install
 			return 0;
 		}
 
-		private static void _InstallProgram(string pRepo, string pInstall, string pProject, string pSubfolder, string pAppPathsName)
+		private static void _InstallProgram(string pRepo, string pInstall, string pProject, string pSubfolder)
 		{
 			string built = Path.Combine(pRepo, pProject, "bin", "Debug");
 			if (!Directory.Exists(built))
 			{
 				return;
 			}
-			string target = Path.Combine(pInstall, pSubfolder);
-			_CopyFolder(built, target);
-			if (pAppPathsName != null)
-			{
-				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CONST_APP_PATHS_KEY + pAppPathsName))
-				{
-					key.SetValue("", Path.Combine(target, pAppPathsName));
-					key.SetValue("Path", target);
-				}
-			}
+			_CopyFolder(built, Path.Combine(pInstall, pSubfolder));
 		}
 
 		private static void _WriteDataFiles(string pRepo, string pInstall)
@@ -104,12 +93,9 @@ namespace Talnolia.Install
 			}
 
 			Directory.CreateDirectory(Path.Combine(pInstall, "ALI"));
-			// ALI_MODELS is defined by the project file once AliModelBuilder.cs is in this folder.
-#if ALI_MODELS
 			string samples = Path.Combine(pRepo, "010_TalnoliaTransClientALI", "data", "samples");
 			AliModelBuilder.Build(samples, _AliModel(pInstall, false), false);
 			AliModelBuilder.Build(samples, _AliModel(pInstall, true), true);
-#endif
 		}
 
 		private static string _AliModel(string pInstall, bool pIsWeb)
