@@ -117,11 +117,7 @@ namespace Chilkat
 				{
 					encrypted = Convert.FromBase64String(encoded);
 				}
-				using (Aes aes = CreateAes())
-				using (ICryptoTransform decryptor = aes.CreateDecryptor())
-				{
-					return GetCharsetEncoding().GetString(decryptor.TransformFinalBlock(encrypted, 0, encrypted.Length));
-				}
+				return GetCharsetEncoding().GetString(DecryptBytes(encrypted));
 			}
 			catch (Exception)
 			{

@@ -123,6 +123,7 @@ namespace TranslationServer
 		private string _Upload(byte[] pPacket)
 		{
 			XmlElement pHeader;
+			CTransXMLPacker pPacker;
 			byte[] pDocument;
 			try
 			{
@@ -131,7 +132,8 @@ namespace TranslationServer
 				{
 					return _Error(1, "The request has no header with an e-mail address.");
 				}
-				pDocument = new CTransXMLPacker(new MemoryStream(pPacket)).DecryptInsertedFile();
+				pPacker = new CTransXMLPacker(new MemoryStream(pPacket));
+				pDocument = pPacker.DecryptInsertedFile();
 				if (pDocument.Length == 0)
 				{
 					// The cipher gives nothing for data it can't decrypt.
@@ -157,7 +159,6 @@ namespace TranslationServer
 			bool pIsHtml = pHeader.GetAttribute("FileType") == ((int)EFileType.HtmlDocument).ToString() || pExtension == ".htm" || pExtension == ".html";
 			string pError;
 			byte[] pTranslation = CTransPlainTranslator.Translate(pDocument, pIsHtml, CTransPlainTranslator.GetMarker(pHeader.GetAttribute("TargetLanguage")), out pError);
-			CTransXMLPacker pPacker = new CTransXMLPacker(new MemoryStream(pPacket));
 			Stream pResult;
 			if (pTranslation != null)
 			{
