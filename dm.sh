@@ -3,10 +3,5 @@
 # serves the dictionary compilation) and the printer set-up (print previews) first. It runs from the install's DM
 # folder, as TCC and the wizard start it.
 set -euo pipefail
-repo="$(cd "$(dirname "$0")" && pwd)"
-install="${TALNOLIA_INSTALL:-$repo/install}"
-"$repo/install.sh"
-"$repo/server.sh"
-"$repo/printer.sh"
-cd "$install/DM"
-MONO_IOMAP=all exec mono DictionaryManager.exe "$@"
+"$(dirname "$0")/printer.sh"
+exec "$(dirname "$0")/start.sh" DM DictionaryManager.exe "$@"

@@ -3,9 +3,4 @@
 # and the translation server stand-in first. The argument "Silent" (as the add-ins start it) opens it hidden in the tray.
 # Install folder: $TALNOLIA_INSTALL, default <repo>/install.
 set -euo pipefail
-repo="$(cd "$(dirname "$0")" && pwd)"
-install="${TALNOLIA_INSTALL:-$repo/install}"
-"$repo/install.sh"
-"$repo/server.sh"
-cd "$install/TCC"
-MONO_IOMAP=all exec mono Talnolia.TransClient.TCC.exe "$@"
+exec "$(dirname "$0")/start.sh" TCC Talnolia.TransClient.TCC.exe "$@"

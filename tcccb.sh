@@ -3,9 +3,4 @@
 # and the translation server stand-in first. Its main window is for a TCCCB or TCCCBPro user; others see the
 # upgrade or purchase window. Install folder: $TALNOLIA_INSTALL, default <repo>/install.
 set -euo pipefail
-repo="$(cd "$(dirname "$0")" && pwd)"
-install="${TALNOLIA_INSTALL:-$repo/install}"
-"$repo/install.sh"
-"$repo/server.sh"
-cd "$install/TCC"
-MONO_IOMAP=all exec mono Talnolia.TransClient.TCCCB.exe
+exec "$(dirname "$0")/start.sh" TCC Talnolia.TransClient.TCCCB.exe

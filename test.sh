@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # The one test command (README): installs what is missing (Mono, Xvfb and xauth, libgdiplus; NuGet packages),
-# builds and installs the product (install.sh), sets up the printer (printer.sh), then runs every test under Xvfb
-# with MONO_IOMAP=all, one test class at a time.
+# builds the solution, tests included, and installs the product (install.sh), sets up the printer (printer.sh), then
+# runs every test under Xvfb with MONO_IOMAP=all, one test class at a time.
 set -euo pipefail
 cd "$(dirname "$0")"
 missing=""
@@ -14,13 +14,11 @@ if [ -n "$missing" ]; then
 	DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y $missing
 fi
 export DOTNET_NOLOGO=1 DOTNET_CLI_TELEMETRY_OPTOUT=1
-dotnet restore TalnoliaTransClient.slnx
 ./install.sh
 ./printer.sh
 # Each test class runs in a test process of its own: Mono's WinForms keeps process-wide state from the windows of one
 # class's tests (the control the first UI thread made for the synchronization context, message queues and timers)
 # that can stall the windows of the next.
-dotnet build tests/Talnolia.Tests.csproj -nologo -v q -clp:ErrorsOnly
 failed=0
 log=$(mktemp)
 for class in $(sed -n 's/^\s*public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/*Tests.cs); do

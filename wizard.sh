@@ -2,9 +2,4 @@
 # Starts the wizard (016 TCCWizard) as installed: runs the install step and the translation server stand-in first.
 # The wizard starts TCC, TSE, TCCCB, TCCDP and the add-in help by bare name, so it runs from the install's TCC folder.
 set -euo pipefail
-repo="$(cd "$(dirname "$0")" && pwd)"
-install="${TALNOLIA_INSTALL:-$repo/install}"
-"$repo/install.sh"
-"$repo/server.sh"
-cd "$install/TCC"
-MONO_IOMAP=all exec mono Talnolia.TransClient.TCCWizard.exe "$@"
+exec "$(dirname "$0")/start.sh" TCC Talnolia.TransClient.TCCWizard.exe "$@"
