@@ -61,11 +61,6 @@ namespace Talnolia.Tests
 			}
 		}
 
-		private static T Field<T>(object pObject, string pName)
-		{
-			return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
-		}
-
 		/// <summary>
 		/// The tests' UI thread, with one message loop for all of them: Mono's WinForms keeps state from the first UI
 		/// threads (the synchronization context's control, the message queues that timers need), so it must not end.
@@ -183,7 +178,7 @@ namespace Talnolia.Tests
 
 		private static TreeNode Root(frmDM pMain)
 		{
-			return Field<TreeView>(pMain.Dictionary, "trvDictionary").Nodes[0];
+			return ProductUser.Field<TreeView>(pMain.Dictionary, "trvDictionary").Nodes[0];
 		}
 
 		[Fact]
@@ -201,8 +196,8 @@ namespace Talnolia.Tests
 				Assert.Equal("house", Root(main).Nodes[0].Text);
 
 				new CDictionaryDNT().CreateNewDNTEntry(_Email, "Talnolia Ltd", "PNOUN", CONST_EN, "Talnolia Ltd", "");
-				Field<ComboBox>(main.Dictionary, "cmbTermType").SelectedValue = "2";
-				Field<Button>(main.Dictionary, "btnFTerm").PerformClick();
+				ProductUser.Field<ComboBox>(main.Dictionary, "cmbTermType").SelectedValue = "2";
+				ProductUser.Field<Button>(main.Dictionary, "btnFTerm").PerformClick();
 				Assert.Equal("Talnolia Ltd", Root(main).Nodes[0].Text);
 			});
 			Assert.Empty(dialogs);
@@ -267,7 +262,7 @@ namespace Talnolia.Tests
 			PreviewPageInfo[] pages = null;
 			Run(main => main.Dictionary.PrintEntries(), dialog =>
 			{
-				PrintDocument document = Field<PrintDocument>(dialog, "reportDocument");
+				PrintDocument document = ProductUser.Field<PrintDocument>(dialog, "reportDocument");
 				PreviewPrintController preview = new PreviewPrintController();
 				document.PrintController = preview;
 				document.Print();
@@ -285,7 +280,7 @@ namespace Talnolia.Tests
 			{
 				Menu(main, "DMMenuTools").DropDownItems[0].PerformClick();
 				ctlDraft drafts = (ctlDraft)main.ActiveMdiChild.Controls[0];
-				DataView rows = (DataView)Field<DataGrid>(drafts, "dgDictEntryDrafts").DataSource;
+				DataView rows = (DataView)ProductUser.Field<DataGrid>(drafts, "dgDictEntryDrafts").DataSource;
 				Assert.Equal("teapot", rows[0]["D_Entry"]);
 			});
 		}
@@ -301,10 +296,10 @@ namespace Talnolia.Tests
 				{
 					frmChangePassword form = new frmChangePassword();
 					form.Show();
-					Field<TextBox>(form, "txtOldPwdChangePwd").Text = change[0];
-					Field<TextBox>(form, "txtNewPwdChangePwd").Text = change[1];
-					Field<TextBox>(form, "txtConfirmNewPwdChangePwd").Text = change[1];
-					Field<Button>(form, "btnOKChangePassword").PerformClick();
+					ProductUser.Field<TextBox>(form, "txtOldPwdChangePwd").Text = change[0];
+					ProductUser.Field<TextBox>(form, "txtNewPwdChangePwd").Text = change[1];
+					ProductUser.Field<TextBox>(form, "txtConfirmNewPwdChangePwd").Text = change[1];
+					ProductUser.Field<Button>(form, "btnOKChangePassword").PerformClick();
 					form.Close();
 					Assert.Equal(change[2], password());
 				}

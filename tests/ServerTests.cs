@@ -22,22 +22,34 @@ namespace Talnolia.Tests
 		public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "ServerTests-" + Guid.NewGuid().ToString("N"));
 		private readonly Process _Server;
 
-		public ServerFixture()
+		/// <summary>The repository's folder, the one of TalnoliaTransClient.slnx above the tests' output.</summary>
+		public static string RepoFolder()
 		{
 			DirectoryInfo repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
 			while (!File.Exists(Path.Combine(repo.FullName, "TalnoliaTransClient.slnx")))
 			{
 				repo = repo.Parent;
 			}
-			string exe = Path.Combine(repo.FullName, "stubs/TranslationServer/bin/Debug/TranslationServer.exe");
+			return repo.FullName;
+		}
+
+		/// <summary>Starts a built program as a process of its own (under Mono, through mono).</summary>
+		public static Process StartProgram(string pExe, string pArguments)
+		{
+			bool mono = Type.GetType("Mono.Runtime") != null;
+			ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : pExe, (mono ? "\"" + pExe + "\" " : "") + pArguments);
+			start.UseShellExecute = false;
+			return Process.Start(start);
+		}
+
+		public ServerFixture()
+		{
+			string exe = Path.Combine(RepoFolder(), "stubs/TranslationServer/bin/Debug/TranslationServer.exe");
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
-			bool mono = Type.GetType("Mono.Runtime") != null;
-			ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + port + " \"" + DataFolder + "\"");
-			start.UseShellExecute = false;
-			_Server = Process.Start(start);
+			_Server = StartProgram(exe, port + " \"" + DataFolder + "\"");
 			BaseUrl = "http://127.0.0.1:" + port + "/";
 			for (int i = 0; i < 100; i++)
 			{

@@ -44,12 +44,7 @@ namespace Talnolia.Tests
 
 				string program = Path.Combine(folder, "TCC");
 				Directory.CreateDirectory(program);
-				DirectoryInfo repo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-				while (!File.Exists(Path.Combine(repo.FullName, "TalnoliaTransClient.slnx")))
-				{
-					repo = repo.Parent;
-				}
-				string built = Path.Combine(repo.FullName, "012_TalnoliaTransClientTCC/bin/Debug");
+				string built = Path.Combine(ServerFixture.RepoFolder(), "012_TalnoliaTransClientTCC/bin/Debug");
 				foreach (string file in Directory.GetFiles(built))
 				{
 					File.Copy(file, Path.Combine(program, Path.GetFileName(file)));
@@ -61,11 +56,7 @@ namespace Talnolia.Tests
 					// The current user is read by the other program from the stored registry.
 					key.Flush();
 				}
-				bool mono = Type.GetType("Mono.Runtime") != null;
-				string exe = Path.Combine(program, "Talnolia.TransClient.TCC.exe");
-				ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "Silent");
-				start.UseShellExecute = false;
-				using (Process tcc = Process.Start(start))
+				using (Process tcc = ServerFixture.StartProgram(Path.Combine(program, "Talnolia.TransClient.TCC.exe"), "Silent"))
 				{
 					string result = Path.Combine(folder, "letter ENG-FRA.doc");
 					for (int i = 0; i < 600 && !File.Exists(result); i++)
@@ -112,11 +103,11 @@ namespace Talnolia.Tests
 				{
 					form = new frmTCC(true);
 					// The document grid's window, which the drop's refresh of the grid needs; the form stays unshown.
-					Assert.NotEqual(IntPtr.Zero, ((Control)typeof(frmTCC).GetField("GrdDocument", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Handle);
+					Assert.NotEqual(IntPtr.Zero, ProductUser.Field<Control>(form, "GrdDocument").Handle);
 					DataObject files = new DataObject(DataFormats.FileDrop, new[] { folder, report, letter });
 					typeof(frmTCC).GetMethod("frmTCC_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
 						.Invoke(form, new object[] { form, new DragEventArgs(files, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
-					rows = ((System.Data.DataTable)typeof(frmTCC).GetField("m_dataTable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Copy();
+					rows = ProductUser.Field<System.Data.DataTable>(form, "m_dataTable").Copy();
 					form.Dispose();
 				});
 				Assert.Equal(new[] { letter + " 2 0 true", report + " 10 1 false" }, rows.Select().Select(row =>
@@ -141,7 +132,7 @@ namespace Talnolia.Tests
 				frmTCC form = null;
 				FormsThread.Invoke(() => form = new frmTCC(true));
 				FormsThread.Invoke(() => form.Dispose());
-				Assert.True((bool)typeof(frmTCC).GetField("_Exit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+				Assert.True(ProductUser.Field<bool>(form, "_Exit"));
 			}
 		}
 	}

@@ -52,7 +52,7 @@ namespace Talnolia.Tests
 					{
 						if (open.GetType().Name.Contains("MessageBox"))
 						{
-							message = (string)open.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(open);
+							message = ProductUser.Field<string>(open, "msgbox_text");
 							open.Close();
 							done.Set();
 						}

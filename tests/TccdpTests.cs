@@ -42,11 +42,6 @@ namespace Talnolia.Tests
 			TCCConfig.CompilationStatusURL = pServer.BaseUrl + "TCCCompilationStatus";
 		}
 
-		private static T Field<T>(object pObject, string pName)
-		{
-			return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
-		}
-
 		/// <summary>Shows the form for the job until it shows its OK button (the job has ended); returns the status line.</summary>
 		private static string Run(CTCCDPUtils.DPJob pJob)
 		{
@@ -56,14 +51,14 @@ namespace Talnolia.Tests
 			{
 				frmTCCDP form = new frmTCCDP(pJob);
 				// Polls every 0.2 s instead of 10 s.
-				Field<System.Windows.Forms.Timer>(form, "tmrJobCompile").Interval = 200;
+				ProductUser.Field<System.Windows.Forms.Timer>(form, "tmrJobCompile").Interval = 200;
 				System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
 				watch.Tick += delegate
 				{
-					if (Field<Button>(form, "btnOK").Visible)
+					if (ProductUser.Field<Button>(form, "btnOK").Visible)
 					{
 						watch.Stop();
-						status = Field<Label>(form, "lblStatusVal").Text;
+						status = ProductUser.Field<Label>(form, "lblStatusVal").Text;
 						form.Close();
 						done.Set();
 					}
