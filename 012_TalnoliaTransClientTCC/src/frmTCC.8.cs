@@ -36,7 +36,7 @@ namespace Talnolia.TransClient.TCC
         {
             try
             {
-                return pDocument.Variables.Item(ref pObjReference);
+                return _GetVariable(pDocument, pObjReference);
             }
             catch
             {
