@@ -1,5 +1,5 @@
 // Client proxy of the corporate preferences web service (what a web reference generates): one SOAP call,
-// QueryUserPreferences. Its address is set by the caller from HKLM\Software\Talnolia\WS@URL.
+// QueryUserPreferences. TCC and the add-ins share it (namespace as TCC names it); the caller sets its address from HKLM\Software\Talnolia\WS@URL.
 using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
