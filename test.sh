@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# The one test command (README): installs what is missing (Mono, Xvfb and xauth, libgdiplus; NuGet packages),
+# The one test command (README): installs what is missing (Mono, Xvfb and xauth, libgdiplus, x11-utils for the window checks; NuGet packages),
 # builds the solution, tests included, and installs the product (install.sh), sets up the printer (printer.sh), then
 # runs every test under Xvfb with MONO_IOMAP=all, one test class at a time.
 set -euo pipefail
 cd "$(dirname "$0")"
 missing=""
-for package in mono-devel xvfb xauth libgdiplus; do
+for package in mono-devel xvfb xauth libgdiplus x11-utils; do
 	dpkg -s "$package" >/dev/null 2>&1 || missing="$missing $package"
 done
 if [ -n "$missing" ]; then

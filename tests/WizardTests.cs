@@ -1,6 +1,11 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Talnolia.Common;
 using Talnolia.TransClient.TCC;
 using Talnolia.TransClient.TCCCommon;
@@ -83,6 +88,33 @@ namespace Talnolia.Tests
 			Assert.False(offeredWhenOn);
 			Assert.True(offeredWhenOff);
 			Assert.True(TCCUser.GetTCCHelpPref(TCCUser.TCC_MODE.TM_WORD));
+		}
+
+		[Fact]
+		public void ManageDictionariesStartsTheDictionaryManagerFromItsInstallFolder()
+		{
+			FormsThread.Invoke(() =>
+			{
+				frmTCCMD dialog = new frmTCCMD();
+				dialog.Show();
+				dialog.Controls.Cast<Control>().Concat(dialog.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()))
+					.OfType<Button>().First(b => "1".Equals(b.Tag)).PerformClick();
+			});
+			// The program's window, seen by the X server, for the current user; the program is closed again.
+			string title = "Talnolia Dictionary Manager - " + _User.Email, windows = "";
+			for (int i = 0; i < 600 && !windows.Contains(title); i++)
+			{
+				Thread.Sleep(100);
+				Process xwininfo = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true });
+				windows = xwininfo.StandardOutput.ReadToEnd();
+				xwininfo.WaitForExit();
+			}
+			foreach (Process process in Process.GetProcesses().Where(p => File.Exists("/proc/" + p.Id + "/cmdline")
+				&& File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("DictionaryManager.exe")))
+			{
+				process.Kill();
+			}
+			Assert.Contains(title, windows);
 		}
 	}
 }

@@ -119,7 +119,7 @@ namespace Talnolia.TransClient.TCC
             // normal search path.
             if (strAppName == CONST_TDM)
             {
-                fileName = CTransRegistry.GetDirectoryNameFromRegistry() + "\\DM\\DictionaryManager.exe";
+                fileName = System.IO.Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "DM", "DictionaryManager.exe");
             }
             else if (strAppName == CONST_ACC_HOME)
             {

@@ -119,7 +119,7 @@ namespace Talnolia.TransClient.TCCWizard
             // gets a full path; other names are resolved by the shell from the bare file name.
             if (strAppName == CONST_TDM)
             {
-                fileName = Talnolia.TransClient.Common.CTransRegistry.GetDirectoryNameFromRegistry() + "\\DM\\" + strAppName + ".exe";
+                fileName = System.IO.Path.Combine(Talnolia.TransClient.Common.CTransRegistry.GetDirectoryNameFromRegistry(), "DM", strAppName + ".exe");
             }
             else if (strAppName == CONST_ACC_HOME)
             {
