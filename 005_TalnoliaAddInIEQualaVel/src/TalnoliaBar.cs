@@ -25,6 +25,7 @@ using Microsoft.Win32;
 using mshtml;
 using Talnolia.Common;
 using Talnolia.TransClient.Common;
+using TalnoliaWS = Talnolia.TransClient.TCC.TalnoliaWS;
 
 namespace Talnolia.AddIn.IE.QualaVel
 {
