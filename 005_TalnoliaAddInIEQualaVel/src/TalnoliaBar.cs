@@ -656,8 +656,8 @@ namespace Talnolia.AddIn.IE.QualaVel
                         FolderPath = CTransRegistry.GetFolderPath( );
                         // A new GUID per request keeps repeated or parallel translations from
                         // overwriting each other's saved page.
-                        FolderPath = FolderPath + "\\Talnolia\\Request\\" + Guid.NewGuid( ).ToString( )
-                            + ".HTM";
+                        FolderPath = Path.Combine( Path.Combine( Path.Combine( FolderPath, "Talnolia" ), "Request" ), Guid.NewGuid( ).ToString( )
+                            + ".HTM" );
                         // Must run before _ProcessInnerHTML, which rewrites links using _RootURL
                         // and _PathURL.
                         _breakURL( base.GetURL( ) );
@@ -713,7 +713,8 @@ namespace Talnolia.AddIn.IE.QualaVel
         {
             string _ReturnURL = _PassedURL;
 
-            if( _PassedURL != null && ! _PassedURL.ToUpper( ).StartsWith( "HTTP" ) && ! _PassedURL.ToLower( ).StartsWith( "javascript" ) && ! _PassedURL.Trim( ).Equals( "" ) )
+            if( _PassedURL != null && ! _PassedURL.ToUpper( ).StartsWith( "HTTP" ) && ! _PassedURL.ToLower( ).StartsWith( "javascript" ) && ! _PassedURL.Trim( ).Equals( "" )
+                && ! System.Text.RegularExpressions.Regex.IsMatch( _PassedURL, "^[A-Za-z][A-Za-z0-9+.-]*:" ) )
             {
                 if( _PassedURL.StartsWith( "/" ) )
                 {
@@ -835,26 +836,25 @@ namespace Talnolia.AddIn.IE.QualaVel
                         }
                         else if( _StrTwo.StartsWith( "/" ) || _StrTwo.StartsWith( "." ) )
                         {
-                            _StrOutput = _StrOutput + _StrOne + " " + _PathURL + _StrTwo + ";";
+                            _StrOutput = _StrOutput + _StrOne + " " + _ChangeRef( _StrTwo ) + ";";
                         }
                         else if( _StrTwo.StartsWith( "\"/" ) || _StrTwo.StartsWith( "'/" ) || _StrTwo.StartsWith( "\"." ) || _StrTwo.StartsWith( "'." ) )
                         {
-                            // The opening quote is kept and the character after it is dropped
-                            // before the path is inserted.
-                            _StrOutput = _StrOutput + _StrOne + " " + _StrTwo.Substring( 0, 1 ) + _PathURL + _StrTwo.Substring( 2 ) + ";";
+                            // The opening quote is kept in front of the rewritten target.
+                            _StrOutput = _StrOutput + _StrOne + " " + _StrTwo.Substring( 0, 1 ) + _ChangeRef( _StrTwo.Substring( 1 ) ) + ";";
                         }
                         else if( _StrTwo.ToLower( ).StartsWith( "url(" ) )
                         {
                             _i = _StrTwo.ToLower( ).IndexOf( "url(" ) + "url(".Length;
-                            _StrTwo = _StrTwo.Substring( _i + 1 ).Trim( );
-                            _StrTwo = _ChangeRef( _StrTwo );
+                            _StrTwo = _StrTwo.Substring( _i ).Trim( );
+                            _StrTwo = _StrTwo.StartsWith( "\"" ) || _StrTwo.StartsWith( "'" ) ? _StrTwo.Substring( 0, 1 ) + _ChangeRef( _StrTwo.Substring( 1 ) ) : _ChangeRef( _StrTwo );
                             _StrOutput = _StrOutput + _StrOne + " url(" + _StrTwo + ";";
                         }
                         else if( _StrTwo.ToLower( ).StartsWith( "url (" ) )
                         {
                             _i = _StrTwo.ToLower( ).IndexOf( "url (" ) + "url (".Length;
-                            _StrTwo = _StrTwo.Substring( _i + 1 ).Trim( );
-                            _StrTwo = _ChangeRef( _StrTwo );
+                            _StrTwo = _StrTwo.Substring( _i ).Trim( );
+                            _StrTwo = _StrTwo.StartsWith( "\"" ) || _StrTwo.StartsWith( "'" ) ? _StrTwo.Substring( 0, 1 ) + _ChangeRef( _StrTwo.Substring( 1 ) ) : _ChangeRef( _StrTwo );
                             _StrOutput = _StrOutput + _StrOne + " url (" + _StrTwo + ";";
                         }
                         else
@@ -1004,7 +1004,7 @@ namespace Talnolia.AddIn.IE.QualaVel
                             {
                                 _TempInnerHTML1 = _ProcessInnerTextImport( _ObjStyle.innerHTML );
                                 if( _ObjStyle.innerHTML.Equals( _TempInnerHTML1 ) ) break;
-                                myHT.Add( _ObjStyle.innerHTML, _TempInnerHTML1 );
+                                myHT[ _ObjStyle.innerHTML ] = _TempInnerHTML1;
                             }
 
                             break;
