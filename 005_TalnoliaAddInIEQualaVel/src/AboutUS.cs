@@ -269,7 +269,7 @@ namespace Talnolia.AddIn.IE.QualaVel
 			{
 				string directoryName =  CTransRegistry.GetDirectoryNameFromRegistry();
 				// The PDF is looked up only in the folder named in the registry.
-				string path = directoryName + "\\TalnoliaLicenseAgreement.pdf";
+				string path = Path.Combine( directoryName, "TalnoliaLicenseAgreement.pdf" );
 
 					if (File.Exists( path ))
 					{

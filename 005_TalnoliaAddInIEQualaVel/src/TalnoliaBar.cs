@@ -1288,7 +1288,7 @@ namespace Talnolia.AddIn.IE.QualaVel
         {
             try
             {
-                Help.ShowHelp( this, CTransRegistry.GetDirectoryNameFromRegistry( ) + "\\IEnew.chm", "" );
+                Help.ShowHelp( this, Path.Combine( CTransRegistry.GetDirectoryNameFromRegistry( ), "IEnew.chm" ), "" );
             }
             catch( Exception ex )
             {

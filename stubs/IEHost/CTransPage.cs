@@ -27,8 +27,17 @@ namespace IEHost
 				using (WebClient client = new WebClient())
 				{
 					client.Encoding = Encoding.UTF8;
-					source = client.DownloadString(uri);
-					html = (client.ResponseHeaders[HttpResponseHeader.ContentType] ?? "").StartsWith("text/html", StringComparison.OrdinalIgnoreCase);
+					try
+					{
+						source = client.DownloadString(uri);
+						html = (client.ResponseHeaders[HttpResponseHeader.ContentType] ?? "").StartsWith("text/html", StringComparison.OrdinalIgnoreCase);
+					}
+					catch (WebException e)
+					{
+						// The browser shows why the page can't be had instead of the page.
+						source = "The page " + uri + " can't be shown: " + e.Message;
+						html = false;
+					}
 				}
 				page.URL = uri.AbsoluteUri;
 			}
