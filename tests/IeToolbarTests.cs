@@ -212,7 +212,7 @@ namespace Talnolia.Tests
 			string folder = new Uri(_Folder).AbsoluteUri + "/";
 			int[] before = Processes("Talnolia.TransClient.TCC.exe");
 			List<string> messages = Run(page, bar => Click(bar, "btnTranslate"), DialogResult.Yes);
-			Assert.True(EndStarted("Talnolia.TransClient.TCC.exe Silent", before));
+			Assert.True(EndStarted(Path.Combine(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "TCC"), "Talnolia.TransClient.TCC.exe") + " Silent", before));
 
 			Assert.Single(messages);
 			CTransRequestSubmit queue = new CTransRequestSubmit();

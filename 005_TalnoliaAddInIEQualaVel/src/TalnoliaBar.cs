@@ -1595,7 +1595,7 @@ namespace Talnolia.AddIn.IE.QualaVel
                     // SetCurrentDirectory changes the current directory of the whole host process,
                     // not just of this toolbar.
                     System.IO.Directory.SetCurrentDirectory( CTransRegistry.GetDirectoryNameFromRegistry( ) + @"\TCC" );
-                    System.Diagnostics.Process.Start( CTransRegistry.GetDirectoryNameFromRegistry( ) + "\\TCC\\Talnolia.TransClient.TCC.exe", "Silent" );
+                    System.Diagnostics.Process.Start( Path.Combine( Path.Combine( CTransRegistry.GetDirectoryNameFromRegistry( ), "TCC" ), "Talnolia.TransClient.TCC.exe" ), "Silent" );
                 }
             }
             catch( Exception ex )
