@@ -358,7 +358,7 @@ namespace Talnolia.Tests
 				Click(dialog, "BtnOK");
 			});
 			Assert.True(EndStarted("IExplore.exe " + url, before));
-			Assert.StartsWith("Talnolia Bar translates the web page", about);
+			Assert.StartsWith("Talnolia Bar sends the web page", about);
 			Assert.Single(messages);
 		}
 	}
