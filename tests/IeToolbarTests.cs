@@ -21,7 +21,8 @@ namespace Talnolia.Tests
 	/// </summary>
 	public class IeToolbarTests : IClassFixture<ServerFixture>, IDisposable
 	{
-		private const string CONST_PAGE = "<html><head><title>The harbour</title><style>@import url(print.css);</style></head><body>"
+		private const string CONST_PAGE = "<html><head><title>The harbour</title><style>@import url(print.css); @import \"../base.css\";</style>"
+			+ "<style>@import url(print.css); @import \"../base.css\";</style></head><body>"
 			+ "<p>The harbour is busy today and the boats are coming in from the sea. The weather is fine and the people are happy.</p>"
 			+ "<p>We walk along the water and look at the ships that bring the fish to the town.</p>"
 			+ "<a href=\"about.htm\">About</a> <a href=\"/index.htm\">Home</a> <a href=\"mailto:harbour@example.com\">Mail</a></body></html>";
@@ -202,7 +203,7 @@ namespace Talnolia.Tests
 
 		/// <summary>
 		/// J2: the page's language is detected and confirmed; the page is saved with its addresses made absolute (mailto:
-		/// left as it is) and queued for TCC as a page request, and TCC is started.
+		/// left as it is, two same style blocks both rewritten) and queued for TCC as a page request, and TCC is started.
 		/// </summary>
 		[Fact]
 		public void TranslateQueuesTheRewrittenPageForTcc()
@@ -226,6 +227,7 @@ namespace Talnolia.Tests
 			Assert.Contains("href=\"file:///index.htm\"", saved);
 			Assert.Contains("href=\"mailto:harbour@example.com\"", saved);
 			Assert.Contains("@import url(" + folder + "print.css)", saved);
+			Assert.Contains("@import \"" + folder + "../base.css\"", saved);
 		}
 
 		/// <summary>Translate refuses a page that is not HTML, one over the word limit (answered No) and a missing pair.</summary>
