@@ -1,8 +1,11 @@
 // Stand-in for the Word object model (Microsoft.Office.Interop.Word), which can't be had here: Word
-// itself is not installed. No Word process is started; documents are read by this assembly
-// (see Document.cs for the file format). Only the members the project calls: TCC opens a document
-// to count its words and read its document variables, then quits.
+// itself is not installed. No Word process is started; documents are read and written by this assembly
+// (see Document.cs for the file format). Only the members the project calls: TCC and the Outlook add-in
+// open a document to count its words and read its document variables; the Word add-in (009) works on
+// the documents of the Word host stand-in (stubs/WordHost), which shows them and raises the events.
+// Every type is partial so each add-in's team can add what its add-in calls.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
 
@@ -10,28 +13,71 @@ namespace Microsoft.Office.Interop.Word
 {
 	public enum WdAlertLevel
 	{
-		wdAlertsNone,
-		wdAlertsAll
-	}
-
-	public enum WdStatistic
-	{
-		wdStatisticWords
+		wdAlertsNone = 0,
+		wdAlertsAll = -1
 	}
 
 	public enum WdSaveOptions
 	{
-		wdDoNotSaveChanges
+		wdDoNotSaveChanges = 0
 	}
 
-	public class ApplicationClass
+	public enum WdWindowState
+	{
+		wdWindowStateNormal = 0,
+		wdWindowStateMaximize = 1
+	}
+
+	public delegate void ApplicationEvents4_WindowActivateEventHandler(Document Doc, Window Wn);
+	public delegate void ApplicationEvents4_WindowDeactivateEventHandler(Document Doc, Window Wn);
+	public delegate void ApplicationEvents4_DocumentOpenEventHandler(Document Doc);
+	public delegate void ApplicationEvents4_DocumentBeforeCloseEventHandler(Document Doc, ref bool Cancel);
+	public delegate void ApplicationEvents4_NewDocumentEventHandler(Document Doc);
+	public delegate void ApplicationEvents4_QuitEventHandler();
+
+	/// <summary>Word's application events; Quit is here only, as the application also has a Quit method.</summary>
+	public partial interface ApplicationEvents4_Event
+	{
+		event ApplicationEvents4_WindowActivateEventHandler WindowActivate;
+		event ApplicationEvents4_WindowDeactivateEventHandler WindowDeactivate;
+		event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
+		event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
+		event ApplicationEvents4_NewDocumentEventHandler NewDocument;
+		event ApplicationEvents4_QuitEventHandler Quit;
+	}
+
+	/// <summary>
+	/// The Word application: its documents (the active one is the one whose window was activated last),
+	/// the selection in the active document, the command bars, templates and custom dictionaries.
+	/// </summary>
+	public partial class Application : ApplicationEvents4_Event
 	{
 		private readonly Documents _Documents;
-		private readonly Selection _Selection = new Selection();
+		private readonly CommandBars _CommandBars = new CommandBars();
+		private readonly Dictionaries _CustomDictionaries = new Dictionaries();
+		private readonly Templates _Templates = new Templates();
+		private readonly Selection _NoSelection;
+		private Document _Active;
+		private ApplicationEvents4_QuitEventHandler _Quit;
 
-		public ApplicationClass()
+		public Application()
 		{
-			_Documents = new Documents();
+			_Documents = new Documents(this);
+			_NoSelection = new Selection(null);
+			NormalTemplate = _Templates.Add("Normal.dot");
+			CustomizationContext = NormalTemplate;
+		}
+
+		public event ApplicationEvents4_WindowActivateEventHandler WindowActivate;
+		public event ApplicationEvents4_WindowDeactivateEventHandler WindowDeactivate;
+		public event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
+		public event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
+		public event ApplicationEvents4_NewDocumentEventHandler NewDocument;
+
+		event ApplicationEvents4_QuitEventHandler ApplicationEvents4_Event.Quit
+		{
+			add { _Quit += value; }
+			remove { _Quit -= value; }
 		}
 
 		/// <summary>The version the stand-in answers as; callers pick their Open variant by it.</summary>
@@ -50,82 +96,276 @@ namespace Microsoft.Office.Interop.Word
 			get { return _Documents; }
 		}
 
-		/// <summary>The document opened last; there is none before the first Open or after Quit.</summary>
+		public CommandBars CommandBars
+		{
+			get { return _CommandBars; }
+		}
+
+		public Dictionaries CustomDictionaries
+		{
+			get { return _CustomDictionaries; }
+		}
+
+		public Templates Templates
+		{
+			get { return _Templates; }
+		}
+
+		public Template NormalTemplate { get; private set; }
+
+		/// <summary>The template that command bar changes are stored in (a Template).</summary>
+		public object CustomizationContext { get; set; }
+
+		/// <summary>Kept for the host window, which stops redrawing the document while it is false.</summary>
+		public bool ScreenUpdating { get; set; } = true;
+
+		public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateMaximize;
+
+		public bool Visible { get; set; } = true;
+
+		/// <summary>Raised by ScreenRefresh and Resize, for the host window.</summary>
+		public event EventHandler Refresh;
+
+		/// <summary>The size the host window is asked to take, in points; 0 when never asked.</summary>
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+
+		public void ScreenRefresh()
+		{
+			EventHandler refresh = Refresh;
+			if (refresh != null)
+			{
+				refresh(this, EventArgs.Empty);
+			}
+		}
+
+		public void Resize(int Width, int Height)
+		{
+			this.Width = Width;
+			this.Height = Height;
+			WindowState = WdWindowState.wdWindowStateNormal;
+			ScreenRefresh();
+		}
+
+		/// <summary>The document whose window was activated last; throws when no document is open.</summary>
 		public Document ActiveDocument
 		{
 			get
 			{
-				if (_Documents.Last == null)
+				if (_Active == null)
 				{
 					throw new InvalidOperationException("This command is not available because no document is open.");
 				}
-				return _Documents.Last;
+				return _Active;
 			}
 		}
 
-		/// <summary>An empty selection (Start equals End) at the start of the active document.</summary>
+		/// <summary>The selection in the active document; with no document open, an empty one at 0.</summary>
 		public Selection Selection
 		{
-			get { return _Selection; }
+			get { return _Active == null ? _NoSelection : _Active.Selection; }
 		}
 
-		/// <summary>Closes every open document without saving; the stand-in has no process to end.</summary>
+		/// <summary>
+		/// Closes every open document without saving and raises Quit; the stand-in has no process to end.
+		/// </summary>
 		public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
 		{
+			ApplicationEvents4_QuitEventHandler quit = _Quit;
+			if (quit != null)
+			{
+				quit();
+			}
 			_Documents.CloseAll();
+			_Active = null;
+		}
+
+		/// <summary>Makes the document's window the active one: WindowDeactivate for the old, WindowActivate for the new.</summary>
+		internal void Activate(Document pDocument)
+		{
+			if (_Active == pDocument)
+			{
+				return;
+			}
+			Document old = _Active;
+			_Active = pDocument;
+			ApplicationEvents4_WindowDeactivateEventHandler deactivate = WindowDeactivate;
+			if (old != null && deactivate != null)
+			{
+				deactivate(old, old.ActiveWindow);
+			}
+			ApplicationEvents4_WindowActivateEventHandler activate = WindowActivate;
+			if (pDocument != null && activate != null)
+			{
+				activate(pDocument, pDocument.ActiveWindow);
+			}
+		}
+
+		internal void OnNewDocument(Document pDocument)
+		{
+			ApplicationEvents4_NewDocumentEventHandler handler = NewDocument;
+			if (handler != null)
+			{
+				handler(pDocument);
+			}
+		}
+
+		internal void OnDocumentOpen(Document pDocument)
+		{
+			ApplicationEvents4_DocumentOpenEventHandler handler = DocumentOpen;
+			if (handler != null)
+			{
+				handler(pDocument);
+			}
+		}
+
+		/// <summary>Raises DocumentBeforeClose; true when a handler cancelled the close.</summary>
+		internal bool OnDocumentBeforeClose(Document pDocument)
+		{
+			bool cancel = false;
+			ApplicationEvents4_DocumentBeforeCloseEventHandler handler = DocumentBeforeClose;
+			if (handler != null)
+			{
+				handler(pDocument, ref cancel);
+			}
+			return cancel;
+		}
+
+		/// <summary>After a document closed: the window shown last of the others becomes the active one.</summary>
+		internal void OnClosed(Document pDocument)
+		{
+			if (_Active == pDocument)
+			{
+				_Active = null;
+				Document next = _Documents.Last;
+				if (next != null)
+				{
+					Activate(next);
+				}
+			}
 		}
 	}
 
-	public class Selection
+	/// <summary>The application as TCC and the Outlook add-in create it: a Word of their own with no window.</summary>
+	public partial class ApplicationClass : Application
 	{
-		public int Start { get; private set; }
-		public int End { get; private set; }
 	}
 
-	/// <summary>
-	/// The open documents. The four Open variants differ only in how many options they take after
-	/// the file name (read-only, visibility, ...); the stand-in reads the file and ignores them all
-	/// (opening never locks or changes the file).
-	/// </summary>
-	public class Documents
+	/// <summary>A document's window.</summary>
+	public partial class Window
 	{
-		private readonly List<Document> _Items = new List<Document>();
-
-		internal Document Last
+		internal Window(Document pDocument)
 		{
-			get { return _Items.Count == 0 ? null : _Items[_Items.Count - 1]; }
+			Document = pDocument;
 		}
 
-		internal void CloseAll()
+		public Document Document { get; private set; }
+
+		public bool Visible { get; set; } = true;
+
+		/// <summary>Makes the window (and its document) the active one.</summary>
+		public void Activate()
 		{
-			_Items.Clear();
+			Document.Activate();
+		}
+	}
+
+	/// <summary>A template; Normal.dot is the only one the stand-in has unless a host adds others.</summary>
+	public partial class Template
+	{
+		internal Template(string pName)
+		{
+			Name = pName;
 		}
 
-		private Document _Open(object pFileName)
+		public string Name { get; private set; }
+
+		/// <summary>False once command bars stored in it changed; the stand-in writes no template file.</summary>
+		public bool Saved { get; set; } = true;
+	}
+
+	public partial class Templates : IEnumerable
+	{
+		private readonly List<Template> _Items = new List<Template>();
+
+		public int Count
 		{
-			Document doc = Document.Load(pFileName.ToString());
-			_Items.Add(doc);
-			return doc;
+			get { return _Items.Count; }
 		}
 
-		public Document Open(ref object FileName, ref object o2, ref object o3, ref object o4, ref object o5, ref object o6, ref object o7, ref object o8, ref object o9, ref object o10, ref object o11, ref object o12, ref object o13, ref object o14, ref object o15, ref object o16)
+		/// <summary>Adds a template of that name (a host's global template); the existing one when it is there.</summary>
+		public Template Add(string pName)
 		{
-			return _Open(FileName);
+			Template template = _Items.Find(t => string.Equals(t.Name, pName, StringComparison.OrdinalIgnoreCase));
+			if (template == null)
+			{
+				template = new Template(pName);
+				_Items.Add(template);
+			}
+			return template;
 		}
 
-		public Document Open2002(ref object FileName, ref object o2, ref object o3, ref object o4, ref object o5, ref object o6, ref object o7, ref object o8, ref object o9, ref object o10, ref object o11, ref object o12, ref object o13, ref object o14, ref object o15)
+		public IEnumerator GetEnumerator()
 		{
-			return _Open(FileName);
+			return _Items.ToArray().GetEnumerator();
+		}
+	}
+
+	/// <summary>A custom dictionary: a text file, one word a line, at Path\Name.</summary>
+	public partial class Dictionary
+	{
+		internal Dictionary(string pPath, string pName, WdLanguageID pLanguageID)
+		{
+			Path = pPath;
+			Name = pName;
+			LanguageID = pLanguageID;
 		}
 
-		public Document Open2000(ref object FileName, ref object o2, ref object o3, ref object o4, ref object o5, ref object o6, ref object o7, ref object o8, ref object o9, ref object o10, ref object o11, ref object o12)
+		public string Name { get; private set; }
+		public string Path { get; private set; }
+		public WdLanguageID LanguageID { get; set; }
+	}
+
+	/// <summary>A global template or add-in loaded by Word (the add-in keeps a field of this type only).</summary>
+	public partial class AddIn
+	{
+		public string Name { get; set; }
+	}
+
+	/// <summary>The custom dictionaries (Application.CustomDictionaries).</summary>
+	public partial class Dictionaries : IEnumerable
+	{
+		private readonly List<Dictionary> _Items = new List<Dictionary>();
+
+		public int Count
 		{
-			return _Open(FileName);
+			get { return _Items.Count; }
 		}
 
-		public Document OpenOld(ref object FileName, ref object o2, ref object o3, ref object o4, ref object o5, ref object o6, ref object o7, ref object o8, ref object o9, ref object o10)
+		/// <summary>Adds the dictionary file (a full path); its language is none until set.</summary>
+		public Dictionary Add(string FileName)
 		{
-			return _Open(FileName);
+			Dictionary dictionary = new Dictionary(System.IO.Path.GetDirectoryName(FileName), System.IO.Path.GetFileName(FileName), WdLanguageID.wdLanguageNone);
+			_Items.Add(dictionary);
+			return dictionary;
 		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return _Items.ToArray().GetEnumerator();
+		}
+	}
+
+	public enum WdLanguageID
+	{
+		wdLanguageNone = 0,
+		wdSimplifiedChinese = 2052,
+		wdTraditionalChinese = 1028,
+		wdEnglishUK = 2057,
+		wdFrench = 1036,
+		wdGerman = 1031,
+		wdItalian = 1040,
+		wdPortuguese = 2070,
+		wdSpanish = 1034
 	}
 }
