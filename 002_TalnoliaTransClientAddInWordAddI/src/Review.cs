@@ -11,6 +11,9 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 	using System.Text;
 	using System.Xml.XPath;
 	using Talnolia.TransClient.Common;
+	// Built into the Word add-in (009): its TalnoliaWord, and Word as the interop.
+	using Talnolia.TransClient.Addin.Word;
+	using Word = Microsoft.Office.Interop.Word;
 
 	/// <summary>
 	/// Summary description for Review.

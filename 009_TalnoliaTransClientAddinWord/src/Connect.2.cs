@@ -345,8 +345,27 @@ namespace Talnolia.TransClient.Addin.Word
 		}
 
 
+        /// <summary>
+        /// Shows the review of the active document's check result docked at the right edge of the
+        /// screen, with Word resized to the width left over, as the older version (002) does.
+        /// </summary>
         private void _BtnReview_Click(CommandBarButton Btn, ref bool val)
         {
+            try
+            {
+                Talnolia.TransClient.AddIn.WordAddIn.Review msg = new Talnolia.TransClient.AddIn.WordAddIn.Review(ref WordApplication);
+                msg.StartPosition = FormStartPosition.Manual;
+                msg.Left = (Screen.PrimaryScreen.Bounds.Right - msg.Size.Width);
+                WordApplication.WindowState = WdWindowState.wdWindowStateNormal;
+                WordApplication.Resize(Screen.PrimaryScreen.Bounds.Width - msg.Width, Screen.PrimaryScreen.Bounds.Height);
+                WordApplication.ScreenRefresh();
+                msg.ShowDialog();
+            }
+            catch (Exception Ex)
+            {
+                CTransEvents.Log(this, System.Diagnostics.EventLogEntryType.Error, Ex);
+                _DisplayError(Ex.Message);
+            }
         }
 
 		private void _BtnCustomDictionary_Click(CommandBarButton Btn, ref bool val)

@@ -9,13 +9,14 @@ using Microsoft.Win32;
 using System.Diagnostics;
 using Talnolia.TransClient.Common;
 using Talnolia.Common;
-using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
 
 #endregion
 
 namespace Talnolia.TransClient.Addin.Word
 {
+    // Inside the namespace, so that Word names the interop and not this namespace.
+    using Word = Microsoft.Office.Interop.Word;
     public partial class Connect : IDTExtensibility2
     {
 

@@ -821,7 +821,11 @@ namespace Talnolia.TransClient.Addin.Word
 
 										// ** Display Message
 										//
-										MessageBox.Show( _DisplayMessage, _TransLocalisation.GetResourceString("WordMessage62"), MessageBoxButtons.YesNo);
+										if( MessageBox.Show( _DisplayMessage, _TransLocalisation.GetResourceString("WordMessage62"), MessageBoxButtons.YesNo) == DialogResult.Yes )
+										{
+											// Yes opens the review of the check result, as the older version (002) does
+											new Talnolia.TransClient.AddIn.WordAddIn.Review( ref WordApplication ).ShowDialog();
+										}
 										
 										// ** Remove Response File
 										//

@@ -8,11 +8,12 @@ using Exception = System.Exception;
 using Extensibility;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Core;
-using Word = Microsoft.Office.Interop.Word;
 using Talnolia.Common;
 
 namespace Talnolia.TransClient.Addin.Word
 {
+    // Inside the namespace, so that Word names the interop and not this namespace.
+    using Word = Microsoft.Office.Interop.Word;
     public partial class Connect : Extensibility.IDTExtensibility2
     {
 		/// <summary>

@@ -3,20 +3,17 @@ using Extensibility;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
 using System.Windows.Forms;
-using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Win32;
 using Talnolia.TransClient.Activation;
-using Talnolia.TransClient.ALI.Translation;
-using Talnolia.TransClient.Processor;
 using Talnolia.TransClient.Common;
-using EDataTypes = Talnolia.Common.CDataTypes;
 using System.Diagnostics;
 using Talnolia.Common;
-using Talnolia.Common.TransActivationCredentials;
 using Talnolia.TransClient.Addin.Word;
 
 namespace Talnolia.TransClient.Addin.Word
 {
+	// Inside the namespace, so that Word names the interop and not this namespace.
+	using Word = Microsoft.Office.Interop.Word;
 	public partial class Connect : Extensibility.IDTExtensibility2
 	{
 		/// <summary>
@@ -197,7 +194,7 @@ namespace Talnolia.TransClient.Addin.Word
 				{
 					if (myCommandBar != null)
 					{
-						Marshal.ReleaseComObject(myCommandBar);
+						TalnoliaWord._ReleaseComObject(myCommandBar);
 						myCommandBar = null;
 					}
 				}
@@ -330,7 +327,7 @@ namespace Talnolia.TransClient.Addin.Word
 		}
 		
 		/// <summary>
-		/// Reads the "URL" value under HKCU\Software\Talnolia\WS. It returns "" when the key or
+		/// Reads the "URL" value under HKLM\Software\Talnolia\WS (where the older versions and TCC read it). It returns "" when the key or
 		/// value is missing, or when reading fails.
 		/// </summary>
 		private string _GetFromRegistry()
@@ -338,7 +335,7 @@ namespace Talnolia.TransClient.Addin.Word
 			string regCountryCode = "";
 			try
 			{
-				RegistryKey regSoftware = Registry.CurrentUser.OpenSubKey("Software");
+				RegistryKey regSoftware = Registry.LocalMachine.OpenSubKey("Software");
 				RegistryKey regVersion = regSoftware.OpenSubKey("Talnolia\\WS");
 				regCountryCode = (string)regVersion.GetValue("URL");
 				if (regCountryCode == null)
@@ -354,8 +351,46 @@ namespace Talnolia.TransClient.Addin.Word
 			return regCountryCode;
 		}
 		
+		/// <summary>
+		/// Fetches the corporate user's Word settings from the corporate web service, as the older
+		/// versions do: preference 2 is translation allowed ("1"), 8 the maximum document size, 11
+		/// multi-mode and 12 formality. The proxy is created once, on the first call.
+		/// </summary>
 		private void _SetCorpUserProperties()
 		{
+			try
+			{
+				if (_TransWebService == null)
+				{
+					_TransWebService = new Talnolia.TransClient.TCC.TalnoliaWS.CTransWebService();
+					_TransWebService.Url = _GetFromRegistry();
+				}
+				bool _TranslationAllowed = (_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 2).Equals("1")) ? true : false;
+				int _MaxDocSize = System.Convert.ToInt32(_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 8));
+				bool _Formality = (_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 12).Equals("1")) ? true : false;
+				bool _MultiTrans = (_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 11).Equals("1")) ? true : false;
+				if (_TransClientUser.FormalityForWord != _Formality)
+				{
+					_TransClientUser.FormalityForWord = _Formality;
+				}
+				if (_TransClientUser.MultiModeTranslationForWord != _MultiTrans)
+				{
+					_TransClientUser.MultiModeTranslationForWord = _MultiTrans;
+				}
+				if (_TransClientUser.MaximumSizeOfDocumentToBeTranslatedForWord != _MaxDocSize)
+				{
+					_TransClientUser.MaximumSizeOfDocumentToBeTranslatedForWord = _MaxDocSize;
+				}
+				if (_TransClientUser.UseTranslationServiceForWord != _TranslationAllowed)
+				{
+					_TransClientUser.UseTranslationServiceForWord = _TranslationAllowed;
+				}
+			}
+			catch (Exception ex)
+			{
+				CTransEvents.Log(this, EventLogEntryType.Error, ex);
+				throw ex;
+			}
 		}
 		
 		/// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using Extensibility;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
-using Word = Microsoft.Office.Interop.Word;
 using Talnolia.TransClient.Common;
 using CommonLibrary = Talnolia.Common;
 using ALILibrary = Talnolia.TransClient.ALI;
@@ -14,6 +13,8 @@ using System.IO;
 using Microsoft.Win32;
 namespace Talnolia.TransClient.Addin.Word
 {
+    // Inside the namespace, so that Word names the interop and not this namespace.
+    using Word = Microsoft.Office.Interop.Word;
     public partial class Connect : IDTExtensibility2
     {
         public enum SourceApp
@@ -616,7 +617,10 @@ namespace Talnolia.TransClient.Addin.Word
                                 }
                                 else if (lResponseFileName.ToUpper().StartsWith("C-"))
                                 {
-                                    System.Windows.Forms.MessageBox.Show(_TransLocalisation.GetResourceString("WordMessage89") + " " + lDocumentName + " " + _TransLocalisation.GetResourceString("WordMessage90"), _TransLocalisation.GetResourceString("WordMessage62"), MessageBoxButtons.YesNo);
+                                    if (System.Windows.Forms.MessageBox.Show(_TransLocalisation.GetResourceString("WordMessage89") + " " + lDocumentName + " " + _TransLocalisation.GetResourceString("WordMessage90"), _TransLocalisation.GetResourceString("WordMessage62"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                    {
+                                        new Talnolia.TransClient.AddIn.WordAddIn.Review(ref WordApplication).ShowDialog();
+                                    }
                                     System.IO.File.Delete(lResponseFileName);
                                 }
                             }

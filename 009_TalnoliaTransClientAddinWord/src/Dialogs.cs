@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Talnolia.TransClient.Common;
-using Talnolia.TransClient.Common.Dialog;
-using Talnolia.TransClient.Platform.MultiFormat;
 
 namespace Talnolia.TransClient.Addin.Word
 {

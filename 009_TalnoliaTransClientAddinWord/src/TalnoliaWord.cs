@@ -142,7 +142,7 @@ namespace Talnolia.TransClient.Addin.Word
                 {
                     // The wrapper is released only on success. If Select or Paste throws, the
                     // reference is left for the garbage collector.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_objBooksmarkPointer);
+                    _ReleaseComObject(_objBooksmarkPointer);
                     _objBooksmarkPointer = null;
                 }
 
