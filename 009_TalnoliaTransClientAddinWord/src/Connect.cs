@@ -43,10 +43,9 @@ namespace Talnolia.TransClient.Addin.Word
             {
                 WordApplication = (Microsoft.Office.Interop.Word.Application)application;
                 WordAddinModule = addInInst;
-                // An add-in connected after Word has started gets OnStartupComplete from the host
-                // itself, so it is only forwarded here for the other connect modes; removing the
-                // check would run startup twice.
-                if (connectMode != ext_ConnectMode.ext_cm_AfterStartup)
+                // Word calls OnStartupComplete itself only on its own start (ext_cm_Startup); an
+                // add-in connected later gets it from here, as the older version does.
+                if (connectMode != ext_ConnectMode.ext_cm_Startup)
                 {
                     OnStartupComplete(ref custom);
                 }
