@@ -180,17 +180,20 @@ namespace Microsoft.Office.Interop.Word
 			_Active = null;
 		}
 
-		/// <summary>Makes the document's window the active one: WindowDeactivate for the old, WindowActivate for the new.</summary>
-		internal void Activate(Document pDocument)
+		/// <summary>
+		/// Makes the document's window the active one: WindowDeactivate for the old, WindowActivate for the new;
+		/// with pAlways, WindowActivate also when it is the active one already (the user clicked into it).
+		/// </summary>
+		internal void Activate(Document pDocument, bool pAlways = false)
 		{
-			if (_Active == pDocument)
+			if (_Active == pDocument && !pAlways)
 			{
 				return;
 			}
 			Document old = _Active;
 			_Active = pDocument;
 			ApplicationEvents4_WindowDeactivateEventHandler deactivate = WindowDeactivate;
-			if (old != null && deactivate != null)
+			if (old != null && old != pDocument && deactivate != null)
 			{
 				deactivate(old, old.ActiveWindow);
 			}
@@ -263,10 +266,10 @@ namespace Microsoft.Office.Interop.Word
 
 		public bool Visible { get; set; } = true;
 
-		/// <summary>Makes the window (and its document) the active one.</summary>
+		/// <summary>Activates the window (and makes its document the active one): raises WindowActivate.</summary>
 		public void Activate()
 		{
-			Document.Activate();
+			Document.Application.Activate(Document, true);
 		}
 	}
 

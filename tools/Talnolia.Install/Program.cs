@@ -57,6 +57,7 @@ namespace Talnolia.Install
 			}
 			_WriteDataFiles(repo, install);
 			_SetRegistry(install);
+			WordInstall.Install(repo, install);
 
 			string userData = Path.Combine(CTransRegistry.GetFolderPath(), "Talnolia");
 			foreach (string folder in _UserFolders)
