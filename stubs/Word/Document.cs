@@ -382,6 +382,7 @@ namespace Microsoft.Office.Interop.Word
 				try
 				{
 					xml = new XmlDocument();
+					xml.PreserveWhitespace = true;
 					xml.LoadXml(text);
 				}
 				catch (XmlException)
@@ -450,7 +451,10 @@ namespace Microsoft.Office.Interop.Word
 				{
 					XmlElement node = xml.CreateElement("Variable");
 					node.SetAttribute("Name", variable.Name);
-					node.InnerText = variable.Value;
+					if (!string.IsNullOrEmpty(variable.Value))
+					{
+						node.InnerText = variable.Value;
+					}
 					root.AppendChild(node);
 				}
 				foreach (Bookmark bookmark in _Bookmarks)
@@ -480,7 +484,10 @@ namespace Microsoft.Office.Interop.Word
 				foreach (string paragraph in paragraphs)
 				{
 					XmlElement node = xml.CreateElement("Paragraph");
-					node.InnerText = paragraph;
+					if (paragraph.Length > 0)
+					{
+						node.InnerText = paragraph;
+					}
 					root.AppendChild(node);
 				}
 				using (XmlTextWriter writer = new XmlTextWriter(pFileName, new UTF8Encoding(false)))

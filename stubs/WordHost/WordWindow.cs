@@ -1,6 +1,7 @@
 // Stand-in for the Word program (WINWORD.exe), which can't be had here: a plain window over the Word
 // object model stand-in (stubs/Word). It opens and saves documents in that stand-in's own format or as
-// plain text (see stubs/Word/Document.cs), shows the active document's text with its highlighting, and
+// plain text (see stubs/Word/Document.cs), shows the active document's text with its highlighting (as
+// coloured, bold, underlined text: Mono's RichTextBox draws no background colours), and
 // hands what the user selects or types to the document (the selection is Word's Selection). It loads the
 // add-ins registered for Word as Word does (WordAddIns.cs) and shows every command bar, popup and button
 // they make as real menus and tool strips: a click raises the button's Click; Visible, Enabled, State
@@ -22,7 +23,7 @@ namespace Talnolia.Stubs.WordHost
 		private readonly WordAddIns _AddIns;
 		private readonly MenuStrip _Menu = new MenuStrip();
 		private readonly ToolStripMenuItem _WindowMenu = new ToolStripMenuItem("&Window");
-		private readonly ToolStripPanel _Toolbars = new ToolStripPanel();
+		private readonly List<ToolStrip> _Toolbars = new List<ToolStrip>();
 		private readonly RichTextBox _Text = new RichTextBox();
 		private readonly List<ToolStripItem> _HostMenus = new List<ToolStripItem>();
 		private Word.Document _Shown;
@@ -30,13 +31,14 @@ namespace Talnolia.Stubs.WordHost
 		private bool _BarsPending;
 		private bool _TextPending;
 		private string _ShownHighlight = "";
+		private bool _Quitting;
 
 		public WordWindow(Word.Application pWord, WordAddIns pAddIns)
 		{
 			_Word = pWord;
 			_AddIns = pAddIns;
 			Text = CONST_TITLE;
-			Size = new Size(900, 650);
+			Size = new Size(1100, 700);
 
 			Label about = new Label();
 			about.Text = "Word stand-in: stands in for Microsoft Word, which can't be had here. Documents are kept in the stand-in's own format (or plain text).";
@@ -63,10 +65,8 @@ namespace Talnolia.Stubs.WordHost
 			_Text.TextChanged += (s, e) => _TextEdited();
 			_Text.SelectionChanged += (s, e) => _SelectionChanged();
 
-			_Toolbars.Dock = DockStyle.Top;
 			_Menu.Dock = DockStyle.Top;
 			Controls.Add(_Text);
-			Controls.Add(_Toolbars);
 			Controls.Add(_Menu);
 			Controls.Add(about);
 			MainMenuStrip = _Menu;
@@ -98,7 +98,7 @@ namespace Talnolia.Stubs.WordHost
 		/// <summary>Runs pShow once after the current event, however often it is asked for meanwhile.</summary>
 		private void _Later(ref bool pPending, Action pShow)
 		{
-			if (pPending || !IsHandleCreated)
+			if (pPending || !IsHandleCreated || _Quitting)
 			{
 				return;
 			}
@@ -115,9 +115,13 @@ namespace Talnolia.Stubs.WordHost
 			_Menu.SuspendLayout();
 			_Menu.Items.Clear();
 			_Menu.Items.AddRange(_HostMenus.ToArray());
-			_Toolbars.SuspendLayout();
-			_Toolbars.Controls.Clear();
-			List<ToolStrip> strips = new List<ToolStrip>();
+			SuspendLayout();
+			foreach (ToolStrip old in _Toolbars)
+			{
+				Controls.Remove(old);
+				old.Dispose();
+			}
+			_Toolbars.Clear();
 			foreach (CommandBar bar in _Word.CommandBars)
 			{
 				if (bar.IsMenuBar)
@@ -127,19 +131,19 @@ namespace Talnolia.Stubs.WordHost
 				else if (bar.Visible)
 				{
 					ToolStrip strip = new ToolStrip();
+					strip.Dock = DockStyle.Top;
 					strip.Name = bar.Name;
 					strip.Enabled = bar.Enabled;
 					strip.Items.Add(new ToolStripLabel(bar.Name + ":"));
 					_AddControls(strip.Items, bar.Controls, false);
-					strips.Add(strip);
+					// Below the menu and the toolbars before it, above the text.
+					Controls.Add(strip);
+					Controls.SetChildIndex(strip, 1);
+					_Toolbars.Add(strip);
 				}
 			}
-			for (int i = strips.Count - 1; i >= 0; i--)
-			{
-				_Toolbars.Join(strips[i], 0);
-			}
-			_Toolbars.ResumeLayout();
 			_Menu.ResumeLayout();
+			ResumeLayout();
 		}
 
 		private void _AddControls(ToolStripItemCollection pItems, CommandBarControls pControls, bool pMenu)
@@ -283,7 +287,8 @@ namespace Talnolia.Stubs.WordHost
 			int selectionStart = _Text.SelectionStart;
 			int selectionLength = _Text.SelectionLength;
 			_Text.SelectAll();
-			_Text.SelectionBackColor = _Text.BackColor;
+			_Text.SelectionColor = _Text.ForeColor;
+			_Text.SelectionFont = _Text.Font;
 			for (int i = 0; i < pLength; )
 			{
 				int start = i;
@@ -294,8 +299,11 @@ namespace Talnolia.Stubs.WordHost
 				Word.WdColorIndex color = pDocument.GetHighlight(start);
 				if (color != Word.WdColorIndex.wdNoHighlight)
 				{
+					// Mono's RichTextBox draws no background colours: highlighted text is drawn in the
+					// highlight colour, bold and underlined.
 					_Text.Select(start, i - start);
-					_Text.SelectionBackColor = _Color(color);
+					_Text.SelectionColor = _Color(color);
+					_Text.SelectionFont = new Font(_Text.Font, FontStyle.Bold | FontStyle.Underline);
 				}
 			}
 			_Text.Select(selectionStart, selectionLength);
@@ -308,10 +316,10 @@ namespace Talnolia.Stubs.WordHost
 				case Word.WdColorIndex.wdBlack: return Color.Black;
 				case Word.WdColorIndex.wdBlue: return Color.Blue;
 				case Word.WdColorIndex.wdTurquoise: return Color.Turquoise;
-				case Word.WdColorIndex.wdBrightGreen: return Color.Lime;
+				case Word.WdColorIndex.wdBrightGreen: return Color.LimeGreen;
 				case Word.WdColorIndex.wdPink: return Color.Pink;
 				case Word.WdColorIndex.wdRed: return Color.Red;
-				case Word.WdColorIndex.wdWhite: return Color.White;
+				case Word.WdColorIndex.wdWhite: return Color.Silver;
 				case Word.WdColorIndex.wdDarkBlue: return Color.DarkBlue;
 				case Word.WdColorIndex.wdTeal: return Color.Teal;
 				case Word.WdColorIndex.wdGreen: return Color.Green;
@@ -320,7 +328,7 @@ namespace Talnolia.Stubs.WordHost
 				case Word.WdColorIndex.wdDarkYellow: return Color.Olive;
 				case Word.WdColorIndex.wdGray50: return Color.Gray;
 				case Word.WdColorIndex.wdGray25: return Color.LightGray;
-				default: return Color.Yellow;
+				default: return Color.DarkGoldenrod;
 			}
 		}
 
@@ -531,6 +539,7 @@ namespace Talnolia.Stubs.WordHost
 					return false;
 				}
 			}
+			_Quitting = true;
 			object missing = Type.Missing;
 			object saveChanges = Word.WdSaveOptions.wdDoNotSaveChanges;
 			_Word.Quit(ref saveChanges, ref missing, ref missing);
