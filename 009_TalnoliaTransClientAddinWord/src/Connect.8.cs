@@ -71,7 +71,7 @@ namespace Talnolia.TransClient.Addin.Word
                     // The highlight setting of the source document is copied to the request
                     // document, defaulting to "OFF" when the source has none set.
                     string _Highlight = _TransWord._GetvariableValue("HighlightMode", _ActiveDocument, "OFF");
-                    _TransWord._SetVariable("HighlightMode", _Highlight, lDocumentTextRequest);//used to highligh text
+                    _TransWord._AddVariable("HighlightMode", _Highlight, lDocumentTextRequest);//used to highligh text (the new document has no variable to set yet)
                 // The request document must be saved and closed before it is submitted, because
                 // the submit reads it from disk by path.
                 _TransWord._CloseDocument(lDocumentTextRequest, true);
