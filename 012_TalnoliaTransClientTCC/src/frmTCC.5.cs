@@ -671,7 +671,7 @@ namespace Talnolia.TransClient.TCC
                             xmlStm.Position = 0;
                             myXMLPacker.GetAttributeValue(xmlStm);
 
-                            if (myXMLPacker.RequestType == ERequestType.IEAddIn)
+                            if (myXMLPacker.RequestType == ERequestType.IEAddIn || myXMLPacker.RequestType == ERequestType.WordText)
                             {
                                 xmlStm.Position = 0;
                                 _XMLDoc.Load(xmlStm);
@@ -681,7 +681,7 @@ namespace Talnolia.TransClient.TCC
                                 myWebResponse.Close();
                                 _SetJobStatusToComplete(dr["QueueID"].ToString());
                             }
-                            else if (myXMLPacker.RequestType == ERequestType.OutlookClientAddin)
+                            else if (myXMLPacker.RequestType == ERequestType.OutlookClientAddin || myXMLPacker.RequestType == ERequestType.WordCheck)
                             {
                                 xmlStm.Position = 0;
                                 _XMLDoc.Load(xmlStm);
