@@ -144,7 +144,8 @@ namespace Microsoft.Office.Interop.Word
 			else
 			{
 				string name = Convert.ToString(Index);
-				document = _Items.Find(d => string.Equals(d.FullName, name, StringComparison.OrdinalIgnoreCase))
+				string fullName = name.IndexOfAny(new char[] { '/', '\\' }) >= 0 ? FullPath(name) : name;
+				document = _Items.Find(d => string.Equals(d.FullName, fullName, StringComparison.OrdinalIgnoreCase))
 					?? _Items.Find(d => string.Equals(d.Name, name, StringComparison.OrdinalIgnoreCase));
 			}
 			if (document == null)
@@ -171,9 +172,26 @@ namespace Microsoft.Office.Interop.Word
 			return doc;
 		}
 
+		/// <summary>The full path of a file name; Windows separators are read as this system's (as Word gives them back).</summary>
+		internal static string FullPath(object pFileName)
+		{
+			return Path.GetFullPath(pFileName.ToString().Replace('\\', Path.DirectorySeparatorChar));
+		}
+
+		/// <summary>Opens the file; a document open already is activated (when asked visible) and given back, as in Word.</summary>
 		private Document _Open(object pFileName, object pVisible)
 		{
-			string fullName = Path.GetFullPath(pFileName.ToString());
+			string fullName = FullPath(pFileName);
+			Document open = _Items.Find(d => string.Equals(d.FullName, fullName, StringComparison.OrdinalIgnoreCase));
+			if (open != null)
+			{
+				if (!(pVisible is bool) || (bool)pVisible)
+				{
+					open.ActiveWindow.Visible = true;
+					_Application.Activate(open);
+				}
+				return open;
+			}
 			Document doc = Document.Load(_Application, fullName);
 			doc.ActiveWindow.Visible = !(pVisible is bool) || (bool)pVisible;
 			_Items.Add(doc);
@@ -349,7 +367,7 @@ namespace Microsoft.Office.Interop.Word
 		/// <summary>Saves under the new file name (Word 2003's SaveAs, 16 options; only the name is used).</summary>
 		public void SaveAs(ref object FileName, ref object FileFormat, ref object o3, ref object o4, ref object o5, ref object o6, ref object o7, ref object o8, ref object o9, ref object o10, ref object o11, ref object o12, ref object o13, ref object o14, ref object o15, ref object o16)
 		{
-			string fullName = System.IO.Path.GetFullPath(FileName.ToString());
+			string fullName = Documents.FullPath(FileName);
 			_Write(fullName);
 			FullName = fullName;
 			Name = System.IO.Path.GetFileName(fullName);
