@@ -191,8 +191,6 @@ namespace Microsoft.Office.Interop.Word
 	{
 		private readonly List<Variable> _Items = new List<Variable>();
 
-		internal bool Saved { get; set; } = true;
-
 		public int Count
 		{
 			get { return _Items.Count; }
@@ -242,7 +240,6 @@ namespace Microsoft.Office.Interop.Word
 		internal void Remove(Variable pVariable)
 		{
 			_Items.Remove(pVariable);
-			Saved = false;
 		}
 
 		private Variable _Find(string pName)
@@ -254,7 +251,6 @@ namespace Microsoft.Office.Interop.Word
 	public partial class Variable
 	{
 		private readonly Variables _Owner;
-		private string _Value;
 
 		internal Variable(Variables pOwner, string pName)
 		{
@@ -264,11 +260,7 @@ namespace Microsoft.Office.Interop.Word
 
 		public string Name { get; private set; }
 
-		public string Value
-		{
-			get { return _Value; }
-			set { _Value = value; _Owner.Saved = false; }
-		}
+		public string Value { get; set; }
 
 		public void Delete()
 		{

@@ -285,11 +285,14 @@ namespace Microsoft.Office.Interop.Word
 			get { return FullName == Name ? "" : System.IO.Path.GetDirectoryName(FullName); }
 		}
 
-		/// <summary>False after any change to the text, highlighting, bookmarks or variables since the last save.</summary>
+		/// <summary>
+		/// False after any change to the text, highlighting or bookmarks since the last save. Document variables are
+		/// saved with the document but, as in Word, changing them alone leaves it Saved.
+		/// </summary>
 		public bool Saved
 		{
-			get { return _Saved && _Variables.Saved; }
-			set { _Saved = value; _Variables.Saved = value; }
+			get { return _Saved; }
+			set { _Saved = value; }
 		}
 
 		/// <summary>True when the file could not be written when it was opened.</summary>
