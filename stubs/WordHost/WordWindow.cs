@@ -1,7 +1,7 @@
 // Stand-in for the Word program (WINWORD.exe), which can't be had here: a plain window over the Word
 // object model stand-in (stubs/Word). It opens and saves documents in that stand-in's own format or as
 // plain text (see stubs/Word/Document.cs), shows the active document's text with its highlighting (as
-// coloured, bold, underlined text: Mono's RichTextBox draws no background colours), and
+// coloured text: Mono's RichTextBox draws no background colours), and
 // hands what the user selects or types to the document (the selection is Word's Selection). It loads the
 // add-ins registered for Word as Word does (WordAddIns.cs) and shows every command bar, popup and button
 // they make as real menus and tool strips: a click raises the button's Click; Visible, Enabled, State
@@ -288,7 +288,6 @@ namespace Talnolia.Stubs.WordHost
 			int selectionLength = _Text.SelectionLength;
 			_Text.SelectAll();
 			_Text.SelectionColor = _Text.ForeColor;
-			_Text.SelectionFont = _Text.Font;
 			for (int i = 0; i < pLength; )
 			{
 				int start = i;
@@ -300,10 +299,9 @@ namespace Talnolia.Stubs.WordHost
 				if (color != Word.WdColorIndex.wdNoHighlight)
 				{
 					// Mono's RichTextBox draws no background colours: highlighted text is drawn in the
-					// highlight colour, bold and underlined.
+					// highlight colour.
 					_Text.Select(start, i - start);
 					_Text.SelectionColor = _Color(color);
-					_Text.SelectionFont = new Font(_Text.Font, FontStyle.Bold | FontStyle.Underline);
 				}
 			}
 			_Text.Select(selectionStart, selectionLength);
@@ -366,23 +364,23 @@ namespace Talnolia.Stubs.WordHost
 			try
 			{
 				doc.Range(ref start, ref end).Text = now.Substring(prefix, now.Length - suffix - prefix).Replace('\n', '\r');
-				_SelectionChanged();
+				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectionLength);
 			}
 			finally
 			{
 				_Syncing = false;
 			}
-			Text = doc.Name + " * - " + CONST_TITLE;
+			// The typed text takes the highlighting before it.
+			_Later(ref _TextPending, _ShowDocument);
 		}
 
 		/// <summary>The user selected text: it becomes the document's selection.</summary>
 		private void _SelectionChanged()
 		{
-			if (_Active == null || (_Syncing && !_Text.Focused))
+			if (_Active == null || _Syncing)
 			{
 				return;
 			}
-			bool syncing = _Syncing;
 			_Syncing = true;
 			try
 			{
@@ -390,7 +388,7 @@ namespace Talnolia.Stubs.WordHost
 			}
 			finally
 			{
-				_Syncing = syncing;
+				_Syncing = false;
 			}
 		}
 
