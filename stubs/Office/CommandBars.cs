@@ -62,11 +62,6 @@ namespace Microsoft.Office.Core
 
 		public event EventHandler Changed;
 
-		public int Count
-		{
-			get { return _Bars.Count; }
-		}
-
 		/// <summary>The bar of that name (case-insensitive), or at that position counted from 1; throws when there is none.</summary>
 		public CommandBar this[object Index]
 		{
@@ -213,12 +208,6 @@ namespace Microsoft.Office.Core
 		public int Count
 		{
 			get { return _Items.Count; }
-		}
-
-		/// <summary>The control at that position, counted from 1.</summary>
-		public CommandBarControl this[object Index]
-		{
-			get { return _Items[Convert.ToInt32(Index) - 1]; }
 		}
 
 		/// <summary>Adds a button or popup at the end, or before the control at position Before (counted from 1).</summary>

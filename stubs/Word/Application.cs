@@ -121,14 +121,8 @@ namespace Microsoft.Office.Interop.Word
 
 		public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateMaximize;
 
-		public bool Visible { get; set; } = true;
-
 		/// <summary>Raised by ScreenRefresh and Resize, for the host window.</summary>
 		public event EventHandler Refresh;
-
-		/// <summary>The size the host window is asked to take, in points; 0 when never asked.</summary>
-		public int Width { get; private set; }
-		public int Height { get; private set; }
 
 		public void ScreenRefresh()
 		{
@@ -139,10 +133,9 @@ namespace Microsoft.Office.Interop.Word
 			}
 		}
 
+		/// <summary>Word's window leaves its maximized state; the host window is asked to show itself anew.</summary>
 		public void Resize(int Width, int Height)
 		{
-			this.Width = Width;
-			this.Height = Height;
 			WindowState = WdWindowState.wdWindowStateNormal;
 			ScreenRefresh();
 		}
@@ -291,11 +284,6 @@ namespace Microsoft.Office.Interop.Word
 	{
 		private readonly List<Template> _Items = new List<Template>();
 
-		public int Count
-		{
-			get { return _Items.Count; }
-		}
-
 		/// <summary>Adds a template of that name (a host's global template); the existing one when it is there.</summary>
 		public Template Add(string pName)
 		{
@@ -339,11 +327,6 @@ namespace Microsoft.Office.Interop.Word
 	public partial class Dictionaries : IEnumerable
 	{
 		private readonly List<Dictionary> _Items = new List<Dictionary>();
-
-		public int Count
-		{
-			get { return _Items.Count; }
-		}
 
 		/// <summary>Adds the dictionary file (a full path); its language is none until set.</summary>
 		public Dictionary Add(string FileName)

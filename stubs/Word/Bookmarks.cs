@@ -97,7 +97,7 @@ namespace Microsoft.Office.Interop.Word
 		}
 
 		/// <summary>True when the document has a bookmark of that name.</summary>
-		public bool Exists(string Name)
+		internal bool Exists(string Name)
 		{
 			return _Items.Exists(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
 		}
@@ -190,11 +190,6 @@ namespace Microsoft.Office.Interop.Word
 	public partial class Variables : IEnumerable
 	{
 		private readonly List<Variable> _Items = new List<Variable>();
-
-		public int Count
-		{
-			get { return _Items.Count; }
-		}
 
 		/// <summary>Adds a variable, or gives an existing one of that name the new value.</summary>
 		public Variable Add(string Name, ref object Value)

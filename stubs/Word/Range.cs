@@ -268,11 +268,6 @@ namespace Microsoft.Office.Interop.Word
 			get { return Range.Words; }
 		}
 
-		public Characters Characters
-		{
-			get { return Range.Characters; }
-		}
-
 		/// <summary>The number (in the document's Bookmarks) of the bookmark holding the start of the selection; 0 when none does.</summary>
 		public int BookmarkID
 		{
@@ -449,10 +444,6 @@ namespace Microsoft.Office.Interop.Word
 		public bool MatchCase { get; set; }
 		public bool MatchWholeWord { get; set; }
 		public bool Found { get; private set; }
-
-		public void ClearFormatting()
-		{
-		}
 
 		/// <summary>Word's Execute (15 options); the stand-in takes FindText, MatchCase, MatchWholeWord and Forward, and replaces nothing.</summary>
 		public bool Execute(ref object FindText, ref object MatchCase, ref object MatchWholeWord, ref object MatchWildcards, ref object MatchSoundsLike, ref object MatchAllWordForms, ref object Forward, ref object Wrap, ref object Format, ref object ReplaceWith, ref object Replace, ref object MatchKashida, ref object MatchDiacritics, ref object MatchAlefHamza, ref object MatchControl)
