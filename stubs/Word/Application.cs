@@ -59,6 +59,7 @@ namespace Microsoft.Office.Interop.Word
 		private readonly Selection _NoSelection;
 		private Document _Active;
 		private ApplicationEvents4_QuitEventHandler _Quit;
+		private bool _ScreenUpdating = true;
 
 		public Application()
 		{
@@ -116,8 +117,19 @@ namespace Microsoft.Office.Interop.Word
 		/// <summary>The template that command bar changes are stored in (a Template).</summary>
 		public object CustomizationContext { get; set; }
 
-		/// <summary>Kept for the host window, which stops redrawing the document while it is false.</summary>
-		public bool ScreenUpdating { get; set; } = true;
+		/// <summary>While false the host window does not redraw the document; set back to true, it does (Refresh).</summary>
+		public bool ScreenUpdating
+		{
+			get { return _ScreenUpdating; }
+			set
+			{
+				_ScreenUpdating = value;
+				if (value)
+				{
+					ScreenRefresh();
+				}
+			}
+		}
 
 		public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateMaximize;
 
