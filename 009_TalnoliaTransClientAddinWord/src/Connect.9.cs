@@ -54,7 +54,9 @@ namespace Talnolia.TransClient.Addin.Word
                 Directory.CreateDirectory(_RequestFilePath);
                 Directory.CreateDirectory(_ResponseFilePath);
                 _SelectedTextJob = new SelectedTextJobs(_UserEMailAddress);
-                _FileWatcher.Path = _ResponseFilePath;
+                // The watcher's path is given with the system's separator (MONO_IOMAP maps file names, not the
+                // folder a watcher is set on).
+                _FileWatcher.Path = _ResponseFilePath.Replace('\\', Path.DirectorySeparatorChar);
                 _FileWatcher.Filter = "*.xml";
                 _FileWatcher.NotifyFilter = NotifyFilters.LastWrite;
                 _FileWatcher.Changed += new FileSystemEventHandler(_FileWatcher_OnChange);
