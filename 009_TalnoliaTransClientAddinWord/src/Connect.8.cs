@@ -674,7 +674,8 @@ namespace Talnolia.TransClient.Addin.Word
                     // The working directory is switched to the tool's folder before starting it,
                     // because the child process inherits the current directory.
                     System.IO.Directory.SetCurrentDirectory(CTransRegistry.GetDirectoryNameFromRegistry() + @"\TCC");
-                    System.Diagnostics.Process.Start(CTransRegistry.GetDirectoryNameFromRegistry() + @"\TCC\Talnolia.TransClient.TCC.exe", "Silent");
+                    // Joined with the system's separator: Mono takes the program's folder from the path as given.
+                    System.Diagnostics.Process.Start(Path.Combine(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "TCC"), "Talnolia.TransClient.TCC.exe"), "Silent");
                 }
             }
             catch (Exception exc)
