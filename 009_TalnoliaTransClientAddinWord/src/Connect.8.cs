@@ -4,7 +4,6 @@ using System.Linq;
 using Extensibility;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
-using Word = Microsoft.Office.Interop.Word;
 using Talnolia.TransClient.Common;
 using CommonLibrary = Talnolia.Common;
 using ALILibrary = Talnolia.TransClient.ALI;
@@ -14,6 +13,8 @@ using System.IO;
 using Microsoft.Win32;
 namespace Talnolia.TransClient.Addin.Word
 {
+    // Inside the namespace, so that Word names the interop and not this namespace.
+    using Word = Microsoft.Office.Interop.Word;
     public partial class Connect : IDTExtensibility2
     {
         public enum SourceApp
@@ -70,7 +71,7 @@ namespace Talnolia.TransClient.Addin.Word
                     // The highlight setting of the source document is copied to the request
                     // document, defaulting to "OFF" when the source has none set.
                     string _Highlight = _TransWord._GetvariableValue("HighlightMode", _ActiveDocument, "OFF");
-                    _TransWord._SetVariable("HighlightMode", _Highlight, lDocumentTextRequest);//used to highligh text
+                    _TransWord._AddVariable("HighlightMode", _Highlight, lDocumentTextRequest);//used to highligh text (the new document has no variable to set yet)
                 // The request document must be saved and closed before it is submitted, because
                 // the submit reads it from disk by path.
                 _TransWord._CloseDocument(lDocumentTextRequest, true);
@@ -616,7 +617,10 @@ namespace Talnolia.TransClient.Addin.Word
                                 }
                                 else if (lResponseFileName.ToUpper().StartsWith("C-"))
                                 {
-                                    System.Windows.Forms.MessageBox.Show(_TransLocalisation.GetResourceString("WordMessage89") + " " + lDocumentName + " " + _TransLocalisation.GetResourceString("WordMessage90"), _TransLocalisation.GetResourceString("WordMessage62"), MessageBoxButtons.YesNo);
+                                    if (System.Windows.Forms.MessageBox.Show(_TransLocalisation.GetResourceString("WordMessage89") + " " + lDocumentName + " " + _TransLocalisation.GetResourceString("WordMessage90"), _TransLocalisation.GetResourceString("WordMessage62"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                    {
+                                        new Talnolia.TransClient.AddIn.WordAddIn.Review(ref WordApplication).ShowDialog();
+                                    }
                                     System.IO.File.Delete(lResponseFileName);
                                 }
                             }
@@ -670,7 +674,8 @@ namespace Talnolia.TransClient.Addin.Word
                     // The working directory is switched to the tool's folder before starting it,
                     // because the child process inherits the current directory.
                     System.IO.Directory.SetCurrentDirectory(CTransRegistry.GetDirectoryNameFromRegistry() + @"\TCC");
-                    System.Diagnostics.Process.Start(CTransRegistry.GetDirectoryNameFromRegistry() + @"\TCC\Talnolia.TransClient.TCC.exe", "Silent");
+                    // Joined with the system's separator: Mono takes the program's folder from the path as given.
+                    System.Diagnostics.Process.Start(Path.Combine(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "TCC"), "Talnolia.TransClient.TCC.exe"), "Silent");
                 }
             }
             catch (Exception exc)
