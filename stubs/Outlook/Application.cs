@@ -133,6 +133,16 @@ namespace Microsoft.Office.Interop.Outlook
 	public delegate void InspectorsEvents_NewInspectorEventHandler(Inspector Inspector);
 	public delegate void ExplorersEvents_NewExplorerEventHandler(Explorer Explorer);
 
+	public interface InspectorsEvents_Event
+	{
+		event InspectorsEvents_NewInspectorEventHandler NewInspector;
+	}
+
+	public interface ExplorersEvents_Event
+	{
+		event ExplorersEvents_NewExplorerEventHandler NewExplorer;
+	}
+
 	/// <summary>
 	/// The Outlook application: one session over the store of a data folder, its explorers (the main
 	/// windows) and inspectors (the item windows). Transport, when set by the host, takes every mail
@@ -269,7 +279,7 @@ namespace Microsoft.Office.Interop.Outlook
 	}
 
 	/// <summary>Common to the explorer and inspector lists: the open windows in order, the last activated one.</summary>
-	public partial class Explorers : IEnumerable
+	public partial class Explorers : IEnumerable, ExplorersEvents_Event
 	{
 		private readonly Application _Application;
 		private readonly List<Explorer> _List = new List<Explorer>();
@@ -288,9 +298,9 @@ namespace Microsoft.Office.Interop.Outlook
 		internal Explorer Active { get; set; }
 
 		/// <summary>The explorer at that position, counted from 1.</summary>
-		public Explorer Item(object Index)
+		public Explorer this[object Index]
 		{
-			return _List[Convert.ToInt32(Index) - 1];
+			get { return _List[Convert.ToInt32(Index) - 1]; }
 		}
 
 		/// <summary>A new explorer showing that folder (Inbox when null); the host shows it.</summary>
@@ -332,7 +342,7 @@ namespace Microsoft.Office.Interop.Outlook
 	/// The open item windows. NewInspector is raised, before the call returns, whenever an item's
 	/// inspector is made (GetInspector, Display); Displayed tells the host to show one.
 	/// </summary>
-	public partial class Inspectors : IEnumerable
+	public partial class Inspectors : IEnumerable, InspectorsEvents_Event
 	{
 		private readonly Application _Application;
 		private readonly List<Inspector> _List = new List<Inspector>();
@@ -354,9 +364,9 @@ namespace Microsoft.Office.Interop.Outlook
 		internal Inspector Active { get; set; }
 
 		/// <summary>The inspector at that position, counted from 1.</summary>
-		public Inspector Item(object Index)
+		public Inspector this[object Index]
 		{
-			return _List[Convert.ToInt32(Index) - 1];
+			get { return _List[Convert.ToInt32(Index) - 1]; }
 		}
 
 		/// <summary>The item's inspector (made and announced if it has none).</summary>

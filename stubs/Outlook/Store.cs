@@ -257,6 +257,11 @@ namespace Microsoft.Office.Interop.Outlook
 			return (0x8000 + pIndex) << 16;
 		}
 
+		internal bool HasName(string pGuid, string pName)
+		{
+			return _Names.Contains(pGuid.ToUpperInvariant() + " " + pName);
+		}
+
 		/// <summary>The name of a named property's tag, or null.</summary>
 		internal string GetNameFromID(int pTag)
 		{

@@ -17,6 +17,7 @@ namespace Redemption
 		}
 
 		public string ID { get { return Entry.ID; } }
+		public object MAPIOBJECT { get { return Entry; } }
 		public string Name { get { return Entry.Name; } }
 		public string Address { get { return Entry.Address; } }
 		public int DisplayType { get { return (int)Entry.DisplayType; } }
@@ -159,6 +160,13 @@ namespace Redemption
 		{
 		}
 
+		/// <summary>The tag (type 0) of a named property of that set and name; 0 when it was never made and Create is false.</summary>
+		public int GetIDsFromNames(object MAPIProp, string GUID, string ID, bool Create)
+		{
+			Outlook.NameSpace pSession = Outlook.Application.Current.Session;
+			return Create || pSession.Store.HasName(GUID, ID) ? Utils.GetIDsFromNames(pSession, GUID, ID) : 0;
+		}
+
 		/// <summary>A property of an item, attachment or address entry (its MAPIOBJECT) by tag; null when absent.</summary>
 		public object HrGetOneProp(object MAPIProp, int PropTag)
 		{
@@ -254,12 +262,12 @@ namespace Redemption
 			return pSession.Store.GetIDsFromNames(pGuid, pName);
 		}
 
-		/// <summary>A field by tag, matched on the property id (whatever type the caller gave).</summary>
+		/// <summary>A field by tag (the 8-bit and the Unicode string types are one), or null.</summary>
 		internal static object GetField(Dictionary<int, object> pFields, int pTag)
 		{
 			foreach (KeyValuePair<int, object> p in pFields)
 			{
-				if (p.Key >> 16 == pTag >> 16)
+				if (p.Key == pTag || (p.Key >> 16 == pTag >> 16 && (p.Key & 0xFFFE) == 0x1E && (pTag & 0xFFFE) == 0x1E))
 				{
 					return p.Value;
 				}

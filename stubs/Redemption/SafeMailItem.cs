@@ -157,6 +157,12 @@ namespace Redemption
 			return Utils.GetField(Base.Fields, PropTag);
 		}
 
+		/// <summary>The MAPI properties by tag (as get_Fields and set_Fields).</summary>
+		public SafeFields Fields
+		{
+			get { return new SafeFields(this); }
+		}
+
 		/// <summary>Sets a MAPI property (null removes it).</summary>
 		public void set_Fields(int PropTag, object Value)
 		{
@@ -244,6 +250,22 @@ namespace Redemption
 
 	public partial class SafeMailItemClass : SafeMailItem
 	{
+	}
+
+	public partial class SafeFields
+	{
+		private readonly SafeMailItem _Item;
+
+		internal SafeFields(SafeMailItem pItem)
+		{
+			_Item = pItem;
+		}
+
+		public object this[int PropTag]
+		{
+			get { return _Item.get_Fields(PropTag); }
+			set { _Item.set_Fields(PropTag, value); }
+		}
 	}
 
 	/// <summary>The recipients of a mail, counted from 1.</summary>
