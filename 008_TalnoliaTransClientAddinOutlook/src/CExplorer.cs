@@ -1,5 +1,4 @@
 using System;
-using Outlook             = Microsoft.Office.Interop.Outlook;
 using TransTrace         = Talnolia.Common.CTransTrace;
 using TransEvents        = Talnolia.Common.CTransEvents;
 using TransOutlookUtils  = Talnolia.TransClient.Addin.Outlook.CTransOutlookUtils;
@@ -8,11 +7,13 @@ using Talnolia.TransClient.Common;
 
 namespace Talnolia.TransClient.Addin.Outlook
 {
+    using Outlook             = Microsoft.Office.Interop.Outlook;
+
     /// <summary>
     /// Wraps one Outlook Explorer window. It tracks window events through EEventFlags and owns the
     /// current folder wrapper, the selection wrapper and the translation menu.
     /// </summary>
-    public class CExplorer : COutlookBase
+    public partial class CExplorer : COutlookBase
 	{
         /// <summary>
         /// ENABLED is a master bit. GetEventFlag returns false for every flag until ENABLED is set

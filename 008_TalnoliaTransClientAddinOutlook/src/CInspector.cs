@@ -18,7 +18,7 @@ namespace Talnolia.TransClient.Addin.Outlook
     /// Wraps one Outlook inspector window. The mode set in the constructor decides whether
     /// Uninitialize disposes the item wrapper or only detaches from it.
     /// </summary>
-    public class CInspector : COutlookBase
+    public partial class CInspector : COutlookBase
     {
         #region Member Variables
 

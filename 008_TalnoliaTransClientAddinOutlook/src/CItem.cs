@@ -7,7 +7,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 	/// Wraps an Outlook item and sinks its ItemEvents through a COM connection point. Each COM
 	/// event is raised again as a .NET event.
 	/// </summary>
-	public class CItem : COutlookBase, IItemEvents
+	public partial class CItem : COutlookBase, IItemEvents
 	{
 		#region " Connection Point Connect/Disconnect "
 
@@ -533,7 +533,7 @@ namespace Talnolia.TransClient.Addin.Outlook
         {
             get
             {
-				return((bool)InvokeMethod("Saved", null));
+				return((bool)GetProperty("Saved"));
             }
         }
 
@@ -541,7 +541,7 @@ namespace Talnolia.TransClient.Addin.Outlook
         {
             get
             {
-				return((Microsoft.Office.Interop.Outlook.UserProperties)InvokeMethod("UserProperties", null));
+				return((Microsoft.Office.Interop.Outlook.UserProperties)GetProperty("UserProperties"));
 			}
 		}
 

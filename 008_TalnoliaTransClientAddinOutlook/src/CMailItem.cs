@@ -2104,7 +2104,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 					{
 						// The alert is shown only when the count is exactly equal to the limit, so
 						// it appears once, on the send that reaches the limit.
-						if(TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
+						if(TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
 						{
 							CTransOutlookAddin.UsageCountOver();
 						}
@@ -2112,7 +2112,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 					else
 					{
 						//Check for Light user
-						if (TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
+						if (TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
 						{
 							CTransOutlookAddin.UsageCountOver();
 						}
@@ -3570,7 +3570,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 							//Check for Unregistered user
 							if (TransClientUser.IsActivatedUser == false)
 							{
-								if (TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
+								if (TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
 								{
 									CTransOutlookAddin.UsageCountOver();
 								}
@@ -3578,7 +3578,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 							else
 							{
 								//Check for Light user
-								if (TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
+								if (TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
 								{
 									CTransOutlookAddin.UsageCountOver();
 								}
@@ -3941,18 +3941,18 @@ namespace Talnolia.TransClient.Addin.Outlook
 				{
 					BeginTagIndex1 = BodyPart.IndexOf("Beginning of the original message");
 					
-					// The removed length ends at the found end phrase plus the length of the other
+					// The removed length ends at the found end phrase plus the length of that
 					// end phrase, less one.
 					if (BeginTagIndex1 != -1)
 					{
-						EndTagIndex1 = BodyPart.IndexOf("End of the original message",BeginTagIndex1) + "******End TALNOLIA******".Length-1;
+						EndTagIndex1 = BodyPart.IndexOf("End of the original message",BeginTagIndex1) + "End of the original message".Length-1;
 					}
 					else
 					{
 						BeginTagIndex1 = BodyPart.IndexOf("******Start TALNOLIA******");
 						if (BeginTagIndex1 != -1)
 						{
-							EndTagIndex1 = BodyPart.IndexOf("******End TALNOLIA******",BeginTagIndex1) + "End of the original message".Length-1;
+							EndTagIndex1 = BodyPart.IndexOf("******End TALNOLIA******",BeginTagIndex1) + "******End TALNOLIA******".Length-1;
 						}
 					}
 
@@ -4370,7 +4370,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 							//Check for Unregistered user
 							if (TransClientUser.IsActivatedUser == false)
 							{
-								if (TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
+								if (TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
 								{
 									CTransOutlookAddin.UsageCountOver();
 								}
@@ -4378,7 +4378,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 							else
 							{
 								//Check for Light user
-								if (TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
+								if (TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
 								{
 									CTransOutlookAddin.UsageCountOver();
 								}
@@ -4630,7 +4630,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 					SendMailStatus.SetStatusText(frmSendMailStatus.MessageID.MESSAGE_PREPARE_MAIL_FOR_TRANSLATION);
 
 					//Get the converted message as a copy of the original mail 
-					CMailItem pTransMailItem = (CMailItem)this.Copy();
+					CMailItem pTransMailItem = new CMailItem((Outlook.MailItem)this.Copy());
 					pTransMailItem.To = pCentralSiteMailID;
 					pTransMailItem.CC = "";
 					pTransMailItem.BCC = "";

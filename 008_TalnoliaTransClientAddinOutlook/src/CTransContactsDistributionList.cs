@@ -1,4 +1,3 @@
-using TDM;
 using System;
 using System.Windows.Forms;
 using System.Data;
@@ -826,14 +825,14 @@ namespace Talnolia.TransClient.Addin.Outlook
 				{
 					lSourceLanguageProperty =  _TransOutlookAddin.MAPI.CreateProperty(pContactItem.MAPIOBJECT,
 																					"SourceLanguage", 
-																					EPropertyType.STRING);
+																					CMAPI.EPropertyType.STRING);
 				}
 				
 				if (lSourceLanguageLCIDProperty == null)
 				{
 					lSourceLanguageLCIDProperty =  _TransOutlookAddin.MAPI.CreateProperty(pContactItem.MAPIOBJECT,
 																					"SourceLanguageLCID", 
-																					EPropertyType.STRING);
+																					CMAPI.EPropertyType.STRING);
 				}
 				
 				lSourceLanguageProperty.Value = pLanguage;

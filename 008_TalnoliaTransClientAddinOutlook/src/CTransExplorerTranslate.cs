@@ -1133,16 +1133,16 @@ namespace Talnolia.TransClient.Addin.Outlook
                     {
                         // The comparison is equality, so the notice fires only when the count
                         // lands exactly on the limit in this run.
-                        if (_TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
+                        if (_TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
                         {
                             CTransOutlookAddin.UsageCountOver();
                         }
                     }
                     else
                     {
-                        // Light users are compared against TempRegisterRequestCount here, the
-                        // reverse of their pre-check.
-                        if (_TransClientUser.UsageCount == pTransConfig.TempRegisterRequestCount)
+                        // Light users are compared against MailsPerMonth here, as in their
+                        // pre-check.
+                        if (_TransClientUser.UsageCount == pTransConfig.MailsPerMonth)
                         {
                             CTransOutlookAddin.UsageCountOver();
                         }

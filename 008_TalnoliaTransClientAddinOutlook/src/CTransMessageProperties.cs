@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Reflection; 
 using Extensibility;
-using TDM;
 using Redemption;
 
 using Talnolia.TransClient.Common;

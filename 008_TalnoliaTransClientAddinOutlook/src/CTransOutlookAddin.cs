@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Interop.Word;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using TDMLib;
 
 using Redemption;
 
@@ -372,7 +371,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 // encrypt the validation code and send it as x-trans header.
                 ValidationCode = encryptText.EncryptBase64(ValidationCode);
 
-                Microsoft.Office.Interop.Outlook.MailItem _FwdMailItem = MailItem.Forward();
+                Microsoft.Office.Interop.Outlook.MailItem _FwdMailItem = MailItem.Forward().NETMailItem;
                 _FwdMailItem.To = CentralSiteMailAddress;
                 _FwdMailItem.CC = "";
                 _FwdMailItem.BCC = "";

@@ -1,8 +1,8 @@
 using System;
 
-namespace Talnolia.TransClient.Activation
+namespace Talnolia.TransClient.Addin.Outlook
 {
-    public class CTransOutlookUtils
+    public partial class CTransOutlookUtils
     {
         #region Activation Notification Delegates
         public delegate void ActivationChangedDelegate(Talnolia.Common.EProductType pProductType);
@@ -226,7 +226,7 @@ namespace Talnolia.TransClient.Activation
         /// ordinal comparison). Elements of any other type are skipped. On null, empty or no match
         /// it returns false with a default-constructed struct in the out parameter.
         /// </summary>
-        internal static bool GetDelegate(System.Collections.ArrayList pDelegatesList, string pDelegatedUserEmailId, out TransClient.Common.StructDelegates pStructDelegate)
+        public static bool GetDelegate(System.Collections.ArrayList pDelegatesList, string pDelegatedUserEmailId, out TransClient.Common.StructDelegates pStructDelegate)
         {
             pStructDelegate = new TransClient.Common.StructDelegates();
 
@@ -267,7 +267,7 @@ namespace Talnolia.TransClient.Activation
         /// now. Example: activated 15 Mar 2020, now 20 Jun 2024, gives 15 Jun 2024, which has
         /// passed, so 15 Jul 2024.
         /// </summary>
-        internal static DateTime GetNextAnniversaryDate(DateTime pActivationDate)
+        public static DateTime GetNextAnniversaryDate(DateTime pActivationDate)
         {
             DateTime NewDateTime;
             try
@@ -299,7 +299,7 @@ namespace Talnolia.TransClient.Activation
             return NewDateTime;
         }
 
-        internal static string GetContactEntryID(string pAddressEntryId)
+        public static string GetContactEntryID(string pAddressEntryId)
         {
             String lEntryID = "";
 
@@ -344,7 +344,7 @@ namespace Talnolia.TransClient.Activation
         /// skipped, so "a, b" counts 2. Carriage returns and other punctuation are not separators.
         /// A null body throws, since there is no try block.
         /// </summary>
-        internal static int GetNumberOfWords(string pBody)
+        public static int GetNumberOfWords(string pBody)
         {
             int lVal = 0;
 

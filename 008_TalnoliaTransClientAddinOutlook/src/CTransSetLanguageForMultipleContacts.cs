@@ -709,7 +709,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			try
 			{
-				MAPIProperty SourceLanguageProperty;
+				CMAPI.MAPIProperty SourceLanguageProperty;
 				
 				// The language is read as the named MAPI property "SourceLanguage" on the
 				// contact's underlying MAPI object. Null means the contact has never had one set.
