@@ -19,11 +19,13 @@ namespace TranslationServer
 
 		private readonly string _DataFolder;
 		private readonly CServerJobs _Jobs;
+		private readonly CTransCentralSite _CentralSite;
 
 		public CTransServer(string pDataFolder)
 		{
 			_DataFolder = pDataFolder;
 			_Jobs = new CServerJobs(pDataFolder);
+			_CentralSite = new CTransCentralSite(_Jobs);
 			string pPreferences = _GetPreferencesFile();
 			if (!File.Exists(pPreferences))
 			{
@@ -95,6 +97,9 @@ namespace TranslationServer
 						break;
 					case "ws":
 						pReply = _Soap(_ReadBody(pRequest), out pCode);
+						break;
+					case "centralsite":
+						pReply = "<CentralSite>" + _CentralSite.Receive(_ReadBody(pRequest)) + "</CentralSite>";
 						break;
 					default:
 						pCode = 404;

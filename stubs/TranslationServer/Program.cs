@@ -33,6 +33,8 @@
 //                                          <data>/UserPreferences.xml:
 //                                          <UserPreferences><User EMail="a@b"><Preference Id="4">1</Preference></User></UserPreferences>;
 //                                          "" for an unknown user or preference.
+//   CentralSite                            POST a mail (RFC 822) sent to the central site's address (the Outlook add-in's
+//                                          translation requests): answered by mail, see CTransCentralSite.cs
 // State: in memory and in the data folder (jobs.xml, jobs/, dictionaries/, mail/, UserPreferences.xml).
 using System;
 using System.IO;
