@@ -352,9 +352,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		/// 
 		private void GetGlobalProperties()
 		{
-			this.cmbSource.SelectedIndex = this.cmbSource.FindStringExact(this._TransClientUser.SourceLanguageForOutlook, 0);
-
-			this.cmbSource.SelectedIndex = 0;
+			this.cmbSource.SelectedIndex = Math.Max(0, this.cmbSource.FindStringExact(this._TransLanguagePair.GetLocalisedLanguage(this._TransClientUser.SourceLanguageForOutlook)));
 			this.cmbTargetLanguage.SelectedIndex = 0;
 			
 			if (this._TransClientUser.FormalityForOutlook)

@@ -102,7 +102,7 @@ namespace Talnolia.TransClient.Addin.Outlook
             //
             // Required for Windows Form Designer support
             //
-            DisposedFlag = true;
+            DisposedFlag = false;
 
             InitializeComponent();
 

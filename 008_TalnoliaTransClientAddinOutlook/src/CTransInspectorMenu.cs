@@ -105,6 +105,10 @@ namespace Talnolia.TransClient.Addin.Outlook
             {
                 UseTalnoliaServiceSwitch_Contact(UseTalnoliaService);
             }
+            else if (_Inspector.CurrentItem is CMailItem && ((CMailItem)_Inspector.CurrentItem).Sent)
+            {
+                UseTalnoliaServiceSwitch_Message(UseTalnoliaService);
+            }
             else if (_Inspector.CurrentItem is CMailItem)
             {
                 UseTalnoliaServiceSwitch_Mail(UseTalnoliaService);
@@ -681,6 +685,17 @@ namespace Talnolia.TransClient.Addin.Outlook
         private void DictionaryManagerCommandBarButton_Message_Click(Office.CommandBarButton Ctrl,
                         ref bool CancelDefault)
         {
+            try
+            {
+                if (_Inspector.ActiveFlag == true)
+                {
+                    StartDictionaryManager();
+                }
+            }
+            catch (Exception objException)
+            {
+                Talnolia.Common.CTransEvents.Log(this, EventLogEntryType.Error, objException);
+            }
         }
 
         //Mail Item Inspector->Talnolia->Tools->CustomDictionary
@@ -719,7 +734,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     string strMessageBody = ((CMailItem)_Inspector.CurrentItem).Body;
 
                     string strMSGBX_DETECT_BLKMAIL = CTransOutlookUtils.GetResourceString("MSGBX_DETECT_BLKMAIL");
-                    strMessageBody = strMessageBody.Trim();
+                    strMessageBody = (strMessageBody == null) ? null : strMessageBody.Trim();
                     if (strMessageBody == null || strMessageBody == "")
                     {
                         System.Windows.Forms.MessageBox.Show(
@@ -752,7 +767,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     string strMessageBody = ((CMailItem)_Inspector.CurrentItem).Body;
 
                     string strMSGBX_DETECT_BLKMAIL = CTransOutlookUtils.GetResourceString("MSGBX_DETECT_BLKMAIL");
-                    strMessageBody = strMessageBody.Trim();
+                    strMessageBody = (strMessageBody == null) ? null : strMessageBody.Trim();
                     if (strMessageBody == null || strMessageBody == "")
                     {
                         System.Windows.Forms.MessageBox.Show(
@@ -1020,6 +1035,17 @@ namespace Talnolia.TransClient.Addin.Outlook
         private void DictionaryManagerCommandBarButton_Composer_Click(Office.CommandBarButton Ctrl,
                         ref bool CancelDefault)
         {
+            try
+            {
+                if (_Inspector.ActiveFlag == true)
+                {
+                    StartDictionaryManager();
+                }
+            }
+            catch (Exception objException)
+            {
+                Talnolia.Common.CTransEvents.Log(this, EventLogEntryType.Error, objException);
+            }
         }
 
         //Mail Item Inspector->Talnolia->TranslationChecker
