@@ -248,6 +248,12 @@ namespace Microsoft.Office.Interop.Outlook
 			get { return Store.Root; }
 		}
 
+		/// <summary>A recipient of that name or address, not yet resolved.</summary>
+		public Recipient CreateRecipient(string RecipientName)
+		{
+			return new Recipient(this, RecipientName, null, OlMailRecipientType.olTo);
+		}
+
 		public MAPIFolder GetDefaultFolder(OlDefaultFolders FolderType)
 		{
 			return Store.GetDefaultFolder(FolderType);

@@ -115,6 +115,24 @@ namespace Microsoft.Office.Interop.Outlook
 		public UserProperties UserProperties { get { return _UserProperties; } }
 		public DateTime CreationTime { get { return (DateTime)Props["CreationTime"]; } }
 
+		/// <summary>The named MAPI properties the item holds, by name (the x- ones travel as internet headers).</summary>
+		public Dictionary<string, object> NamedProperties
+		{
+			get
+			{
+				Dictionary<string, object> pNamed = new Dictionary<string, object>();
+				foreach (KeyValuePair<int, object> p in Fields)
+				{
+					string pName = _Session.Store.GetNameFromID(p.Key);
+					if (pName != null && p.Key < 0)
+					{
+						pNamed[pName] = p.Value;
+					}
+				}
+				return pNamed;
+			}
+		}
+
 		/// <summary>The folder the item is in (null until saved).</summary>
 		public MAPIFolder Parent { get; internal set; }
 
@@ -375,10 +393,19 @@ namespace Microsoft.Office.Interop.Outlook
 		public DateTime ReceivedTime { get { return Props.ContainsKey("ReceivedTime") ? (DateTime)Props["ReceivedTime"] : new DateTime(4501, 1, 1); } }
 		public object SaveSentMessageFolder { get { return Session.Store.GetDefaultFolder(OlDefaultFolders.olFolderSentMail); } set { } }
 
+		/// <summary>Kept at once (no Write event), as Outlook keeps the read mark.</summary>
 		public bool UnRead
 		{
 			get { return (bool)Props["UnRead"]; }
-			set { Set("UnRead", value); }
+			set
+			{
+				Props["UnRead"] = value;
+				if (Parent != null)
+				{
+					Session.Store.Write(this);
+				}
+				OnChanged();
+			}
 		}
 
 		public bool DeleteAfterSubmit

@@ -1,7 +1,7 @@
 // Stand-in for the Outlook object model's folders (Microsoft.Office.Interop.Outlook) and for the message
 // store behind them: the folders Inbox, Outbox, Sent Items, Drafts, Deleted Items and Contacts, each a
 // sub-folder of the store's data folder holding one XML file per item (<entry id>.xml), so a restart
-// keeps the mail. Named MAPI properties get their tags (0x8000 up) from names.xml there.
+// keeps the mail. Named MAPI properties get their tags (0x8000 up) from names.txt there.
 using System;
 using System.Collections;
 using System.Collections.Generic;
