@@ -11,7 +11,7 @@ using HtmlAgilityPack;
 
 namespace mshtml
 {
-	public interface IHTMLDocument2
+	public partial interface IHTMLDocument2
 	{
 		void write(params object[] psarray);
 		void close();
@@ -27,7 +27,7 @@ namespace mshtml
 		IHTMLElement documentElement { get; }
 	}
 
-	public interface IHTMLElement
+	public partial interface IHTMLElement
 	{
 		string innerText { get; set; }
 		string innerHTML { get; set; }
@@ -61,7 +61,7 @@ namespace mshtml
 	/// A document: what is written is kept until close(); a write after close() starts a new document, as in the
 	/// browser. Each write parses everything written so far, so the body can be read before close().
 	/// </summary>
-	public class HTMLDocumentClass : IHTMLDocument2, IHTMLDocument3
+	public partial class HTMLDocumentClass : IHTMLDocument2, IHTMLDocument3
 	{
 		private readonly StringBuilder _Source = new StringBuilder();
 		private bool _Closed = true;
@@ -187,7 +187,7 @@ namespace mshtml
 	/// One element of a document. Several of these may stand for the same node; they agree, since all state is
 	/// in the node.
 	/// </summary>
-	internal class HTMLElementNode : IHTMLElement, IHTMLDOMNode
+	public partial class HTMLElementNode : IHTMLElement, IHTMLDOMNode
 	{
 		private static readonly HashSet<string> _BlockTags = new HashSet<string>(new string[] {
 			"address", "article", "aside", "blockquote", "center", "dd", "div", "dl", "dt", "fieldset", "footer",
