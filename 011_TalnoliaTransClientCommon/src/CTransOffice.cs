@@ -75,7 +75,7 @@ namespace Talnolia.TransClient.Common
 
             string m_DestinationPath = m_RegistryChild.GetValue(CONST_PATH).ToString();
 
-            String[] Tokens = m_DestinationPath.Split('\\');
+            String[] Tokens = m_DestinationPath.Split('\\', '/');
             if(Tokens.GetLength(0) > 0)
             {
                 // Takes the folder name before the final separator and strips the leading "OFFICE"

@@ -97,6 +97,9 @@ namespace OutlookHost
 			Controls.Add(pStandard);
 			Controls.Add(pMenu);
 			MainMenuStrip = pMenu;
+			_Fields.TabIndex = 0;
+			(_Members ?? (Control)_Body).TabIndex = 1;
+			Shown += delegate { if (_Fields.Controls.Count > 1) { _Fields.Controls[1].Select(); } };
 			new CommandBarView(pInspector.CommandBars, pMenu, new ToolStripItem[] { pFile }, pToolBars);
 
 			_Pull();

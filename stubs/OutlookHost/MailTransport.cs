@@ -45,13 +45,13 @@ namespace OutlookHost
 			pApplication.SendAndReceive = delegate { Receive(); };
 		}
 
-		/// <summary>The transport of an install: the server of HKLM\SOFTWARE\Talnolia\WS, its mail folder under the install folder, Config.xml's central sites.</summary>
-		public static MailTransport ForInstall(Application pApplication, string pInstallFolder, string pDataFolder)
+		/// <summary>The transport of an install: the server given or that of HKLM\SOFTWARE\Talnolia\WS, its mail folder under the install folder, Config.xml's central sites.</summary>
+		public static MailTransport ForInstall(Application pApplication, string pInstallFolder, string pDataFolder, string pServerUrl)
 		{
-			string pUrl = "http://127.0.0.1:8417/WS";
+			string pUrl = pServerUrl ?? "http://127.0.0.1:8417/WS";
 			using (RegistryKey pKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Talnolia\WS"))
 			{
-				if (pKey != null && pKey.GetValue("URL") != null)
+				if (pServerUrl == null && pKey != null && pKey.GetValue("URL") != null)
 				{
 					pUrl = pKey.GetValue("URL").ToString();
 				}

@@ -1,10 +1,10 @@
 // Stand-in for Outlook itself (OUTLOOK.exe), which can't be had here: a plain mail window over the Outlook object
 // model stand-in (stubs/Outlook) for the current Talnolia user (HKCU\Software\Talnolia@EMailAddress, or the address
-// given as the first argument). Its mail store is kept in the program's own folder (mail/<address>/, see
-// stubs/Outlook/Store.cs); its transport (MailTransport.cs) hands mail for the central site to the translation
+// given as the first argument). Its mail store is kept in Outlook's own folder (mail/<address>/ in the App Paths
+// folder, see stubs/Outlook/Store.cs); its transport (MailTransport.cs) hands mail for the central site to the translation
 // server stand-in and takes the server's mail into the Inbox. At start it opens an explorer on the Inbox and loads the
 // add-ins registered for Outlook as Outlook does (OutlookAddIns.cs); at exit it unloads them.
-//   mono OUTLOOK.exe [address]
+//   mono OUTLOOK.exe [address [server URL, default HKLM\SOFTWARE\Talnolia\WS's]]
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -40,11 +40,20 @@ namespace OutlookHost
 					pInstall = pKey.GetValue("TalnoliaDirectory").ToString();
 				}
 			}
-			string pData = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mail"), pAddress.ToLowerInvariant());
+			// The store is in Outlook's own folder (App Paths), whichever copy runs (the install puts one in TCC/ too).
+			string pFolder = AppDomain.CurrentDomain.BaseDirectory;
+			using (RegistryKey pKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\OUTLOOK.exe"))
+			{
+				if (pKey != null && pKey.GetValue("Path") != null)
+				{
+					pFolder = pKey.GetValue("Path").ToString();
+				}
+			}
+			string pData = Path.Combine(Path.Combine(pFolder, "mail"), pAddress.ToLowerInvariant());
 			Directory.CreateDirectory(pData);
 
 			Microsoft.Office.Interop.Outlook.Application pOutlook = new Microsoft.Office.Interop.Outlook.Application(pData, pAddress, pAddress.Split('@')[0]);
-			MailTransport pTransport = MailTransport.ForInstall(pOutlook, pInstall, pData);
+			MailTransport pTransport = MailTransport.ForInstall(pOutlook, pInstall, pData, args.Length > 1 ? args[1] : null);
 			Explorer pExplorer = pOutlook.Explorers.Add(pOutlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox), null);
 			ExplorerWindow pWindow = new ExplorerWindow(pExplorer, pTransport);
 			OutlookAddIns pAddIns = new OutlookAddIns(pOutlook);

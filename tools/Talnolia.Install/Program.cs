@@ -56,6 +56,7 @@ namespace Talnolia.Install
 				_InstallProgram(repo, install, program[0], program[1]);
 			}
 			_WriteDataFiles(repo, install);
+			OutlookInstall.Install(repo, install);
 			_SetRegistry(install);
 
 			string userData = Path.Combine(CTransRegistry.GetFolderPath(), "Talnolia");
