@@ -56,8 +56,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 
 			/// <summary>
-			/// Writes go to the store at once. A value is kept in the property's own type, so an
-			/// enumeration written to an INTEGER property reads back as its number.
+			/// A value is kept in the property's own type, so an enumeration written to an INTEGER
+			/// property reads back as its number. It is stored with the item when the item is saved.
 			/// </summary>
 			public object Value
 			{
@@ -67,7 +67,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 				}
 				set
 				{
-					_MAPI.MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, ToPropertyValue(value, _Type), true);
+					_MAPI.MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, ToPropertyValue(value, _Type), false);
 				}
 			}
 
@@ -76,7 +76,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 			/// </summary>
 			public void Delete()
 			{
-				_MAPI.MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, null, true);
+				_MAPI.MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, null, false);
 			}
 		}
 

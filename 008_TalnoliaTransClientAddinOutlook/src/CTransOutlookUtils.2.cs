@@ -165,8 +165,9 @@ namespace Talnolia.TransClient.Addin.Outlook
         }
 
         /// <summary>
-        /// Stores the contact's language in its named properties SourceLanguage and
-        /// SourceLanguageLCID, as the contacts dialogs read them back.
+        /// Stores the contact's language (its name as the language lists show it) in the named
+        /// property SourceLanguage and its code in SourceLanguageLCID, as the contacts dialogs and
+        /// the recipients' languages of a mail read them back.
         /// </summary>
         public static void SetLanguageForContactItem(Microsoft.Office.Interop.Outlook.ContactItem pContactItem, string pLanguage)
         {
@@ -185,7 +186,7 @@ namespace Talnolia.TransClient.Addin.Outlook
             {
                 lProperty = lMAPI.CreateProperty(lMAPIOBJECT, "SourceLanguageLCID", CMAPI.EPropertyType.STRING);
             }
-            lProperty.Value = pLanguage;
+            lProperty.Value = new CTransLanguagePair(_TransClientUser.LocalisationLanguageId).GetCultureInfoId(pLanguage);
 
             pContactItem.Save();
         }

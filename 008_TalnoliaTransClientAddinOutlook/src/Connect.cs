@@ -100,7 +100,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     // missing member throws and is logged by the outer catch, which leaves the
                     // add-in uninitialized.
                     object progID = type.InvokeMember("ProgID",
-                        System.Reflection.BindingFlags.Public |
+                        System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance |
                         System.Reflection.BindingFlags.GetField |
                         System.Reflection.BindingFlags.GetProperty,
                         null, _OfficeAddinModule,
@@ -310,7 +310,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     OnBeginShutdown(ref Custom);
                 }
 
-                if (_OfficeApplication != null)
+                if (_OfficeApplication != null && Marshal.IsComObject(_OfficeApplication))
                 {
                     // Release the host and add-in instance wrappers that were received in
                     // OnConnection, so Outlook can exit without lingering references.
@@ -318,7 +318,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     _OfficeApplication = null;
                 }
 
-                if (_OfficeAddinModule != null)
+                if (_OfficeAddinModule != null && Marshal.IsComObject(_OfficeAddinModule))
                 {
                     Marshal.ReleaseComObject(_OfficeAddinModule);
                     _OfficeAddinModule = null;
@@ -342,13 +342,13 @@ namespace Talnolia.TransClient.Addin.Outlook
             {
                 try
                 {
-                    if (_OfficeApplication != null)
+                    if (_OfficeApplication != null && Marshal.IsComObject(_OfficeApplication))
                     {
                         Marshal.ReleaseComObject(_OfficeApplication);
                         _OfficeApplication = null;
                     }
 
-                    if (_OfficeAddinModule != null)
+                    if (_OfficeAddinModule != null && Marshal.IsComObject(_OfficeAddinModule))
                     {
                         Marshal.ReleaseComObject(_OfficeAddinModule);
                         _OfficeAddinModule = null;
