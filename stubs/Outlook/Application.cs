@@ -405,7 +405,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		internal void Show(Inspector pInspector)
 		{
-			Active = pInspector;
 			InspectorsEvents_NewInspectorEventHandler pHandler = Displayed;
 			if (pHandler != null)
 			{

@@ -116,17 +116,38 @@ namespace Microsoft.Office.Interop.Outlook
 			}
 		}
 
+		/// <summary>Makes the explorer the active window: Deactivate of the one before, then Activate (nothing when it is active already).</summary>
 		public void Activate()
 		{
 			Explorer pOld = _Application.Explorers.Active;
-			if (pOld != null && pOld != this && pOld._Deactivate != null)
+			if (pOld == this && _IsActive)
 			{
-				pOld._Deactivate();
+				return;
 			}
+			if (pOld != null && pOld != this)
+			{
+				pOld.Deactivate();
+			}
+			_IsActive = true;
 			_Application.Explorers.Active = this;
 			if (_Activate != null)
 			{
 				_Activate();
+			}
+		}
+
+		private bool _IsActive;
+
+		/// <summary>The user went to another window (the explorer stays the application's active explorer).</summary>
+		public void Deactivate()
+		{
+			if (_IsActive)
+			{
+				_IsActive = false;
+				if (_Deactivate != null)
+				{
+					_Deactivate();
+				}
 			}
 		}
 
@@ -297,12 +318,17 @@ namespace Microsoft.Office.Interop.Outlook
 			Display(false);
 		}
 
+		/// <summary>Makes the inspector the active window: Deactivate of the one before, then Activate (nothing when it is active already).</summary>
 		public void Activate()
 		{
 			Inspector pOld = _Application.Inspectors.Active;
-			if (pOld != null && pOld != this && pOld._Deactivate != null)
+			if (pOld == this)
 			{
-				pOld._Deactivate();
+				return;
+			}
+			if (pOld != null)
+			{
+				pOld.Deactivate();
 			}
 			_Application.Inspectors.Active = this;
 			if (_Activate != null)
@@ -311,9 +337,14 @@ namespace Microsoft.Office.Interop.Outlook
 			}
 		}
 
-		/// <summary>Deactivate (the user went to another window).</summary>
+		/// <summary>The user went to another window: Deactivate, when it was the active one.</summary>
 		public void Deactivate()
 		{
+			if (_Application.Inspectors.Active != this)
+			{
+				return;
+			}
+			_Application.Inspectors.Active = null;
 			if (_Deactivate != null)
 			{
 				_Deactivate();

@@ -14,10 +14,13 @@ namespace OutlookHost
 		private readonly MenuStrip _Menu;
 		private readonly ToolStripItem[] _OwnMenus;
 		private readonly FlowLayoutPanel _ToolBars;
+		private readonly Action _Activate;
 		private bool _Pending;
 
-		public CommandBarView(CommandBars pBars, MenuStrip pMenu, ToolStripItem[] pOwnMenus, FlowLayoutPanel pToolBars)
+		/// <summary>pActivate makes the window the active one before a click is handed on (as a click in a window does).</summary>
+		public CommandBarView(CommandBars pBars, MenuStrip pMenu, ToolStripItem[] pOwnMenus, FlowLayoutPanel pToolBars, Action pActivate)
 		{
+			_Activate = pActivate;
 			_Bars = pBars;
 			_Menu = pMenu;
 			_OwnMenus = pOwnMenus;
@@ -85,7 +88,7 @@ namespace OutlookHost
 			_Menu.ResumeLayout();
 		}
 
-		private static ToolStripMenuItem _MenuItem(CommandBarControl pControl)
+		private ToolStripMenuItem _MenuItem(CommandBarControl pControl)
 		{
 			ToolStripMenuItem pItem = new ToolStripMenuItem(pControl.Caption) { Enabled = pControl.Enabled, ToolTipText = pControl.TooltipText, Tag = pControl };
 			CommandBarPopup pPopup = pControl as CommandBarPopup;
@@ -107,12 +110,12 @@ namespace OutlookHost
 			{
 				CommandBarButton pButton = (CommandBarButton)pControl;
 				pItem.Checked = pButton.State == MsoButtonState.msoButtonDown;
-				pItem.Click += delegate { pButton.Execute(); };
+				pItem.Click += delegate { _Activate(); pButton.Execute(); };
 			}
 			return pItem;
 		}
 
-		private static ToolStripItem _ToolItem(CommandBarControl pControl)
+		private ToolStripItem _ToolItem(CommandBarControl pControl)
 		{
 			CommandBarPopup pPopup = pControl as CommandBarPopup;
 			if (pPopup != null)
@@ -133,7 +136,7 @@ namespace OutlookHost
 				Enabled = pControl.Enabled, ToolTipText = pControl.TooltipText, Tag = pControl,
 				Checked = pButton.State == MsoButtonState.msoButtonDown, DisplayStyle = ToolStripItemDisplayStyle.Text
 			};
-			pItem.Click += delegate { pButton.Execute(); };
+			pItem.Click += delegate { _Activate(); pButton.Execute(); };
 			return pItem;
 		}
 	}

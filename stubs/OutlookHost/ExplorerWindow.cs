@@ -66,7 +66,7 @@ namespace OutlookHost
 			Controls.Add(pStandard);
 			Controls.Add(pMenu);
 			MainMenuStrip = pMenu;
-			_CommandBars = new CommandBarView(pExplorer.CommandBars, pMenu, new ToolStripItem[] { pFile, pActions }, pToolBars);
+			_CommandBars = new CommandBarView(pExplorer.CommandBars, pMenu, new ToolStripItem[] { pFile, pActions }, pToolBars, pExplorer.Activate);
 
 			foreach (MAPIFolder pFolder in pApplication.Session.Folders)
 			{
@@ -77,6 +77,7 @@ namespace OutlookHost
 			_Items.DoubleClick += delegate { _Open(); };
 			_Items.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { _Open(); } else if (e.KeyCode == Keys.Delete) { _Delete(); } };
 			Activated += delegate { _Explorer.Activate(); };
+			Deactivate += delegate { _Explorer.Deactivate(); };
 			_Explorer.Closed += delegate { if (!_Closing && !IsDisposed) { Close(); } };
 			pApplication.Inspectors.Displayed += pInspector => new InspectorWindow(pInspector).Show();
 			_ReceiveTimer.Tick += delegate { _Receive(); };

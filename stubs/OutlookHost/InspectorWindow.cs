@@ -100,7 +100,7 @@ namespace OutlookHost
 			_Fields.TabIndex = 0;
 			(_Members ?? (Control)_Body).TabIndex = 1;
 			Shown += delegate { if (_Fields.Controls.Count > 1) { _Fields.Controls[1].Select(); } };
-			new CommandBarView(pInspector.CommandBars, pMenu, new ToolStripItem[] { pFile }, pToolBars);
+			new CommandBarView(pInspector.CommandBars, pMenu, new ToolStripItem[] { pFile }, pToolBars, pInspector.Activate);
 
 			_Pull();
 			pInspector.SelectionSource = () => _Body.SelectedText;
