@@ -488,14 +488,18 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 		private void btnRemove_Click(object sender, System.EventArgs e)
 		{
-			// If several rows are selected, the last one wins. If none is selected, row 0 is used.
-			int index = 0;
+			// If several rows are selected, the last one wins. If none is selected, nothing is removed.
+			int index = -1;
 			for (int i =0; i < _DelegationInfo.Tables[0].Rows.Count;i++)
 			{
 				if (grdDelegation.IsSelected(i))
 				{
 					index=i;
 				}	
+			}
+			if (index < 0)
+			{
+				return;
 			}
 
 			string sErr = CTransOutlookUtils.GetResourceString("MSGBX_REMOVE_INFO"); 

@@ -1053,6 +1053,20 @@ namespace Talnolia.TransClient.Addin.Outlook
         private void TranslationCheckerCommandBarButton_Composer_Click(Office.CommandBarButton Ctrl,
                         ref bool CancelDefault)
         {
+            try
+            {
+                //Proceed Only when the inspector is active
+                if (_Inspector.ActiveFlag == true)
+                {
+                    SetLocalizationInspectorEvent();
+                    CTransTranslationCheckUnReg objTranslationCheck = new CTransTranslationCheckUnReg(ref _TransClientUser);
+                    objTranslationCheck.ShowDialog();
+                }
+            }
+            catch (Exception objException)
+            {
+                Talnolia.Common.CTransEvents.Log(this, EventLogEntryType.Error, objException);
+            }
         }
 
         //Mail Item Inspector->Talnolia->Tools->CustomDictionary
