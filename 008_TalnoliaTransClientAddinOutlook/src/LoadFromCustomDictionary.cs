@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Talnolia.Common;
@@ -136,7 +135,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 					int tLCID;
 					if (int.TryParse(tLine.Substring(4).Trim(), out tLCID) && tLCID > 0)
 					{
-						return CultureInfo.GetCultureInfo(tLCID).Name;
+						return "0x" + tLCID.ToString("X4");
 					}
 				}
 			}
