@@ -94,9 +94,17 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 		}
 
+		/// <summary>
+		/// The explorer activated last (its ActiveFlag).
+		/// </summary>
 		public void SetActiveExplorer(CExplorer Explorer)
 		{
+			if (_ActiveExplorer != null && _ActiveExplorer != Explorer)
+			{
+				_ActiveExplorer.SetActiveFlag(false);
+			}
 			_ActiveExplorer = Explorer;
+			Explorer.SetActiveFlag(true);
 		}
 
 		public void Remove(CExplorer Explorer)

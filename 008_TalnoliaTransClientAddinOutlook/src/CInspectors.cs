@@ -123,9 +123,17 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 		}
 
+		/// <summary>
+		/// The inspector activated last; only its commands act (its ActiveFlag).
+		/// </summary>
 		public void SetActiveInspector(CInspector Inspector)
 		{
+			if (_ActiveInspector != null && _ActiveInspector != Inspector)
+			{
+				_ActiveInspector.SetActiveFlag(false);
+			}
 			_ActiveInspector = Inspector;
+			Inspector.SetActiveFlag(true);
 		}
 
 		public void Remove(CInspector Inspector)

@@ -3749,7 +3749,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 							ResponseMailItem.Subject = "***Talnolia***";
 							ResponseMailItem.Save();
 							ResponseMailItem.Delete();
-							System.Runtime.InteropServices.Marshal.ReleaseComObject(ResponseMailItem);
+							if (System.Runtime.InteropServices.Marshal.IsComObject(ResponseMailItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ResponseMailItem);
 							ResponseMailItem = null;
 
 							//Restore the old body 
