@@ -11,7 +11,7 @@ using HtmlAgilityPack;
 
 namespace mshtml
 {
-	public interface IHTMLDocument2
+	public partial interface IHTMLDocument2
 	{
 		void write(params object[] psarray);
 		void close();
@@ -27,7 +27,7 @@ namespace mshtml
 		IHTMLElement documentElement { get; }
 	}
 
-	public interface IHTMLElement
+	public partial interface IHTMLElement
 	{
 		string innerText { get; set; }
 		string innerHTML { get; set; }
