@@ -15,13 +15,33 @@ namespace Talnolia.Tests
 	/// <summary>
 	/// TCC's jobs, as a Pro user set up through the user store, against the server stand-in.
 	/// </summary>
-	public class TccTests : IClassFixture<ServerFixture>
+	public class TccTests : IClassFixture<ServerFixture>, IDisposable
 	{
 		private readonly ServerFixture _Server;
+		// TCC sends every request in the user's Request folder at its start: what other runs left there is set aside
+		// while a test runs and put back after it.
+		private readonly string _Requests = Path.Combine(Path.Combine(CTransRegistry.GetRequestFolder(), "Talnolia"), "Request");
+		private readonly string _SetAside;
 
 		public TccTests(ServerFixture pServer)
 		{
 			_Server = pServer;
+			_SetAside = _Requests + "." + Path.GetRandomFileName();
+			Directory.CreateDirectory(_Requests);
+			Directory.Move(_Requests, _SetAside);
+			Directory.CreateDirectory(_Requests);
+		}
+
+		public void Dispose()
+		{
+			foreach (string file in Directory.GetFiles(_SetAside))
+			{
+				if (!File.Exists(Path.Combine(_Requests, Path.GetFileName(file))))
+				{
+					File.Move(file, Path.Combine(_Requests, Path.GetFileName(file)));
+				}
+			}
+			Directory.Delete(_SetAside, true);
 		}
 
 		/// <summary>
