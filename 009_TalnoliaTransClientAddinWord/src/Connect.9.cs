@@ -60,6 +60,11 @@ namespace Talnolia.TransClient.Addin.Word
                 _FileWatcher.Filter = "*.xml";
                 _FileWatcher.NotifyFilter = NotifyFilters.LastWrite;
                 _FileWatcher.Changed += new FileSystemEventHandler(_FileWatcher_OnChange);
+                // A response is handled on the thread Word started the add-in on, where its dialogs and
+                // documents live (a watcher raises its events on a thread of its own).
+                System.Windows.Forms.Control wordThread = new System.Windows.Forms.Control();
+                wordThread.CreateControl();
+                _FileWatcher.SynchronizingObject = wordThread;
 
                 // The Normal template's state is read before the bars change it; the bars are
                 // made in the add-in's context.
