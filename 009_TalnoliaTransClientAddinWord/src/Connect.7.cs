@@ -532,6 +532,8 @@ namespace Talnolia.TransClient.Addin.Word
 						// The quality check is also recorded as a job whose key is "C-" plus the
 						// document name, for example "C-Report.docx".
 						_SelectedTextJob.AddData("check", "C-" + _ActiveDocument.Name, _ActiveDocument.Name);
+						// The result is awaited as a selected text's is.
+						_FileWatcher.EnableRaisingEvents = true;
 					}
 				}
 			}
