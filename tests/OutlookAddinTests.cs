@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Outlook;
+using OutlookHost;
+using Talnolia.Common;
+using Talnolia.TransClient.Addin.Outlook;
+using Talnolia.TransClient.Common;
+using Xunit;
+using OutlookApplication = Microsoft.Office.Interop.Outlook.Application;
+
+namespace Talnolia.Tests
+{
+	/// <summary>
+	/// The Outlook add-in's jobs of issue 11 in the Outlook stand-in, the add-in loaded from its registration as the
+	/// host stand-in loads it, its mail going through the host's transport to the central site of the server
+	/// stand-in, for a Pro user set up through the user store. A contact writes French.
+	/// </summary>
+	public class OutlookAddinTests : IClassFixture<ServerFixture>, IDisposable
+	{
+		private const string FRENCH = "0x040C";
+		private const string BODY = "Good morning. The meeting is at ten.";
+
+		private readonly ServerFixture _Server;
+		private readonly ProductUser _User = new ProductUser("outlook", EProductType.PRO);
+		private readonly string _Folder = Path.Combine(Path.GetTempPath(), "OutlookAddinTests-" + Guid.NewGuid().ToString("N"));
+		private readonly string _Marie = "marie-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.fr";
+		private OutlookApplication _Outlook;
+		private Explorer _Explorer;
+		private OutlookAddIns _AddIns;
+
+		public OutlookAddinTests(ServerFixture pServer)
+		{
+			_Server = pServer;
+			Directory.CreateDirectory(_Folder);
+			FormsThread.Invoke(() =>
+			{
+				_Outlook = new OutlookApplication(_Folder, _User.Email, "Tester");
+				new MailTransport(_Outlook, _Server.BaseUrl, Path.Combine(_Server.DataFolder, "mail"),
+					new string[] { new CTransConfig(EProductType.PRO).CentralSiteMailID }, _Folder);
+				_Explorer = _Outlook.Explorers.Add(_Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox), null);
+				_AddIns = new OutlookAddIns(_Outlook);
+				_AddIns.Connect();
+				_AddIns.StartupComplete();
+				_Explorer.Activate();
+
+				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+				contact.FullName = "Marie Dupont";
+				contact.Email1Address = _Marie;
+				contact.Save();
+				CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage(FRENCH));
+			});
+		}
+
+		public void Dispose()
+		{
+			FormsThread.Invoke(() =>
+			{
+				_AddIns.Shutdown();
+				_Outlook.Quit();
+			});
+			_User.Dispose();
+			Directory.Delete(_Folder, true);
+		}
+
+		/// <summary>Writes a mail to the French contact in a compose window and sends it.</summary>
+		private void SendToMarie()
+		{
+			FormsThread.Invoke(() =>
+			{
+				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.To = _Marie;
+				mail.Subject = "Meeting";
+				mail.Body = BODY;
+				mail.Display(false);
+				mail.Send();
+			});
+		}
+
+		/// <summary>The mail of the Inbox to the contact, or null.</summary>
+		private MailItem InboxMail()
+		{
+			foreach (object item in _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items)
+			{
+				if (item is MailItem && ((MailItem)item).To.Contains(_Marie))
+				{
+					return (MailItem)item;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The translation the central site sent back, selected in the explorer as the user reads it.</summary>
+		private MailItem ReceiveTranslation()
+		{
+			SendToMarie();
+			MailItem translation = InboxMail();
+			Assert.NotNull(translation);
+			FormsThread.Invoke(() => _Explorer.Select(new object[] { translation }));
+			return translation;
+		}
+
+		private static string EncryptedData(MailItem pMail)
+		{
+			CMAPI.MAPIProperty property = Connect.Addin.TransOutlookAddin.MAPI.FindProperty(pMail.MAPIOBJECT, "EncryptedData", false);
+			return property == null ? null : (string)property.Value;
+		}
+
+		[Fact]
+		public void TheAddinLoadsForTheUserAndUnloadsAtExit()
+		{
+			Assert.Equal(_User.Email, Connect.Addin.TransClientUser.EmailAddress);
+			Assert.Same(_Explorer, Connect.Addin.Application.ActiveExplorer().NETExplorer);
+			Assert.Equal("Translation", CTransOutlookUtils.GetResourceString("TAG_TRANSLATION"));
+
+			FormsThread.Invoke(() => _AddIns.Shutdown());
+			Assert.Null(Connect.Addin);
+		}
+
+		[Fact]
+		public void ASentMailGoesToTheCentralSiteAndIsCounted()
+		{
+			SendToMarie();
+
+			string[] answers = Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml");
+			string answer = File.ReadAllText(Assert.Single(answers));
+			Assert.Contains("x-from-trans: 0", answer);
+			MailItem translation = null;
+			FormsThread.Invoke(() => translation = MailTransport.FromMime(_Outlook.Session, answer));
+			Assert.StartsWith("[fr-FR] " + BODY, translation.Body);
+			Assert.Contains("<#TRANS_ENCRIPTED#>", translation.Body);
+			Assert.Equal(1, new CTransClientUser(_User.Email).UsageCount);
+		}
+
+		[Fact]
+		public void AReceivedTranslationIsUnpacked()
+		{
+			MailItem translation = ReceiveTranslation();
+
+			Assert.DoesNotContain("<#TRANS_ENCRIPTED#>", translation.Body);
+			Assert.False(string.IsNullOrEmpty(EncryptedData(translation)));
+		}
+
+		[Fact]
+		public void TheFilterButtonShowsTheOriginal()
+		{
+			MailItem translation = ReceiveTranslation();
+			string translated = translation.Body;
+
+			FormsThread.Invoke(() =>
+			{
+				translation.Display(false);
+				CommandBar menu = translation.GetInspector.CommandBars["Menu Bar"];
+				((CommandBarButton)menu.FindControl(MsoControlType.msoControlButton, Type.Missing, "TALNOLIA_MENUBAR_CBB_FILTER_TAG", Type.Missing, true)).Execute();
+			});
+
+			Assert.NotEqual(translated, translation.Body);
+			Assert.Contains(BODY, translation.Body);
+		}
+
+		[Fact]
+		public void AReplyToATranslationCarriesItsPacketAndBanner()
+		{
+			MailItem translation = ReceiveTranslation();
+			MailItem reply = null;
+
+			FormsThread.Invoke(() => translation.UserRespond("Reply"));
+
+			foreach (Inspector inspector in _Outlook.Inspectors)
+			{
+				reply = inspector.CurrentItem as MailItem;
+			}
+			Assert.NotNull(reply);
+			Assert.NotSame(translation, reply);
+			Assert.Contains(CTransOutlookUtils.GetResourceString("BODYSEPERATOR"), reply.Body);
+			Assert.Equal(EncryptedData(translation), EncryptedData(reply));
+		}
+	}
+}
