@@ -18,6 +18,7 @@ namespace Talnolia.TransClient.Addin.Outlook
             try
             {
                 _MAPI = new CMAPI(_MAPIUtils);
+                _MAPIUtils.NewMail += new Redemption.MAPIUtilsEvents_NewMailEventHandler(_MAPIUtils_NewMail);
                 ValidateUser();
             }
             catch (Exception e)

@@ -158,6 +158,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                         _MAPI = null;
                     }
 
+                    _MAPIUtils.NewMail -= new Redemption.MAPIUtilsEvents_NewMailEventHandler(_MAPIUtils_NewMail);
                     _MAPIUtils.Cleanup();
                     _MAPIUtils = null;
                 }
@@ -335,8 +336,18 @@ namespace Talnolia.TransClient.Addin.Outlook
             }
         }
 
+        /// <summary>
+        /// A mail from the translation server is looked at as it arrives: its x-from-trans type
+        /// CROSSED_MAIL_LIMIT reloads the user (IsMailFromTransServer).
+        /// </summary>
         private void NewMail(Object Item)
         {
+            Microsoft.Office.Interop.Outlook.MailItem pMailItem = Item as Microsoft.Office.Interop.Outlook.MailItem;
+            if (pMailItem != null)
+            {
+                CMailItem pTransMailItem = new CMailItem(pMailItem);
+                pTransMailItem.IsMailFromTransServer();
+            }
         }
         #endregion
 
