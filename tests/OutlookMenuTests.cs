@@ -1,0 +1,348 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Outlook;
+using Talnolia.Common;
+using Talnolia.TransClient.Addin.Outlook;
+using Talnolia.TransClient.Common;
+using Talnolia.TransClient.TDM;
+using Xunit;
+using Application = Microsoft.Office.Interop.Outlook.Application;
+using Exception = System.Exception;
+
+namespace Talnolia.Tests
+{
+	/// <summary>
+	/// The Outlook add-in loaded into the Outlook stand-in as the Outlook host stand-in loads it, for a user of the
+	/// product set up through the user store; its menu entries are clicked through the Office stand-in's command bars
+	/// and its dialogs answered as a person would.
+	/// </summary>
+	public abstract class OutlookAddinHost : IDisposable
+	{
+		private protected readonly ProductUser _User;
+		private readonly string _Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		protected readonly List<MailItem> _Sent = new List<MailItem>();
+		protected Application _Outlook;
+		protected Explorer _Explorer;
+		private OutlookHost.OutlookAddIns _AddIns;
+
+		protected OutlookAddinHost(EProductType pProduct)
+		{
+			_User = new ProductUser("olmenu", pProduct);
+			Directory.CreateDirectory(_Folder);
+			// Outlook runs from the install's TCC folder (./outlook.sh), where the dictionary's XSLTs are.
+			Directory.SetCurrentDirectory(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "TCC"));
+			FormsThread.Invoke(() =>
+			{
+				_Outlook = new Application(_Folder, _User.Email, "Menu Tester");
+				_Outlook.Transport = _Sent.Add;
+				_Explorer = _Outlook.Explorers.Add(_Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox), null);
+				_AddIns = new OutlookHost.OutlookAddIns(_Outlook);
+				_AddIns.Connect();
+				_AddIns.StartupComplete();
+				_Explorer.Activate();
+			});
+		}
+
+		public void Dispose()
+		{
+			FormsThread.Invoke(() =>
+			{
+				_AddIns.Shutdown();
+				_Outlook.Quit();
+			});
+			_User.Dispose();
+			Directory.Delete(_Folder, true);
+		}
+
+		/// <summary>A mail received in the Inbox from anna@example.com.</summary>
+		protected MailItem Received(string pSubject, string pBody)
+		{
+			MailItem mail = null;
+			FormsThread.Invoke(() =>
+			{
+				mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.Subject = pSubject;
+				mail.Body = pBody;
+				mail.Set("Sent", true);
+				mail.Set("SenderName", "Anna");
+				mail.Set("SenderEmailAddress", "anna@example.com");
+				mail.Move(_Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox));
+			});
+			return mail;
+		}
+
+		/// <summary>The button of this caption on the window's Talnolia menu or toolbar.</summary>
+		protected static CommandBarButton Button(CommandBars pBars, string pCaption, string pBar = "Menu Bar")
+		{
+			return Find(pBars[pBar].Controls, pCaption);
+		}
+
+		private static CommandBarButton Find(CommandBarControls pControls, string pCaption)
+		{
+			foreach (CommandBarControl control in pControls)
+			{
+				if (control is CommandBarButton && control.Caption == pCaption)
+				{
+					return (CommandBarButton)control;
+				}
+				CommandBarButton found = control is CommandBarPopup ? Find(((CommandBarPopup)control).Controls, pCaption) : null;
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Clicks the button; each message box it shows is recorded and answered with pAnswer (else its first button),
+		/// any other window goes to pDialog, which answers it (or it is closed).
+		/// </summary>
+		protected static List<string> Click(CommandBarButton pButton, string pAnswer = "OK", Action<Form> pDialog = null)
+		{
+			List<string> messages = new List<string>();
+			FormsThread.Invoke(() =>
+			{
+				Timer watch = new Timer { Interval = 100 };
+				int ticks = 0;
+				watch.Tick += delegate
+				{
+					foreach (Form open in new ArrayList(System.Windows.Forms.Application.OpenForms))
+					{
+						// A window still open after half a minute was not answered: it is closed so the test ends.
+						if (++ticks > 300 && open.Visible)
+						{
+							messages.Add("left open: " + open.Text);
+							open.Close();
+							continue;
+						}
+						if (!open.Visible || open.Tag as string == "answered")
+						{
+							continue;
+						}
+						open.Tag = "answered";
+						if (open.GetType().Name.Contains("MessageBox"))
+						{
+							messages.Add(ProductUser.Field<string>(open, "msgbox_text"));
+							Button chosen = null;
+							foreach (Control control in open.Controls)
+							{
+								if (control is Button && (chosen == null || control.Text.Replace("&", "") == pAnswer))
+								{
+									chosen = (Button)control;
+								}
+							}
+							chosen.PerformClick();
+						}
+						else if (pDialog != null)
+						{
+							// Answered after this tick, so the message boxes the answer raises get ticks of their own.
+							open.BeginInvoke((Action)(() =>
+							{
+								try { pDialog(open); }
+								catch (Exception e)
+								{
+									messages.Add("failed: " + e.Message);
+									open.Close();
+								}
+							}));
+						}
+						else
+						{
+							open.Close();
+						}
+					}
+				};
+				watch.Start();
+				pButton.Execute();
+				watch.Stop();
+			});
+			return messages;
+		}
+
+		protected static T Field<T>(Form pForm, string pName)
+		{
+			return ProductUser.Field<T>(pForm, pName);
+		}
+
+		/// <summary>Opens the item's window (its inspector) from its folder in the main window, as a person does.</summary>
+		protected Inspector Open(ItemBase pItem)
+		{
+			Inspector window = null;
+			FormsThread.Invoke(() =>
+			{
+				if (_Explorer.CurrentFolder != pItem.Parent)
+				{
+					_Explorer.CurrentFolder = pItem.Parent;
+				}
+				_Explorer.Select(new object[] { pItem });
+				pItem.Display();
+				window = _Outlook.ActiveInspector();
+			});
+			return window;
+		}
+	}
+
+	/// <summary>The Outlook add-in's menus and the jobs they open, for a Pro user.</summary>
+	public class OutlookMenuTests : OutlookAddinHost
+	{
+		public OutlookMenuTests() : base(EProductType.PRO)
+		{
+		}
+
+		/// <summary>
+		/// The main window's Talnolia menu offers Translate in a mail folder and Set Language in the contacts; turning
+		/// the service off in Properties hides both (Properties and help stay) and keeps the setting.
+		/// </summary>
+		[Fact]
+		public void ExplorerMenuFollowsTheFolderAndTheServiceSwitch()
+		{
+			CommandBars bars = _Explorer.CommandBars;
+			Assert.Equal("Talnolia", bars["Menu Bar"].FindControl(MsoControlType.msoControlPopup, Type.Missing, "Talnolia Outlook Menu", Type.Missing, false).Caption);
+			Assert.True(Button(bars, "Translate").Visible);
+			Assert.False(Button(bars, "Set Language").Visible);
+			FormsThread.Invoke(() => _Explorer.CurrentFolder = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts));
+			Assert.False(Button(bars, "Translate").Visible);
+			Assert.True(Button(bars, "Set Language", "Talnolia Outlook Toolbar").Visible);
+
+			List<string> asked = Click(Button(bars, "Properties..."), "Yes", dialog =>
+			{
+				Assert.IsType<CTransProperties>(dialog);
+				Field<CheckBox>(dialog, "chkUseTranslationService").Checked = false;
+				Field<Button>(dialog, "btnSave").PerformClick();
+			});
+			Assert.Single(asked);
+			Assert.False(new CTransClientUser(_User.Email).UseTranslationServiceForOutlook);
+			Assert.False(Button(bars, "Set Language").Visible);
+			Assert.True(Button(bars, "Properties...").Visible);
+			Assert.True(Button(bars, "Help").Visible);
+		}
+
+		/// <summary>The contact window's Set Language stores the chosen language on the contact.</summary>
+		[Fact]
+		public void ContactWindowSetsTheContactsLanguage()
+		{
+			ContactItem contact = null;
+			FormsThread.Invoke(() =>
+			{
+				contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+				contact.FullName = "Pierre Martin";
+				contact.Email1Address = "pierre@example.com";
+				contact.Save();
+			});
+			Inspector window = Open(contact);
+			string chosen = null;
+			Assert.Empty(Click(Button(window.CommandBars, "Set Language"), "OK", dialog =>
+			{
+				ComboBox languages = Field<ComboBox>(dialog, "cmbLanguage");
+				Assert.Equal(0, languages.SelectedIndex);
+				languages.SelectedIndex = languages.Items.Count - 1;
+				chosen = languages.Text;
+				Field<Button>(dialog, "btnSave").PerformClick();
+			}));
+			CMAPI.MAPIProperty language = Connect.Addin.TransOutlookAddin.MAPI.FindProperty(contact.MAPIOBJECT, "SourceLanguage", false);
+			Assert.Equal(chosen, language.Value);
+		}
+
+		/// <summary>
+		/// Translate in the main window sends one request to the central site for each selected mail and counts each
+		/// as one use.
+		/// </summary>
+		[Fact]
+		public void ExplorerTranslateSendsEachSelectedMail()
+		{
+			MailItem first = Received("Offer", "Dear Sir, we can deliver the goods next week.");
+			MailItem second = Received("Meeting", "The meeting is moved to Friday at ten.");
+			FormsThread.Invoke(() => _Explorer.Select(new object[] { first, second }));
+			long usage = new CTransClientUser(_User.Email).UsageCount;
+			string french = new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C");
+			Assert.Empty(Click(Button(_Explorer.CommandBars, "Translate"), "OK", dialog =>
+			{
+				Assert.IsType<CTransExplorerTranslate>(dialog);
+				CTransDataGrid mails = Field<CTransDataGrid>(dialog, "grdEmail");
+				for (int row = 0; row < 2; row++)
+				{
+					// The person clicks the mail's row, then picks the language it is written in.
+					mails.CurrentRowIndex = row;
+					dialog.GetType().GetMethod("SelectMail", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dialog, new object[] { row });
+					ComboBox source = Field<ComboBox>(dialog, "cmbSource");
+					source.SelectedIndex = source.FindStringExact(french);
+				}
+				Field<Button>(dialog, "btnTranslate").PerformClick();
+			}));
+			string central = new CTransConfig(EProductType.PRO).CentralSiteMailID;
+			Assert.Equal(2, _Sent.FindAll(m => m.To == central).Count);
+			Assert.Equal(usage + 2, new CTransClientUser(_User.Email).UsageCount);
+		}
+
+		/// <summary>
+		/// Words of an Office custom dictionary of the chosen language go to the do-not-translate list and the drafts;
+		/// a dictionary of another language is not offered.
+		/// </summary>
+		[Fact]
+		public void CustomDictionaryWordsGoToTheDntListAndTheDrafts()
+		{
+			Directory.CreateDirectory(LoadFromCustomDictionary.ProofFolder);
+			string english = Path.Combine(LoadFromCustomDictionary.ProofFolder, "olmenu-en.dic");
+			string german = Path.Combine(LoadFromCustomDictionary.ProofFolder, "olmenu-de.dic");
+			File.WriteAllText(english, "#LID 2057\r\nTalnolia\r\nQualaVel\r\n");
+			File.WriteAllText(german, "#LID 1031\r\nSchnee\r\n");
+			try
+			{
+				Click(Button(_Explorer.CommandBars, "Load from Custom Dictionary..."), "OK", dialog =>
+				{
+					ComboBox language = Field<ComboBox>(dialog, "CmbLanguage");
+					language.SelectedIndex = language.FindStringExact(new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x0809"));
+					ComboBox dictionary = Field<ComboBox>(dialog, "CmbDictionary");
+					Assert.Equal(-1, dictionary.FindStringExact("olmenu-de.dic"));
+					dictionary.SelectedIndex = dictionary.FindStringExact("olmenu-en.dic");
+					ListBox words = Field<ListBox>(dialog, "LstDictionaryEntries");
+					words.SelectedItem = "Talnolia";
+					Field<Button>(dialog, "BtnAddDNT").PerformClick();
+					words.SelectedItem = "QualaVel";
+					Field<Button>(dialog, "BtnAddEntry").PerformClick();
+					Field<Button>(dialog, "BtnSave").PerformClick();
+				});
+			}
+			finally
+			{
+				File.Delete(english);
+				File.Delete(german);
+			}
+			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "Talnolia", "0x0809"));
+			int total;
+			Assert.Equal("QualaVel", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
+		}
+	}
+
+	/// <summary>The licence checks on the menus' jobs, for a Light user.</summary>
+	public class OutlookLightMenuTests : OutlookAddinHost
+	{
+		public OutlookLightMenuTests() : base(EProductType.LIGHT)
+		{
+		}
+
+		/// <summary>
+		/// A Light user who has used the month's mails gets the quota warning from the read window's Translate, and
+		/// nothing is sent.
+		/// </summary>
+		[Fact]
+		public void ReadWindowTranslateStopsAtTheMonthlyQuota()
+		{
+			new CTransClientUser(_User.Email).UsageCount = (int)new CTransProductLimitRule(EProductType.LIGHT).MailsPerMonth;
+			Inspector window = Open(Received("Offer", "Dear Sir, we can deliver the goods next week."));
+			List<string> shown = new List<string>();
+			Click(Button(window.CommandBars, "Translate"), "OK", dialog =>
+			{
+				shown.Add(dialog.GetType().Name);
+				dialog.Close();
+			});
+			Assert.Equal(new[] { "CLightMonthlyQuotaExceededWarningDlg" }, shown);
+			Assert.Empty(_Sent);
+		}
+	}
+}
