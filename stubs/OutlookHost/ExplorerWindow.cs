@@ -21,6 +21,7 @@ namespace OutlookHost
 		private readonly CommandBarView _CommandBars;
 		private Items _ShownItems;
 		private bool _Closing;
+		private MailItem _Previewed;
 
 		public ExplorerWindow(Explorer pExplorer, MailTransport pTransport)
 		{
@@ -160,12 +161,30 @@ namespace OutlookHost
 			_Explorer.Select(pItems);
 			MailItem pMail = pItems.Length == 1 ? pItems[0] as MailItem : null;
 			ItemBase pItem = pItems.Length == 1 ? (ItemBase)pItems[0] : null;
+			if (_Previewed != null)
+			{
+				_Previewed.Changed -= _PreviewChanged;
+			}
+			_Previewed = pMail;
+			if (pMail != null)
+			{
+				pMail.Changed += _PreviewChanged;
+			}
 			_Preview.Text = pMail != null ? InspectorWindow.Describe(pMail) : pItem != null ? pItem.Subject : "";
 			if (pMail != null && pMail.UnRead)
 			{
 				pMail.RaiseRead();
 				pMail.UnRead = false;
 				_Items.SelectedItems[0].Font = SystemFonts.DefaultFont;
+			}
+		}
+
+		/// <summary>The reading pane follows what is done to the mail it shows (an add-in's view of the translation).</summary>
+		private void _PreviewChanged(object sender, EventArgs e)
+		{
+			if (!IsDisposed && sender == _Previewed)
+			{
+				_Preview.Text = InspectorWindow.Describe(_Previewed);
 			}
 		}
 
