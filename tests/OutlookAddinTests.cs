@@ -162,14 +162,12 @@ namespace Talnolia.Tests
 		public void AReplyToATranslationCarriesItsPacketAndBanner()
 		{
 			MailItem translation = ReceiveTranslation();
-			MailItem reply = null;
 
 			FormsThread.Invoke(() => translation.UserRespond("Reply"));
 
-			foreach (Inspector inspector in _Outlook.Inspectors)
-			{
-				reply = inspector.CurrentItem as MailItem;
-			}
+			// One reply window: the add-in's own, Outlook's response cancelled.
+			Assert.Equal(1, _Outlook.Inspectors.Count);
+			MailItem reply = _Outlook.Inspectors[1].CurrentItem as MailItem;
 			Assert.NotNull(reply);
 			Assert.NotSame(translation, reply);
 			Assert.Contains(CTransOutlookUtils.GetResourceString("BODYSEPERATOR"), reply.Body);

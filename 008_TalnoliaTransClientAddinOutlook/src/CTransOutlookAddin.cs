@@ -338,7 +338,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 
         /// <summary>
         /// A mail from the translation server is looked at as it arrives: its x-from-trans type
-        /// CROSSED_MAIL_LIMIT reloads the user (IsMailFromTransServer).
+        /// CROSSED_MAIL_LIMIT reloads the user (IsMailFromTransServer). The wrapper is let go at
+        /// once, so its item event sink does not answer the mail's Reply or Forward a second time.
         /// </summary>
         private void NewMail(Object Item)
         {
@@ -347,6 +348,7 @@ namespace Talnolia.TransClient.Addin.Outlook
             {
                 CMailItem pTransMailItem = new CMailItem(pMailItem);
                 pTransMailItem.IsMailFromTransServer();
+                pTransMailItem.Uninitialize();
             }
         }
         #endregion
