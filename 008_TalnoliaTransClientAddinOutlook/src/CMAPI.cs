@@ -30,18 +30,20 @@ namespace Talnolia.TransClient.Addin.Outlook
 		}
 
 		/// <summary>
-		/// One named property of one MAPI object.
+		/// One named property of one MAPI object. It keeps the MAPI utilities it was found with, so
+		/// it still reads its object after the store is let go (the add-in's shutdown releases the
+		/// store before the windows' wrappers, which read their item's properties as they go).
 		/// </summary>
 		public class MAPIProperty
 		{
-			private CMAPI _MAPI;
+			private Redemption.MAPIUtils _MAPIUtils;
 			private object _MAPIObject;
 			private int _PropTag;
 			private EPropertyType _Type;
 
 			internal MAPIProperty(CMAPI MAPI, object MAPIObject, int PropTag, EPropertyType Type)
 			{
-				_MAPI = MAPI;
+				_MAPIUtils = MAPI.MAPIUtils;
 				_MAPIObject = MAPIObject;
 				_PropTag = PropTag;
 				_Type = Type;
@@ -63,11 +65,11 @@ namespace Talnolia.TransClient.Addin.Outlook
 			{
 				get
 				{
-					return _MAPI.MAPIUtils.HrGetOneProp(_MAPIObject, _PropTag);
+					return _MAPIUtils.HrGetOneProp(_MAPIObject, _PropTag);
 				}
 				set
 				{
-					_MAPI.MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, ToPropertyValue(value, _Type), false);
+					_MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, ToPropertyValue(value, _Type), false);
 				}
 			}
 
@@ -76,7 +78,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 			/// </summary>
 			public void Delete()
 			{
-				_MAPI.MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, null, false);
+				_MAPIUtils.HrSetOneProp(_MAPIObject, _PropTag, null, false);
 			}
 		}
 
