@@ -111,7 +111,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 }
                 if(_NewFolder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_NewFolder);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_NewFolder)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_NewFolder);
                     _NewFolder = null;
                 }
 
@@ -193,7 +193,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 // keeps at most one COM reference.
                 if(_NewFolder != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_NewFolder);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_NewFolder)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_NewFolder);
                     _NewFolder = null;
                 }
 
