@@ -2,8 +2,9 @@
 // (Microsoft.Office.Interop.Outlook). A recipient resolves against the user's contacts: a name that is
 // a contact's full name reaches its e-mail address (a contact entry), a distribution list's name the
 // list (a private distribution list whose members are address entries), anything with an '@' that
-// address (a one-off SMTP entry). Entry ids are hex: a 32-byte provider prefix, a 4-byte little-endian
-// length and the contact's or list's entry id (or the address) as the record key.
+// address (a one-off SMTP entry). Entry ids are hex: for a contact or a list a 32-byte provider prefix, a 4-byte
+// little-endian length and the contact's or list's entry id as the record key; for a one-off address the MAPI one-off
+// layout (provider, flags, then display name, address type and address in UTF-16).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -251,29 +252,40 @@ namespace Microsoft.Office.Interop.Outlook
 			}
 			if (pKey.Contains("@"))
 			{
-				string pHex = BitConverter.ToString(Encoding.UTF8.GetBytes(pKey.ToLowerInvariant())).Replace("-", "");
-				return new AddressEntry(pSession, pName == "" ? pKey : pName, pKey, MakeId(ONE_OFF, pHex), null);
+				return new AddressEntry(pSession, pName == "" ? pKey : pName, pKey, MakeOneOffId(pName == "" ? pKey : pName, pKey), null);
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// A one-off entry id as MAPI writes it: the provider, version 0, Unicode flags, then the display name, the
+		/// address type and the address, each in UTF-16 ending with a null (no contact's entry id inside it).
+		/// </summary>
+		private static string MakeOneOffId(string pName, string pAddress)
+		{
+			byte[] pStrings = Encoding.Unicode.GetBytes(pName + "\0SMTP\0" + pAddress + "\0");
+			return ONE_OFF + "00000190" + BitConverter.ToString(pStrings).Replace("-", "");
 		}
 
 		/// <summary>The entry of that id, or null.</summary>
 		internal static AddressEntry FromId(NameSpace pSession, string pId)
 		{
+			if (pId != null && pId.StartsWith(ONE_OFF))
+			{
+				string pStrings = pId.Substring(ONE_OFF.Length + 8);
+				byte[] pBytes = new byte[pStrings.Length / 2];
+				for (int i = 0; i < pBytes.Length; i++)
+				{
+					pBytes[i] = Convert.ToByte(pStrings.Substring(2 * i, 2), 16);
+				}
+				string[] pParts = Encoding.Unicode.GetString(pBytes).Split('\0');
+				return pParts.Length < 3 ? null : Resolve(pSession, pParts[0], pParts[2]);
+			}
 			if (pId == null || pId.Length < 72)
 			{
 				return null;
 			}
 			string pKey = RecordKey(pId);
-			if (pId.StartsWith(ONE_OFF))
-			{
-				byte[] pBytes = new byte[pKey.Length / 2];
-				for (int i = 0; i < pBytes.Length; i++)
-				{
-					pBytes[i] = Convert.ToByte(pKey.Substring(2 * i, 2), 16);
-				}
-				return Resolve(pSession, "", Encoding.UTF8.GetString(pBytes));
-			}
 			ItemBase pItem = pSession.Store.FindItem(pKey);
 			if (pItem is ContactItem)
 			{
