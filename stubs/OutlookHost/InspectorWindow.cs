@@ -100,7 +100,8 @@ namespace OutlookHost
 			_Fields.TabIndex = 0;
 			(_Members ?? (Control)_Body).TabIndex = 1;
 			Shown += delegate { if (_Fields.Controls.Count > 1) { _Fields.Controls[1].Select(); } };
-			new CommandBarView(pInspector.CommandBars, pMenu, new ToolStripItem[] { pFile }, pToolBars, pInspector.Activate);
+			// An add-in's command, as any other, first gets what the user typed into the item.
+			new CommandBarView(pInspector.CommandBars, pMenu, new ToolStripItem[] { pFile }, pToolBars, delegate { _Run(_Push); pInspector.Activate(); });
 
 			_Pull();
 			pInspector.SelectionSource = () => _Body.SelectedText;
@@ -208,9 +209,13 @@ namespace OutlookHost
 				{
 					_From.Text = _Mail.SenderName + (_Mail.SenderEmailAddress != "" ? " <" + _Mail.SenderEmailAddress + ">" : "");
 				}
-				_Pushing = true;
-				_Format.SelectedIndex = _Mail.BodyFormat == OlBodyFormat.olFormatHTML ? 1 : 0;
-				_Pushing = false;
+				if (_Compose)
+				{
+					// The format box is the compose window's only (a read window's is empty).
+					_Pushing = true;
+					_Format.SelectedIndex = _Mail.BodyFormat == OlBodyFormat.olFormatHTML ? 1 : 0;
+					_Pushing = false;
+				}
 				_ShownBody = _BodyText(_Mail).Replace("\r\n", "\n").Replace("\n", "\r\n");
 				_Body.Text = _ShownBody;
 				_Attachments.Items.Clear();

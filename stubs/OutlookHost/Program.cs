@@ -67,10 +67,12 @@ namespace OutlookHost
 					MessageBox.Show(pWindow, "These add-ins could not be loaded:\r\n" + string.Join("\r\n", pAddIns.Errors.ToArray()), "Outlook");
 				}
 			};
+			// As Outlook exits: its windows close first (the add-ins see the explorer's and inspectors' Close events), then
+			// the add-ins are unloaded.
 			pWindow.FormClosing += delegate
 			{
-				pAddIns.Shutdown();
 				pOutlook.Quit();
+				pAddIns.Shutdown();
 			};
 			System.Windows.Forms.Application.Run(pWindow);
 		}
