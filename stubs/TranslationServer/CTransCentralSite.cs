@@ -11,6 +11,9 @@
 //   translate (3) and check (4): to the sender, in ReceiveOptions@TargetLanguage, x-from-trans 4 for a draft (x-drafts 1),
 //     3 for a translated mail, 2 for a check;
 //   a request without the sender, a validation code or a packet: an error mail to the sender (x-from-trans 1).
+// The request's attachments go along with each answer; those its control part's SendOptions/Attachments names are
+// "translated" the same way (into their TargetLanguage, or the answer's language) and recorded in the packet as
+// AttachmentParts/AttachmentPartGroup/AttachmentPart (Order, FileName, languages, Size, Translated 1).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -39,7 +42,7 @@ namespace TranslationServer
 		{
 			CMailMessage pMail = CMailMessage.Parse(Encoding.UTF8.GetString(pRequest));
 			CTransEncryption pEncryption = new CTransEncryption();
-			string pSender = _Decrypt(pEncryption, pMail.GetHeader("x-trans-emailaddress"));
+			string pSender = _DecryptText(pEncryption, pMail.GetHeader("x-trans-emailaddress"));
 			if (pSender == "")
 			{
 				pSender = CMailMessage.Address(pMail.GetHeader("From"));
@@ -85,7 +88,9 @@ namespace TranslationServer
 				}
 				_AddLanguage(pBody, pSubject, pTarget);
 				string pType = pAction == "4" ? "2" : pMail.GetHeader("x-drafts") == "1" ? "4" : "3";
+				List<KeyValuePair<string, byte[]>> pFiles = _Attachments(pMail, pPacker, pControl, pSource, pTarget);
 				CMailMessage pReply = _Reply(pMail, pPacker, pBody, pSubject, pTarget, pTranslateSubject || pAction == "3", pIsHtml, pType);
+				pReply.Attachments.AddRange(pFiles);
 				pReply.SetHeader("From", pMail.GetHeader("To"));
 				pReply.SetHeader("To", pSender);
 				return _Send(pReply, new string[] { pSender });
@@ -116,7 +121,9 @@ namespace TranslationServer
 				}
 				pAll.Add(pAddress.ToLowerInvariant());
 				string pLanguage = p.GetAttribute("DNT") == "1" || p.GetAttribute("Language") == "" ? pSource : p.GetAttribute("Language");
+				List<KeyValuePair<string, byte[]>> pFiles = _Attachments(pMail, pPacker, pControl, pSource, pLanguage);
 				CMailMessage pReply = _Reply(pMail, pPacker, pBody, pSubject, pLanguage, pTranslateSubject, pIsHtml, "0");
+				pReply.Attachments.AddRange(pFiles);
 				pReply.SetHeader("From", pSender);
 				pReply.SetHeader("To", string.Join(", ", pTo.ToArray()));
 				if (pCc.Count > 0)
@@ -149,6 +156,57 @@ namespace TranslationServer
 			string pError;
 			byte[] pResult = CTransPlainTranslator.Translate(new UTF8Encoding(false).GetBytes(pText), pIsHtml, CTransPlainTranslator.GetMarker(pLanguage), out pError);
 			return pResult == null ? pText : new UTF8Encoding(false).GetString(pResult);
+		}
+
+		/// <summary>
+		/// The request's attachments for a reply in that language, its packet's AttachmentParts set for them: each one the control part's SendOptions/Attachments names (by Order, its place in the mail, counted from 1)
+		/// is "translated" into its TargetLanguage (TranslateMode 1) or the reply's language (0) and recorded in the
+		/// packet as an AttachmentPart (Order, FileName, SourceLanguage, TargetLanguage, Size, Translated 1); the
+		/// others go along as they came, as does one that is not text.
+		/// </summary>
+		private static List<KeyValuePair<string, byte[]>> _Attachments(CMailMessage pRequest, CTransMessagePacker pMessage, XmlElement pControl,
+			string pSource, string pLanguage)
+		{
+			XmlDocument pDocument = pMessage.GetDocumentElement();
+			XmlNode pOld = pDocument.DocumentElement.SelectSingleNode("AttachmentParts");
+			if (pOld != null)
+			{
+				pDocument.DocumentElement.RemoveChild(pOld);
+			}
+			XmlElement pGroup = null;
+			List<KeyValuePair<string, byte[]>> pFiles = new List<KeyValuePair<string, byte[]>>();
+			for (int i = 0; i < pRequest.Attachments.Count; i++)
+			{
+				KeyValuePair<string, byte[]> pAttachment = pRequest.Attachments[i];
+				XmlElement pAsked = (XmlElement)pControl.SelectSingleNode("Options/SendOptions/Attachments/Attachment[@Order='" + (i + 1) + "']");
+				string pTarget = pAsked == null ? "" : pAsked.GetAttribute("TranslateMode") == "1" ? pAsked.GetAttribute("TargetLanguage") : pLanguage;
+				string pFrom = pAsked == null || pAsked.GetAttribute("SourceLanguage") == "" ? pSource : pAsked.GetAttribute("SourceLanguage");
+				string pError;
+				byte[] pTranslated = pTarget == "" || pTarget == pFrom ? null
+					: CTransPlainTranslator.Translate(pAttachment.Value, Regex.IsMatch(pAttachment.Key, @"\.html?$", RegexOptions.IgnoreCase), CTransPlainTranslator.GetMarker(pTarget), out pError);
+				pFiles.Add(new KeyValuePair<string, byte[]>(pAttachment.Key, pTranslated ?? pAttachment.Value));
+				if (pTranslated == null)
+				{
+					continue;
+				}
+				if (pGroup == null)
+				{
+					XmlElement pParts = pDocument.CreateElement("AttachmentParts");
+					pDocument.DocumentElement.AppendChild(pParts);
+					pGroup = pDocument.CreateElement("AttachmentPartGroup");
+					pGroup.SetAttribute("ControlId", pControl.GetAttribute("Id"));
+					pParts.AppendChild(pGroup);
+				}
+				XmlElement pPart = pDocument.CreateElement("AttachmentPart");
+				pPart.SetAttribute("Order", (i + 1).ToString());
+				pPart.SetAttribute("FileName", pAttachment.Key);
+				pPart.SetAttribute("SourceLanguage", pFrom);
+				pPart.SetAttribute("TargetLanguage", pTarget);
+				pPart.SetAttribute("Size", pAsked.GetAttribute("Size"));
+				pPart.SetAttribute("Translated", "1");
+				pGroup.AppendChild(pPart);
+			}
+			return pFiles;
 		}
 
 		/// <summary>A mail whose body is the text in that language with the packet appended between the markers.</summary>
@@ -226,6 +284,22 @@ namespace TranslationServer
 			}
 		}
 
+		/// <summary>
+		/// A header that is not XML (the sender's address): decrypted as the client encrypted it (EncryptBase64), without
+		/// DecryptBase64's check that the text is an XML document.
+		/// </summary>
+		private static string _DecryptText(CTransEncryption pEncryption, string pText)
+		{
+			try
+			{
+				return pText == "" ? "" : Encoding.UTF8.GetString(pEncryption.DecryptByte(Convert.FromBase64String(pText)));
+			}
+			catch (Exception)
+			{
+				return "";
+			}
+		}
+
 		private static int _Int(string pText)
 		{
 			int pValue;
@@ -233,12 +307,14 @@ namespace TranslationServer
 		}
 	}
 
-	/// <summary>A mail as RFC 822 text: headers (x-headers included), one text body (the first text part of a multipart mail).</summary>
+	/// <summary>A mail as RFC 822 text: headers (x-headers included), one text body (the first text part of a multipart mail), attached files.</summary>
 	internal class CMailMessage
 	{
 		private readonly List<KeyValuePair<string, string>> _Headers = new List<KeyValuePair<string, string>>();
 		public string ContentType = "text/plain";
 		public string Body = "";
+		/// <summary>The attached files (name, content) of a multipart mail, in their order.</summary>
+		public readonly List<KeyValuePair<string, byte[]>> Attachments = new List<KeyValuePair<string, byte[]>>();
 
 		public string GetHeader(string pName)
 		{
@@ -273,13 +349,38 @@ namespace TranslationServer
 				string pValue = p.Key == "Subject" && Regex.IsMatch(p.Value, "[^\\x20-\\x7E]") ? "=?utf-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes(p.Value)) + "?=" : p.Value;
 				pText.Append(p.Key + ": " + pValue + "\r\n");
 			}
-			pText.Append("MIME-Version: 1.0\r\nContent-Type: " + ContentType + "; charset=utf-8\r\nContent-Transfer-Encoding: base64\r\n\r\n");
-			string pBase64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(Body));
+			pText.Append("MIME-Version: 1.0\r\n");
+			string pBoundary = "=_central_" + Guid.NewGuid().ToString("N");
+			if (Attachments.Count > 0)
+			{
+				pText.Append("Content-Type: multipart/mixed; boundary=\"" + pBoundary + "\"\r\n\r\n--" + pBoundary + "\r\n");
+			}
+			_Part(pText, ContentType + "; charset=utf-8", null, Encoding.UTF8.GetBytes(Body));
+			foreach (KeyValuePair<string, byte[]> p in Attachments)
+			{
+				pText.Append("--" + pBoundary + "\r\n");
+				_Part(pText, "application/octet-stream; name=\"" + p.Key + "\"", p.Key, p.Value);
+			}
+			if (Attachments.Count > 0)
+			{
+				pText.Append("--" + pBoundary + "--\r\n");
+			}
+			return pText.ToString();
+		}
+
+		private static void _Part(StringBuilder pText, string pContentType, string pFileName, byte[] pData)
+		{
+			pText.Append("Content-Type: " + pContentType + "\r\nContent-Transfer-Encoding: base64\r\n");
+			if (pFileName != null)
+			{
+				pText.Append("Content-Disposition: attachment; filename=\"" + pFileName + "\"\r\n");
+			}
+			pText.Append("\r\n");
+			string pBase64 = Convert.ToBase64String(pData);
 			for (int i = 0; i < pBase64.Length; i += 76)
 			{
 				pText.Append(pBase64.Substring(i, Math.Min(76, pBase64.Length - i)) + "\r\n");
 			}
-			return pText.ToString();
 		}
 
 		public static CMailMessage Parse(string pText)
@@ -295,11 +396,17 @@ namespace TranslationServer
 					List<KeyValuePair<string, string>> pPartHeaders = new List<KeyValuePair<string, string>>();
 					string pPartBody = _ReadHeaders(pPart.TrimStart('\r', '\n'), pPartHeaders);
 					string pPartType = pPartHeaders.Find(h => h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)).Value ?? "";
-					if (pPartType.StartsWith("text/", StringComparison.OrdinalIgnoreCase))
+					string pEncoding = pPartHeaders.Find(h => h.Key.Equals("Content-Transfer-Encoding", StringComparison.OrdinalIgnoreCase)).Value;
+					Match pName = Regex.Match((pPartHeaders.Find(h => h.Key.Equals("Content-Disposition", StringComparison.OrdinalIgnoreCase)).Value ?? "") + ";" + pPartType,
+						"name=\"?([^\";]+)\"?", RegexOptions.IgnoreCase);
+					if (pName.Success)
+					{
+						pMail.Attachments.Add(new KeyValuePair<string, byte[]>(pName.Groups[1].Value, _DecodeBytes(pPartBody, pEncoding)));
+					}
+					else if (pPartType.StartsWith("text/", StringComparison.OrdinalIgnoreCase) && pMail.Body == "")
 					{
 						pMail.ContentType = pPartType.Split(';')[0].Trim();
-						pMail.Body = _Decode(pPartBody, pPartHeaders.Find(h => h.Key.Equals("Content-Transfer-Encoding", StringComparison.OrdinalIgnoreCase)).Value);
-						break;
+						pMail.Body = _Decode(pPartBody, pEncoding);
 					}
 				}
 			}
@@ -325,6 +432,15 @@ namespace TranslationServer
 				}
 			}
 			return pEnd < 0 ? "" : pText.Substring(pEnd + 4);
+		}
+
+		private static byte[] _DecodeBytes(string pBody, string pEncoding)
+		{
+			if (string.Equals((pEncoding ?? "").Trim(), "base64", StringComparison.OrdinalIgnoreCase))
+			{
+				return Convert.FromBase64String(Regex.Replace(pBody, "[^A-Za-z0-9+/=]", ""));
+			}
+			return Encoding.UTF8.GetBytes(pBody.EndsWith("\r\n") ? pBody.Substring(0, pBody.Length - 2) : pBody);
 		}
 
 		private static string _Decode(string pBody, string pEncoding)
