@@ -208,6 +208,10 @@ namespace Talnolia.Tests
 			FormsThread.Invoke(() => _Explorer.CurrentFolder = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts));
 			Assert.False(Button(bars, "Translate").Visible);
 			Assert.True(Button(bars, "Set Language", "Talnolia Outlook Toolbar").Visible);
+			// Switched back (a second switch), and again to the contacts.
+			FormsThread.Invoke(() => _Explorer.CurrentFolder = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox));
+			Assert.True(Button(bars, "Translate").Visible);
+			FormsThread.Invoke(() => _Explorer.CurrentFolder = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderContacts));
 
 			List<string> asked = Click(Button(bars, "Properties..."), "Yes", dialog =>
 			{
@@ -316,6 +320,38 @@ namespace Talnolia.Tests
 			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "Talnolia", "0x0809"));
 			int total;
 			Assert.Equal("QualaVel", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
+		}
+
+		/// <summary>
+		/// A mail to a typed address that matches no contact (the SMTP recipient path of sending) goes to the central site
+		/// with the language set for that recipient in the composer's Set Language for Recipient.
+		/// </summary>
+		[Fact]
+		public void ATypedAddressIsSentInTheLanguageSetForIt()
+		{
+			MailItem mail = null;
+			FormsThread.Invoke(() =>
+			{
+				mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.To = "jean@example.de";
+				mail.Subject = "Offer";
+				mail.Body = "We can deliver the goods next week.";
+				mail.Display(false);
+			});
+			string french = new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C");
+			Assert.Empty(Click(Button(mail.GetInspector.CommandBars, "Set Language for Recipient"), "OK", dialog =>
+			{
+				Field<System.Data.DataTable>(dialog, "_RecipientsDataTable").Rows[0]["Language"] = french;
+				((CTransSetLanguageForRecipients)dialog).btnSave.PerformClick();
+			}));
+			FormsThread.Invoke(() => mail.Send());
+
+			MailItem request = Assert.Single(_Sent);
+			Assert.Equal(new CTransConfig(EProductType.PRO).CentralSiteMailID, request.To);
+			string[] parts = request.Body.Split(new string[] { "<#TRANS_ENCRIPTED#>" }, StringSplitOptions.None);
+			System.Xml.XmlDocument packet = new System.Xml.XmlDocument();
+			packet.LoadXml(new CTransEncryption().DecryptBase64(parts[1].Trim()));
+			Assert.Equal("0x040C", packet.SelectSingleNode("//EMailAddress[@EMailId='jean@example.de']/@Language").Value);
 		}
 	}
 
