@@ -322,6 +322,23 @@ namespace Talnolia.Tests
 			Assert.Equal("QualaVel", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
 		}
 
+		/// <summary>A mail opened from a selection of several, not the first of them, gets the read window's menu.</summary>
+		[Fact]
+		public void AMailOpenedFromASelectionOfSeveralGetsTheReadWindowMenu()
+		{
+			MailItem first = Received("Offer", "Dear Sir, we can deliver the goods next week.");
+			MailItem second = Received("Meeting", "The meeting is moved to Friday at ten.");
+			FormsThread.Invoke(() => _Explorer.Select(new object[] { first }));
+			Inspector window = null;
+			FormsThread.Invoke(() =>
+			{
+				_Explorer.Select(new object[] { first, second });
+				second.Display(false);
+				window = _Outlook.ActiveInspector();
+			});
+			Assert.NotNull(Button(window.CommandBars, "Show Translation/Original"));
+		}
+
 		/// <summary>
 		/// A mail to a typed address that matches no contact (the SMTP recipient path of sending) goes to the central site
 		/// with the language set for that recipient in the composer's Set Language for Recipient.

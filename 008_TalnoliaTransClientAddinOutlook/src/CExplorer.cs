@@ -357,7 +357,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     }
                 }
                 else if (CheckSelection.Count == 0 ||
-                         _Selection[0].EntryID != CheckSelection[0].EntryID)
+                         !_Selection.SameItems(CheckSelection))
                 {
                     _Selection.ResetFilterState();
                     _Selection.Uninitialize();

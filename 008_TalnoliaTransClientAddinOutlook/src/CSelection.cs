@@ -75,6 +75,25 @@ namespace Talnolia.TransClient.Addin.Outlook
 		}
 
 		/// <summary>
+		/// True when the other selection holds the same items in the same order (by entry ID).
+		/// </summary>
+		public bool SameItems(CSelection Other)
+		{
+			if (Other.Count != Count)
+			{
+				return false;
+			}
+			for (int Index = 0; Index < Count; Index++)
+			{
+				if (_Items[Index].EntryID != Other[Index].EntryID)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// Shows each selected mail as it was received again (the first filter state).
 		/// </summary>
 		public void ResetFilterState()
