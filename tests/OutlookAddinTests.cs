@@ -159,7 +159,7 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
-		public void AReplyToATranslationCarriesItsPacketAndBanner()
+		public void AReplyToATranslationCarriesItsPacketAndBannerAndIsTranslated()
 		{
 			MailItem translation = ReceiveTranslation();
 
@@ -172,6 +172,10 @@ namespace Talnolia.Tests
 			Assert.NotSame(translation, reply);
 			Assert.Contains(CTransOutlookUtils.GetResourceString("BODYSEPERATOR"), reply.Body);
 			Assert.Equal(EncryptedData(translation), EncryptedData(reply));
+
+			// Sent to the contact, the reply goes through the central site too.
+			FormsThread.Invoke(() => { reply.To = "Marie Dupont"; reply.Send(); });
+			Assert.Equal(2, Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml").Length);
 		}
 	}
 }

@@ -291,17 +291,10 @@ namespace Microsoft.Office.Interop.Outlook
 			}
 		}
 
-		/// <summary>Raises Open (which may cancel), then shows the item's window.</summary>
+		/// <summary>Shows the item's window (its inspector raises Open the first time).</summary>
 		public void Display(object Modal)
 		{
-			bool pNew = _Inspector == null;
-			Inspector pInspector = GetInspector;
-			if (pNew && !_ItemEvents.Raise(DISPID_OPEN, false))
-			{
-				pInspector.Close(OlInspectorClose.olDiscard);
-				return;
-			}
-			pInspector.Display(Modal);
+			GetInspector.Display(Modal);
 		}
 
 		public void Display()

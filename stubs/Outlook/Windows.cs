@@ -235,7 +235,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 	/// <summary>
 	/// The window of one item. Made by the item's GetInspector or Display (NewInspector is raised then);
-	/// Display asks the host to show it; Close saves or drops the changes, raises the item's Close and
+	/// its first Display raises the item's Open and asks the host to show it; Close saves or drops the changes, raises the item's Close and
 	/// the inspector's Close, and takes it off the list.
 	/// </summary>
 	public partial class Inspector : InspectorEvents_10_Event
@@ -307,11 +307,26 @@ namespace Microsoft.Office.Interop.Outlook
 			return false;
 		}
 
+		/// <summary>
+		/// Shows the window: the first time, the item's Open is raised (which may cancel: the inspector then closes) and
+		/// the host shows it; later only activates it.
+		/// </summary>
 		public void Display(object Modal)
 		{
-			_Application.Inspectors.Show(this);
+			if (!_Shown)
+			{
+				if (!_Item.Raise(ItemBase.DISPID_OPEN, false))
+				{
+					Close(OlInspectorClose.olDiscard);
+					return;
+				}
+				_Shown = true;
+				_Application.Inspectors.Show(this);
+			}
 			Activate();
 		}
+
+		private bool _Shown;
 
 		public void Display()
 		{
