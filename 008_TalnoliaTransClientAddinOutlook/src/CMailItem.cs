@@ -4749,6 +4749,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 					pSafeMailItem.Send();
 					// The copy is delivered at once because Outlook never sends it itself.
 					MAPIUtils.DeliverNow(1, 0);
+					SendMailStatus.SetStatusText(frmSendMailStatus.MessageID.MESSAGE_MAIL_SENT_FOR_TRANSLATION);
+					SendMailStatus.Close();
 				}
 				else
 				{
