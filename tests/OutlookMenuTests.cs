@@ -28,8 +28,10 @@ namespace Talnolia.Tests
 		protected Application _Outlook;
 		protected Explorer _Explorer;
 		private OutlookHost.OutlookAddIns _AddIns;
+		private OutlookHost.WordMailEditor _WordMail;
 
-		protected OutlookAddinHost(EProductType pProduct)
+		/// <summary>With pWordEditor, Word edits the mail being written (chosen in Outlook's options while the add-in starts).</summary>
+		protected OutlookAddinHost(EProductType pProduct, bool pWordEditor = false)
 		{
 			_User = new ProductUser("olmenu", pProduct);
 			Directory.CreateDirectory(_Folder);
@@ -41,7 +43,17 @@ namespace Talnolia.Tests
 				_Outlook.Transport = _Sent.Add;
 				_Explorer = _Outlook.Explorers.Add(_Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox), null);
 				_AddIns = new OutlookHost.OutlookAddIns(_Outlook);
+				bool word = OutlookHost.WordMailEditor.IsChosen();
+				if (pWordEditor)
+				{
+					_WordMail = new OutlookHost.WordMailEditor(_Outlook);
+					OutlookHost.WordMailEditor.Choose(true);
+				}
 				_AddIns.Connect();
+				if (pWordEditor)
+				{
+					OutlookHost.WordMailEditor.Choose(word);
+				}
 				_AddIns.StartupComplete();
 				_Explorer.Activate();
 			});
@@ -53,6 +65,10 @@ namespace Talnolia.Tests
 			{
 				_AddIns.Shutdown();
 				_Outlook.Quit();
+				if (_WordMail != null)
+				{
+					_WordMail.Shutdown();
+				}
 			});
 			_User.Dispose();
 			Directory.Delete(_Folder, true);
@@ -343,6 +359,73 @@ namespace Talnolia.Tests
 			});
 			Assert.Equal(new[] { "CLightMonthlyQuotaExceededWarningDlg" }, shown);
 			Assert.Empty(_Sent);
+		}
+	}
+
+	/// <summary>The Outlook add-in in a compose window whose mail Word edits, with the Word add-in's bars, for a Pro user.</summary>
+	public class OutlookWordComposerTests : OutlookAddinHost
+	{
+		public OutlookWordComposerTests() : base(EProductType.PRO, true)
+		{
+		}
+
+		/// <summary>A new mail's window (Word edits it) with this text typed into Word.</summary>
+		private Inspector Compose(string pText)
+		{
+			Inspector window = null;
+			FormsThread.Invoke(() =>
+			{
+				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.Subject = "Offer";
+				mail.Display();
+				window = _Outlook.ActiveInspector();
+				((Microsoft.Office.Interop.Word.Document)window.WordEditor).Content.InsertAfter(pText);
+			});
+			Assert.Equal(OlEditorType.olEditorWord, window.EditorType);
+			return window;
+		}
+
+		/// <summary>The button of this tag on the Word add-in's Talnolia menu for Outlook.</summary>
+		private static CommandBarButton Tagged(Inspector pWindow, string pTag)
+		{
+			CommandBarControl menu = pWindow.CommandBars["Menu Bar"].FindControl(MsoControlType.msoControlPopup, Type.Missing, "Talnolia Outlook Menu", Type.Missing, false);
+			return (CommandBarButton)((CommandBarPopup)menu).FindControl(MsoControlType.msoControlButton, Type.Missing, pTag, Type.Missing, true);
+		}
+
+		/// <summary>Translate in a mail written in Word sends what was typed to the central site.</summary>
+		[Fact]
+		public void TranslateSendsTheMailWrittenInWord()
+		{
+			Inspector window = Compose("Dear Sir, we can deliver the goods next week.");
+			Assert.Empty(Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG"), "OK", dialog =>
+			{
+				Assert.IsType<CTransComposerTranslate>(dialog);
+				Field<Button>(dialog, "btnTranslate").PerformClick();
+			}));
+			MailItem sent = _Sent.Find(m => m.To == new CTransConfig(EProductType.PRO).CentralSiteMailID);
+			Assert.Contains("deliver the goods", sent.Body);
+		}
+
+		/// <summary>
+		/// With highlighting on, Do Not Translate This Instance bookmarks the selection in Word in the Outlook add-in's
+		/// red; Remove takes the mark away again.
+		/// </summary>
+		[Fact]
+		public void DoNotTranslateMarksTheSelectionInWord()
+		{
+			Inspector window = Compose("Talnolia delivers next week.");
+			Microsoft.Office.Interop.Word.Document document = (Microsoft.Office.Interop.Word.Document)window.WordEditor;
+			FormsThread.Invoke(() => { object start = 0, end = 8; document.Range(ref start, ref end).Select(); });
+			Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_HIGLIGHT_TAG"));
+			Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_THISINSTANCE_TAG"));
+			Assert.Equal(1, document.Bookmarks.Count);
+			object first = 1;
+			Microsoft.Office.Interop.Word.Bookmark mark = document.Bookmarks.Item(ref first);
+			Assert.Equal("Talnolia", mark.Range.Text);
+			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdRed, mark.Range.HighlightColorIndex);
+			Click(Tagged(window, "QUALAVEL_CBB_DNT_REMOVE_TAG"));
+			Assert.Equal(0, document.Bookmarks.Count);
+			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight, document.Characters.First.HighlightColorIndex);
 		}
 	}
 }

@@ -756,7 +756,7 @@ namespace Talnolia.TransClient.Addin.Word
             // first six characters dropped. For example, in "C:\Program Files\Microsoft
             // Office\OFFICE11\", splitting on the trailing backslash leaves an empty last element,
             // so "OFFICE11" is the one read and becomes "11".
-            string[] y = name.Split('\\');
+            string[] y = name.Split('\\', '/');
             string Version = "";
             if (y.GetLength(0) > 0)
             {

@@ -19,9 +19,10 @@ namespace Microsoft.Office.Interop.Outlook
 	{
 		private readonly CommandBars _CommandBars = new CommandBars();
 
+		/// <summary>Word's command bars when Word edits the mail.</summary>
 		public CommandBars CommandBars
 		{
-			get { return _CommandBars; }
+			get { return WordEditor != null ? ((Microsoft.Office.Interop.Word.Document)WordEditor).Application.CommandBars : _CommandBars; }
 		}
 	}
 }

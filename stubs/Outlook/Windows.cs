@@ -273,7 +273,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public int Width { get; set; } = 640;
 		public OlWindowState WindowState { get; set; }
 		public object ModifiedFormPages { get { return null; } }
-		public object WordEditor { get { return null; } }
 		public object HTMLEditor { get { return null; } }
 
 		/// <summary>Gives the text selected in the host's window of the item.</summary>
@@ -284,11 +283,15 @@ namespace Microsoft.Office.Interop.Outlook
 			get { return SelectionSource == null ? "" : SelectionSource(); }
 		}
 
-		/// <summary>Word is not at hand: HTML mail gets the HTML editor, rich text the RTF one, the rest plain text.</summary>
+		/// <summary>Word when it edits the mail (see WordMail.cs); else HTML mail gets the HTML editor, rich text the RTF one, the rest plain text.</summary>
 		public OlEditorType EditorType
 		{
 			get
 			{
+				if (WordEditor != null)
+				{
+					return OlEditorType.olEditorWord;
+				}
 				MailItem pMail = _Item as MailItem;
 				if (pMail != null && pMail.BodyFormat == OlBodyFormat.olFormatHTML)
 				{
@@ -304,7 +307,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public bool IsWordMail()
 		{
-			return false;
+			return WordEditor != null;
 		}
 
 		public void Display(object Modal)

@@ -46,6 +46,10 @@ namespace OutlookHost
 			pActions.DropDownItems.Add("Reply to &All", null, delegate { _Respond("ReplyAll"); });
 			pActions.DropDownItems.Add("&Forward", null, delegate { _Respond("Forward"); });
 			pActions.DropDownItems.Add("&Delete", null, delegate { _Delete(); });
+			ToolStripMenuItem pTools = new ToolStripMenuItem("&Tools");
+			ToolStripMenuItem pWord = new ToolStripMenuItem("Use Microsoft &Word to edit e-mail messages (from the next start)") { Checked = WordMailEditor.IsChosen(), CheckOnClick = true };
+			pWord.CheckedChanged += delegate { WordMailEditor.Choose(pWord.Checked); };
+			pTools.DropDownItems.Add(pWord);
 			FlowLayoutPanel pToolBars = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
 			ToolStrip pStandard = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
 			pStandard.Items.Add(new ToolStripButton("New", null, delegate { _New(_Explorer.CurrentFolder.DefaultItemType); }));
@@ -67,7 +71,7 @@ namespace OutlookHost
 			Controls.Add(pStandard);
 			Controls.Add(pMenu);
 			MainMenuStrip = pMenu;
-			_CommandBars = new CommandBarView(pExplorer.CommandBars, pMenu, new ToolStripItem[] { pFile, pActions }, pToolBars, pExplorer.Activate);
+			_CommandBars = new CommandBarView(pExplorer.CommandBars, pMenu, new ToolStripItem[] { pFile, pActions, pTools }, pToolBars, pExplorer.Activate);
 
 			foreach (MAPIFolder pFolder in pApplication.Session.Folders)
 			{

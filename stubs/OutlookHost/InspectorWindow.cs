@@ -91,7 +91,7 @@ namespace OutlookHost
 				_Member.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) { _Run(_AddMember); e.SuppressKeyPress = true; } };
 				_Members = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 			}
-			Controls.Add(_Members ?? (Control)_Body);
+			Controls.Add(_Members ?? WordEditorBox.For(pInspector) ?? _Body);
 			Controls.Add(_Fields);
 			Controls.Add(pToolBars);
 			Controls.Add(pStandard);

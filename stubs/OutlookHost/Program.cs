@@ -56,6 +56,7 @@ namespace OutlookHost
 			MailTransport pTransport = MailTransport.ForInstall(pOutlook, pInstall, pData, args.Length > 1 ? args[1] : null);
 			Explorer pExplorer = pOutlook.Explorers.Add(pOutlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox), null);
 			ExplorerWindow pWindow = new ExplorerWindow(pExplorer, pTransport);
+			WordMailEditor pWordMail = WordMailEditor.IsChosen() ? new WordMailEditor(pOutlook) : null;
 			OutlookAddIns pAddIns = new OutlookAddIns(pOutlook);
 			pAddIns.Connect();
 			pAddIns.StartupComplete();
@@ -71,6 +72,10 @@ namespace OutlookHost
 			{
 				pAddIns.Shutdown();
 				pOutlook.Quit();
+				if (pWordMail != null)
+				{
+					pWordMail.Shutdown();
+				}
 			};
 			System.Windows.Forms.Application.Run(pWindow);
 		}

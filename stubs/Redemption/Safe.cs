@@ -57,10 +57,10 @@ namespace Redemption
 			get { return null; }
 		}
 
-		/// <summary>Word is not at hand (null).</summary>
+		/// <summary>The Word document of a mail that Word edits (null for other editors).</summary>
 		public object WordEditor
 		{
-			get { return null; }
+			get { return Inspector.WordEditor; }
 		}
 	}
 

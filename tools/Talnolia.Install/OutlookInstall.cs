@@ -5,7 +5,7 @@
 // (in its working folder). The add-in is registered as a COM-visible .NET class with its code base (HKCR ProgId ->
 // CLSID -> InprocServer32) and as an Outlook add-in loaded at start-up (HKLM Software\Microsoft\Office\Outlook\Addins\
 // <ProgId>, LoadBehavior 3), where the host stand-in looks for it. Outlook's editor preference (HKCU, Office 11) is the
-// Outlook editor with HTML unless already set: the stand-in has no Word editor.
+// Outlook editor with HTML unless already set (the host's Tools menu can choose Word, bit 0).
 using System.IO;
 using Microsoft.Win32;
 
