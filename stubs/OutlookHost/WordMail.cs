@@ -73,6 +73,7 @@ namespace OutlookHost
 			pDocument.Range(ref pStart, ref pEnd).Text = pMail.BodyFormat == OlBodyFormat.olFormatHTML ? HtmlText.ToText(pMail.HTMLBody) : pMail.Body;
 			pDocument.Saved = true;
 			pDocument.ActiveWindow.Visible = true;
+			pDocument.Activate();
 			string pWritten = Text(pDocument);
 			pDocument.Changed += delegate
 			{
@@ -140,6 +141,9 @@ namespace OutlookHost
 			_Show();
 			TextChanged += delegate { _Edited(); };
 			SelectionChanged += delegate { _Selected(); };
+			// Mono raises no SelectionChanged for a word selected by a double click.
+			MouseUp += delegate { _Selected(); };
+			KeyUp += delegate { _Selected(); };
 			EventHandler pChanged = delegate { _Changed(); };
 			pDocument.Changed += pChanged;
 			Disposed += delegate { pDocument.Changed -= pChanged; };
