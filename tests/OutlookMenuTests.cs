@@ -317,6 +317,120 @@ namespace Talnolia.Tests
 			int total;
 			Assert.Equal("QualaVel", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
 		}
+		/// <summary>A mail being written (saved in Drafts), in HTML when pHtml is given, and its window.</summary>
+		private Inspector Compose(string pTo, string pBody, string pHtml = null)
+		{
+			MailItem mail = null;
+			FormsThread.Invoke(() =>
+			{
+				mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.To = pTo;
+				mail.Subject = "Launch";
+				if (pHtml != null) mail.HTMLBody = pHtml;
+				else mail.Body = pBody;
+				mail.Save();
+			});
+			return Open(mail);
+		}
+
+		/// <summary>J7: Set Language for Recipient keeps the language chosen for the recipient on the mail.</summary>
+		[Fact]
+		public void ComposerSetsTheRecipientsLanguage()
+		{
+			FormsThread.Invoke(() =>
+			{
+				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+				contact.FullName = "Pierre Martin";
+				contact.Email1Address = "pierre@example.com";
+				contact.Save();
+			});
+			Inspector window = Compose("pierre@example.com", "We launch today.");
+			string french = new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C");
+			Assert.Empty(Click(Button(window.CommandBars, "Set Language for Recipient"), "OK", dialog =>
+			{
+				Field<System.Data.DataTable>(dialog, "_RecipientsDataTable").Rows[0]["Language"] = french;
+				Field<Button>(dialog, "btnSave").PerformClick();
+			}));
+			MailItem mail = (MailItem)window.CurrentItem;
+			CMAPI.MAPIProperty stored = Connect.Addin.TransOutlookAddin.MAPI.FindProperty(mail.MAPIOBJECT, "TransMailRecipientsProperties", false);
+			string recipients = new Talnolia.Common.CTransEncryption().DecryptBase64((string)stored.Value);
+			Assert.Contains("pierre@example.com", recipients);
+			Assert.Contains("0x040C", recipients);
+		}
+
+		/// <summary>
+		/// J10: in the HTML composer, This Instance bookmarks the selected words in the mail's HTML, the highlight
+		/// switch colours the bookmark, and Remove Do Not Translate takes it away again.
+		/// </summary>
+		[Fact]
+		public void HtmlComposerMarksHighlightsAndRemovesDoNotTranslate()
+		{
+			Inspector window = Compose("pierre@example.com", null, "<html><body><p>We launch Talnolia Mail today.</p></body></html>");
+			MailItem mail = (MailItem)window.CurrentItem;
+			FormsThread.Invoke(() =>
+			{
+				mshtml.IHTMLTxtRange words = ((mshtml.IHTMLBodyElement)((mshtml.IHTMLDocument2)window.HTMLEditor).body).createTextRange();
+				Assert.True(words.findText("Talnolia Mail"));
+				words.select();
+			});
+			Assert.Empty(Click(Button(window.CommandBars, "This Instance")));
+			Assert.Contains("<a name=\"talnolia_dnt1\">Talnolia Mail</a>", mail.HTMLBody);
+
+			Click(Button(window.CommandBars, "Highlight Do Not Translate On"));
+			Assert.Contains("BACKGROUND: #ff0000", mail.HTMLBody);
+			Assert.Empty(Click(Button(window.CommandBars, "Remove Do Not Translate")));
+			Assert.DoesNotContain("talnolia_dnt1", mail.HTMLBody);
+			Assert.Contains("We launch Talnolia Mail today.", mail.HTMLBody);
+		}
+
+		/// <summary>J11: In Any Document puts the words selected in the composer into the user's do-not-translate list.</summary>
+		[Fact]
+		public void ComposerAddsTheSelectionToTheDntList()
+		{
+			Inspector window = Compose("pierre@example.com", "We launch QualaVel today.");
+			window.SelectionSource = () => "QualaVel";
+			Assert.Empty(Click(Button(window.CommandBars, "In Any Document")));
+			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "QualaVel", "0x0809"));
+		}
+
+		/// <summary>J12: the read window's Add Selected Text to Dictionary makes a draft entry of the words selected in the HTML mail.</summary>
+		[Fact]
+		public void ReadWindowAddsTheSelectionToTheDrafts()
+		{
+			MailItem mail = Received("Offer", "");
+			FormsThread.Invoke(() => mail.HTMLBody = "<html><body><p>Dear Sir, we can deliver <b>the goods</b> next week.</p></body></html>");
+			Inspector window = Open(mail);
+			FormsThread.Invoke(() =>
+			{
+				mshtml.IHTMLTxtRange words = ((mshtml.IHTMLBodyElement)((mshtml.IHTMLDocument2)window.HTMLEditor).body).createTextRange();
+				Assert.True(words.findText("the goods"));
+				words.select();
+			});
+			Assert.Empty(Click(Button(window.CommandBars, "Add Selected Text to Dictionary")));
+			int total;
+			Assert.Equal("the goods", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
+		}
+
+		/// <summary>J13: Detect Language names the language the received mail is written in.</summary>
+		[Fact]
+		public void ReadWindowDetectsTheMailsLanguage()
+		{
+			Inspector window = Open(Received("Offre", "Bonjour Monsieur, nous pouvons livrer les marchandises la semaine prochaine. Merci beaucoup pour votre commande."));
+			List<string> shown = Click(Button(window.CommandBars, "Detect Language"));
+			Assert.Single(shown);
+			Assert.Contains(new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"), shown[0]);
+		}
+
+		/// <summary>J17: the compose window's About shows the About box of this user; Help opens nothing else.</summary>
+		[Fact]
+		public void ComposerAboutShowsTheUsersAboutBox()
+		{
+			Inspector window = Compose("pierre@example.com", "We launch today.");
+			List<string> opened = new List<string>();
+			Click(Button(window.CommandBars, "About Talnolia"), "OK", dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
+			Click(Button(window.CommandBars, "Help"), "OK", dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
+			Assert.Equal(new[] { "AboutTalnolia" }, opened);
+		}
 	}
 
 	/// <summary>The licence checks on the menus' jobs, for a Light user.</summary>

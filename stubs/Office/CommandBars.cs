@@ -125,6 +125,18 @@ namespace Microsoft.Office.Core
 				changed(this, EventArgs.Empty);
 			}
 		}
+
+		/// <summary>Raised after a button's click was handled, so the window takes in what the add-in changed.</summary>
+		public event EventHandler Executed;
+
+		internal void OnExecuted(CommandBarButton pButton)
+		{
+			EventHandler executed = Executed;
+			if (executed != null)
+			{
+				executed(pButton, EventArgs.Empty);
+			}
+		}
 	}
 
 	/// <summary>A menu bar or toolbar. A new toolbar is hidden and enabled, as in Office.</summary>
@@ -312,6 +324,11 @@ namespace Microsoft.Office.Core
 			Type = pType;
 		}
 
+		internal CommandBars Owner
+		{
+			get { return _Owner; }
+		}
+
 		internal CommandBarControls Parent { get; set; }
 
 		public MsoControlType Type { get; private set; }
@@ -437,7 +454,14 @@ namespace Microsoft.Office.Core
 			if (Enabled && click != null)
 			{
 				bool cancelDefault = false;
-				click(this, ref cancelDefault);
+				try
+				{
+					click(this, ref cancelDefault);
+				}
+				finally
+				{
+					Owner.OnExecuted(this);
+				}
 			}
 		}
 	}

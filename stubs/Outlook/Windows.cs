@@ -274,7 +274,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public OlWindowState WindowState { get; set; }
 		public object ModifiedFormPages { get { return null; } }
 		public object WordEditor { get { return null; } }
-		public object HTMLEditor { get { return null; } }
 
 		/// <summary>Gives the text selected in the host's window of the item.</summary>
 		public Func<string> SelectionSource { get; set; }

@@ -104,6 +104,7 @@ namespace OutlookHost
 
 			_Pull();
 			pInspector.SelectionSource = () => _Body.SelectedText;
+			pInspector.EditorSelection = _SelectInEditor;
 			_Item.Changed += _ItemChanged;
 			pInspector.Closed += delegate { if (!_Closing && !IsDisposed) { _Closing = true; Close(); } };
 			Activated += delegate { _Inspector.Activate(); };
@@ -243,6 +244,48 @@ namespace OutlookHost
 				_Body.Text = _Item.Body;
 				_Body.ReadOnly = true;
 			}
+		}
+
+		/// <summary>
+		/// Puts the selection of the shown body into the HTML editor's document: the shown text and the document's
+		/// text differ only in white space, so the ends are found by the count of other characters before them.
+		/// </summary>
+		private void _SelectInEditor(mshtml.HTMLDocumentClass pDocument)
+		{
+			mshtml.IHTMLTxtRange pRange = ((mshtml.IHTMLBodyElement)pDocument.body).createTextRange();
+			string pText = pRange.text;
+			int pStart = _TextOffset(pText, _NonSpaces(_Body.Text, _Body.SelectionStart), true);
+			int pEnd = Math.Max(pStart, _TextOffset(pText, _NonSpaces(_Body.Text, _Body.SelectionStart + _Body.SelectionLength), false));
+			pRange.moveStart("character", pStart);
+			pRange.moveEnd("character", pEnd - pText.Length);
+			pRange.select();
+		}
+
+		private static int _NonSpaces(string pText, int pLength)
+		{
+			int pCount = 0;
+			for (int i = 0; i < pLength && i < pText.Length; i++)
+			{
+				if (!char.IsWhiteSpace(pText[i]))
+				{
+					pCount++;
+				}
+			}
+			return pCount;
+		}
+
+		/// <summary>Where pCount other characters lie before (a start skips the white space after them).</summary>
+		private static int _TextOffset(string pText, int pCount, bool pStart)
+		{
+			int i = 0;
+			for (int pSeen = 0; i < pText.Length && (pSeen < pCount || (pStart && char.IsWhiteSpace(pText[i]))); i++)
+			{
+				if (!char.IsWhiteSpace(pText[i]))
+				{
+					pSeen++;
+				}
+			}
+			return i;
 		}
 
 		/// <summary>Hands what the user typed to the item (only what changed).</summary>

@@ -51,10 +51,10 @@ namespace Redemption
 			get { return new RTFEditor(Inspector); }
 		}
 
-		/// <summary>The HTML document of an HTML body: not had here (null).</summary>
+		/// <summary>The HTML document of an HTML body (null for other bodies).</summary>
 		public object HTMLEditor
 		{
-			get { return null; }
+			get { return Inspector.HTMLEditor; }
 		}
 
 		/// <summary>Word is not at hand (null).</summary>

@@ -36,7 +36,7 @@ namespace mshtml
 		string type { get; }
 	}
 
-	public interface IHTMLTxtRange
+	public partial interface IHTMLTxtRange
 	{
 		string text { get; }
 		string htmlText { get; }
@@ -155,7 +155,7 @@ namespace mshtml
 	}
 
 	/// <summary>A stretch [Start, End) of the body's text.</summary>
-	internal class HTMLTxtRange : IHTMLTxtRange
+	internal partial class HTMLTxtRange : IHTMLTxtRange
 	{
 		private readonly HTMLDocumentClass _Owner;
 		internal int Start;
