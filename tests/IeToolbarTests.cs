@@ -139,7 +139,7 @@ namespace Talnolia.Tests
 			((Button)pParent.Controls.Find(pButton, true).Single()).PerformClick();
 		}
 
-		private static int[] Processes(string pCommandLine)
+		internal static int[] Processes(string pCommandLine)
 		{
 			List<int> found = new List<int>();
 			foreach (string folder in Directory.GetDirectories("/proc"))
@@ -160,7 +160,7 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>Waits for a process started since pBefore whose command line holds pCommandLine, and ends it.</summary>
-		private static bool EndStarted(string pCommandLine, int[] pBefore)
+		internal static bool EndStarted(string pCommandLine, int[] pBefore)
 		{
 			for (int i = 0; i < 100; i++)
 			{

@@ -349,7 +349,7 @@ namespace Talnolia.Tests
 			Assert.Empty(Click(Button(window.CommandBars, "Set Language for Recipient"), "OK", dialog =>
 			{
 				Field<System.Data.DataTable>(dialog, "_RecipientsDataTable").Rows[0]["Language"] = french;
-				Field<Button>(dialog, "btnSave").PerformClick();
+				((CTransSetLanguageForRecipients)dialog).btnSave.PerformClick();
 			}));
 			MailItem mail = (MailItem)window.CurrentItem;
 			CMAPI.MAPIProperty stored = Connect.Addin.TransOutlookAddin.MAPI.FindProperty(mail.MAPIOBJECT, "TransMailRecipientsProperties", false);
@@ -421,15 +421,23 @@ namespace Talnolia.Tests
 			Assert.Contains(new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"), shown[0]);
 		}
 
-		/// <summary>J17: the compose window's About shows the About box of this user; Help opens nothing else.</summary>
+		/// <summary>
+		/// J17: the compose window's About shows the About box, Getting Started opens its page in the browser, Help
+		/// (there is no help file) opens nothing.
+		/// </summary>
 		[Fact]
-		public void ComposerAboutShowsTheUsersAboutBox()
+		public void ComposerHelpMenuOpensAboutAndGettingStarted()
 		{
 			Inspector window = Compose("pierre@example.com", "We launch today.");
 			List<string> opened = new List<string>();
 			Click(Button(window.CommandBars, "About Talnolia"), "OK", dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
 			Click(Button(window.CommandBars, "Help"), "OK", dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
 			Assert.Equal(new[] { "AboutTalnolia" }, opened);
+
+			string page = "IExplore.exe " + new CTransConfig(EProductType.enumEntProd).GettingStartedURL;
+			int[] before = IeToolbarTests.Processes(page);
+			Click(Button(window.CommandBars, "Getting Started"));
+			Assert.True(IeToolbarTests.EndStarted(page, before));
 		}
 	}
 
