@@ -125,6 +125,18 @@ namespace Talnolia.TransClient.Addin.Outlook
 			set { _BackBrush = value; }
 		}
 
+		/// <summary>
+		/// A column of no width (the forms keep each row's data object in one) is not edited: Mono's
+		/// grid showed its edit box, with the object's type name, over the next column.
+		/// </summary>
+		protected override void Edit(CurrencyManager source, int rowNum, Rectangle bounds, bool readOnly, string displayText, bool cellIsVisible)
+		{
+			if (Width > 0)
+			{
+				base.Edit(source, rowNum, bounds, readOnly, displayText, cellIsVisible);
+			}
+		}
+
 		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
 		{
 			_BackBrush = backBrush;

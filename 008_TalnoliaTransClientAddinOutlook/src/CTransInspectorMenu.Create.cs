@@ -495,8 +495,10 @@ namespace Talnolia.TransClient.Addin.Outlook
             {
                 return;
             }
-            string tFolder = CTransRegistry.GetDirectoryNameFromRegistry() + "\\DM";
-            ProcessStartInfo tStart = new ProcessStartInfo(tFolder + "\\DictionaryManager.exe");
+            // Path.Combine, not backslashes: under Mono the folder above a backslash path became
+            // the program's application base, where its libraries are not.
+            string tFolder = System.IO.Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "DM");
+            ProcessStartInfo tStart = new ProcessStartInfo(System.IO.Path.Combine(tFolder, "DictionaryManager.exe"));
             tStart.WorkingDirectory = tFolder;
             Process.Start(tStart);
         }
