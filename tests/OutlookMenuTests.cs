@@ -337,6 +337,7 @@ namespace Talnolia.Tests
 			int total;
 			Assert.Equal("QualaVel", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
 		}
+
 		/// <summary>
 		/// A mail to a typed address that matches no contact (the SMTP recipient path of sending) goes to the central site
 		/// with the language set for that recipient in the composer's Set Language for Recipient.
