@@ -91,7 +91,9 @@ namespace Talnolia.TransClient.Addin.Outlook
 			{
 				return;
 			}
-			if (_SingleSelect && (_HitTestInfo.Type == HitTestType.Cell || _HitTestInfo.Type == HitTestType.RowHeader))
+			// A click on a cell that can be edited edits it; selecting the row would end the edit
+			// (under Mono the language list of such a cell never opened).
+			if (_SingleSelect && (_HitTestInfo.Type == HitTestType.RowHeader || (_HitTestInfo.Type == HitTestType.Cell && !IsEditable(_HitTestInfo.Column))))
 			{
 				CurrencyManager tManager = (CurrencyManager)BindingContext[DataSource, DataMember];
 				for (int i = 0; i < tManager.Count; i++)
@@ -109,6 +111,11 @@ namespace Talnolia.TransClient.Addin.Outlook
 				}
 			}
 		}
+
+		private bool IsEditable(int pColumn)
+		{
+			return TableStyles.Count > 0 && pColumn < TableStyles[0].GridColumnStyles.Count && !TableStyles[0].GridColumnStyles[pColumn].ReadOnly;
+		}
 	}
 
 	/// <summary>
@@ -123,18 +130,6 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			get { return _BackBrush; }
 			set { _BackBrush = value; }
-		}
-
-		/// <summary>
-		/// A column of no width (the forms keep each row's data object in one) is not edited: Mono's
-		/// grid showed its edit box, with the object's type name, over the next column.
-		/// </summary>
-		protected override void Edit(CurrencyManager source, int rowNum, Rectangle bounds, bool readOnly, string displayText, bool cellIsVisible)
-		{
-			if (Width > 0)
-			{
-				base.Edit(source, rowNum, bounds, readOnly, displayText, cellIsVisible);
-			}
 		}
 
 		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
@@ -167,7 +162,9 @@ namespace Talnolia.TransClient.Addin.Outlook
 			_ColumnComboBox = new ComboBox();
 			_ColumnComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			_ColumnComboBox.Visible = false;
-			_ColumnComboBox.SelectionChangeCommitted += new EventHandler(ColumnComboBox_SelectionChangeCommitted);
+			// Any change of the list's choice, also by the keyboard (Mono raises SelectionChangeCommitted
+			// only for the mouse).
+			_ColumnComboBox.SelectedIndexChanged += new EventHandler(ColumnComboBox_SelectionChangeCommitted);
 			_ColumnComboBox.Leave += new EventHandler(ColumnComboBox_Leave);
 		}
 
@@ -195,7 +192,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			base.Edit(source, rowNum, bounds, readOnly, displayText, cellIsVisible);
 			TextBox.Visible = false;
-			_Source = source;
+			_Source = null;
 			_RowNum = rowNum;
 			_ColumnComboBox.Enabled = true;
 			if (ComboBoxEnable != null)
@@ -209,6 +206,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 			object tValue = GetColumnValueAtRow(source, rowNum);
 			_ColumnComboBox.SelectedIndex = _ColumnComboBox.FindStringExact(tValue == null || tValue is DBNull ? "" : tValue.ToString());
+			_Source = source;
 			_ColumnComboBox.Bounds = bounds;
 			_ColumnComboBox.Visible = true;
 			_ColumnComboBox.BringToFront();
@@ -251,6 +249,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 				return;
 			}
 			SetColumnValueAtRow(_Source, _RowNum, _ColumnComboBox.SelectedItem.ToString());
+			// The grid's commit writes the edit box's text: it is the choice too.
+			TextBox.Text = _ColumnComboBox.SelectedItem.ToString();
 			Invalidate();
 		}
 
