@@ -273,7 +273,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public int Width { get; set; } = 640;
 		public OlWindowState WindowState { get; set; }
 		public object ModifiedFormPages { get { return null; } }
-		public object HTMLEditor { get { return null; } }
 
 		/// <summary>Gives the text selected in the host's window of the item.</summary>
 		public Func<string> SelectionSource { get; set; }

@@ -68,14 +68,16 @@ namespace OutlookHost
 					MessageBox.Show(pWindow, "These add-ins could not be loaded:\r\n" + string.Join("\r\n", pAddIns.Errors.ToArray()), "Outlook");
 				}
 			};
+			// As Outlook exits: its windows close first (the add-ins see the explorer's and inspectors' Close events), then
+			// the add-ins are unloaded.
 			pWindow.FormClosing += delegate
 			{
-				pAddIns.Shutdown();
 				pOutlook.Quit();
 				if (pWordMail != null)
 				{
 					pWordMail.Shutdown();
 				}
+				pAddIns.Shutdown();
 			};
 			System.Windows.Forms.Application.Run(pWindow);
 		}
