@@ -305,12 +305,12 @@ namespace Talnolia.TransClient.Addin.Outlook
                     SetWordCustomizationContext(false);
                     if (DefaultTemplate != null)
                     {
-                        Marshal.ReleaseComObject(DefaultTemplate);
+                        if (Marshal.IsComObject(DefaultTemplate)) Marshal.ReleaseComObject(DefaultTemplate);
                         DefaultTemplate = null;
                     }
                     if (TalnoliaTemplate != null)
                     {
-                        Marshal.ReleaseComObject(TalnoliaTemplate);
+                        if (Marshal.IsComObject(TalnoliaTemplate)) Marshal.ReleaseComObject(TalnoliaTemplate);
                         TalnoliaTemplate = null;
                     }
                 }

@@ -148,7 +148,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                     {
                         // The Word COM object is released explicitly so that Outlook does not keep
                         // the Word process alive after unloading.
-                        Marshal.ReleaseComObject(_WordApplication);
+                        if (Marshal.IsComObject(_WordApplication)) Marshal.ReleaseComObject(_WordApplication);
                         _WordApplication = null;
                     }
 
