@@ -66,6 +66,23 @@ namespace Talnolia.TransClient.Addin.Outlook
 		private bool _SetCheckBoxClicked;
 		private bool _SingleSelect;
 
+		public CTransDataGrid()
+		{
+			// Mono's grid starts editing its first cell as soon as it is bound, in the column styles
+			// it makes itself; the form's table style, added after the binding, left that edit box
+			// (with the row's data object) over the grid. It goes when a table style comes.
+			TableStyles.CollectionChanged += delegate
+			{
+				foreach (Control tControl in Controls)
+				{
+					if (tControl is TextBox)
+					{
+						tControl.Hide();
+					}
+				}
+			};
+		}
+
 		public DataGrid.HitTestInfo TransHitTestInfo
 		{
 			get { return _HitTestInfo; }
