@@ -39,7 +39,7 @@ namespace TranslationServer
 		{
 			CMailMessage pMail = CMailMessage.Parse(Encoding.UTF8.GetString(pRequest));
 			CTransEncryption pEncryption = new CTransEncryption();
-			string pSender = _Decrypt(pEncryption, pMail.GetHeader("x-trans-emailaddress"));
+			string pSender = _DecryptText(pEncryption, pMail.GetHeader("x-trans-emailaddress"));
 			if (pSender == "")
 			{
 				pSender = CMailMessage.Address(pMail.GetHeader("From"));
@@ -219,6 +219,22 @@ namespace TranslationServer
 			try
 			{
 				return pText == "" ? "" : pEncryption.DecryptBase64(pText) ?? "";
+			}
+			catch (Exception)
+			{
+				return "";
+			}
+		}
+
+		/// <summary>
+		/// A plain text the client encrypted with EncryptBase64 (the sender's address), or "": DecryptBase64 gives back
+		/// only XML.
+		/// </summary>
+		private static string _DecryptText(CTransEncryption pEncryption, string pText)
+		{
+			try
+			{
+				return pText == "" ? "" : Encoding.UTF8.GetString(pEncryption.DecryptByte(Convert.FromBase64String(pText)));
 			}
 			catch (Exception)
 			{

@@ -424,11 +424,12 @@ namespace TranslationServer
 		#region Licence server and web service
 
 		/// <summary>
-		/// The licence server stand-in refuses every activation.
+		/// The licence server stand-in refuses every activation, with an ErrorId the callers read as a refusal (the
+		/// Outlook add-in's delegate dialog takes 0 and 1 for an added delegate).
 		/// </summary>
 		private string _Activation()
 		{
-			Stream pReply = new CTransXMLPacker().CreateActivationResponse(false, EProductType.LIGHT, 0, 1,
+			Stream pReply = new CTransXMLPacker().CreateActivationResponse(false, EProductType.LIGHT, 0, 2,
 				"Activation is refused: the local licence server stand-in activates no product.", DateTime.Now);
 			return _LoadXml(((MemoryStream)pReply).ToArray()).OuterXml;
 		}

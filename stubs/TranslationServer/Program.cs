@@ -23,7 +23,7 @@
 //   DownloadDictionaryURL, TCCDownloadDictionaryURL ?Email=: the user's compiled dictionary as
 //                                          <TalnoliaResponse><Header SourceLanguage><Profiles/></Header><File/></TalnoliaResponse>,
 //                                          or an empty <TalnoliaResponse/> when there is none
-//   ActivationURL                          the licence server: always refuses (Header ErrorId="1" ErrorMessage)
+//   ActivationURL                          the licence server: always refuses (Header ErrorId="2" ErrorMessage)
 //   TCCSilentLoginURL, Register, Purchase, PurchasePro, GettingStartedURL, AboutTechSupportURL
 //                                          plain web pages (no sign-in, nothing is sold)
 //   WS                                     SOAP 1.1, namespace "http://talnolia.local/ws", SOAPAction
