@@ -389,6 +389,13 @@ namespace Microsoft.Office.Interop.Outlook
 		public string SenderName { get { return GetString("SenderName"); } }
 		public string SenderEmailAddress { get { return GetString("SenderEmailAddress"); } }
 		public string SenderEmailType { get { return "SMTP"; } }
+
+		/// <summary>The one a mail is sent on behalf of (a name or address; "" for the current user).</summary>
+		public string SentOnBehalfOfName
+		{
+			get { return GetString("SentOnBehalfOfName"); }
+			set { Props["SentOnBehalfOfName"] = value; }
+		}
 		public DateTime SentOn { get { return Props.ContainsKey("SentOn") ? (DateTime)Props["SentOn"] : new DateTime(4501, 1, 1); } }
 		public DateTime ReceivedTime { get { return Props.ContainsKey("ReceivedTime") ? (DateTime)Props["ReceivedTime"] : new DateTime(4501, 1, 1); } }
 		public object SaveSentMessageFolder { get { return Session.Store.GetDefaultFolder(OlDefaultFolders.olFolderSentMail); } set { } }

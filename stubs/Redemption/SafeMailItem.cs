@@ -123,13 +123,17 @@ namespace Redemption
 			get { return Base.GetString("SenderEmailAddress"); }
 		}
 
-		/// <summary>The sender's address entry (the current user for a mail not yet sent).</summary>
+		/// <summary>
+		/// The sender's address entry: for a mail not yet sent, the one it is sent on behalf of, else the current user.
+		/// </summary>
 		public AddressEntry Sender
 		{
 			get
 			{
 				string pAddress = Base.GetString("SenderEmailAddress");
-				Outlook.AddressEntry pEntry = pAddress == "" ? Base.Session.CurrentUser.AddressEntry : Utils.Resolve(Base.Session, Base.GetString("SenderName"), pAddress);
+				string pBehalf = Base.GetString("SentOnBehalfOfName");
+				Outlook.AddressEntry pEntry = pAddress != "" ? Utils.Resolve(Base.Session, Base.GetString("SenderName"), pAddress)
+					: pBehalf != "" ? Utils.Resolve(Base.Session, pBehalf, pBehalf.Contains("@") ? pBehalf : "") : Base.Session.CurrentUser.AddressEntry;
 				return pEntry == null ? null : new AddressEntry(pEntry);
 			}
 		}
