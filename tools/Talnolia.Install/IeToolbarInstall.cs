@@ -11,8 +11,12 @@ namespace Talnolia.Install
 {
 	internal static class IeToolbarInstall
 	{
-		/// <summary>The names TCC, the wizard (IEXPLORE.exe) and the About box (IExplore.exe) start the browser by.</summary>
-		private static readonly string[] _BrowserNames = { "IEXPLORE.exe", "IExplore.exe" };
+		/// <summary>
+		/// The names TCC, the wizard (IEXPLORE.exe), the About box (IExplore.exe) and the Outlook add-in's alert dialogs
+		/// ("iexplore", which Windows finds through App Paths; Mono looks for a bare name in the working folder, the TCC
+		/// folder the programs and the Outlook host run from, then on PATH) start the browser by.
+		/// </summary>
+		private static readonly string[] _BrowserNames = { "IEXPLORE.exe", "IExplore.exe", "iexplore" };
 
 		/// <summary>The About box's texts (AboutUS.FileString reads them decrypted from the install folder).</summary>
 		private static readonly string[] _AboutFiles = { "TalnoliaAbout.txt", "Acknowledgements.txt" };
