@@ -24,6 +24,8 @@ namespace Talnolia.Tests
 	{
 		private const string UNREGISTERED = "unregistered";
 		private const int USED_UP = -1;
+		private const int ONE_LEFT = -2;
+		private const string REFUSED = "Activation is refused: the local licence server stand-in activates no product.";
 
 		private readonly ServerFixture _Server;
 		private readonly string _Folder = Path.Combine(Path.GetTempPath(), "OutlookLicenceTests-" + Guid.NewGuid().ToString("N"));
@@ -36,6 +38,7 @@ namespace Talnolia.Tests
 		private OutlookAddIns _AddIns;
 		private MailTransport _Transport;
 		private Func<Form, bool> _Answer = delegate { return false; };
+		private string _Installed;
 
 		public OutlookLicenceTests(ServerFixture pServer)
 		{
@@ -61,6 +64,10 @@ namespace Talnolia.Tests
 			{
 				Registry.CurrentUser.DeleteSubKeyTree("Software\\Talnolia\\" + _Email, false);
 			}
+			if (_Installed != null)
+			{
+				SetInstallFolder(_Installed);
+			}
 			Directory.Delete(_Folder, true);
 		}
 
@@ -81,9 +88,9 @@ namespace Talnolia.Tests
 				_Email = _User.Email;
 			}
 			CTransClientUser user = new CTransClientUser(_Email);
-			user.UsageCount = pUsage != USED_UP ? pUsage
-				: pProduct == UNREGISTERED ? new CTransProductLimitRule(EProductType.LIGHT).TempRegisterRequestCount
+			long limit = pProduct == UNREGISTERED ? new CTransProductLimitRule(EProductType.LIGHT).TempRegisterRequestCount
 				: new CTransProductLimitRule(user.ProductType).MailsPerMonth;
+			user.UsageCount = pUsage == USED_UP ? limit : pUsage == ONE_LEFT ? limit - 1 : pUsage;
 			if (pWords > 0)
 			{
 				user.MaximumSizeOfSentMails = pWords;
@@ -106,7 +113,6 @@ namespace Talnolia.Tests
 				contact.Save();
 				CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"));
 			});
-			user.SuppressAlertMessagesForOutlook = false;
 		}
 
 		/// <summary>
@@ -118,10 +124,19 @@ namespace Talnolia.Tests
 			FormsThread.Invoke(() =>
 			{
 				Timer watch = new Timer { Interval = 100 };
+				int ticks = 0;
 				watch.Tick += delegate
 				{
+					ticks++;
 					foreach (Form open in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms))
 					{
+						// A window still open after half a minute was not answered: it is closed so the test ends.
+						if (ticks > 300 && open.Visible && !(open is frmSendMailStatus))
+						{
+							_Shown.Add("left open: " + open.Text);
+							open.Close();
+							continue;
+						}
 						bool addin = open.GetType().Namespace == typeof(Connect).Namespace;
 						if (!open.Visible || open.Tag as string == "answered" || open is frmSendMailStatus
 							|| !(addin || open.GetType().Name.Contains("MessageBox")))
@@ -163,13 +178,69 @@ namespace Talnolia.Tests
 			((Button)found[0]).PerformClick();
 		}
 
-		private CommandBarButton ExplorerButton(string pTag)
+		/// <summary>Clicks the message box's button of that text; false for another window.</summary>
+		private static bool ClickMessageBox(Form pForm, string pButton)
 		{
-			return (CommandBarButton)_Explorer.CommandBars["Menu Bar"].FindControl(MsoControlType.msoControlButton, Type.Missing, pTag, Type.Missing, true);
+			foreach (Control control in pForm.Controls)
+			{
+				if (control is Button && control.Text.Replace("&", "") == pButton)
+				{
+					((Button)control).PerformClick();
+					return true;
+				}
+			}
+			return false;
 		}
 
-		/// <summary>Writes a mail of pBody to the French contact and sends it from its window; the mail.</summary>
-		private MailItem Send(string pBody)
+		private CommandBarButton ExplorerButton(string pTag)
+		{
+			return Button(_Explorer.CommandBars, pTag);
+		}
+
+		private static CommandBarButton Button(CommandBars pBars, string pTag)
+		{
+			return (CommandBarButton)pBars["Menu Bar"].FindControl(MsoControlType.msoControlButton, Type.Missing, pTag, Type.Missing, true);
+		}
+
+		/// <summary>Adds pAddress as the user's delegate as the licence server's acceptance would.</summary>
+		private void AddDelegate(string pAddress)
+		{
+			int errorId = 0;
+			string errorMessage = "";
+			Assert.True(new CTransClientUser(_Email).ApplyDelegateReply(new CTransXMLPacker().CreateActivationResponse(true, EProductType.PRO, 0, 0, "", DateTime.Now),
+				pAddress, "BOSS", ref errorId, ref errorMessage));
+		}
+
+		/// <summary>
+		/// Points the licence server (the install's Config.xml URLs) at the fixture's server stand-in: a copy of the
+		/// install folder is made the install (Dispose puts it back).
+		/// </summary>
+		private void UseLicenceServer()
+		{
+			_Installed = CTransRegistry.GetDirectoryNameFromRegistry();
+			string install = Path.Combine(_Folder, "install");
+			Directory.CreateDirectory(install);
+			foreach (string file in Directory.GetFiles(_Installed))
+			{
+				File.Copy(file, Path.Combine(install, Path.GetFileName(file)));
+			}
+			using (StreamReader config = new StreamReader(CTransEncryption.DecryptAndLoadFileToStream(Path.Combine(_Installed, "Config.xml"))))
+			{
+				CTransEncryption.CreateEncryptedXMLFile(config.ReadToEnd().Replace("http://127.0.0.1:8417/", _Server.BaseUrl), Path.Combine(install, "Config.xml"));
+			}
+			SetInstallFolder(install);
+		}
+
+		private static void SetInstallFolder(string pFolder)
+		{
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Talnolia\\TalnoliaDirectory"))
+			{
+				key.SetValue("TalnoliaDirectory", pFolder);
+			}
+		}
+
+		/// <summary>Writes a mail of pBody to the French contact (then pSetUp) and sends it from its window; the mail.</summary>
+		private MailItem Send(string pBody, Action<MailItem> pSetUp = null)
 		{
 			MailItem mail = null;
 			Watch(() =>
@@ -178,15 +249,17 @@ namespace Talnolia.Tests
 				mail.To = _Marie;
 				mail.Subject = "Meeting";
 				mail.Body = pBody;
+				pSetUp?.Invoke(mail);
 				mail.Display(false);
 				mail.Send();
 			});
 			return mail;
 		}
 
-		private bool Translated()
+		/// <summary>Whether the central site answered to pAddress (by default, the French contact).</summary>
+		private bool Translated(string pAddress = null)
 		{
-			return Directory.Exists(Path.Combine(Path.Combine(_Server.DataFolder, "mail"), _Marie));
+			return Directory.Exists(Path.Combine(Path.Combine(_Server.DataFolder, "mail"), (pAddress ?? _Marie).ToLowerInvariant()));
 		}
 
 		[Theory]
@@ -250,31 +323,215 @@ namespace Talnolia.Tests
 			Assert.Equal(pTranslated, Translated());
 		}
 
-		[Fact]
-		public void TheComposerOpensTheUnregisteredUsersTranslationCheck()
+		/// <summary>
+		/// Activation from the main window's menu: the licence server's refusal is shown and the user stays as they
+		/// were; a Corporate user cannot enter a code.
+		/// </summary>
+		[Theory]
+		[InlineData(UNREGISTERED)]
+		[InlineData("CORP")]
+		public void ActivationIsRefusedByTheLicenceServerAndClosedToCorporateUsers(string pProduct)
 		{
-			Start(UNREGISTERED);
+			Start(pProduct);
+			UseLicenceServer();
 			_Shown.Clear();
+			bool codeOpen = true;
+			_Answer = delegate (Form pForm)
+			{
+				if (!(pForm is CTransActivate))
+				{
+					return false;
+				}
+				TextBox code = (TextBox)pForm.Controls.Find("txtActivationCode", true)[0];
+				codeOpen = code.Enabled || pForm.Controls.Find("btnActivate", true)[0].Enabled;
+				if (code.Enabled)
+				{
+					code.Text = "ABCD-1234";
+					Click(pForm, "btnActivate");
+				}
+				pForm.Close();
+				return true;
+			};
+
+			Watch(() => ExplorerButton("TALNOLIA_MENUBAR_CBB_ACTIVATE_TAG").Execute());
+
+			Assert.Equal(pProduct == UNREGISTERED, codeOpen);
+			Assert.Equal(pProduct == UNREGISTERED ? new string[] { "CTransActivate", "MessageBox:" + REFUSED } : new string[] { "CTransActivate" }, _Shown);
+			Assert.Equal(pProduct != UNREGISTERED, new CTransClientUser(_Email).IsActivatedUser);
+		}
+
+		/// <summary>
+		/// Delegates in the main window's dialog: a new one is refused by the licence server; Remove with no row
+		/// selected removes nothing, with the row selected (and Yes) the delegate.
+		/// </summary>
+		[Fact]
+		public void DelegatesAreRefusedByTheLicenceServerAndRemovedOnlyWhenSelected()
+		{
+			Start("PRO");
+			UseLicenceServer();
+			AddDelegate("boss@example.com");
+			_Shown.Clear();
+			bool keptUnselected = false;
+			_Answer = delegate (Form pForm)
+			{
+				if (pForm is CTransDelegate)
+				{
+					Click(pForm, "btnAdd");
+					pForm.Controls.Find("txtEmail", true)[0].Text = "other@example.com";
+					pForm.Controls.Find("txtActivationCode", true)[0].Text = "ABCD-1234";
+					Click(pForm, "btnActivate");
+					Click(pForm, "btnRemove");
+					keptUnselected = new CTransClientUser(_Email).IsDelegate("boss@example.com");
+					((DataGrid)pForm.Controls.Find("grdDelegation", true)[0]).Select(0);
+					Click(pForm, "btnRemove");
+					pForm.Close();
+					return true;
+				}
+				return ClickMessageBox(pForm, "Yes");
+			};
+
+			Watch(() => ExplorerButton("TALNOLIA_MENUBAR_CBB_DELEGATE_TAG").Execute());
+
+			Assert.Equal(new string[] { "CTransDelegate", "MessageBox:" + REFUSED,
+				"MessageBox:" + CTransOutlookUtils.GetResourceString("MSGBX_REMOVE_INFO").Replace("<#EMAIL_ID#>", "boss@example.com") }, _Shown);
+			Assert.False(new CTransClientUser(_Email).IsDelegate("other@example.com"));
+			Assert.True(keptUnselected);
+			Assert.False(new CTransClientUser(_Email).IsDelegate("boss@example.com"));
+		}
+
+		/// <summary>A mail sent on behalf of a delegate goes to the central site under the delegate's licence.</summary>
+		[Fact]
+		public void ADelegatesSendUsesTheDelegatesLicence()
+		{
+			Start("PRO");
+			AddDelegate("boss@example.com");
+
+			MailItem mail = Send("Good morning. The meeting is at ten.", pMail => pMail.SentOnBehalfOfName = "boss@example.com");
+
+			Assert.True(mail.Sent);
+			Assert.Contains("From: boss@example.com", File.ReadAllText(Directory.GetFiles(Path.Combine(Path.Combine(_Server.DataFolder, "mail"), _Marie))[0]));
+		}
+
+		/// <summary>
+		/// The composer's Translate: the translate dialog's word limit per product (pWords words allowed) with its
+		/// alert, or for an unregistered user under the limit, the usage alert; nothing goes to the central site.
+		/// </summary>
+		[Theory]
+		[InlineData(UNREGISTERED, 3, "CUnRegUsrAmountOfTextExceededWarningTranslateDlg")]
+		[InlineData(UNREGISTERED, 0, "CUnRegProductUsageAlertDlg")]
+		[InlineData("LIGHT", 3, "CLightAmountOfTextExceededWarningTranslateDlg")]
+		[InlineData("PRO", 3, "CProUsrAmountOfTextExceededWarningTranslateDlg")]
+		[InlineData("CORP", 3, "CCorpUsrAmountOfTextExceededWarningTranslateDlg")]
+		public void TheComposersTranslateChecksTheWordLimit(string pProduct, int pWords, string pDialog)
+		{
+			Start(pProduct, 0, pWords);
+			_Shown.Clear();
+			_Answer = delegate (Form pForm)
+			{
+				Click(pForm, pForm is CTransComposerTranslate ? "btnTranslate" : "btnCancel");
+				return true;
+			};
 
 			Watch(() =>
 			{
 				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.To = _Marie;
+				mail.Subject = "Meeting";
+				mail.Body = "Good morning. The meeting is at ten.";
 				mail.Display(false);
-				CommandBar menu = mail.GetInspector.CommandBars["Menu Bar"];
-				((CommandBarButton)menu.FindControl(MsoControlType.msoControlButton, Type.Missing, "TALNOLIA_MENUBAR_CBB_TRANSLATIONCHECK_TAG", Type.Missing, true)).Execute();
+				Button(mail.GetInspector.CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
 			});
 
-			Assert.Equal(new string[] { "CTransTranslationCheckUnReg" }, _Shown);
+			Assert.Equal(new string[] { "CTransComposerTranslate", pDialog }, _Shown);
+			Assert.False(Translated(_Email));
 		}
 
-		[Fact]
-		public void TheServersCrossedMailLimitAnswerReloadsTheUser()
+		/// <summary>
+		/// Translate on received mails: the read window's for an unregistered user whose trial is used up, the main
+		/// window's for two mails when a Light user has one left this month; each alerts and sends nothing.
+		/// </summary>
+		[Theory]
+		[InlineData(UNREGISTERED, USED_UP, "CUnRegUsrTrialPeriodWarningTranslateDlg")]
+		[InlineData("LIGHT", ONE_LEFT, "CTRANSEXPLORERTRANSLATE_MSG_LIGHT_USAGECOUNT1")]
+		public void TranslatingReceivedMailsStopsAtTheLimit(string pProduct, int pUsage, string pAlert)
 		{
-			Start(UNREGISTERED, 2);
+			Start(pProduct, pUsage);
+			MailItem[] received = new MailItem[2];
+			FormsThread.Invoke(() =>
+			{
+				received[0] = _Transport.Deliver("From: paul@example.com\r\nTo: " + _Email + "\r\nSubject: Offer\r\n\r\nDear Sir, we can deliver the goods next week.\r\n");
+				received[1] = _Transport.Deliver("From: paul@example.com\r\nTo: " + _Email + "\r\nSubject: Meeting\r\n\r\nThe meeting is moved to Friday.\r\n");
+			});
+			_Shown.Clear();
+			_Answer = delegate (Form pForm)
+			{
+				Click(pForm, pForm is CTransExplorerTranslate ? "btnTranslate" : "btnCancel");
+				pForm.Close();
+				return true;
+			};
 
-			FormsThread.Invoke(() => _Transport.Deliver("From: translation@mailhost.example\r\nTo: " + _Email + "\r\nSubject: limit\r\nx-from-trans: 5\r\n\r\nlimit\r\n"));
+			Watch(() =>
+			{
+				if (pProduct == UNREGISTERED)
+				{
+					_Explorer.Select(new object[] { received[0] });
+					received[0].Display(false);
+					Button(_Outlook.ActiveInspector().CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
+				}
+				else
+				{
+					_Explorer.Select(received);
+					ExplorerButton("TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
+				}
+			});
 
-			Assert.Equal(new CTransProductLimitRule(EProductType.Professional).MailsPerMonth, new CTransClientUser(_Email).UsageCount);
+			Assert.StartsWith(pProduct == UNREGISTERED ? pAlert : "MessageBox:" + CTransOutlookUtils.GetResourceString(pAlert), _Shown[_Shown.Count - 1]);
+			Assert.False(Translated(_Email));
+		}
+
+		/// <summary>
+		/// The send check of an unregistered or a Light user alerts for an attachment, for recipients of several
+		/// languages, or for both; Cancel keeps the mail.
+		/// </summary>
+		[Theory]
+		[InlineData(UNREGISTERED, true, false, "CUnRegAttachmentAlertDlg")]
+		[InlineData(UNREGISTERED, false, true, "CUnRegMultiLanguageAlertDlg")]
+		[InlineData(UNREGISTERED, true, true, "CUnRegMultiLanguagePlusAttachmentAlertDlg")]
+		[InlineData("LIGHT", true, false, "CLightAttachmentAlertDlg")]
+		[InlineData("LIGHT", false, true, "CLightMultiLanguageAlertDlg")]
+		[InlineData("LIGHT", true, true, "CLightMultiLanguagePlusAttachmentAlertDlg")]
+		public void TheSendCheckAlertsForAttachmentsAndSeveralLanguages(string pProduct, bool pAttachment, bool pGerman, string pDialog)
+		{
+			Start(pProduct);
+			string hans = "hans-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.de";
+			if (pGerman)
+			{
+				FormsThread.Invoke(() =>
+				{
+					ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+					contact.FullName = "Hans Meier";
+					contact.Email1Address = hans;
+					contact.Save();
+					CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x0407"));
+				});
+			}
+			_Shown.Clear();
+			_Answer = delegate (Form pForm) { Click(pForm, "btnCancel"); return true; };
+
+			MailItem mail = Send("Good morning. The meeting is at ten.", pMail =>
+			{
+				if (pGerman)
+				{
+					pMail.To = _Marie + "; " + hans;
+				}
+				if (pAttachment)
+				{
+					pMail.Attachments.Add("agenda.txt", System.Text.Encoding.UTF8.GetBytes("Agenda"));
+				}
+			});
+
+			Assert.Equal(new string[] { pDialog }, _Shown);
+			Assert.False(mail.Sent);
 		}
 	}
 }
