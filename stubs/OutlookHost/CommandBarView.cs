@@ -131,7 +131,7 @@ namespace OutlookHost
 				return pDrop;
 			}
 			CommandBarButton pButton = (CommandBarButton)pControl;
-			ToolStripButton pItem = new ToolStripButton(pControl.Caption)
+			ToolStripButton pItem = new ToolStripButton(pControl.Caption != "" ? pControl.Caption : pControl.TooltipText)
 			{
 				Enabled = pControl.Enabled, ToolTipText = pControl.TooltipText, Tag = pControl,
 				Checked = pButton.State == MsoButtonState.msoButtonDown, DisplayStyle = ToolStripItemDisplayStyle.Text
