@@ -206,7 +206,8 @@ namespace OutlookHost
 						SelectionColor = pShown.IsKnownColor ? pShown : Color.DarkGoldenrod;
 					}
 				}
-				Word.Selection pSelection = _Document.Application.ActiveDocument == _Document ? _Document.Application.Selection : null;
+				// Word's selection is the active document's (Word has none once its last document closed).
+				Word.Selection pSelection = _Document.Application.Selection.Document == _Document ? _Document.Application.Selection : null;
 				Select(pSelection == null ? 0 : Math.Min(pSelection.Start, pText.Length), pSelection == null ? 0 : Math.Max(0, Math.Min(pSelection.End, pText.Length) - Math.Min(pSelection.Start, pText.Length)));
 			}
 			finally
