@@ -272,6 +272,28 @@ namespace Talnolia.Tests
 			Assert.Equal(new string[] { pDialog }, _Shown);
 		}
 
+		/// <summary>
+		/// "Do not show this message again" ticked in the Light user's start-up warning holds for the send check too:
+		/// the next mail goes out untranslated without an alert.
+		/// </summary>
+		[Fact]
+		public void TheStartUpWarningTickedAwaySilencesTheSendCheck()
+		{
+			_Answer = delegate (Form pForm)
+			{
+				((CheckBox)pForm.Controls.Find("chkDNTShowThisMessage", true)[0]).Checked = true;
+				Click(pForm, "btnContinue");
+				return true;
+			};
+			Start("LIGHT", USED_UP);
+
+			MailItem mail = Send("Good morning.");
+
+			Assert.Equal(new string[] { "CLightMonthlyQuotaExceededWarningStartUpDlg" }, _Shown);
+			Assert.True(mail.Sent);
+			Assert.False(Translated());
+		}
+
 		[Fact]
 		public void ThePurchaseLinkOpensItsConfigUrl()
 		{
