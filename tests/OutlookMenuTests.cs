@@ -28,8 +28,10 @@ namespace Talnolia.Tests
 		protected Application _Outlook;
 		protected Explorer _Explorer;
 		private OutlookHost.OutlookAddIns _AddIns;
+		private OutlookHost.WordMailEditor _WordMail;
 
-		protected OutlookAddinHost(EProductType pProduct)
+		/// <summary>With pWordEditor, Word edits the mail being written (chosen in Outlook's options while the add-in starts).</summary>
+		protected OutlookAddinHost(EProductType pProduct, bool pWordEditor = false)
 		{
 			_User = new ProductUser("olmenu", pProduct);
 			Directory.CreateDirectory(_Folder);
@@ -41,7 +43,17 @@ namespace Talnolia.Tests
 				_Outlook.Transport = _Sent.Add;
 				_Explorer = _Outlook.Explorers.Add(_Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox), null);
 				_AddIns = new OutlookHost.OutlookAddIns(_Outlook);
+				bool word = OutlookHost.WordMailEditor.IsChosen();
+				if (pWordEditor)
+				{
+					_WordMail = new OutlookHost.WordMailEditor(_Outlook);
+					OutlookHost.WordMailEditor.Choose(true);
+				}
 				_AddIns.Connect();
+				if (pWordEditor)
+				{
+					OutlookHost.WordMailEditor.Choose(word);
+				}
 				_AddIns.StartupComplete();
 				_Explorer.Activate();
 			});
@@ -53,6 +65,10 @@ namespace Talnolia.Tests
 			{
 				_AddIns.Shutdown();
 				_Outlook.Quit();
+				if (_WordMail != null)
+				{
+					_WordMail.Shutdown();
+				}
 			});
 			_User.Dispose();
 			Directory.Delete(_Folder, true);
@@ -370,6 +386,129 @@ namespace Talnolia.Tests
 			packet.LoadXml(new CTransEncryption().DecryptBase64(parts[1].Trim()));
 			Assert.Equal("0x040C", packet.SelectSingleNode("//EMailAddress[@EMailId='jean@example.de']/@Language").Value);
 		}
+
+		/// <summary>A mail being written (saved in Drafts), in HTML when pHtml is given, and its window.</summary>
+		private Inspector Compose(string pTo, string pBody, string pHtml = null)
+		{
+			MailItem mail = null;
+			FormsThread.Invoke(() =>
+			{
+				mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.To = pTo;
+				mail.Subject = "Launch";
+				if (pHtml != null) mail.HTMLBody = pHtml;
+				else mail.Body = pBody;
+				mail.Save();
+			});
+			return Open(mail);
+		}
+
+		/// <summary>J7: Set Language for Recipient keeps the language chosen for the recipient on the mail.</summary>
+		[Fact]
+		public void ComposerSetsTheRecipientsLanguage()
+		{
+			FormsThread.Invoke(() =>
+			{
+				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+				contact.FullName = "Pierre Martin";
+				contact.Email1Address = "pierre@example.com";
+				contact.Save();
+			});
+			Inspector window = Compose("pierre@example.com", "We launch today.");
+			string french = new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C");
+			Assert.Empty(Click(Button(window.CommandBars, "Set Language for Recipient"), "OK", dialog =>
+			{
+				Field<System.Data.DataTable>(dialog, "_RecipientsDataTable").Rows[0]["Language"] = french;
+				((CTransSetLanguageForRecipients)dialog).btnSave.PerformClick();
+			}));
+			MailItem mail = (MailItem)window.CurrentItem;
+			CMAPI.MAPIProperty stored = Connect.Addin.TransOutlookAddin.MAPI.FindProperty(mail.MAPIOBJECT, "TransMailRecipientsProperties", false);
+			string recipients = new Talnolia.Common.CTransEncryption().DecryptBase64((string)stored.Value);
+			Assert.Contains("pierre@example.com", recipients);
+			Assert.Contains("0x040C", recipients);
+		}
+
+		/// <summary>
+		/// J10: in the HTML composer, This Instance bookmarks the selected words in the mail's HTML, the highlight
+		/// switch colours the bookmark, and Remove Do Not Translate takes it away again.
+		/// </summary>
+		[Fact]
+		public void HtmlComposerMarksHighlightsAndRemovesDoNotTranslate()
+		{
+			Inspector window = Compose("pierre@example.com", null, "<html><body><p>We launch Talnolia Mail today.</p></body></html>");
+			MailItem mail = (MailItem)window.CurrentItem;
+			FormsThread.Invoke(() =>
+			{
+				mshtml.IHTMLTxtRange words = ((mshtml.IHTMLBodyElement)((mshtml.IHTMLDocument2)window.HTMLEditor).body).createTextRange();
+				Assert.True(words.findText("Talnolia Mail"));
+				words.select();
+			});
+			Assert.Empty(Click(Button(window.CommandBars, "This Instance")));
+			Assert.Contains("<a name=\"talnolia_dnt1\">Talnolia Mail</a>", mail.HTMLBody);
+
+			Click(Button(window.CommandBars, "Highlight Do Not Translate On"));
+			Assert.Contains("BACKGROUND: #ff0000", mail.HTMLBody);
+			Assert.Empty(Click(Button(window.CommandBars, "Remove Do Not Translate")));
+			Assert.DoesNotContain("talnolia_dnt1", mail.HTMLBody);
+			Assert.Contains("We launch Talnolia Mail today.", mail.HTMLBody);
+		}
+
+		/// <summary>J11: In Any Document puts the words selected in the composer into the user's do-not-translate list.</summary>
+		[Fact]
+		public void ComposerAddsTheSelectionToTheDntList()
+		{
+			Inspector window = Compose("pierre@example.com", "We launch QualaVel today.");
+			window.SelectionSource = () => "QualaVel";
+			Assert.Empty(Click(Button(window.CommandBars, "In Any Document")));
+			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "QualaVel", "0x0809"));
+		}
+
+		/// <summary>J12: the read window's Add Selected Text to Dictionary makes a draft entry of the words selected in the HTML mail.</summary>
+		[Fact]
+		public void ReadWindowAddsTheSelectionToTheDrafts()
+		{
+			MailItem mail = Received("Offer", "");
+			FormsThread.Invoke(() => mail.HTMLBody = "<html><body><p>Dear Sir, we can deliver <b>the goods</b> next week.</p></body></html>");
+			Inspector window = Open(mail);
+			FormsThread.Invoke(() =>
+			{
+				mshtml.IHTMLTxtRange words = ((mshtml.IHTMLBodyElement)((mshtml.IHTMLDocument2)window.HTMLEditor).body).createTextRange();
+				Assert.True(words.findText("the goods"));
+				words.select();
+			});
+			Assert.Empty(Click(Button(window.CommandBars, "Add Selected Text to Dictionary")));
+			int total;
+			Assert.Equal("the goods", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
+		}
+
+		/// <summary>J13: Detect Language names the language the received mail is written in.</summary>
+		[Fact]
+		public void ReadWindowDetectsTheMailsLanguage()
+		{
+			Inspector window = Open(Received("Offre", "Bonjour Monsieur, nous pouvons livrer les marchandises la semaine prochaine. Merci beaucoup pour votre commande."));
+			List<string> shown = Click(Button(window.CommandBars, "Detect Language"));
+			Assert.Single(shown);
+			Assert.Contains(new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"), shown[0]);
+		}
+
+		/// <summary>
+		/// J17: the compose window's About shows the About box, Getting Started opens its page in the browser, Help
+		/// (there is no help file) opens nothing.
+		/// </summary>
+		[Fact]
+		public void ComposerHelpMenuOpensAboutAndGettingStarted()
+		{
+			Inspector window = Compose("pierre@example.com", "We launch today.");
+			List<string> opened = new List<string>();
+			Click(Button(window.CommandBars, "About Talnolia"), "OK", dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
+			Click(Button(window.CommandBars, "Help"), "OK", dialog => { opened.Add(dialog.GetType().Name); dialog.Close(); });
+			Assert.Equal(new[] { "AboutTalnolia" }, opened);
+
+			string page = "IExplore.exe " + new CTransConfig(EProductType.enumEntProd).GettingStartedURL;
+			int[] before = IeToolbarTests.Processes(page);
+			Click(Button(window.CommandBars, "Getting Started"));
+			Assert.True(IeToolbarTests.EndStarted(page, before));
+		}
 	}
 
 	/// <summary>The licence checks on the menus' jobs, for a Light user.</summary>
@@ -396,6 +535,73 @@ namespace Talnolia.Tests
 			});
 			Assert.Equal(new[] { "CLightMonthlyQuotaExceededWarningDlg" }, shown);
 			Assert.Empty(_Sent);
+		}
+	}
+
+	/// <summary>The Outlook add-in in a compose window whose mail Word edits, with the Word add-in's bars, for a Pro user.</summary>
+	public class OutlookWordComposerTests : OutlookAddinHost
+	{
+		public OutlookWordComposerTests() : base(EProductType.PRO, true)
+		{
+		}
+
+		/// <summary>A new mail's window (Word edits it) with this text typed into Word.</summary>
+		private Inspector Compose(string pText)
+		{
+			Inspector window = null;
+			FormsThread.Invoke(() =>
+			{
+				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.Subject = "Offer";
+				mail.Display();
+				window = _Outlook.ActiveInspector();
+				((Microsoft.Office.Interop.Word.Document)window.WordEditor).Content.InsertAfter(pText);
+			});
+			Assert.Equal(OlEditorType.olEditorWord, window.EditorType);
+			return window;
+		}
+
+		/// <summary>The button of this tag on the Word add-in's Talnolia menu for Outlook.</summary>
+		private static CommandBarButton Tagged(Inspector pWindow, string pTag)
+		{
+			CommandBarControl menu = pWindow.CommandBars["Menu Bar"].FindControl(MsoControlType.msoControlPopup, Type.Missing, "Talnolia Outlook Menu", Type.Missing, false);
+			return (CommandBarButton)((CommandBarPopup)menu).FindControl(MsoControlType.msoControlButton, Type.Missing, pTag, Type.Missing, true);
+		}
+
+		/// <summary>Translate in a mail written in Word sends what was typed to the central site.</summary>
+		[Fact]
+		public void TranslateSendsTheMailWrittenInWord()
+		{
+			Inspector window = Compose("Dear Sir, we can deliver the goods next week.");
+			Assert.Empty(Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG"), "OK", dialog =>
+			{
+				Assert.IsType<CTransComposerTranslate>(dialog);
+				Field<Button>(dialog, "btnTranslate").PerformClick();
+			}));
+			MailItem sent = _Sent.Find(m => m.To == new CTransConfig(EProductType.PRO).CentralSiteMailID);
+			Assert.Contains("deliver the goods", sent.Body);
+		}
+
+		/// <summary>
+		/// With highlighting on, Do Not Translate This Instance bookmarks the selection in Word in the Outlook add-in's
+		/// red; Remove takes the mark away again.
+		/// </summary>
+		[Fact]
+		public void DoNotTranslateMarksTheSelectionInWord()
+		{
+			Inspector window = Compose("Talnolia delivers next week.");
+			Microsoft.Office.Interop.Word.Document document = (Microsoft.Office.Interop.Word.Document)window.WordEditor;
+			FormsThread.Invoke(() => { object start = 0, end = 8; document.Range(ref start, ref end).Select(); });
+			Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_HIGLIGHT_TAG"));
+			Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_THISINSTANCE_TAG"));
+			Assert.Equal(1, document.Bookmarks.Count);
+			object first = 1;
+			Microsoft.Office.Interop.Word.Bookmark mark = document.Bookmarks.Item(ref first);
+			Assert.Equal("Talnolia", mark.Range.Text);
+			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdRed, mark.Range.HighlightColorIndex);
+			Click(Tagged(window, "QUALAVEL_CBB_DNT_REMOVE_TAG"));
+			Assert.Equal(0, document.Bookmarks.Count);
+			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight, document.Characters.First.HighlightColorIndex);
 		}
 	}
 }

@@ -66,6 +66,23 @@ namespace Talnolia.TransClient.Addin.Outlook
 		private bool _SetCheckBoxClicked;
 		private bool _SingleSelect;
 
+		public CTransDataGrid()
+		{
+			// Mono's grid starts editing its first cell as soon as it is bound, in the column styles
+			// it makes itself; the form's table style, added after the binding, left that edit box
+			// (with the row's data object) over the grid. It goes when a table style comes.
+			TableStyles.CollectionChanged += delegate
+			{
+				foreach (Control tControl in Controls)
+				{
+					if (tControl is TextBox)
+					{
+						tControl.Hide();
+					}
+				}
+			};
+		}
+
 		public DataGrid.HitTestInfo TransHitTestInfo
 		{
 			get { return _HitTestInfo; }
@@ -91,7 +108,9 @@ namespace Talnolia.TransClient.Addin.Outlook
 			{
 				return;
 			}
-			if (_SingleSelect && (_HitTestInfo.Type == HitTestType.Cell || _HitTestInfo.Type == HitTestType.RowHeader))
+			// A click on a cell that can be edited edits it; selecting the row would end the edit
+			// (under Mono the language list of such a cell never opened).
+			if (_SingleSelect && (_HitTestInfo.Type == HitTestType.RowHeader || (_HitTestInfo.Type == HitTestType.Cell && !IsEditable(_HitTestInfo.Column))))
 			{
 				CurrencyManager tManager = (CurrencyManager)BindingContext[DataSource, DataMember];
 				for (int i = 0; i < tManager.Count; i++)
@@ -108,6 +127,11 @@ namespace Talnolia.TransClient.Addin.Outlook
 					tColumn.Toggle(_HitTestInfo.Row);
 				}
 			}
+		}
+
+		private bool IsEditable(int pColumn)
+		{
+			return TableStyles.Count > 0 && pColumn < TableStyles[0].GridColumnStyles.Count && !TableStyles[0].GridColumnStyles[pColumn].ReadOnly;
 		}
 	}
 
@@ -155,7 +179,9 @@ namespace Talnolia.TransClient.Addin.Outlook
 			_ColumnComboBox = new ComboBox();
 			_ColumnComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			_ColumnComboBox.Visible = false;
-			_ColumnComboBox.SelectionChangeCommitted += new EventHandler(ColumnComboBox_SelectionChangeCommitted);
+			// Any change of the list's choice, also by the keyboard (Mono raises SelectionChangeCommitted
+			// only for the mouse).
+			_ColumnComboBox.SelectedIndexChanged += new EventHandler(ColumnComboBox_SelectionChangeCommitted);
 			_ColumnComboBox.Leave += new EventHandler(ColumnComboBox_Leave);
 		}
 
@@ -183,7 +209,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			base.Edit(source, rowNum, bounds, readOnly, displayText, cellIsVisible);
 			TextBox.Visible = false;
-			_Source = source;
+			_Source = null;
 			_RowNum = rowNum;
 			_ColumnComboBox.Enabled = true;
 			if (ComboBoxEnable != null)
@@ -197,6 +223,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 			object tValue = GetColumnValueAtRow(source, rowNum);
 			_ColumnComboBox.SelectedIndex = _ColumnComboBox.FindStringExact(tValue == null || tValue is DBNull ? "" : tValue.ToString());
+			_Source = source;
 			_ColumnComboBox.Bounds = bounds;
 			_ColumnComboBox.Visible = true;
 			_ColumnComboBox.BringToFront();
@@ -239,6 +266,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 				return;
 			}
 			SetColumnValueAtRow(_Source, _RowNum, _ColumnComboBox.SelectedItem.ToString());
+			// The grid's commit writes the edit box's text: it is the choice too.
+			TextBox.Text = _ColumnComboBox.SelectedItem.ToString();
 			Invalidate();
 		}
 
