@@ -76,6 +76,8 @@ namespace TranslationServer
 			XmlElement pBody = pBodyGroup == null ? null : (XmlElement)(pBodyGroup.SelectSingleNode("BodyPart[@ContentLanguage='" + pSource + "']") ?? pBodyGroup.SelectSingleNode("BodyPart"));
 			XmlElement pSubjectGroup = (XmlElement)pMessage.SelectSingleNode("//SubjectParts/SubjectPartGroup[@ControlId='" + pId + "']");
 			XmlElement pSubject = pSubjectGroup == null ? null : (XmlElement)(pSubjectGroup.SelectSingleNode("SubjectPart[@ContentLanguage='" + pSource + "']") ?? pSubjectGroup.SelectSingleNode("SubjectPart"));
+			_FromEarlierGroups(pBody, pSource);
+			_FromEarlierGroups(pSubject, pSource);
 			bool pIsHtml = pBody != null && pBody.GetAttribute("ContentType") == "text/html";
 
 			if (pAction == "3" || pAction == "4")
@@ -133,6 +135,34 @@ namespace TranslationServer
 				pSent.Append(_Send(pReply, new string[] { pAddress }));
 			}
 			return pSent.Length == 0 ? _Send(_Error(pMail, pSender, "The translation request names no recipients."), new string[] { pSender }) : pSent.ToString();
+		}
+
+		/// <summary>
+		/// The add-in sends a sent or received mail's packet with the new control part's body and subject empty (its text
+		/// is in the earlier groups): such a part takes the text of the newest earlier group's part in its language, else
+		/// of that group's first part.
+		/// </summary>
+		private static void _FromEarlierGroups(XmlElement pPart, string pSource)
+		{
+			if (pPart == null || pPart.InnerText != "")
+			{
+				return;
+			}
+			XmlNodeList pGroups = pPart.ParentNode.ParentNode.ChildNodes;
+			for (int i = pGroups.Count - 1; i >= 0; i--)
+			{
+				XmlElement pEarlier = pGroups[i] == pPart.ParentNode ? null
+					: (XmlElement)(pGroups[i].SelectSingleNode(pPart.Name + "[@ContentLanguage='" + pSource + "']") ?? pGroups[i].SelectSingleNode(pPart.Name));
+				if (pEarlier != null && pEarlier.InnerText != "")
+				{
+					pPart.InnerText = pEarlier.InnerText;
+					if (pEarlier.HasAttribute("ContentType"))
+					{
+						pPart.SetAttribute("ContentType", pEarlier.GetAttribute("ContentType"));
+					}
+					return;
+				}
+			}
 		}
 
 		/// <summary>Adds the body and subject in that language to their groups (once).</summary>
