@@ -6,7 +6,6 @@
 // add-ins registered for Word as the Word host stand-in does (stubs/WordHost's WordAddIns), as Word run as the
 // e-mail editor loads them; the document's text is the mail's body as it is written.
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
@@ -183,29 +182,12 @@ namespace OutlookHost
 			_Syncing = true;
 			try
 			{
-				string pText = WordMailEditor.Text(_Document).Replace("\r\n", "\n");
+				string pText = WordWindow.BoxText(_Document);
 				if (Text != pText)
 				{
 					Text = pText;
 				}
-				SelectAll();
-				SelectionColor = ForeColor;
-				for (int i = 0; i < pText.Length; )
-				{
-					int pStart = i;
-					Word.WdColorIndex pColor = _Document.GetHighlight(i);
-					while (i < pText.Length && _Document.GetHighlight(i) == pColor)
-					{
-						i++;
-					}
-					if (pColor != Word.WdColorIndex.wdNoHighlight)
-					{
-						// Mono's RichTextBox draws no background colours: highlighted text is drawn in the highlight colour.
-						Color pShown = Color.FromName(pColor.ToString().Substring(2));
-						Select(pStart, i - pStart);
-						SelectionColor = pShown.IsKnownColor ? pShown : Color.DarkGoldenrod;
-					}
-				}
+				WordWindow.ShowHighlight(this, _Document, pText.Length);
 				// Word's selection is the active document's (Word has none once its last document closed).
 				Word.Selection pSelection = _Document.Application.Selection.Document == _Document ? _Document.Application.Selection : null;
 				Select(pSelection == null ? 0 : Math.Min(pSelection.Start, pText.Length), pSelection == null ? 0 : Math.Max(0, Math.Min(pSelection.End, pText.Length) - Math.Min(pSelection.Start, pText.Length)));
@@ -223,24 +205,10 @@ namespace OutlookHost
 			{
 				return;
 			}
-			string pOld = WordMailEditor.Text(_Document).Replace("\r\n", "\n");
-			string pNow = Text;
-			int pPrefix = 0;
-			while (pPrefix < pOld.Length && pPrefix < pNow.Length && pOld[pPrefix] == pNow[pPrefix])
-			{
-				pPrefix++;
-			}
-			int pSuffix = 0;
-			while (pSuffix < pOld.Length - pPrefix && pSuffix < pNow.Length - pPrefix && pOld[pOld.Length - 1 - pSuffix] == pNow[pNow.Length - 1 - pSuffix])
-			{
-				pSuffix++;
-			}
-			object pStart = pPrefix;
-			object pEnd = pOld.Length - pSuffix;
 			_Syncing = true;
 			try
 			{
-				_Document.Range(ref pStart, ref pEnd).Text = pNow.Substring(pPrefix, pNow.Length - pSuffix - pPrefix).Replace('\n', '\r');
+				WordWindow.ApplyEdit(_Document, WordWindow.BoxText(_Document), Text);
 			}
 			finally
 			{

@@ -239,7 +239,7 @@ namespace Talnolia.Stubs.WordHost
 			try
 			{
 				_Text.Enabled = doc != null;
-				string text = doc == null ? "" : _BoxText(doc);
+				string text = doc == null ? "" : BoxText(doc);
 				if (_Text.Text != text)
 				{
 					_Text.Text = text;
@@ -264,11 +264,32 @@ namespace Talnolia.Stubs.WordHost
 			}
 		}
 
-		/// <summary>The document's text as the box shows it: paragraph marks as new lines, without the last one.</summary>
-		private static string _BoxText(Word.Document pDocument)
+		/// <summary>The document's text as a box shows it: paragraph marks as new lines, without the last one.</summary>
+		public static string BoxText(Word.Document pDocument)
 		{
 			string text = pDocument.Content.Text;
 			return text.Substring(0, text.Length - 1).Replace('\r', '\n');
+		}
+
+		/// <summary>
+		/// The user typed in a box showing the document: the changed part of its text (pOld before, pNow after) is
+		/// replaced in the document (bookmarks after it move).
+		/// </summary>
+		public static void ApplyEdit(Word.Document pDocument, string pOld, string pNow)
+		{
+			int prefix = 0;
+			while (prefix < pOld.Length && prefix < pNow.Length && pOld[prefix] == pNow[prefix])
+			{
+				prefix++;
+			}
+			int suffix = 0;
+			while (suffix < pOld.Length - prefix && suffix < pNow.Length - prefix && pOld[pOld.Length - 1 - suffix] == pNow[pNow.Length - 1 - suffix])
+			{
+				suffix++;
+			}
+			object start = prefix;
+			object end = pOld.Length - suffix;
+			pDocument.Range(ref start, ref end).Text = pNow.Substring(prefix, pNow.Length - suffix - prefix).Replace('\n', '\r');
 		}
 
 		private void _ShowHighlight(Word.Document pDocument, int pLength)
@@ -286,25 +307,31 @@ namespace Talnolia.Stubs.WordHost
 			_ShownHighlight = highlight;
 			int selectionStart = _Text.SelectionStart;
 			int selectionLength = _Text.SelectionLength;
-			_Text.SelectAll();
-			_Text.SelectionColor = _Text.ForeColor;
+			ShowHighlight(_Text, pDocument, pLength);
+			_Text.Select(selectionStart, selectionLength);
+		}
+
+		/// <summary>A box showing the document's first pLength characters draws their highlighting (its selection moves).</summary>
+		public static void ShowHighlight(RichTextBox pBox, Word.Document pDocument, int pLength)
+		{
+			pBox.SelectAll();
+			pBox.SelectionColor = pBox.ForeColor;
 			for (int i = 0; i < pLength; )
 			{
 				int start = i;
-				while (i < pLength && highlight[i] == highlight[start])
+				Word.WdColorIndex color = pDocument.GetHighlight(start);
+				while (i < pLength && pDocument.GetHighlight(i) == color)
 				{
 					i++;
 				}
-				Word.WdColorIndex color = pDocument.GetHighlight(start);
 				if (color != Word.WdColorIndex.wdNoHighlight)
 				{
 					// Mono's RichTextBox draws no background colours: highlighted text is drawn in the
 					// highlight colour.
-					_Text.Select(start, i - start);
-					_Text.SelectionColor = _Color(color);
+					pBox.Select(start, i - start);
+					pBox.SelectionColor = _Color(color);
 				}
 			}
-			_Text.Select(selectionStart, selectionLength);
 		}
 
 		private static Color _Color(Word.WdColorIndex pColor)
@@ -346,24 +373,10 @@ namespace Talnolia.Stubs.WordHost
 			{
 				return;
 			}
-			string old = _BoxText(doc);
-			string now = _Text.Text;
-			int prefix = 0;
-			while (prefix < old.Length && prefix < now.Length && old[prefix] == now[prefix])
-			{
-				prefix++;
-			}
-			int suffix = 0;
-			while (suffix < old.Length - prefix && suffix < now.Length - prefix && old[old.Length - 1 - suffix] == now[now.Length - 1 - suffix])
-			{
-				suffix++;
-			}
-			object start = prefix;
-			object end = old.Length - suffix;
 			_Syncing = true;
 			try
 			{
-				doc.Range(ref start, ref end).Text = now.Substring(prefix, now.Length - suffix - prefix).Replace('\n', '\r');
+				ApplyEdit(doc, BoxText(doc), _Text.Text);
 				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectionLength);
 			}
 			finally
