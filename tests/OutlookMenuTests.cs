@@ -143,16 +143,7 @@ namespace Talnolia.Tests
 						open.Tag = "answered";
 						if (open.GetType().Name.Contains("MessageBox"))
 						{
-							messages.Add(ProductUser.Field<string>(open, "msgbox_text"));
-							Button chosen = null;
-							foreach (Control control in open.Controls)
-							{
-								if (control is Button && (chosen == null || control.Text.Replace("&", "") == pAnswer))
-								{
-									chosen = (Button)control;
-								}
-							}
-							chosen.PerformClick();
+							messages.Add(ProductUser.Answer(open, pAnswer));
 						}
 						else if (pDialog != null)
 						{

@@ -82,6 +82,22 @@ namespace Talnolia.Tests
 		{
 			return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
 		}
+
+		/// <summary>Answers a message box with its button pAnswer (else its first button); the box's text.</summary>
+		public static string Answer(Form pMessageBox, string pAnswer)
+		{
+			string text = Field<string>(pMessageBox, "msgbox_text");
+			Button chosen = null;
+			foreach (Control control in pMessageBox.Controls)
+			{
+				if (control is Button && (chosen == null || control.Text.Replace("&", "") == pAnswer))
+				{
+					chosen = (Button)control;
+				}
+			}
+			chosen.PerformClick();
+			return text;
+		}
 	}
 
 	/// <summary>
