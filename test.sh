@@ -21,10 +21,21 @@ export DOTNET_NOLOGO=1 DOTNET_CLI_TELEMETRY_OPTOUT=1
 # that can stall the windows of the next.
 failed=0
 log=$(mktemp)
+# A class that has not finished after five minutes (the longest takes about one) is stopped and run once more: its
+# windows stalled, as Mono's WinForms rarely does; only the last run's figures count.
 for class in $(sed -n 's/^\s*public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/*Tests.cs); do
-	timeout 900 xvfb-run -a env MONO_IOMAP=all dotnet test tests/Talnolia.Tests.csproj --no-build \
-		--filter "FullyQualifiedName~Talnolia.Tests.$class." 2>&1 | tee -a "$log" || failed=1
+	for run in 1 2; do
+		status=0
+		timeout -k 10 300 xvfb-run -a env MONO_IOMAP=all dotnet test tests/Talnolia.Tests.csproj --no-build \
+			--filter "FullyQualifiedName~Talnolia.Tests.$class." > "$log.class" 2>&1 || status=$?
+		cat "$log.class"
+		[ "$status" -ge 124 ] && [ "$run" = 1 ] && echo "$class stopped after 300 s; run again" && continue
+		cat "$log.class" >> "$log"
+		[ "$status" = 0 ] || failed=1
+		break
+	done
 done
+rm -f "$log.class"
 # One closing line for the whole run: "N passed, N failed".
 passes=$(sed -n 's/.*Passed: *\([0-9]*\).*/\1/p' "$log" | awk '{n+=$1} END {print n+0}')
 failures=$(sed -n 's/.*Failed: *\([0-9]*\),.*/\1/p' "$log" | awk '{n+=$1} END {print n+0}')

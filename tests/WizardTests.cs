@@ -42,22 +42,22 @@ namespace Talnolia.Tests
 				ProductUser.Field<CheckBox>(form, "chkTCCAdv").Checked = false;
 				wizard = TCCUser.GetTCCWizardPref();
 
-				// "Manage dictionaries" opens TCC's frmTCCMD as a dialog; it is closed again once seen.
+				// "Manage dictionaries" opens TCC's frmTCCMD as a dialog; it is closed once shown, as often as it takes.
 				Timer watch = new Timer { Interval = 100 };
 				watch.Tick += delegate
 				{
 					foreach (Form open in new ArrayList(Application.OpenForms))
 					{
-						if (open is frmTCCMD)
+						if (open is frmTCCMD && open.Visible)
 						{
 							dialog = open.Text;
-							watch.Stop();
 							open.Close();
 						}
 					}
 				};
 				watch.Start();
 				ProductUser.Field<Button>(form, "btnSMD").PerformClick();
+				watch.Stop();
 				form.Close();
 			});
 			Assert.Equal(_User.Email, user);
@@ -109,10 +109,9 @@ namespace Talnolia.Tests
 				windows = xwininfo.StandardOutput.ReadToEnd();
 				xwininfo.WaitForExit();
 			}
-			foreach (Process process in Process.GetProcesses().Where(p => File.Exists("/proc/" + p.Id + "/cmdline")
-				&& File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("DictionaryManager.exe")))
+			foreach (int process in IeToolbarTests.Processes("DictionaryManager.exe"))
 			{
-				process.Kill();
+				Process.GetProcessById(process).Kill();
 			}
 			Assert.Contains(title, windows);
 		}

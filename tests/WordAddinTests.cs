@@ -508,14 +508,11 @@ namespace Talnolia.Tests
 				_SetInstallFolder(installed);
 				Directory.SetCurrentDirectory(current);
 				FormsThread.Invoke(() => watch?.Stop());
-				foreach (Process process in Process.GetProcesses())
+				foreach (int id in IeToolbarTests.Processes(tcc))
 				{
-					string commandLine = File.Exists("/proc/" + process.Id + "/cmdline") ? File.ReadAllText("/proc/" + process.Id + "/cmdline") : "";
-					if (commandLine.Contains(tcc))
-					{
-						process.Kill();
-						process.WaitForExit();
-					}
+					Process process = Process.GetProcessById(id);
+					process.Kill();
+					process.WaitForExit();
 				}
 			}
 			Assert.True(result != null, "No result came back: " + string.Join(" | ", messages));
