@@ -208,7 +208,7 @@ namespace OutlookHost
 			_Syncing = true;
 			try
 			{
-				WordWindow.ApplyEdit(_Document, WordWindow.BoxText(_Document), Text);
+				WordWindow.ApplyEdit(_Document, Text);
 			}
 			finally
 			{

@@ -272,11 +272,12 @@ namespace Talnolia.Stubs.WordHost
 		}
 
 		/// <summary>
-		/// The user typed in a box showing the document: the changed part of its text (pOld before, pNow after) is
-		/// replaced in the document (bookmarks after it move).
+		/// The user typed in a box showing the document: the changed part of its text (the box's text pNow against the
+		/// document's) is replaced in the document (bookmarks after it move).
 		/// </summary>
-		public static void ApplyEdit(Word.Document pDocument, string pOld, string pNow)
+		public static void ApplyEdit(Word.Document pDocument, string pNow)
 		{
+			string pOld = BoxText(pDocument);
 			int prefix = 0;
 			while (prefix < pOld.Length && prefix < pNow.Length && pOld[prefix] == pNow[prefix])
 			{
@@ -376,7 +377,7 @@ namespace Talnolia.Stubs.WordHost
 			_Syncing = true;
 			try
 			{
-				ApplyEdit(doc, BoxText(doc), _Text.Text);
+				ApplyEdit(doc, _Text.Text);
 				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectionLength);
 			}
 			finally
