@@ -458,7 +458,8 @@ namespace Microsoft.Office.Interop.Word
 
 		private void _Write(string pFileName)
 		{
-			string[] paragraphs = _Text.ToString().TrimEnd('\r').Split('\r');
+			// Every paragraph is written, empty ones at the end too; the final paragraph mark ends the last.
+			string[] paragraphs = _Text.ToString(0, _Text.Length - 1).Split('\r');
 			if (string.Equals(System.IO.Path.GetExtension(pFileName), ".txt", StringComparison.OrdinalIgnoreCase))
 			{
 				File.WriteAllText(pFileName, string.Join(Environment.NewLine, paragraphs) + Environment.NewLine);
@@ -558,14 +559,8 @@ namespace Microsoft.Office.Interop.Word
 		internal void Replace(int pStart, int pEnd, string pText, IList<WdColorIndex> pHighlight)
 		{
 			pText = (pText ?? "").Replace("\r\n", "\r").Replace('\n', '\r');
-			if (pEnd >= _Text.Length)
-			{
-				pEnd = _Text.Length - 1;
-				if (pText.EndsWith("\r"))
-				{
-					pText = pText.Substring(0, pText.Length - 1);
-				}
-			}
+			// As in Word, the final paragraph mark stays and the text keeps its own paragraph marks.
+			pEnd = Math.Min(pEnd, _Text.Length - 1);
 			pStart = Math.Min(pStart, pEnd);
 			WdColorIndex before = pStart > 0 ? _Highlight[pStart - 1] : WdColorIndex.wdNoHighlight;
 			_Text.Remove(pStart, pEnd - pStart).Insert(pStart, pText);
