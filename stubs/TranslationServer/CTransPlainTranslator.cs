@@ -1,9 +1,11 @@
 // Part of the translation server stand-in (see Program.cs). Machine translation can't be had here, so a document is
 // "translated" plainly from its own text: every text block gets the target language put in front of it, e.g.
 // "[fr-FR] original text". Plain text (and documents of unknown format) line by line, HTML by its text nodes, a
-// document in the Word stand-in's own format (stubs/Word) by its paragraphs.
+// document in the Word stand-in's own format (stubs/Word) by its paragraphs. A translation check gets the words of
+// the document that the user's dictionary lacks.
 // The document keeps its encoding; a binary document can't be read as text and is refused.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -18,6 +20,8 @@ namespace TranslationServer
 		private static readonly Regex _HtmlMarkup = new Regex(@"(<!--.*?-->|<script\b.*?</script\s*>|<style\b.*?</style\s*>|<[^>]*>)",
 			RegexOptions.Singleline | RegexOptions.IgnoreCase);
 		private static readonly Regex _LineBreak = new Regex(@"(\r\n|\n|\r)");
+		// A word of a checked document: letters, with apostrophes or hyphens inside.
+		private static readonly Regex _Word = new Regex(@"\p{L}+(['’-]\p{L}+)*");
 
 		/// <summary>
 		/// The marker put in front of each text block: the culture name of an LCID like "0x040C" ("[fr-FR] "),
@@ -81,6 +85,52 @@ namespace TranslationServer
 			byte[] pBody = pEncoding.GetBytes(pResult.ToString());
 			pOut.Write(pBody, 0, pBody.Length);
 			return pOut.ToArray();
+		}
+
+		/// <summary>
+		/// The report of a translation check, as the Word add-in's Review reads it (//WSD/NFWs/Entry/@Word): each word
+		/// of the document that no entry (Base) of the user's dictionary pDictionary holds, once, in the order met;
+		/// null with pError set when the document is not text.
+		/// </summary>
+		public static byte[] Check(byte[] pDocument, string pDictionary, out string pError)
+		{
+			pError = "";
+			Encoding pEncoding = _DetectEncoding(pDocument);
+			if (pEncoding == null)
+			{
+				pError = "The document is not a text or Word document that this server can check.";
+				return null;
+			}
+			string pText = pEncoding.GetString(pDocument).TrimStart('\uFEFF');
+			XmlDocument pWordDocument = _LoadWordDocument(pText);
+			if (pWordDocument != null)
+			{
+				pText = "";
+				foreach (XmlElement pParagraph in pWordDocument.DocumentElement.SelectNodes("Paragraph"))
+				{
+					pText += pParagraph.InnerText + "\n";
+				}
+			}
+			XmlDocument pHeld = new XmlDocument { XmlResolver = null };
+			pHeld.LoadXml(pDictionary);
+			HashSet<string> pKnown = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			foreach (XmlNode pBase in pHeld.SelectNodes("//Entry/Base"))
+			{
+				foreach (Match pWord in _Word.Matches(pBase.InnerText))
+				{
+					pKnown.Add(pWord.Value);
+				}
+			}
+			XmlDocument pReport = new XmlDocument();
+			XmlNode pNFWs = pReport.AppendChild(pReport.CreateElement("WSD")).AppendChild(pReport.CreateElement("NFWs"));
+			foreach (Match pWord in _Word.Matches(pText))
+			{
+				if (pKnown.Add(pWord.Value))
+				{
+					((XmlElement)pNFWs.AppendChild(pReport.CreateElement("Entry"))).SetAttribute("Word", pWord.Value);
+				}
+			}
+			return new UTF8Encoding(false).GetBytes(pReport.OuterXml);
 		}
 
 		/// <summary>

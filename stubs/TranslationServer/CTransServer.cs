@@ -163,7 +163,10 @@ namespace TranslationServer
 			string pExtension = Path.GetExtension(pJob.Document).ToLowerInvariant();
 			bool pIsHtml = pHeader.GetAttribute("FileType") == ((int)EFileType.HtmlDocument).ToString() || pExtension == ".htm" || pExtension == ".html";
 			string pError;
-			byte[] pTranslation = CTransPlainTranslator.Translate(pDocument, pIsHtml, CTransPlainTranslator.GetMarker(pHeader.GetAttribute("TargetLanguage")), out pError);
+			// A translation check (the Word add-in's) is answered with its report instead of a translation.
+			byte[] pTranslation = pHeader.GetAttribute("RequestType") == ((int)ERequestType.WordCheck).ToString()
+				? CTransPlainTranslator.Check(pDocument, _GetCompiledDictionary(pJob.EMail), out pError)
+				: CTransPlainTranslator.Translate(pDocument, pIsHtml, CTransPlainTranslator.GetMarker(pHeader.GetAttribute("TargetLanguage")), out pError);
 			Stream pResult;
 			if (pTranslation != null)
 			{
@@ -176,6 +179,18 @@ namespace TranslationServer
 			}
 			_Jobs.Add(pJob, ((MemoryStream)pResult).ToArray());
 			return "<TalnoliaRequest QueueId=\"" + pJob.QueueId + "\"/>";
+		}
+
+		/// <summary>The dictionary (USD) of the user's last compilation upload, an empty one when there is none.</summary>
+		private string _GetCompiledDictionary(string pEMail)
+		{
+			List<CServerJob> pCompilations = _Jobs.GetJobs(pEMail, true);
+			if (pCompilations.Count == 0)
+			{
+				return "<Dictionary/>";
+			}
+			XmlDocument pRequest = _LoadXml(File.ReadAllBytes(_Jobs.GetPacketFile(pCompilations[pCompilations.Count - 1].QueueId)));
+			return new CTransEncryption().DecryptBase64(pRequest.SelectSingleNode("/TalnoliaRequest/File").InnerText);
 		}
 
 		private string _StatusV1(HttpListenerRequest pRequest)

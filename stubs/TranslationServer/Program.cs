@@ -7,6 +7,9 @@
 //                                          client's cipher (CTransXMLPacker), queued and "translated" (see
 //                                          CTransPlainTranslator); reply <TalnoliaRequest QueueId="n"/>, or for a bad
 //                                          packet <TalnoliaRequest><Error ErrorId ErrorMessage/></TalnoliaRequest>
+//                                          A translation check (RequestType 6, the Word add-in's) gets instead the
+//                                          report <WSD><NFWs><Entry Word/></NFWs></WSD>: the document's words that the
+//                                          dictionary of the user's last compilation upload lacks, each once
 //   GetStatusURL, TCCGetStatusURL          ?EMail=&LocalisationId=: DataSet XML, table "Table" (QueueStatusID 1/2
 //                                          queued, 3 ready, 7 downloaded, 0 error); with &V=2[&Q=id;id]: a root whose
 //                                          children carry QueueId and Status (1, 2, 3, 6 done, 0 error)
