@@ -147,6 +147,12 @@ namespace Talnolia.TransClient.TCC
 			xMLPackage = new MemoryStream();
 			returnValue="";
 
+			// A request whose document is gone is dropped, as one TCC can't send; the packer's FileNotFoundException
+			// would leave UploadAddInJobs and, at TCC's start, end TCC without a word.
+			if(!File.Exists(pFileNameWithPath))
+			{
+				return false;
+			}
 			if(Extension.ToUpper()=="DOC" || Extension.ToUpper()=="RTF")
 			{
 				if(pSubmitType==ERequestType.TextTranslation)
