@@ -39,6 +39,7 @@ namespace Talnolia.Tests
 		private MailTransport _Transport;
 		private Func<Form, bool> _Answer = delegate { return false; };
 		private string _Installed;
+		private object _PreviousUser;
 
 		public OutlookLicenceTests(ServerFixture pServer)
 		{
@@ -63,6 +64,17 @@ namespace Talnolia.Tests
 			else
 			{
 				Registry.CurrentUser.DeleteSubKeyTree("Software\\Talnolia\\" + _Email, false);
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
+				{
+					if (_PreviousUser != null)
+					{
+						key.SetValue("EMailAddress", _PreviousUser);
+					}
+					else
+					{
+						key.DeleteValue("EMailAddress", false);
+					}
+				}
 			}
 			if (_Installed != null)
 			{
@@ -80,6 +92,11 @@ namespace Talnolia.Tests
 			if (pProduct == UNREGISTERED)
 			{
 				_Email = "unreg-" + Guid.NewGuid().ToString("N") + "@example.com";
+				// The add-in makes the user the current one (HKCU\Software\Talnolia@EMailAddress): Dispose puts it back.
+				using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
+				{
+					_PreviousUser = key.GetValue("EMailAddress");
+				}
 				CTDMFileHandler.CreateUSD(_Email, "0x0809");
 			}
 			else

@@ -46,7 +46,8 @@ namespace Talnolia.Tests
 
 		/// <summary>
 		/// The add-in path: a request the Word add-in queues in the Request folder is sent by TCC at its start ("Silent",
-		/// as the add-ins start it), translated, fetched and saved next to the document. TCC runs as its own program from a
+		/// as the add-ins start it), translated, fetched and saved next to the document; one whose document is gone is
+		/// dropped. TCC runs as its own program from a
 		/// copy whose app.config points at this test's server.
 		/// </summary>
 		[Fact]
@@ -60,6 +61,11 @@ namespace Talnolia.Tests
 				File.WriteAllText(source, "<WordDocument><Paragraph>Dear Sir</Paragraph></WordDocument>");
 				string requests = Path.Combine(Path.Combine(CTransRegistry.GetRequestFolder(), "Talnolia"), "Request");
 				Directory.CreateDirectory(requests);
+				// A request whose document is gone since is dropped; it stops neither TCC's start nor the other requests.
+				string gone = Path.Combine(folder, "gone.doc");
+				File.WriteAllText(gone, "<WordDocument><Paragraph>Gone</Paragraph></WordDocument>");
+				new CTransRequestSubmit().Submit(user.Email, "0x0809", "0x040C", gone, ERequestType.WordDoc, requests, false, false, "Standard");
+				File.Delete(gone);
 				new CTransRequestSubmit().Submit(user.Email, "0x0809", "0x040C", source, ERequestType.WordDoc, requests, false, false, "Standard");
 
 				string program = Path.Combine(folder, "TCC");
@@ -90,6 +96,7 @@ namespace Talnolia.Tests
 						tcc.WaitForExit();
 					}
 					Assert.Contains("[fr-FR] Dear Sir", File.ReadAllText(result));
+					Assert.Empty(Directory.GetFiles(requests));
 				}
 				Directory.Delete(folder, true);
 			}

@@ -5,6 +5,8 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Xml;
 using System.Threading;
 using System.Windows.Forms;
@@ -54,6 +56,14 @@ namespace Talnolia.Tests
 		{
 			FormsThread.Invoke(() => _AddIns.Shutdown());
 			File.Delete(Path.Combine(Path.Combine(CTransRegistry.GetRequestFolder(), "Talnolia"), _User.Email + ".Dat"));
+			// The requests the test queued go too (the TCC it ended may not have sent them; their documents go now).
+			foreach (string request in Directory.GetFiles(Path.Combine(Path.Combine(CTransRegistry.GetRequestFolder(), "Talnolia"), "Request"), "*.xml"))
+			{
+				if (File.ReadAllText(request).Contains(_User.Email))
+				{
+					File.Delete(request);
+				}
+			}
 			_User.Dispose();
 			Directory.Delete(_Folder, true);
 		}
@@ -261,14 +271,14 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// The selected text is queued for TCC (which the add-in starts); the translation TCC brings back replaces the
-		/// selection, and the job's bookmark goes.
+		/// The selected text (a whole paragraph) is queued for TCC (which the add-in starts); the translation TCC brings
+		/// back replaces the selection, its paragraph mark kept, and the job's bookmark goes.
 		/// </summary>
 		[Fact]
 		public void SelectedTextIsQueuedAndItsTranslationReplacesIt()
 		{
-			Document letter = Open("letter.doc", "Dear Sir, thank you for your letter.");
-			Select(letter, "thank you");
+			Document letter = Open("letter.doc", "Dear Sir,</Paragraph><Paragraph>thank you for your letter.</Paragraph><Paragraph>Yours faithfully");
+			Select(letter, "thank you for your letter.\r");
 			XmlElement request = null;
 			string text = _WithTcc(() =>
 				{
@@ -283,11 +293,13 @@ namespace Talnolia.Tests
 					Press(form, "BtnOK");
 				},
 				() => letter.Content.Text.Contains("] thank") ? letter.Content.Text : null);
-			Assert.StartsWith("Dear Sir, [fr-FR] thank", text);
+			Assert.Equal("Dear Sir,\r[fr-FR] thank you for your letter.\rYours faithfully\r", text);
 			foreach (Bookmark bookmark in letter.Bookmarks)
 			{
 				Assert.False(bookmark.Name.StartsWith("Talnolia_TranslateText"), "The job's bookmark is left: " + bookmark.Name);
 			}
+			// The request's document, which the add-in keeps in the Response folder, goes with the test.
+			File.Delete(request.GetAttribute("SourceFilePath").Replace('\\', '/'));
 		}
 
 		/// <summary>The saved document is queued for TCC with the languages of its settings.</summary>
@@ -306,12 +318,18 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// The translation check is queued for TCC; the result TCC brings back is announced, and Yes opens the review.
+		/// The translation check is queued for TCC; the result the server gives back is announced, and Yes opens the
+		/// review, listing each word of the document that the dictionary the user last compiled lacks.
 		/// </summary>
 		[Fact]
 		public void TranslationCheckResultOpensTheReview()
 		{
-			Open("letter.doc", "Dear Sir, thank you for your letter.");
+			Open("letter.doc", "Dear Sir, thank you for your letter. Thank you, Sir.");
+			new CDictionaryDNT().CreateNewDNTEntry(_User.Email, "Sir", "0x0809");
+			string guid = "", compile = Path.Combine(_Folder, "compile.xml");
+			File.WriteAllText(compile, "<TalnoliaRequest><Header EMailAddress=\"" + _User.Email + "\"/><File>"
+				+ new CTransEncryption().EncryptBase64(new CDictionaryCompile().GetUserUSD(_User.Email, ref guid)) + "</File></TalnoliaRequest>");
+			new WebClient().UploadFile(_Server.BaseUrl + "TCCCompilation", compile);
 			string review = null;
 			_WithTcc(() =>
 				{
@@ -322,11 +340,11 @@ namespace Talnolia.Tests
 				},
 				form =>
 				{
-					review = form.GetType().Name;
+					review = form.GetType().Name + ": " + string.Join(" ", _Get<ListBox>(form, "ListNFW").Items.Cast<string>());
 					form.Close();
 				},
 				() => review, "Yes");
-			Assert.Equal("Review", review);
+			Assert.Equal("Review: Dear thank you for your letter", review);
 		}
 
 		/// <summary>The request the add-in queued for this user (the newest of the name).</summary>
@@ -348,18 +366,39 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// What TCC writes into the Response folder once the server has translated a request of the add-in: the packed
-		/// translation (the server stand-in marks each paragraph with the target language), named prefix + request.
+		/// What TCC writes into the Response folder once the server has answered a request of the add-in, named prefix +
+		/// request: for selected text the packed translation (the server stand-in marks each paragraph with the target
+		/// language), for a check the server stand-in's answer to the request as TCC packs and sends it.
 		/// </summary>
 		private void _AnswerAsTcc(XmlElement pRequest, string pPrefix, ERequestType pType)
 		{
 			string source = pRequest.GetAttribute("SourceFilePath").Replace('\\', '/');
-			string translated = Path.Combine(_Folder, "translated" + Path.GetExtension(source));
-			File.WriteAllText(translated, File.ReadAllText(source).Replace("<Paragraph>", "<Paragraph>[fr-FR] "));
 			CTransXMLPacker packer = new CTransXMLPacker();
-			Stream package = pType == ERequestType.WordText
-				? packer.CreateTextPackage(_User.Email, EProductType.PRO, "CODE", "1", "0x0809", pRequest.GetAttribute("SourceLanguage"), pRequest.GetAttribute("TargetLanguage"), translated, false, false, "")
-				: packer.CreateWordCheckPackage(_User.Email, EProductType.PRO, "CODE", "1", "0x0809", pRequest.GetAttribute("SourceLanguage"), pRequest.GetAttribute("TargetLanguage"), translated, false, false, "");
+			Stream package;
+			if (pType == ERequestType.WordText)
+			{
+				string translated = Path.Combine(_Folder, "translated" + Path.GetExtension(source));
+				File.WriteAllText(translated, File.ReadAllText(source).Replace("<Paragraph>", "<Paragraph>[fr-FR] "));
+				package = packer.CreateTextPackage(_User.Email, EProductType.PRO, "CODE", "1", "0x0809", pRequest.GetAttribute("SourceLanguage"), pRequest.GetAttribute("TargetLanguage"), translated, false, false, "");
+			}
+			else
+			{
+				string sent = Path.Combine(_Folder, "check.xml");
+				using (FileStream file = File.Create(sent))
+				{
+					packer.CreateWordCheckPackage(_User.Email, EProductType.PRO, "CODE", "1", "0x0809", pRequest.GetAttribute("SourceLanguage"), pRequest.GetAttribute("TargetLanguage"), source, false, false, "").CopyTo(file);
+				}
+				WebClient client = new WebClient();
+				XmlDocument reply = new XmlDocument();
+				reply.LoadXml(Encoding.UTF8.GetString(client.UploadFile(_Server.BaseUrl + "TCCUpload", sent)));
+				string queueId = reply.DocumentElement.GetAttribute("QueueId");
+				// Each status call moves the job on a stage.
+				for (int i = 0; i < 3; i++)
+				{
+					client.DownloadString(_Server.BaseUrl + "TCCGetStatus?V=2&Q=" + queueId);
+				}
+				package = new MemoryStream(client.DownloadData(_Server.BaseUrl + "TCCDownload?QueueId=" + queueId));
+			}
 			string response = Path.Combine(Path.Combine(Path.Combine(CTransRegistry.GetRequestFolder(), "Talnolia"), "Response"),
 				pPrefix + Path.GetFileNameWithoutExtension(pType == ERequestType.WordText ? pRequest.GetAttribute("Guid") : source) + ".xml");
 			using (FileStream file = File.Create(response))
