@@ -253,7 +253,7 @@ namespace Talnolia.Stubs.WordHost
 				Word.Selection selection = _Word.Selection;
 				int start = Math.Min(selection.Start, text.Length);
 				int length = Math.Min(selection.End, text.Length) - start;
-				if (_Text.SelectionStart != start || _Text.SelectionLength != length)
+				if (_Text.SelectionStart != start || _Text.SelectedText.Length != length)
 				{
 					_Text.Select(start, length);
 				}
@@ -307,7 +307,7 @@ namespace Talnolia.Stubs.WordHost
 			}
 			_ShownHighlight = highlight;
 			int selectionStart = _Text.SelectionStart;
-			int selectionLength = _Text.SelectionLength;
+			int selectionLength = _Text.SelectedText.Length;
 			ShowHighlight(_Text, pDocument, pLength);
 			_Text.Select(selectionStart, selectionLength);
 		}
@@ -378,7 +378,7 @@ namespace Talnolia.Stubs.WordHost
 			try
 			{
 				ApplyEdit(doc, _Text.Text);
-				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectionLength);
+				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectedText.Length);
 			}
 			finally
 			{
@@ -388,7 +388,10 @@ namespace Talnolia.Stubs.WordHost
 			_Later(ref _TextPending, _ShowDocument);
 		}
 
-		/// <summary>The user selected text: it becomes the document's selection.</summary>
+		/// <summary>
+		/// The user selected text: it becomes the document's selection. (The box's length is that of its SelectedText:
+		/// Mono's SelectionLength counts each line break in the selection twice.)
+		/// </summary>
 		private void _SelectionChanged()
 		{
 			if (_Active == null || _Syncing)
@@ -398,7 +401,7 @@ namespace Talnolia.Stubs.WordHost
 			_Syncing = true;
 			try
 			{
-				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectionLength);
+				_Word.Selection.SetRange(_Text.SelectionStart, _Text.SelectionStart + _Text.SelectedText.Length);
 			}
 			finally
 			{
