@@ -469,6 +469,34 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
+		/// The composer's Translate of a mail not sent: the central site's answer, a draft translation, opens as the
+		/// mail to the original recipients.
+		/// </summary>
+		[Fact]
+		public void ADraftTranslationOpensAsTheMailToItsRecipients()
+		{
+			Start("PRO");
+			_Answer = delegate (Form pForm) { Click(pForm, "btnTranslate"); return true; };
+			Watch(() =>
+			{
+				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.To = _Marie;
+				mail.Subject = "Meeting";
+				mail.Body = "Good morning. The meeting is at ten.";
+				mail.Display(false);
+				Button(mail.GetInspector.CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
+			});
+			Items inbox = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items;
+			MailItem answer = (MailItem)inbox.Item(inbox.Count);
+
+			MailItem opened = null;
+			Watch(() => { _Explorer.Select(new object[] { answer }); answer.Display(false); opened = (MailItem)_Outlook.ActiveInspector().CurrentItem; });
+
+			Assert.NotSame(answer, opened);
+			Assert.Equal(_Marie, opened.Recipients.Item(1).Address);
+		}
+
+		/// <summary>
 		/// Translate on received mails: the read window's for an unregistered user whose trial is used up, the main
 		/// window's for two mails when a Light user has one left this month; each alerts and sends nothing.
 		/// </summary>

@@ -718,7 +718,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 			//set property
 			MAPIPropertyMailAction = _EMailAction;
-			MAPIPropertyMailType = _EMailType;
+			MAPIPropertyMailType = EMailType;
 			
 			// An item with no EntryID is saved once first so that it gets one. That ID can then be
 			// copied into TransEntryID before the final save.

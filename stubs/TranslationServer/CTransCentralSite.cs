@@ -8,8 +8,8 @@
 // <data>/mail/<address>/<id>.eml (where TSE's mails land too):
 //   send (ActionType 0 new, 1 reply, 2 forward): to each recipient (SendOptions/Recipients, else ExchangeOptions), in
 //     the recipient's language (the original for DNT or the sender's language), x-from-trans 0 (a mail from the server);
-//   translate (3) and check (4): to the sender, in ReceiveOptions@TargetLanguage, x-from-trans 4 for a draft (x-drafts 1),
-//     3 for a translated mail, 2 for a check;
+//   translate (3) and check (4): to the sender, in ReceiveOptions@TargetLanguage, x-from-trans 4 for a draft (x-drafts 1;
+//     its To and Cc those of the draft), 3 for a translated mail, 2 for a check;
 //   a request without the sender, a validation code or a packet: an error mail to the sender (x-from-trans 1).
 // The request's attachments go along with each answer; those its control part's SendOptions/Attachments names are
 // "translated" the same way (into their TargetLanguage, or the answer's language) and recorded in the packet as
@@ -95,6 +95,17 @@ namespace TranslationServer
 				pReply.Attachments.AddRange(pFiles);
 				pReply.SetHeader("From", pMail.GetHeader("To"));
 				pReply.SetHeader("To", pSender);
+				if (pType == "4")
+				{
+					// A draft's translation comes to the sender addressed as the draft was, for the add-in to send it on.
+					List<string> pDraftTo = new List<string>(), pDraftCc = new List<string>();
+					foreach (XmlElement p in pControl.SelectNodes("Options//EMailAddress[@Mode!='3']"))
+					{
+						(p.GetAttribute("Mode") == "2" ? pDraftCc : pDraftTo).Add(p.GetAttribute("EMailId"));
+					}
+					pReply.SetHeader("To", string.Join(", ", pDraftTo.ToArray()));
+					pReply.SetHeader("Cc", string.Join(", ", pDraftCc.ToArray()));
+				}
 				return _Send(pReply, new string[] { pSender });
 			}
 
