@@ -468,6 +468,23 @@ namespace Talnolia.Tests
 			Assert.False(Translated(_Email));
 		}
 
+		/// <summary>The compose window's Translation Check opens the unregistered user's translation check.</summary>
+		[Fact]
+		public void TheComposerOpensTheUnregisteredUsersTranslationCheck()
+		{
+			Start(UNREGISTERED);
+			_Shown.Clear();
+
+			Watch(() =>
+			{
+				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
+				mail.Display(false);
+				Button(mail.GetInspector.CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATIONCHECK_TAG").Execute();
+			});
+
+			Assert.Equal(new string[] { "CTransTranslationCheckUnReg" }, _Shown);
+		}
+
 		/// <summary>
 		/// The composer's Translate of a mail not sent: the central site's answer, a draft translation, opens as the
 		/// mail to the original recipients.
