@@ -177,5 +177,19 @@ namespace Talnolia.Tests
 			FormsThread.Invoke(() => { reply.To = "Marie Dupont"; reply.Send(); });
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml").Length);
 		}
+
+		/// <summary>J24: the marked copy that Outlook's discarded response of a reply leaves in Deleted Items goes when the main window is active again.</summary>
+		[Fact]
+		public void TheDiscardedResponseOfAReplyIsCleanedUp()
+		{
+			MailItem translation = ReceiveTranslation();
+
+			FormsThread.Invoke(() => { translation.UserRespond("Reply"); _Explorer.Deactivate(); _Explorer.Activate(); });
+
+			foreach (object item in _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderDeletedItems).Items)
+			{
+				Assert.NotEqual("***Talnolia***", ((MailItem)item).Subject);
+			}
+		}
 	}
 }

@@ -3749,6 +3749,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 							ResponseMailItem.Subject = "***Talnolia***";
 							ResponseMailItem.Save();
 							ResponseMailItem.Delete();
+							// Recorded so that the explorer's clean-up removes the marked copy from Deleted Items.
+							Connect.Addin.Application.ActiveExplorer().EntryID = ReplyOrForwardEntryId;
 							if (System.Runtime.InteropServices.Marshal.IsComObject(ResponseMailItem)) System.Runtime.InteropServices.Marshal.ReleaseComObject(ResponseMailItem);
 							ResponseMailItem = null;
 
