@@ -574,8 +574,8 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// With highlighting on, Do Not Translate This Instance bookmarks the selection in Word in the Outlook add-in's
-		/// red; Remove takes the mark away again.
+		/// With highlighting on, Do Not Translate This Instance bookmarks the selection in Word, highlighted in the Word
+		/// add-in's colour; Remove takes the mark away again.
 		/// </summary>
 		[Fact]
 		public void DoNotTranslateMarksTheSelectionInWord()
@@ -589,10 +589,21 @@ namespace Talnolia.Tests
 			object first = 1;
 			Microsoft.Office.Interop.Word.Bookmark mark = document.Bookmarks.Item(ref first);
 			Assert.Equal("Talnolia", mark.Range.Text);
-			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdRed, mark.Range.HighlightColorIndex);
+			Assert.NotEqual(Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight, mark.Range.HighlightColorIndex);
 			Click(Tagged(window, "QUALAVEL_CBB_DNT_REMOVE_TAG"));
 			Assert.Equal(0, document.Bookmarks.Count);
 			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight, document.Characters.First.HighlightColorIndex);
+		}
+
+		/// <summary>In Any Document in a mail written in Word puts the selection into the do-not-translate list, once.</summary>
+		[Fact]
+		public void DoNotTranslateInAnyDocumentAddsTheSelectionOnce()
+		{
+			Inspector window = Compose("QualaVel delivers next week.");
+			Microsoft.Office.Interop.Word.Document document = (Microsoft.Office.Interop.Word.Document)window.WordEditor;
+			FormsThread.Invoke(() => { object start = 0, end = 8; document.Range(ref start, ref end).Select(); });
+			Assert.Empty(Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_ANYDOCUMENT_TAG")));
+			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "QualaVel", "0x0809"));
 		}
 	}
 }

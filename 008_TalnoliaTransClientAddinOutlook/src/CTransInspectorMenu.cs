@@ -1833,105 +1833,20 @@ namespace Talnolia.TransClient.Addin.Outlook
         private void DonotTranslateThisInstanceCommandBarButton_ComposerWord_Click(Office.CommandBarButton Ctrl,
                         ref bool CancelDefault)
         {
-            try
-            {
-                // As in the HTML composer, with Word's bookmarks (named as the Word add-in names them)
-                // for the HTML bookmarks: the marks the selection meets give way to one over it.
-                if (_Inspector.ActiveFlag == true && _Inspector.CurrentItem is CMailItem)
-                {
-                    Microsoft.Office.Interop.Word.Selection tSelection = ((Document)_Inspector.WordEditor).Application.Selection;
-                    if (tSelection.Start == tSelection.End || tSelection.Text.Trim() == "")
-                    {
-                        System.Windows.Forms.MessageBox.Show(CTransOutlookUtils.GetResourceString("DNT_NO_SELECTION"),
-                            CTransOutlookUtils.GetResourceString("USETALNOLIASERVICE_WARNINGDIALOG_CAPTION"));
-                        return;
-                    }
-                    RemoveDntBookmarks(tSelection.Bookmarks);
-                    object tRange = tSelection.Range;
-                    tSelection.Document.Bookmarks.Add("Talnolia_DNT" + DateTime.Now.Ticks, ref tRange);
-                    if (((CMailItem)_Inspector.CurrentItem).DNTHighLightSwitch == true)
-                    {
-                        ((Range)tRange).HighlightColorIndex = WdColorIndex.wdRed;
-                    }
-                }
-            }
-            catch (System.Exception exceptionObj)
-            {
-                Talnolia.Common.CTransEvents.Log(this, EventLogEntryType.Error, exceptionObj);
-                System.Windows.Forms.MessageBox.Show(
-              CTransOutlookUtils.GetResourceString("MSGBX_DNT_SELECTIONNOTALLOWED"),
-              CTransOutlookUtils.GetResourceString("MSGBX_INFORAMTION_CAPTION"),
-              System.Windows.Forms.MessageBoxButtons.OK,
-              System.Windows.Forms.MessageBoxIcon.Information);
-            }
-        }
 
-        /// <summary>Deletes the do-not-translate bookmarks among these, with their highlighting.</summary>
-        private static void RemoveDntBookmarks(Bookmarks pBookmarks)
-        {
-            foreach (Bookmark tBookmark in pBookmarks)
-            {
-                if (tBookmark.Name.StartsWith("Talnolia_DNT"))
-                {
-                    tBookmark.Range.HighlightColorIndex = WdColorIndex.wdNoHighlight;
-                    tBookmark.Delete();
-                }
-            }
         }
         //Composer Menu->Talnolia->Hightlight Dnt this Insatnce
 
         private void HightLightDntThisInstanceCommandBarButton_ComposerWord_Click(Office.CommandBarButton Ctrl,
                         ref bool CancelDefault)
         {
-            try
-            {
-                // As in the HTML composer: the mail's switch flips, the buttons follow it, and every
-                // do-not-translate bookmark of the document is highlighted or not.
-                if (_Inspector.ActiveFlag == true && _Inspector.CurrentItem is CMailItem)
-                {
-                    bool tOn = ((CMailItem)_Inspector.CurrentItem).DNTHighLightSwitch = !((CMailItem)_Inspector.CurrentItem).DNTHighLightSwitch;
-                    _RemoveDntThisInstanceMenuCommandBarButton.Enabled = tOn;
-                    _RemoveDntThisInstanceToolbarCommandBarButton.Enabled = tOn;
-                    _HightLightDntThisInstanceMenuCommandBarButton.FaceId = tOn ? 241 : 240;
-                    _HightLightDntThisInstanceToolbarCommandBarButton.FaceId = tOn ? 241 : 240;
-                    _HightLightDntThisInstanceMenuCommandBarButton.Caption = CTransOutlookUtils.GetResourceString(tOn ? "CBB_DNT_HIGHLIGHT_OFF_CAPTION" : "CBB_DNT_HIGLIGHT_ON_CAPTION");
-                    _HightLightDntThisInstanceToolbarCommandBarButton.TooltipText = CTransOutlookUtils.GetResourceString(tOn ? "CBB_DNT_HIGHLIGHT_OFF_TOOLTIP" : "CBB_DNT_HIGLIGHT_ON_TOOLTIP");
-                    foreach (Bookmark tBookmark in ((Document)_Inspector.WordEditor).Bookmarks)
-                    {
-                        if (tBookmark.Name.StartsWith("Talnolia_DNT"))
-                        {
-                            tBookmark.Range.HighlightColorIndex = tOn ? WdColorIndex.wdRed : WdColorIndex.wdNoHighlight;
-                        }
-                    }
-                }
-            }
-            catch (System.Exception exceptionObj)
-            {
-                Talnolia.Common.CTransEvents.Log(this, EventLogEntryType.Error, exceptionObj);
-            }
+
         }
         //Composer Manu->Talnolia->Remove Dnt this Instance
         private void RemoveDntThisInstanceCommandBarButton_ComposerWord_Click(Office.CommandBarButton Ctrl,
                         ref bool CancelDefault)
         {
-            try
-            {
-                // As in the HTML composer: the marks the selection meets are removed. (The Word add-in,
-                // whose handler runs on the same button, tells of a selection without any.)
-                if (_Inspector.ActiveFlag == true && _Inspector.CurrentItem is CMailItem)
-                {
-                    RemoveDntBookmarks(((Document)_Inspector.WordEditor).Application.Selection.Bookmarks);
-                }
-            }
-            catch (Exception exceptionObj)
-            {
-                Talnolia.Common.CTransEvents.Log(this, EventLogEntryType.Error, exceptionObj);
-                System.Windows.Forms.MessageBox.Show(
-                CTransOutlookUtils.GetResourceString("MSGBX_CANNOT_REMOVE_DNT"),
-                CTransOutlookUtils.GetResourceString("MSGBX_INFORAMTION_CAPTION"),
-                System.Windows.Forms.MessageBoxButtons.OK,
-                System.Windows.Forms.MessageBoxIcon.Information);
-            }
+
         }
 
         //Composer Word Inpsector->Talnolia->DoNotTranslateInAnyDocument

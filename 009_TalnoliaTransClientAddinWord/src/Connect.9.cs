@@ -216,8 +216,8 @@ namespace Talnolia.TransClient.Addin.Word
         }
 
         /// <summary>
-        /// Wires the buttons of the Outlook e-mail editor's menu and toolbar that have a handler
-        /// (Translate, Set language for recipient, Getting started and the View Toolbar item have none).
+        /// Wires the do-not-translate buttons of the Outlook e-mail editor's menu and toolbar (this
+        /// instance, highlight, remove); the Outlook add-in handles the others, each button once.
         /// </summary>
         private void AddOutlookMenuToolbarEvents()
         {
@@ -232,14 +232,8 @@ namespace Talnolia.TransClient.Addin.Word
         private void _OutlookMenuToolbarEvents(bool pAdd)
         {
             _Wire(pAdd, _BtnDNTThisInstance_Click, _DonotTranslateThisInstanceComposerMenuBarCommandBarButton, _DonotTranslateThisInstanceComposerToolBarCommandBarButton);
-            _Wire(pAdd, _BtnDNTInAnyDocument_Click, _DonotTranslateInAnyDocumentComposerMenuBarCommandBarButton, _DonotTranslateInAnyDocumentComposerToolBarCommandBarButton);
             _Wire(pAdd, _MnuBtnHightlight_Click, _HightLightDntThisInstanceComposerMenuBarCommandBarButton, _HightLightDntThisInstanceComposerToolBarCommandBarButton);
             _Wire(pAdd, _MnuBtnRemove_Click, _RemoveDntThisInstanceComposerMenuBarCommandBarButton, _RemoveDntThisInstanceComposerToolBarCommandBarButton);
-            _Wire(pAdd, _BtnAddSelectedTextToDictionary_Click, _AddSelectedTextToDictionaryComposerMenuBarCommandBarButton, _AddSelectedTextToDictionaryComposerToolBarCommandBarButton);
-            _Wire(pAdd, _BtnCustomDictionary_Click, _CustomDictionaryComposerMenuBarCommandBarButton, _CustomDictionaryComposerToolBarCommandBarButton);
-            _Wire(pAdd, _BtnProperties_Click, _PropertiesComposerMenuBarCommandBarButton, _PropertiesComposerToolBarCommandBarButton);
-            _Wire(pAdd, _BtnHelp_Click, _HelpComposerMenuBarCommandBarButton, _HelpComposerToolBarCommandBarButton);
-            _Wire(pAdd, _BtnAbout_Click, _AboutTalnoliaComposerMenuBarCommandBarButton);
         }
 
         private static void _Wire(bool pAdd, _CommandBarButtonEvents_ClickEventHandler pHandler, params CommandBarButton[] pButtons)
