@@ -309,7 +309,7 @@ namespace OutlookHost
 					{
 						if (_Mail.BodyFormat == OlBodyFormat.olFormatHTML)
 						{
-							_Mail.HTMLBody = "<html><body>" + System.Net.WebUtility.HtmlEncode(_Body.Text).Replace("\r\n", "<br>\r\n") + "</body></html>";
+							_Mail.HTMLBody = "<html><body>" + System.Net.WebUtility.HtmlEncode(_Body.Text).Replace("\r\n", "\n").Replace("\n", "<br>\r\n") + "</body></html>";
 						}
 						else
 						{
