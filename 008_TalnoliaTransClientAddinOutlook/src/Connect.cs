@@ -315,14 +315,14 @@ namespace Talnolia.TransClient.Addin.Outlook
                     // Release the host and add-in instance wrappers that were received in
                     // OnConnection, so Outlook can exit without lingering references.
                     Marshal.ReleaseComObject(_OfficeApplication);
-                    _OfficeApplication = null;
                 }
+                _OfficeApplication = null;
 
                 if (_OfficeAddinModule != null && Marshal.IsComObject(_OfficeAddinModule))
                 {
                     Marshal.ReleaseComObject(_OfficeAddinModule);
-                    _OfficeAddinModule = null;
                 }
+                _OfficeAddinModule = null;
 
                 _Addin = null;
                 // Run two collect-and-wait passes. The first pass queues finalizers for runtime
@@ -345,14 +345,14 @@ namespace Talnolia.TransClient.Addin.Outlook
                     if (_OfficeApplication != null && Marshal.IsComObject(_OfficeApplication))
                     {
                         Marshal.ReleaseComObject(_OfficeApplication);
-                        _OfficeApplication = null;
                     }
+                    _OfficeApplication = null;
 
                     if (_OfficeAddinModule != null && Marshal.IsComObject(_OfficeAddinModule))
                     {
                         Marshal.ReleaseComObject(_OfficeAddinModule);
-                        _OfficeAddinModule = null;
                     }
+                    _OfficeAddinModule = null;
 
                     if (_Addin != null)
                     {
