@@ -16,10 +16,8 @@ namespace BandObjectLib
 	[Flags]
 	public enum BandObjectStyle : int
 	{
-		Vertical = 1,
 		Horizontal = 2,
-		ExplorerToolbar = 4,
-		TaskbarToolBar = 8
+		ExplorerToolbar = 4
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -107,20 +105,6 @@ namespace BandObjectLib
 			using (RegistryKey toolbars = Registry.LocalMachine.CreateSubKey(CONST_TOOLBAR_KEY))
 			{
 				toolbars.SetValue(guid, "");
-			}
-		}
-
-		[ComUnregisterFunction]
-		public static void Unregister(Type t)
-		{
-			string guid = t.GUID.ToString("B");
-			Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + guid, false);
-			using (RegistryKey toolbars = Registry.LocalMachine.OpenSubKey(CONST_TOOLBAR_KEY, true))
-			{
-				if (toolbars != null)
-				{
-					toolbars.DeleteValue(guid, false);
-				}
 			}
 		}
 	}

@@ -198,12 +198,6 @@ namespace Microsoft.Office.Core
 		{
 			_Owner.Remove(this);
 		}
-
-		/// <summary>Takes the controls added to the bar off it.</summary>
-		public void Reset()
-		{
-			_Controls.Clear();
-		}
 	}
 
 	/// <summary>The controls of a bar or popup, in order.</summary>
@@ -268,12 +262,6 @@ namespace Microsoft.Office.Core
 		internal void Remove(CommandBarControl pControl)
 		{
 			_Items.Remove(pControl);
-			_Owner.OnChanged();
-		}
-
-		internal void Clear()
-		{
-			_Items.Clear();
 			_Owner.OnChanged();
 		}
 

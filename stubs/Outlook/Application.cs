@@ -16,28 +16,14 @@ namespace Microsoft.Office.Interop.Outlook
 	public enum OlObjectClass
 	{
 		olApplication = 0,
-		olNamespace = 1,
 		olFolder = 2,
-		olRecipient = 4,
-		olAttachment = 5,
-		olAddressEntry = 8,
 		olFolders = 15,
-		olItems = 16,
-		olRecipients = 17,
-		olAttachments = 18,
-		olAddressEntries = 21,
 		olExplorer = 34,
 		olInspector = 35,
-		olUserProperties = 38,
-		olUserProperty = 39,
 		olContact = 40,
 		olMail = 43,
 		olPost = 45,
-		olExplorers = 60,
-		olInspectors = 61,
-		olPanes = 62,
-		olDistributionList = 69,
-		olSelection = 74
+		olDistributionList = 69
 	}
 
 	public enum OlItemType
@@ -78,11 +64,7 @@ namespace Microsoft.Office.Interop.Outlook
 	{
 		olUser = 0,
 		olDistList = 1,
-		olForum = 2,
-		olAgent = 3,
-		olOrganization = 4,
-		olPrivateDistList = 5,
-		olRemoteUser = 6
+		olPrivateDistList = 5
 	}
 
 	public enum OlMailRecipientType
@@ -95,14 +77,11 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public enum OlWindowState
 	{
-		olMaximized = 0,
-		olMinimized = 1,
 		olNormalWindow = 2
 	}
 
 	public enum OlPane
 	{
-		olOutlookBar = 1,
 		olFolderList = 2,
 		olPreview = 3
 	}
@@ -110,38 +89,15 @@ namespace Microsoft.Office.Interop.Outlook
 	public enum OlInspectorClose
 	{
 		olSave = 0,
-		olDiscard = 1,
-		olPromptForSave = 2
+		olDiscard = 1
 	}
 
 	public enum OlUserPropertyType
 	{
-		olText = 1,
-		olNumber = 3,
-		olDateTime = 5,
-		olYesNo = 6,
-		olInteger = 20
-	}
-
-	public enum OlSaveAsType
-	{
-		olTXT = 0,
-		olMSG = 3,
-		olHTML = 5
 	}
 
 	public delegate void InspectorsEvents_NewInspectorEventHandler(Inspector Inspector);
 	public delegate void ExplorersEvents_NewExplorerEventHandler(Explorer Explorer);
-
-	public interface InspectorsEvents_Event
-	{
-		event InspectorsEvents_NewInspectorEventHandler NewInspector;
-	}
-
-	public interface ExplorersEvents_Event
-	{
-		event ExplorersEvents_NewExplorerEventHandler NewExplorer;
-	}
 
 	/// <summary>
 	/// The Outlook application: one session over the store of a data folder, its explorers (the main
@@ -174,21 +130,9 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public OlObjectClass Class { get { return OlObjectClass.olApplication; } }
 		public object Parent { get { return null; } }
-		public string Name { get { return "Outlook"; } }
-		public string Version { get { return "11.0.0.0"; } }
 		public NameSpace Session { get { return _Session; } }
 		public Explorers Explorers { get { return _Explorers; } }
 		public Inspectors Inspectors { get { return _Inspectors; } }
-
-		public NameSpace GetNamespace(string Type)
-		{
-			return _Session;
-		}
-
-		public Explorer ActiveExplorer()
-		{
-			return _Explorers.Active;
-		}
 
 		public Inspector ActiveInspector()
 		{
@@ -236,11 +180,8 @@ namespace Microsoft.Office.Interop.Outlook
 			_CurrentUser.Resolve();
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olNamespace; } }
 		public Application Application { get { return _Application; } }
 		public object Parent { get { return _Application; } }
-		public NameSpace Session { get { return this; } }
-		public string Type { get { return "MAPI"; } }
 		public Recipient CurrentUser { get { return _CurrentUser; } }
 
 		public Folders Folders
@@ -269,23 +210,10 @@ namespace Microsoft.Office.Interop.Outlook
 			}
 			return pItem;
 		}
-
-		public object GetItemFromID(string EntryIDItem)
-		{
-			return GetItemFromID(EntryIDItem, null);
-		}
-
-		public void Logon(object Profile, object Password, object ShowDialog, object NewSession)
-		{
-		}
-
-		public void Logoff()
-		{
-		}
 	}
 
 	/// <summary>Common to the explorer and inspector lists: the open windows in order, the last activated one.</summary>
-	public partial class Explorers : IEnumerable, ExplorersEvents_Event
+	public partial class Explorers : IEnumerable
 	{
 		private readonly Application _Application;
 		private readonly List<Explorer> _List = new List<Explorer>();
@@ -297,9 +225,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public event ExplorersEvents_NewExplorerEventHandler NewExplorer;
 
-		public OlObjectClass Class { get { return OlObjectClass.olExplorers; } }
-		public Application Application { get { return _Application; } }
-		public object Parent { get { return _Application; } }
 		public int Count { get { return _List.Count; } }
 		internal Explorer Active { get; set; }
 
@@ -348,7 +273,7 @@ namespace Microsoft.Office.Interop.Outlook
 	/// The open item windows. NewInspector is raised, before the call returns, whenever an item's
 	/// inspector is made (GetInspector, Display); Displayed tells the host to show one.
 	/// </summary>
-	public partial class Inspectors : IEnumerable, InspectorsEvents_Event
+	public partial class Inspectors : IEnumerable
 	{
 		private readonly Application _Application;
 		private readonly List<Inspector> _List = new List<Inspector>();
@@ -363,9 +288,6 @@ namespace Microsoft.Office.Interop.Outlook
 		/// <summary>Raised when an inspector is to be shown (Display); the host opens its window.</summary>
 		public event InspectorsEvents_NewInspectorEventHandler Displayed;
 
-		public OlObjectClass Class { get { return OlObjectClass.olInspectors; } }
-		public Application Application { get { return _Application; } }
-		public object Parent { get { return _Application; } }
 		public int Count { get { return _List.Count; } }
 		internal Inspector Active { get; set; }
 
@@ -373,12 +295,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public Inspector this[object Index]
 		{
 			get { return _List[Convert.ToInt32(Index) - 1]; }
-		}
-
-		/// <summary>The item's inspector (made and announced if it has none).</summary>
-		public Inspector Add(object Item)
-		{
-			return ((ItemBase)Item).GetInspector;
 		}
 
 		public IEnumerator GetEnumerator()

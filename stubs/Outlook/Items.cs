@@ -302,18 +302,6 @@ namespace Microsoft.Office.Interop.Outlook
 			Display(false);
 		}
 
-		public void Close(OlInspectorClose SaveMode)
-		{
-			if (_Inspector != null)
-			{
-				_Inspector.Close(SaveMode);
-			}
-			else if (SaveMode == OlInspectorClose.olSave)
-			{
-				Save();
-			}
-		}
-
 		/// <summary>Raises Read (the item was opened or shown in the reading pane).</summary>
 		public void RaiseRead()
 		{
@@ -381,7 +369,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public bool Sent { get { return (bool)Props["Sent"]; } }
 		public string SenderName { get { return GetString("SenderName"); } }
 		public string SenderEmailAddress { get { return GetString("SenderEmailAddress"); } }
-		public string SenderEmailType { get { return "SMTP"; } }
 
 		/// <summary>The one a mail is sent on behalf of (a name or address; "" for the current user).</summary>
 		public string SentOnBehalfOfName
@@ -616,12 +603,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public override OlObjectClass Class { get { return OlObjectClass.olPost; } }
 		internal override OlDefaultFolders HomeFolder { get { return OlDefaultFolders.olFolderDrafts; } }
-
-		public string HTMLBody
-		{
-			get { return GetString("HTMLBody"); }
-			set { Set("HTMLBody", value); }
-		}
 	}
 
 	/// <summary>A contact: its name and e-mail address; mail to its name reaches that address.</summary>
@@ -646,16 +627,6 @@ namespace Microsoft.Office.Interop.Outlook
 			set { Set("Email1Address", value); }
 		}
 
-		public string Email1AddressType
-		{
-			get { return "SMTP"; }
-		}
-
-		public string Email1DisplayName
-		{
-			get { return FullName + " (" + Email1Address + ")"; }
-		}
-
 		public string CompanyName
 		{
 			get { return GetString("CompanyName"); }
@@ -665,11 +636,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public interface _DistListItem
 	{
-		Application Application { get; }
-		string DLName { get; set; }
-		string EntryID { get; }
 		int MemberCount { get; }
-		Recipient GetMember(int Index);
 	}
 
 	/// <summary>A distribution list of the user's contacts: a name and members (names and addresses; a member may be another list).</summary>
@@ -732,8 +699,6 @@ namespace Microsoft.Office.Interop.Outlook
 			_Item = pItem;
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olUserProperties; } }
-		public object Parent { get { return _Item; } }
 		public int Count { get { return List.Count; } }
 
 		public UserProperty Add(string Name, OlUserPropertyType Type, object AddToFolderFields, object DisplayFormat)
@@ -751,17 +716,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public UserProperty Find(string Name, object Custom)
 		{
 			return List.Find(p => string.Equals(p.Name, Name, StringComparison.OrdinalIgnoreCase));
-		}
-
-		public UserProperty Item(object Index)
-		{
-			return Index is int ? List[(int)Index - 1] : Find(Convert.ToString(Index), true);
-		}
-
-		public void Remove(int Index)
-		{
-			List.RemoveAt(Index - 1);
-			_Item.Set("Saved", false);
 		}
 
 		public IEnumerator GetEnumerator()
@@ -787,8 +741,6 @@ namespace Microsoft.Office.Interop.Outlook
 			Type = pType;
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olUserProperty; } }
-		public object Parent { get { return _Owner; } }
 		public string Name { get; private set; }
 		public OlUserPropertyType Type { get; private set; }
 

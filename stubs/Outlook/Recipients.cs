@@ -24,8 +24,6 @@ namespace Microsoft.Office.Interop.Outlook
 			_Item = pItem;
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olRecipients; } }
-		public object Parent { get { return _Item; } }
 		public int Count { get { return List.Count; } }
 
 		/// <summary>Adds a To recipient of that name or address (resolved at the next ResolveAll).</summary>
@@ -41,12 +39,6 @@ namespace Microsoft.Office.Interop.Outlook
 			List.Add(pRecipient);
 			Changed();
 			return pRecipient;
-		}
-
-		/// <summary>The recipient at that position, counted from 1.</summary>
-		public Recipient Item(object Index)
-		{
-			return List[Convert.ToInt32(Index) - 1];
 		}
 
 		public void Remove(int Index)
@@ -127,12 +119,8 @@ namespace Microsoft.Office.Interop.Outlook
 
 		internal Recipients Owner { get; set; }
 
-		public OlObjectClass Class { get { return OlObjectClass.olRecipient; } }
-		public object Parent { get { return Owner; } }
-		public NameSpace Session { get { return _Session; } }
 		public string Name { get; private set; }
 		public string Address { get; private set; }
-		public bool Resolved { get { return _AddressEntry != null; } }
 		public AddressEntry AddressEntry { get { Resolve(); return _AddressEntry; } }
 		public string EntryID { get { return _AddressEntry == null ? null : _AddressEntry.ID; } }
 		public int DisplayType { get { return _AddressEntry == null ? (int)OlDisplayType.olUser : (int)_AddressEntry.DisplayType; } }
@@ -141,20 +129,6 @@ namespace Microsoft.Office.Interop.Outlook
 		{
 			get { return _Type; }
 			set { _Type = value; if (Owner != null) { Owner.Changed(); } }
-		}
-
-		public int Index
-		{
-			get { return Owner == null ? 0 : Owner.List.IndexOf(this) + 1; }
-		}
-
-		public void Delete()
-		{
-			if (Owner != null)
-			{
-				Owner.List.Remove(this);
-				Owner.Changed();
-			}
 		}
 
 		/// <summary>Finds the contact, list or address the name stands for; false when there is none.</summary>
@@ -190,10 +164,7 @@ namespace Microsoft.Office.Interop.Outlook
 			_List = pList;
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olAddressEntry; } }
-		public object Parent { get { return _Session; } }
 		public NameSpace Session { get { return _Session; } }
-		public object MAPIOBJECT { get { return this; } }
 		public string Name { get; private set; }
 		public string Address { get; private set; }
 		public string ID { get; private set; }
@@ -218,18 +189,8 @@ namespace Microsoft.Office.Interop.Outlook
 						pMembers.Add(pEntry);
 					}
 				}
-				return new AddressEntries(this, pMembers);
+				return new AddressEntries(pMembers);
 			}
-		}
-
-		/// <summary>The contact item or list item of the entry, or null for a one-off address.</summary>
-		public object GetContact()
-		{
-			if (_List != null)
-			{
-				return _List;
-			}
-			return ID.StartsWith(CONTACT) ? _Session.Store.FindItem(RecordKey(ID)) : null;
 		}
 
 		/// <summary>The entry for a name or address: a contact's, a list's, or a one-off for an address with '@'.</summary>
@@ -308,22 +269,11 @@ namespace Microsoft.Office.Interop.Outlook
 
 	public partial class AddressEntries : IEnumerable
 	{
-		private readonly AddressEntry _Owner;
 		private readonly List<AddressEntry> _List;
 
-		internal AddressEntries(AddressEntry pOwner, List<AddressEntry> pList)
+		internal AddressEntries(List<AddressEntry> pList)
 		{
-			_Owner = pOwner;
 			_List = pList;
-		}
-
-		public OlObjectClass Class { get { return OlObjectClass.olAddressEntries; } }
-		public object Parent { get { return _Owner; } }
-		public int Count { get { return _List.Count; } }
-
-		public AddressEntry Item(object Index)
-		{
-			return _List[Convert.ToInt32(Index) - 1];
 		}
 
 		public IEnumerator GetEnumerator()
@@ -342,8 +292,6 @@ namespace Microsoft.Office.Interop.Outlook
 			_Item = pItem;
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olAttachments; } }
-		public object Parent { get { return _Item; } }
 		public int Count { get { return List.Count; } }
 
 		/// <summary>Attaches a copy of the file at that path.</summary>
@@ -365,12 +313,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public Attachment Item(object Index)
 		{
 			return List[Convert.ToInt32(Index) - 1];
-		}
-
-		public void Remove(int Index)
-		{
-			List.RemoveAt(Index - 1);
-			_Item.Set("Saved", false);
 		}
 
 		public IEnumerator GetEnumerator()
@@ -402,12 +344,8 @@ namespace Microsoft.Office.Interop.Outlook
 			Fields[PR_RECORD_KEY] = Guid.NewGuid().ToByteArray();
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olAttachment; } }
-		public object Parent { get { return _Owner.Parent; } }
 		public object MAPIOBJECT { get { return this; } }
 		public string FileName { get; private set; }
-		public string DisplayName { get { return FileName; } }
-		public string PathName { get { return ""; } }
 		public int Size { get { return Data.Length; } }
 		public byte[] Data { get; private set; }
 
@@ -419,11 +357,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public void SaveAsFile(string Path)
 		{
 			File.WriteAllBytes(Path, Data);
-		}
-
-		public void Delete()
-		{
-			_Owner.Remove(Index);
 		}
 	}
 

@@ -30,31 +30,13 @@ namespace Microsoft.Office.Interop.Outlook
 		internal OlDefaultFolders Kind { get; private set; }
 		public OlObjectClass Class { get { return OlObjectClass.olFolder; } }
 		public NameSpace Session { get { return _Session; } }
-		public Application Application { get { return _Session.Application; } }
 		public object Parent { get { return _Session; } }
 		public string Name { get; private set; }
-		public string EntryID { get { return "F" + ((int)Kind).ToString("X31"); } }
-		public string StoreID { get { return "STORE"; } }
 		public Items Items { get { return _Items; } }
-		public Folders Folders { get { return new Folders(this, new List<MAPIFolder>()); } }
 
 		public OlItemType DefaultItemType
 		{
 			get { return Kind == OlDefaultFolders.olFolderContacts ? OlItemType.olContactItem : OlItemType.olMailItem; }
-		}
-
-		public int UnReadItemCount
-		{
-			get
-			{
-				int pCount = 0;
-				foreach (object p in _Items)
-				{
-					MailItem pMail = p as MailItem;
-					pCount += pMail != null && pMail.UnRead ? 1 : 0;
-				}
-				return pCount;
-			}
 		}
 	}
 
@@ -99,7 +81,6 @@ namespace Microsoft.Office.Interop.Outlook
 	{
 		private readonly MAPIFolder _Folder;
 		private readonly List<ItemBase> _List = new List<ItemBase>();
-		private int _Next;
 
 		internal Items(MAPIFolder pFolder)
 		{
@@ -108,32 +89,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public event ItemsEvents_ItemAddEventHandler ItemAdd;
 		public event ItemsEvents_ItemRemoveEventHandler ItemRemove;
-
-		public OlObjectClass Class { get { return OlObjectClass.olItems; } }
-		public object Parent { get { return _Folder; } }
-		public int Count { get { return _List.Count; } }
-
-		public object Item(object Index)
-		{
-			return _List[Convert.ToInt32(Index) - 1];
-		}
-
-		/// <summary>A new unsaved item of the folder's kind (or of that type).</summary>
-		public object Add(object Type)
-		{
-			return _Folder.Application.CreateItem(Type is OlItemType ? (OlItemType)Type : _Folder.DefaultItemType);
-		}
-
-		public object GetFirst()
-		{
-			_Next = 0;
-			return GetNext();
-		}
-
-		public object GetNext()
-		{
-			return _Next < _List.Count ? _List[_Next++] : null;
-		}
 
 		public IEnumerator GetEnumerator()
 		{
@@ -255,11 +210,6 @@ namespace Microsoft.Office.Interop.Outlook
 				File.WriteAllLines(Path.Combine(_DataFolder, "names.txt"), _Names.ToArray());
 			}
 			return (0x8000 + pIndex) << 16;
-		}
-
-		internal bool HasName(string pGuid, string pName)
-		{
-			return _Names.Contains(pGuid.ToUpperInvariant() + " " + pName);
 		}
 
 		/// <summary>The name of a named property's tag, or null.</summary>

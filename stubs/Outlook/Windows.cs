@@ -79,7 +79,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public int Top { get; set; }
 		public int Width { get; set; } = 800;
 		public OlWindowState WindowState { get; set; }
-		public Panes Panes { get { return new Panes(this); } }
+		public Panes Panes { get { return new Panes(); } }
 		public Selection Selection { get { return _Selection; } }
 
 		/// <summary>Switching folders raises BeforeFolderSwitch (which may cancel), then FolderSwitch; the selection empties.</summary>
@@ -186,23 +186,8 @@ namespace Microsoft.Office.Interop.Outlook
 	}
 
 	/// <summary>The panes of an explorer (the preview pane is the one asked for).</summary>
-	public partial class Panes : IEnumerable
+	public partial class Panes
 	{
-		private readonly Explorer _Explorer;
-
-		internal Panes(Explorer pExplorer)
-		{
-			_Explorer = pExplorer;
-		}
-
-		public OlObjectClass Class { get { return OlObjectClass.olPanes; } }
-		public object Parent { get { return _Explorer; } }
-		public int Count { get { return 0; } }
-
-		public IEnumerator GetEnumerator()
-		{
-			return new object[0].GetEnumerator();
-		}
 	}
 
 	/// <summary>The items selected in an explorer, counted from 1.</summary>
@@ -217,8 +202,6 @@ namespace Microsoft.Office.Interop.Outlook
 			_Items = pItems;
 		}
 
-		public OlObjectClass Class { get { return OlObjectClass.olSelection; } }
-		public Application Application { get { return _Explorer.Application; } }
 		public object Parent { get { return _Explorer; } }
 		public int Count { get { return _Items.Length; } }
 
@@ -262,7 +245,6 @@ namespace Microsoft.Office.Interop.Outlook
 		public event EventHandler Closed;
 
 		public OlObjectClass Class { get { return OlObjectClass.olInspector; } }
-		public Application Application { get { return _Application; } }
 		public object Parent { get { return _Application; } }
 		public NameSpace Session { get { return _Application.Session; } }
 		public object CurrentItem { get { return _Item; } }
@@ -396,10 +378,6 @@ namespace Microsoft.Office.Interop.Outlook
 		}
 
 		public void SetCurrentFormPage(string PageName)
-		{
-		}
-
-		public void ShowFormPage(string PageName)
 		{
 		}
 

@@ -17,10 +17,8 @@ namespace Redemption
 		}
 
 		public string ID { get { return Entry.ID; } }
-		public object MAPIOBJECT { get { return Entry; } }
 		public string Name { get { return Entry.Name; } }
 		public string Address { get { return Entry.Address; } }
-		public int DisplayType { get { return (int)Entry.DisplayType; } }
 
 		public void Cleanup()
 		{
@@ -108,9 +106,6 @@ namespace Redemption
 			get { return _Contact; }
 			set { _Contact = (Outlook.ContactItem)Utils.ToItem(value); }
 		}
-
-		public string FullName { get { return _Contact.FullName; } }
-		public string Email1Address { get { return _Contact.Email1Address; } }
 	}
 
 	public partial class SafeContactItemClass : SafeContactItem
@@ -158,13 +153,6 @@ namespace Redemption
 
 		public void Cleanup()
 		{
-		}
-
-		/// <summary>The tag (type 0) of a named property of that set and name; 0 when it was never made and Create is false.</summary>
-		public int GetIDsFromNames(object MAPIProp, string GUID, string ID, bool Create)
-		{
-			Outlook.NameSpace pSession = Outlook.Application.Current.Session;
-			return Create || pSession.Store.HasName(GUID, ID) ? Utils.GetIDsFromNames(pSession, GUID, ID) : 0;
 		}
 
 		/// <summary>A property of an item, attachment or address entry (its MAPIOBJECT) by tag; null when absent.</summary>
@@ -217,21 +205,11 @@ namespace Redemption
 			return pBytes == null ? Convert.ToString(InputArray) : BitConverter.ToString(pBytes).Replace("-", "");
 		}
 
-		public object HrStringToArray(string InputString)
-		{
-			return Utils.HexToBytes(InputString);
-		}
-
 		/// <summary>The address entry of that entry id, or null.</summary>
 		public AddressEntry GetAddressEntryFromID(string ID)
 		{
 			Outlook.AddressEntry pEntry = Outlook.AddressEntry.FromId(Outlook.Application.Current.Session, ID);
 			return pEntry == null ? null : new AddressEntry(pEntry);
-		}
-
-		public object GetItemFromID(string EntryIDItem, object EntryIDStore)
-		{
-			return Outlook.Application.Current.Session.GetItemFromID(EntryIDItem, EntryIDStore);
 		}
 	}
 

@@ -14,7 +14,7 @@ namespace Redemption
 	/// <summary>A mail (or post) item seen through extended MAPI.</summary>
 	public partial class SafeMailItem
 	{
-		internal const int PR_SUBJECT = 0x0037, PR_BODY = 0x1000, PR_HTML = 0x1013, PR_TRANSPORT_MESSAGE_HEADERS = 0x007D, PR_SENDER_NAME = 0x0C1A,
+		internal const int PR_SUBJECT = 0x0037, PR_BODY = 0x1000, PR_TRANSPORT_MESSAGE_HEADERS = 0x007D, PR_SENDER_NAME = 0x0C1A,
 			PR_SENDER_EMAIL_ADDRESS = 0x0C1F, PR_SENT_REPRESENTING_EMAIL_ADDRESS = 0x0065, PR_SENDER_ENTRYID = 0x0C19, PR_CLIENT_SUBMIT_TIME = 0x0039,
 			PR_MESSAGE_DELIVERY_TIME = 0x0E06;
 		private object _Item;
@@ -46,12 +46,6 @@ namespace Redemption
 		private Outlook.MailItem Mail
 		{
 			get { return Base as Outlook.MailItem; }
-		}
-
-		public string Subject
-		{
-			get { return Base.Subject; }
-			set { Base.Subject = value; }
 		}
 
 		public string Body
@@ -287,11 +281,6 @@ namespace Redemption
 			get { return _Mail == null ? 0 : _Mail.Recipients.Count; }
 		}
 
-		public SafeRecipient Item(object Index)
-		{
-			return new SafeRecipient(_Mail.Recipients.Item(Index));
-		}
-
 		public SafeRecipient Add(object Name)
 		{
 			return new SafeRecipient(_Mail.Recipients.Add(Convert.ToString(Name)));
@@ -346,7 +335,6 @@ namespace Redemption
 		public string Address { get { return _Recipient.Address; } }
 		public string EntryID { get { return _Recipient.EntryID; } }
 		public int DisplayType { get { return _Recipient.DisplayType; } }
-		public bool Resolved { get { return _Recipient.Resolved; } }
 
 		public int Type
 		{
@@ -361,16 +349,6 @@ namespace Redemption
 				Outlook.AddressEntry pEntry = _Recipient.AddressEntry;
 				return pEntry == null ? null : new AddressEntry(pEntry);
 			}
-		}
-
-		public bool Resolve(object ShowDialog)
-		{
-			return _Recipient.Resolve();
-		}
-
-		public void Delete()
-		{
-			_Recipient.Delete();
 		}
 
 		/// <summary>The recipient's entry id (PR_RECIPIENT_ENTRYID, as bytes) once resolved; null otherwise.</summary>
@@ -411,12 +389,6 @@ namespace Redemption
 				return pMembers == null ? null : new AddressEntries(pMembers);
 			}
 		}
-
-		/// <summary>The SMTP address, from the MAPI property PR_SMTP_ADDRESS or the address.</summary>
-		public object get_Fields(int PropTag)
-		{
-			return PropTag >> 16 == 0x39FE || PropTag >> 16 == 0x3003 ? _Entry.Address : null;
-		}
 	}
 
 	public partial class AddressEntries : IEnumerable
@@ -426,16 +398,6 @@ namespace Redemption
 		internal AddressEntries(Outlook.AddressEntries pEntries)
 		{
 			_Entries = pEntries;
-		}
-
-		public int Count
-		{
-			get { return _Entries.Count; }
-		}
-
-		public AddressEntry Item(object Index)
-		{
-			return new AddressEntry(_Entries.Item(Index));
 		}
 
 		public IEnumerator GetEnumerator()

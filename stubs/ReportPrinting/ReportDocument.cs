@@ -18,7 +18,6 @@ namespace ReportPrinting
 
 	public enum Direction
 	{
-		Across,
 		Down
 	}
 

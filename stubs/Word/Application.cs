@@ -35,14 +35,9 @@ namespace Microsoft.Office.Interop.Word
 	public delegate void ApplicationEvents4_NewDocumentEventHandler(Document Doc);
 	public delegate void ApplicationEvents4_QuitEventHandler();
 
-	/// <summary>Word's application events; Quit is here only, as the application also has a Quit method.</summary>
+	/// <summary>Word's application event Quit, reached through this interface as the application also has a Quit method.</summary>
 	public partial interface ApplicationEvents4_Event
 	{
-		event ApplicationEvents4_WindowActivateEventHandler WindowActivate;
-		event ApplicationEvents4_WindowDeactivateEventHandler WindowDeactivate;
-		event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
-		event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
-		event ApplicationEvents4_NewDocumentEventHandler NewDocument;
 		event ApplicationEvents4_QuitEventHandler Quit;
 	}
 
@@ -332,7 +327,6 @@ namespace Microsoft.Office.Interop.Word
 	/// <summary>A global template or add-in loaded by Word (the add-in keeps a field of this type only).</summary>
 	public partial class AddIn
 	{
-		public string Name { get; set; }
 	}
 
 	/// <summary>The custom dictionaries (Application.CustomDictionaries).</summary>

@@ -32,11 +32,8 @@ namespace mshtml
 		string innerText { get; set; }
 		string innerHTML { get; set; }
 		string outerHTML { get; }
-		string tagName { get; }
 		string className { get; set; }
-		string id { get; set; }
 		int sourceIndex { get; }
-		IHTMLElement parentElement { get; }
 		object all { get; }
 		object children { get; }
 		object getAttribute(string strAttributeName, int lFlags = 0);
@@ -52,7 +49,6 @@ namespace mshtml
 
 	public interface IHTMLElementCollection : IEnumerable
 	{
-		int length { get; }
 		object item(object name, object index);
 		object tags(object tagName);
 	}
@@ -234,21 +230,10 @@ namespace mshtml
 			get { return Node.OuterHtml; }
 		}
 
-		public string tagName
-		{
-			get { return Node.Name.ToUpperInvariant(); }
-		}
-
 		public string className
 		{
 			get { return Node.GetAttributeValue("class", null); }
 			set { Node.SetAttributeValue("class", value); }
-		}
-
-		public string id
-		{
-			get { return Node.GetAttributeValue("id", null); }
-			set { Node.SetAttributeValue("id", value); }
 		}
 
 		/// <summary>The element's place among all elements of the document.</summary>
@@ -263,15 +248,6 @@ namespace mshtml
 					if (node.NodeType == HtmlNodeType.Element) index++;
 				}
 				return -1;
-			}
-		}
-
-		public IHTMLElement parentElement
-		{
-			get
-			{
-				HtmlNode parent = Node.ParentNode;
-				return parent == null || parent.NodeType != HtmlNodeType.Element ? null : new HTMLElementNode(_Owner, parent);
 			}
 		}
 
@@ -394,11 +370,6 @@ namespace mshtml
 			_Owner = pOwner;
 			foreach (HtmlNode node in pNodes)
 				if (node.NodeType == HtmlNodeType.Element) _Nodes.Add(node);
-		}
-
-		public int length
-		{
-			get { return _Nodes.Count; }
 		}
 
 		public object item(object name, object index)

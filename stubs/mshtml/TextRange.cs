@@ -33,7 +33,6 @@ namespace mshtml
 	public interface IHTMLSelectionObject
 	{
 		object createRange();
-		string type { get; }
 	}
 
 	public partial interface IHTMLTxtRange
@@ -45,7 +44,6 @@ namespace mshtml
 		int compareEndPoints(string how, IHTMLTxtRange sourceRange);
 		bool execCommand(string cmdID, bool showUI = false, object value = null);
 		bool findText(string String, int count = 0, int Flags = 0);
-		void collapse(bool Start = true);
 		void select();
 	}
 
@@ -147,11 +145,6 @@ namespace mshtml
 		{
 			return new HTMLTxtRange(_Owner, _Start, _End);
 		}
-
-		public string type
-		{
-			get { return _Start == _End ? "None" : "Text"; }
-		}
 	}
 
 	/// <summary>A stretch [Start, End) of the body's text.</summary>
@@ -225,12 +218,6 @@ namespace mshtml
 			Start += found;
 			End = Start + String.Length;
 			return true;
-		}
-
-		public void collapse(bool Start = true)
-		{
-			if (Start) this.End = this.Start;
-			else this.Start = this.End;
 		}
 
 		public void select()
