@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
@@ -520,14 +521,13 @@ namespace Talnolia.Tests
 				mail.Display(false);
 				Button(mail.GetInspector.CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
 			});
-			Items inbox = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items;
-			MailItem answer = (MailItem)inbox.Item(inbox.Count);
+			MailItem answer = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items.OfType<MailItem>().Last();
 
 			MailItem opened = null;
 			Watch(() => { _Explorer.Select(new object[] { answer }); answer.Display(false); opened = (MailItem)_Outlook.ActiveInspector().CurrentItem; });
 
 			Assert.NotSame(answer, opened);
-			Assert.Equal(_Marie, opened.Recipients.Item(1).Address);
+			Assert.Equal(_Marie, opened.Recipients.OfType<Microsoft.Office.Interop.Outlook.Recipient>().First().Address);
 		}
 
 		/// <summary>
