@@ -63,15 +63,16 @@ namespace Talnolia.Tests
 			Directory.Delete(_Folder, true);
 		}
 
-		/// <summary>Writes a mail to the French contact in a compose window and sends it.</summary>
-		private void SendToMarie()
+		/// <summary>Writes a mail to the French contact (in HTML when pHtml is given) in a compose window and sends it.</summary>
+		private void SendToMarie(string pHtml = null)
 		{
 			FormsThread.Invoke(() =>
 			{
 				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
 				mail.To = _Marie;
 				mail.Subject = "Meeting";
-				mail.Body = BODY;
+				if (pHtml != null) mail.HTMLBody = pHtml;
+				else mail.Body = BODY;
 				mail.Display(false);
 				mail.Send();
 			});
@@ -139,6 +140,19 @@ namespace Talnolia.Tests
 
 			Assert.DoesNotContain("<#TRANS_ENCRIPTED#>", translation.Body);
 			Assert.False(string.IsNullOrEmpty(EncryptedData(translation)));
+		}
+
+		/// <summary>The answer to an HTML mail is unpacked too, and Show Translation/Original is offered for it.</summary>
+		[Fact]
+		public void AReceivedHtmlTranslationIsUnpackedAndCanBeFiltered()
+		{
+			SendToMarie("<html><body><p>" + BODY + "</p></body></html>");
+			MailItem translation = InboxMail();
+			FormsThread.Invoke(() => _Explorer.Select(new object[] { translation }));
+
+			Assert.DoesNotContain("TRANS_ENCRIPTED", translation.HTMLBody);
+			Assert.False(string.IsNullOrEmpty(EncryptedData(translation)));
+			Assert.True(_Explorer.CommandBars["Menu Bar"].FindControl(MsoControlType.msoControlButton, Type.Missing, "TALNOLIA_MENUBAR_CBB_FILTER_TAG", Type.Missing, true).Enabled);
 		}
 
 		[Fact]
