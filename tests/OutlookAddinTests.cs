@@ -191,5 +191,26 @@ namespace Talnolia.Tests
 			FormsThread.Invoke(() => { reply.To = "Marie Dupont"; reply.Send(); });
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml").Length);
 		}
+
+		/// <summary>A forward of a translation, sent through the central site, keeps the forwarded text after the new text, in the recipient's language.</summary>
+		[Fact]
+		public void AForwardKeepsTheForwardedText()
+		{
+			MailItem translation = ReceiveTranslation();
+			FormsThread.Invoke(() =>
+			{
+				translation.UserRespond("Forward");
+				MailItem forward = (MailItem)_Outlook.Inspectors[1].CurrentItem;
+				forward.To = "Marie Dupont";
+				forward.HTMLBody = forward.HTMLBody.Replace("<body>", "<body>Please see the note below.");
+				forward.Send();
+			});
+
+			string[] answers = Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml");
+			Array.Sort(answers);
+			MailItem answer = null;
+			FormsThread.Invoke(() => answer = MailTransport.FromMime(_Outlook.Session, File.ReadAllText(answers[answers.Length - 1])));
+			Assert.Matches("\\[fr-FR\\] Please see the note below\\..*-----Original Message-----.*\\[fr-FR\\] " + BODY, answer.Body.Replace("\r\n", " "));
+		}
 	}
 }

@@ -346,6 +346,24 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
+		/// The central site's CROSSED_MAIL_LIMIT answer to an unregistered user's request that reaches its limit of requests
+		/// without activation reloads the user, whose usage count becomes the Professional monthly limit.
+		/// </summary>
+		[Fact]
+		public void TheCentralSitesCrossedMailLimitAnswerReloadsTheUser()
+		{
+			Start(UNREGISTERED);
+			_Answer = delegate (Form pForm) { Click(pForm, "btnContinue"); return true; };
+
+			for (long i = new CTransProductLimitRule(EProductType.LIGHT).TempRegisterRequestCount; i > 0; i--)
+			{
+				Assert.True(Send("Good morning.").Sent);
+			}
+
+			Assert.Equal(new CTransProductLimitRule(EProductType.Professional).MailsPerMonth, new CTransClientUser(_Email).UsageCount);
+		}
+
+		/// <summary>
 		/// Activation from the main window's menu: the licence server's refusal is shown and the user stays as they
 		/// were; a Corporate user cannot enter a code.
 		/// </summary>

@@ -11,6 +11,10 @@
 //   translate (3) and check (4): to the sender, in ReceiveOptions@TargetLanguage, x-from-trans 4 for a draft (x-drafts 1),
 //     3 for a translated mail, 2 for a check;
 //   a request without the sender, a validation code or a packet: an error mail to the sender (x-from-trans 1).
+// The text of the packet's earlier groups (what a reply or forward quotes), in the answer's language, follows the new
+// text. A sender's requests whose validation code carries no activation code are counted; with the one that reaches
+// the product's TempRegisterRequestCount (CTransProductLimitRule) the sender also gets the CROSSED_MAIL_LIMIT mail
+// (x-from-trans 5).
 // The request's attachments go along with each answer; those its control part's SendOptions/Attachments names are
 // "translated" the same way (into their TargetLanguage, or the answer's language) and recorded in the packet as
 // AttachmentParts/AttachmentPartGroup/AttachmentPart (Order, FileName, languages, Size, Translated 1).
@@ -18,6 +22,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -30,6 +35,7 @@ namespace TranslationServer
 	{
 		private const string CONST_MARKER = "<#TRANS_ENCRIPTED#>";
 		private readonly CServerJobs _Jobs;
+		private readonly Dictionary<string, long> _Unactivated = new Dictionary<string, long>();
 		private int _Sequence;
 
 		public CTransCentralSite(CServerJobs pJobs)
@@ -49,10 +55,12 @@ namespace TranslationServer
 			}
 			string pPacket = _GetPacket(pMail.Body);
 			string pXml = pPacket == "" ? "" : _Decrypt(pEncryption, pPacket);
-			if (_Decrypt(pEncryption, pMail.GetHeader("x-trans-validationcode")) == "" || pXml == "" || pSender == "")
+			string pCode = _Decrypt(pEncryption, pMail.GetHeader("x-trans-validationcode"));
+			if (pCode == "" || pXml == "" || pSender == "")
 			{
 				return _Send(_Error(pMail, pSender, "The mail carries no sender, validation code or translation request."), new string[] { pSender });
 			}
+			string pLimit = _CountUnactivated(pMail, pSender, pCode);
 			CTransMessagePacker pPacker = new CTransMessagePacker(pXml);
 			XmlDocument pMessage = pPacker.GetDocumentElement();
 			XmlElement pControl = null;
@@ -65,7 +73,7 @@ namespace TranslationServer
 			}
 			if (pControl == null)
 			{
-				return _Send(_Error(pMail, pSender, "The translation request has no control part."), new string[] { pSender });
+				return pLimit + _Send(_Error(pMail, pSender, "The translation request has no control part."), new string[] { pSender });
 			}
 			string pId = pControl.GetAttribute("Id");
 			string pSource = pControl.GetAttribute("SourceLanguage");
@@ -76,7 +84,7 @@ namespace TranslationServer
 			XmlElement pBody = pBodyGroup == null ? null : (XmlElement)(pBodyGroup.SelectSingleNode("BodyPart[@ContentLanguage='" + pSource + "']") ?? pBodyGroup.SelectSingleNode("BodyPart"));
 			XmlElement pSubjectGroup = (XmlElement)pMessage.SelectSingleNode("//SubjectParts/SubjectPartGroup[@ControlId='" + pId + "']");
 			XmlElement pSubject = pSubjectGroup == null ? null : (XmlElement)(pSubjectGroup.SelectSingleNode("SubjectPart[@ContentLanguage='" + pSource + "']") ?? pSubjectGroup.SelectSingleNode("SubjectPart"));
-			_FromEarlierGroups(pBody, pSource);
+			XmlNode pTextGroup = _FromEarlierGroups(pBody, pSource);
 			_FromEarlierGroups(pSubject, pSource);
 			bool pIsHtml = pBody != null && pBody.GetAttribute("ContentType") == "text/html";
 
@@ -86,16 +94,16 @@ namespace TranslationServer
 				string pTarget = pReceive == null ? "" : pReceive.GetAttribute("TargetLanguage");
 				if (pTarget == "")
 				{
-					return _Send(_Error(pMail, pSender, "The translation request names no target language."), new string[] { pSender });
+					return pLimit + _Send(_Error(pMail, pSender, "The translation request names no target language."), new string[] { pSender });
 				}
 				_AddLanguage(pBody, pSubject, pTarget);
 				string pType = pAction == "4" ? "2" : pMail.GetHeader("x-drafts") == "1" ? "4" : "3";
 				List<KeyValuePair<string, byte[]>> pFiles = _Attachments(pMail, pPacker, pControl, pSource, pTarget);
-				CMailMessage pReply = _Reply(pMail, pPacker, pBody, pSubject, pTarget, pTranslateSubject || pAction == "3", pIsHtml, pType);
+				CMailMessage pReply = _Reply(pMail, pPacker, pBody, pTextGroup, pSubject, pTarget, pTranslateSubject || pAction == "3", pIsHtml, pType);
 				pReply.Attachments.AddRange(pFiles);
 				pReply.SetHeader("From", pMail.GetHeader("To"));
 				pReply.SetHeader("To", pSender);
-				return _Send(pReply, new string[] { pSender });
+				return pLimit + _Send(pReply, new string[] { pSender });
 			}
 
 			XmlNodeList pRecipients = pControl.SelectNodes("Options/SendOptions/Recipients/Recipient");
@@ -124,7 +132,7 @@ namespace TranslationServer
 				pAll.Add(pAddress.ToLowerInvariant());
 				string pLanguage = p.GetAttribute("DNT") == "1" || p.GetAttribute("Language") == "" ? pSource : p.GetAttribute("Language");
 				List<KeyValuePair<string, byte[]>> pFiles = _Attachments(pMail, pPacker, pControl, pSource, pLanguage);
-				CMailMessage pReply = _Reply(pMail, pPacker, pBody, pSubject, pLanguage, pTranslateSubject, pIsHtml, "0");
+				CMailMessage pReply = _Reply(pMail, pPacker, pBody, pTextGroup, pSubject, pLanguage, pTranslateSubject, pIsHtml, "0");
 				pReply.Attachments.AddRange(pFiles);
 				pReply.SetHeader("From", pSender);
 				pReply.SetHeader("To", string.Join(", ", pTo.ToArray()));
@@ -134,19 +142,49 @@ namespace TranslationServer
 				}
 				pSent.Append(_Send(pReply, new string[] { pAddress }));
 			}
-			return pSent.Length == 0 ? _Send(_Error(pMail, pSender, "The translation request names no recipients."), new string[] { pSender }) : pSent.ToString();
+			return pLimit + (pSent.Length == 0 ? _Send(_Error(pMail, pSender, "The translation request names no recipients."), new string[] { pSender }) : pSent.ToString());
+		}
+
+		/// <summary>
+		/// Counts the sender's request when its validation code carries no activation code; for the request that reaches
+		/// the limit of such requests, sends the sender the CROSSED_MAIL_LIMIT mail and returns what was sent, else "".
+		/// </summary>
+		private string _CountUnactivated(CMailMessage pRequest, string pSender, string pCode)
+		{
+			XmlDocument pValidation = new XmlDocument();
+			pValidation.LoadXml(pCode);
+			XmlElement pCodeElement = (XmlElement)pValidation.SelectSingleNode("//ValidationCode");
+			if (pCodeElement == null || pCodeElement.GetAttribute("ActivationCode") != "")
+			{
+				return "";
+			}
+			long pCount;
+			lock (_Unactivated)
+			{
+				_Unactivated.TryGetValue(pSender.ToLowerInvariant(), out pCount);
+				_Unactivated[pSender.ToLowerInvariant()] = ++pCount;
+			}
+			long pAllowed = new CTransProductLimitRule((EProductType)_Int(pCodeElement.GetAttribute("ProductType"))).TempRegisterRequestCount;
+			if (pCount != pAllowed)
+			{
+				return "";
+			}
+			CMailMessage pMail = _Error(pRequest, pSender, "You have sent " + pAllowed + " translation requests without activating the product: activate it to go on.");
+			pMail.SetHeader("Subject", "Translation limit reached");
+			pMail.SetHeader("x-from-trans", "5");
+			return _Send(pMail, new string[] { pSender });
 		}
 
 		/// <summary>
 		/// The add-in sends a sent or received mail's packet with the new control part's body and subject empty (its text
 		/// is in the earlier groups): such a part takes the text of the newest earlier group's part in its language, else
-		/// of that group's first part.
+		/// of that group's first part. Returns the group whose text the part holds.
 		/// </summary>
-		private static void _FromEarlierGroups(XmlElement pPart, string pSource)
+		private static XmlNode _FromEarlierGroups(XmlElement pPart, string pSource)
 		{
 			if (pPart == null || pPart.InnerText != "")
 			{
-				return;
+				return pPart == null ? null : pPart.ParentNode;
 			}
 			XmlNodeList pGroups = pPart.ParentNode.ParentNode.ChildNodes;
 			for (int i = pGroups.Count - 1; i >= 0; i--)
@@ -160,9 +198,10 @@ namespace TranslationServer
 					{
 						pPart.SetAttribute("ContentType", pEarlier.GetAttribute("ContentType"));
 					}
-					return;
+					return pGroups[i];
 				}
 			}
+			return pPart.ParentNode;
 		}
 
 		/// <summary>Adds the body and subject in that language to their groups (once).</summary>
@@ -239,13 +278,17 @@ namespace TranslationServer
 			return pFiles;
 		}
 
-		/// <summary>A mail whose body is the text in that language with the packet appended between the markers.</summary>
-		private static CMailMessage _Reply(CMailMessage pRequest, CTransMessagePacker pMessage, XmlElement pBody, XmlElement pSubject, string pLanguage,
-			bool pTranslateSubject, bool pIsHtml, string pMailType)
+		/// <summary>
+		/// A mail whose body is the text in that language, then the text of the groups before pTextGroup, with the packet
+		/// appended between the markers.
+		/// </summary>
+		private static CMailMessage _Reply(CMailMessage pRequest, CTransMessagePacker pMessage, XmlElement pBody, XmlNode pTextGroup, XmlElement pSubject,
+			string pLanguage, bool pTranslateSubject, bool pIsHtml, string pMailType)
 		{
 			XmlNode pText = pBody == null ? null : pBody.ParentNode.SelectSingleNode("BodyPart[@ContentLanguage='" + pLanguage + "']") ?? pBody;
 			XmlNode pTitle = pSubject == null ? null : pSubject.ParentNode.SelectSingleNode("SubjectPart[@ContentLanguage='" + pLanguage + "']") ?? pSubject;
 			string pBreak = pIsHtml ? "<br>" : "\r\n";
+			string pEarlier = _EarlierText(pTextGroup, pLanguage, pIsHtml);
 			string pPacket = pBreak + CONST_MARKER + pBreak + new CTransEncryption().EncryptBase64(pMessage.GetXML()) + pBreak + CONST_MARKER + pBreak;
 			string pContent = pText == null ? "" : pText.InnerText;
 			int pEnd = pIsHtml ? pContent.LastIndexOf("</body>", StringComparison.OrdinalIgnoreCase) : -1;
@@ -253,8 +296,44 @@ namespace TranslationServer
 			pReply.SetHeader("Subject", pTranslateSubject && pTitle != null ? pTitle.InnerText : pRequest.GetHeader("Subject"));
 			pReply.SetHeader("x-from-trans", pMailType);
 			pReply.ContentType = pIsHtml ? "text/html" : "text/plain";
-			pReply.Body = pEnd < 0 ? pContent + pPacket : pContent.Substring(0, pEnd) + pPacket + pContent.Substring(pEnd);
+			pReply.Body = pEnd < 0 ? pContent + pEarlier + pPacket : pContent.Substring(0, pEnd) + pEarlier + pPacket + pContent.Substring(pEnd);
 			return pReply;
+		}
+
+		/// <summary>
+		/// The text of the groups before pGroup (the mail a reply or forward quotes), newest first, each in that language
+		/// (added to its group, "translated" from its source language, when the group lacks it), as text or HTML (of the
+		/// body element) for the answer's body.
+		/// </summary>
+		private static string _EarlierText(XmlNode pGroup, string pLanguage, bool pIsHtml)
+		{
+			StringBuilder pText = new StringBuilder();
+			for (int i = pGroup == null ? -1 : _Int(((XmlElement)pGroup).GetAttribute("ControlId")) - 1; i >= 0; i--)
+			{
+				XmlElement pEarlier = (XmlElement)pGroup.ParentNode.SelectSingleNode("BodyPartGroup[@ControlId='" + i + "']");
+				XmlElement pPart = pEarlier == null ? null
+					: (XmlElement)(pEarlier.SelectSingleNode("BodyPart[@ContentLanguage='" + pEarlier.GetAttribute("SourceLanguage") + "']") ?? pEarlier.SelectSingleNode("BodyPart"));
+				if (pPart == null)
+				{
+					continue;
+				}
+				_AddLanguage(pPart, null, pLanguage);
+				pPart = (XmlElement)pEarlier.SelectSingleNode("BodyPart[@ContentLanguage='" + pLanguage + "']") ?? pPart;
+				string pContent = pPart.InnerText;
+				bool pPartIsHtml = pPart.GetAttribute("ContentType") == "text/html";
+				Match pInside = Regex.Match(pContent, "<body[^>]*>(.*)</body>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+				if (pPartIsHtml && pInside.Success)
+				{
+					pContent = pInside.Groups[1].Value;
+				}
+				if (pPartIsHtml != pIsHtml)
+				{
+					pContent = pIsHtml ? WebUtility.HtmlEncode(pContent).Replace("\r\n", "<br>")
+						: WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(pContent, "<br[^>]*>", "\r\n", RegexOptions.IgnoreCase), "<[^>]*>", ""));
+				}
+				pText.Append((pIsHtml ? "<br>" : "\r\n") + pContent);
+			}
+			return pText.ToString();
 		}
 
 		private static CMailMessage _Error(CMailMessage pRequest, string pSender, string pText)
