@@ -530,10 +530,13 @@ namespace Talnolia.Tests
 	}
 
 	/// <summary>The Outlook add-in in a compose window whose mail Word edits, with the Word add-in's bars, for a Pro user.</summary>
-	public class OutlookWordComposerTests : OutlookAddinHost
+	public class OutlookWordComposerTests : OutlookAddinHost, IClassFixture<ServerFixture>
 	{
-		public OutlookWordComposerTests() : base(EProductType.PRO, true)
+		private readonly ServerFixture _Server;
+
+		public OutlookWordComposerTests(ServerFixture pServer) : base(EProductType.PRO, true)
 		{
+			_Server = pServer;
 		}
 
 		/// <summary>A new mail's window (Word edits it) with this text typed into Word.</summary>
@@ -593,6 +596,41 @@ namespace Talnolia.Tests
 			Click(Tagged(window, "QUALAVEL_CBB_DNT_REMOVE_TAG"));
 			Assert.Equal(0, document.Bookmarks.Count);
 			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight, document.Characters.First.HighlightColorIndex);
+		}
+
+		/// <summary>
+		/// A do-not-translate mark made in an HTML mail written in Word is sent to the central site as a named anchor, and
+		/// the answer keeps its text as written while the rest is translated.
+		/// </summary>
+		[Fact]
+		public void ADoNotTranslateMarkInWordGoesThroughTheCentralSiteAsWritten()
+		{
+			string marie = "marie-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.fr";
+			FormsThread.Invoke(() =>
+			{
+				new OutlookHost.MailTransport(_Outlook, _Server.BaseUrl, Path.Combine(_Server.DataFolder, "mail"),
+					new string[] { new CTransConfig(EProductType.PRO).CentralSiteMailID }, _Server.DataFolder);
+				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+				contact.FullName = "Marie Dupont";
+				contact.Email1Address = marie;
+				contact.Save();
+				CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"));
+			});
+			Inspector window = Compose("Talnolia delivers next week.");
+			MailItem mail = (MailItem)window.CurrentItem;
+			FormsThread.Invoke(() =>
+			{
+				mail.BodyFormat = OlBodyFormat.olFormatHTML;
+				object start = 0, end = 8;
+				((Microsoft.Office.Interop.Word.Document)window.WordEditor).Range(ref start, ref end).Select();
+			});
+			Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_THISINSTANCE_TAG"));
+			FormsThread.Invoke(() => { mail.To = marie; mail.Send(); });
+
+			string answer = null;
+			FormsThread.Invoke(() => answer = OutlookHost.MailTransport.FromMime(_Outlook.Session,
+				File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", marie), "*.eml")))).HTMLBody);
+			Assert.Matches("<a name=\"Talnolia_DNT\\w*\">Talnolia</a> \\[fr-FR\\] delivers next week", answer);
 		}
 	}
 }

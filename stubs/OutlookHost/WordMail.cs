@@ -4,8 +4,11 @@
 // With it chosen, a mail being composed is written in a document of the Word stand-in (stubs/Word) of the kind
 // wdDocumentEmail and its window shows Word's command bars. Word is started with the first such mail and loads the
 // add-ins registered for Word as the Word host stand-in does (stubs/WordHost's WordAddIns), as Word run as the
-// e-mail editor loads them; the document's text is the mail's body as it is written.
+// e-mail editor loads them; the document's text is the mail's body as it is written (an HTML mail's with the
+// document's bookmarks as named anchors, as Outlook builds it from Word's document).
 using System;
+using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
@@ -73,16 +76,16 @@ namespace OutlookHost
 			pDocument.Saved = true;
 			pDocument.ActiveWindow.Visible = true;
 			pDocument.Activate();
-			string pWritten = Text(pDocument);
+			string pWritten = _Body(pMail, pDocument);
 			pDocument.Changed += delegate
 			{
-				string pText = Text(pDocument);
+				string pText = _Body(pMail, pDocument);
 				if (pText != pWritten)
 				{
 					pWritten = pText;
 					if (pMail.BodyFormat == OlBodyFormat.olFormatHTML)
 					{
-						pMail.HTMLBody = "<html><body>" + System.Net.WebUtility.HtmlEncode(pText).Replace("\r\n", "<br>\r\n") + "</body></html>";
+						pMail.HTMLBody = pText;
 					}
 					else
 					{
@@ -100,6 +103,41 @@ namespace OutlookHost
 				}
 			};
 			return pDocument;
+		}
+
+		/// <summary>
+		/// The mail's body from the document: its text, or for an HTML mail, as Outlook builds it from Word's document, the
+		/// text HTML-encoded with its paragraphs as lines and its bookmarks as named anchors.
+		/// </summary>
+		private static string _Body(MailItem pMail, Word.Document pDocument)
+		{
+			if (pMail.BodyFormat != OlBodyFormat.olFormatHTML)
+			{
+				return Text(pDocument);
+			}
+			string pText = pDocument.Content.Text;
+			pText = pText.Substring(0, pText.Length - 1);
+			List<Word.Bookmark> pMarks = new List<Word.Bookmark>();
+			SortedSet<int> pPlaces = new SortedSet<int> { pText.Length };
+			foreach (Word.Bookmark p in pDocument.Bookmarks)
+			{
+				if (p.Start < Math.Min(p.End, pText.Length))
+				{
+					pMarks.Add(p);
+					pPlaces.Add(p.Start);
+					pPlaces.Add(Math.Min(p.End, pText.Length));
+				}
+			}
+			StringBuilder pHtml = new StringBuilder("<html><body>");
+			int pDone = 0;
+			foreach (int pPlace in pPlaces)
+			{
+				pHtml.Append(System.Net.WebUtility.HtmlEncode(pText.Substring(pDone, pPlace - pDone)).Replace("\r", "<br>\r\n"));
+				pMarks.FindAll(p => Math.Min(p.End, pText.Length) == pPlace).ForEach(p => pHtml.Append("</a>"));
+				pMarks.FindAll(p => p.Start == pPlace).ForEach(p => pHtml.Append("<a name=\"" + p.Name + "\">"));
+				pDone = pPlace;
+			}
+			return pHtml.Append("</body></html>").ToString();
 		}
 
 		/// <summary>The document's text, with its paragraphs as lines.</summary>

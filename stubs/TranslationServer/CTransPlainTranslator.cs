@@ -1,7 +1,8 @@
 // Part of the translation server stand-in (see Program.cs). Machine translation can't be had here, so a document is
 // "translated" plainly from its own text: every text block gets the target language put in front of it, e.g.
-// "[fr-FR] original text". Plain text (and documents of unknown format) line by line, HTML by its text nodes, a
-// document in the Word stand-in's own format (stubs/Word) by its paragraphs.
+// "[fr-FR] original text". Plain text (and documents of unknown format) line by line, HTML by its text nodes (the
+// text of a do-not-translate anchor, <a name="talnolia_dnt1">, goes through as written), a document in the Word
+// stand-in's own format (stubs/Word) by its paragraphs.
 // The document keeps its encoding; a binary document can't be read as text and is refused.
 using System;
 using System.Globalization;
@@ -18,6 +19,7 @@ namespace TranslationServer
 		private static readonly Regex _HtmlMarkup = new Regex(@"(<!--.*?-->|<script\b.*?</script\s*>|<style\b.*?</style\s*>|<[^>]*>)",
 			RegexOptions.Singleline | RegexOptions.IgnoreCase);
 		private static readonly Regex _LineBreak = new Regex(@"(\r\n|\n|\r)");
+		private static readonly Regex _DntAnchor = new Regex(@"^<a\s[^>]*\bname\s*=\s*[""']?talnolia_dnt", RegexOptions.IgnoreCase);
 
 		/// <summary>
 		/// The marker put in front of each text block: the culture name of an LCID like "0x040C" ("[fr-FR] "),
@@ -71,9 +73,14 @@ namespace TranslationServer
 			{
 				string[] pParts = (pIsHtml ? _HtmlMarkup : _LineBreak).Split(pText);
 				// Split with a captured separator gives text at the even places and the separators at the odd ones.
+				bool pDnt = false;
 				for (int i = 0; i < pParts.Length; i++)
 				{
-					pResult.Append(i % 2 == 0 ? _MarkBlock(pParts[i], pMarker) : pParts[i]);
+					if (pIsHtml && i % 2 == 1)
+					{
+						pDnt = _DntAnchor.IsMatch(pParts[i]) || (pDnt && !Regex.IsMatch(pParts[i], @"^</a\s*>", RegexOptions.IgnoreCase));
+					}
+					pResult.Append(i % 2 == 0 && !pDnt ? _MarkBlock(pParts[i], pMarker) : pParts[i]);
 				}
 			}
 			MemoryStream pOut = new MemoryStream();
