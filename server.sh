@@ -14,7 +14,8 @@ if [ ! -f "$EXE" ]; then
 	dotnet build stubs/TranslationServer/TranslationServer.csproj -v q -nologo || exit 1
 fi
 mkdir -p "$DATA"
-nohup mono "$EXE" "$PORT" "$DATA" >>"$DATA/server.log" 2>&1 &
+# MONO_IOMAP=all as for the programs: the central site reads the install's Config.xml by the client's backslash path.
+MONO_IOMAP=all nohup mono "$EXE" "$PORT" "$DATA" >>"$DATA/server.log" 2>&1 &
 for i in $(seq 50); do
 	listening && echo "Translation server on http://127.0.0.1:$PORT/ (data: $DATA, log: $DATA/server.log)" && exit 0
 	sleep 0.2
