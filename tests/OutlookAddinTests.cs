@@ -63,15 +63,16 @@ namespace Talnolia.Tests
 			Directory.Delete(_Folder, true);
 		}
 
-		/// <summary>Writes a mail to the French contact in a compose window and sends it.</summary>
-		private void SendToMarie()
+		/// <summary>Writes a mail to the French contact (in HTML when pHtml is given) in a compose window and sends it.</summary>
+		private void SendToMarie(string pHtml = null)
 		{
 			FormsThread.Invoke(() =>
 			{
 				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
 				mail.To = _Marie;
 				mail.Subject = "Meeting";
-				mail.Body = BODY;
+				if (pHtml != null) mail.HTMLBody = pHtml;
+				else mail.Body = BODY;
 				mail.Display(false);
 				mail.Send();
 			});
@@ -141,6 +142,19 @@ namespace Talnolia.Tests
 			Assert.False(string.IsNullOrEmpty(EncryptedData(translation)));
 		}
 
+		/// <summary>The answer to an HTML mail is unpacked too, and Show Translation/Original is offered for it.</summary>
+		[Fact]
+		public void AReceivedHtmlTranslationIsUnpackedAndCanBeFiltered()
+		{
+			SendToMarie("<html><body><p>" + BODY + "</p></body></html>");
+			MailItem translation = InboxMail();
+			FormsThread.Invoke(() => _Explorer.Select(new object[] { translation }));
+
+			Assert.DoesNotContain("TRANS_ENCRIPTED", translation.HTMLBody);
+			Assert.False(string.IsNullOrEmpty(EncryptedData(translation)));
+			Assert.True(_Explorer.CommandBars["Menu Bar"].FindControl(MsoControlType.msoControlButton, Type.Missing, "TALNOLIA_MENUBAR_CBB_FILTER_TAG", Type.Missing, true).Enabled);
+		}
+
 		[Fact]
 		public void TheFilterButtonShowsTheOriginal()
 		{
@@ -190,6 +204,27 @@ namespace Talnolia.Tests
 			{
 				Assert.NotEqual("***Talnolia***", ((MailItem)item).Subject);
 			}
+		}
+
+		/// <summary>A forward of a translation, sent through the central site, keeps the forwarded text after the new text, in the recipient's language.</summary>
+		[Fact]
+		public void AForwardKeepsTheForwardedText()
+		{
+			MailItem translation = ReceiveTranslation();
+			FormsThread.Invoke(() =>
+			{
+				translation.UserRespond("Forward");
+				MailItem forward = (MailItem)_Outlook.Inspectors[1].CurrentItem;
+				forward.To = "Marie Dupont";
+				forward.HTMLBody = forward.HTMLBody.Replace("<body>", "<body>Please see the note below.");
+				forward.Send();
+			});
+
+			string[] answers = Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml");
+			Array.Sort(answers);
+			MailItem answer = null;
+			FormsThread.Invoke(() => answer = MailTransport.FromMime(_Outlook.Session, File.ReadAllText(answers[answers.Length - 1])));
+			Assert.Matches("\\[fr-FR\\] Please see the note below\\..*-----Original Message-----.*\\[fr-FR\\] " + BODY, answer.Body.Replace("\r\n", " "));
 		}
 	}
 }
