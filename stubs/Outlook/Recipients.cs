@@ -367,7 +367,7 @@ namespace Microsoft.Office.Interop.Outlook
 		{
 			string pText = Regex.Replace(pHtml, "<(script|style|head)[^>]*>.*?</\\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			pText = Regex.Replace(pText, "\\s*\r?\n\\s*", " ");
-			pText = Regex.Replace(pText, "<(br|/p|/div|/tr|/h[1-6]|hr)[^>]*>", "\r\n", RegexOptions.IgnoreCase);
+			pText = Regex.Replace(pText, " ?<(br|/p|/div|/tr|/h[1-6]|hr)[^>]*> ?", "\r\n", RegexOptions.IgnoreCase);
 			// Only a "<" that starts a tag (a letter, "/", "!" or "?" after it) is markup; any other stays text, as in Outlook.
 			pText = Regex.Replace(pText, "<[A-Za-z/!?][^>]*>", "");
 			return System.Net.WebUtility.HtmlDecode(pText).Trim();

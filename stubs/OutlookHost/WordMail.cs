@@ -255,7 +255,10 @@ namespace OutlookHost
 			_Selected();
 		}
 
-		/// <summary>The user selected text: it becomes the document's selection.</summary>
+		/// <summary>
+		/// The user selected text: it becomes the document's selection. (Its length is that of SelectedText: Mono's
+		/// SelectionLength counts each line break in the selection twice.)
+		/// </summary>
 		private void _Selected()
 		{
 			if (_Syncing)
@@ -266,7 +269,7 @@ namespace OutlookHost
 			try
 			{
 				object pStart = SelectionStart;
-				object pEnd = SelectionStart + SelectionLength;
+				object pEnd = SelectionStart + SelectedText.Length;
 				_Document.Range(ref pStart, ref pEnd).Select();
 			}
 			finally
