@@ -490,6 +490,15 @@ namespace Talnolia.Tests
 				return true;
 			};
 
+			TranslateNewMail();
+
+			Assert.Equal(new string[] { "CTransComposerTranslate", pDialog }, _Shown);
+			Assert.False(Translated(_Email));
+		}
+
+		/// <summary>Writes a mail to Marie in a compose window and clicks the window's Translate.</summary>
+		private void TranslateNewMail()
+		{
 			Watch(() =>
 			{
 				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
@@ -499,9 +508,6 @@ namespace Talnolia.Tests
 				mail.Display(false);
 				Button(mail.GetInspector.CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
 			});
-
-			Assert.Equal(new string[] { "CTransComposerTranslate", pDialog }, _Shown);
-			Assert.False(Translated(_Email));
 		}
 
 		/// <summary>The compose window's Translation Check opens the unregistered user's translation check.</summary>
@@ -530,15 +536,7 @@ namespace Talnolia.Tests
 		{
 			Start("PRO");
 			_Answer = delegate (Form pForm) { Click(pForm, "btnTranslate"); return true; };
-			Watch(() =>
-			{
-				MailItem mail = (MailItem)_Outlook.CreateItem(OlItemType.olMailItem);
-				mail.To = _Marie;
-				mail.Subject = "Meeting";
-				mail.Body = "Good morning. The meeting is at ten.";
-				mail.Display(false);
-				Button(mail.GetInspector.CommandBars, "TALNOLIA_MENUBAR_CBB_TRANSLATE_TAG").Execute();
-			});
+			TranslateNewMail();
 			MailItem answer = _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items.OfType<MailItem>().Last();
 
 			MailItem opened = null;
