@@ -43,13 +43,18 @@ namespace Talnolia.Tests
 				_AddIns.Connect();
 				_AddIns.StartupComplete();
 				_Explorer.Activate();
-
-				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
-				contact.FullName = "Marie Dupont";
-				contact.Email1Address = _Marie;
-				contact.Save();
-				CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage(FRENCH));
+				AddContact(_Outlook, "Marie Dupont", _Marie, FRENCH);
 			});
+		}
+
+		/// <summary>Saves a contact whose language the add-in sets (as Set Language for Contact does).</summary>
+		internal static void AddContact(OutlookApplication pOutlook, string pName, string pAddress, string pLanguage)
+		{
+			ContactItem contact = (ContactItem)pOutlook.CreateItem(OlItemType.olContactItem);
+			contact.FullName = pName;
+			contact.Email1Address = pAddress;
+			contact.Save();
+			CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage(pLanguage));
 		}
 
 		public void Dispose()

@@ -64,18 +64,7 @@ namespace Talnolia.Tests
 			}
 			else
 			{
-				Registry.CurrentUser.DeleteSubKeyTree("Software\\Talnolia\\" + _Email, false);
-				using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
-				{
-					if (_PreviousUser != null)
-					{
-						key.SetValue("EMailAddress", _PreviousUser);
-					}
-					else
-					{
-						key.DeleteValue("EMailAddress", false);
-					}
-				}
+				ProductUser.PutBack(_PreviousUser, _Email);
 			}
 			if (_Installed != null)
 			{
@@ -124,12 +113,7 @@ namespace Talnolia.Tests
 				_AddIns.Connect();
 				_AddIns.StartupComplete();
 				_Explorer.Activate();
-
-				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
-				contact.FullName = "Marie Dupont";
-				contact.Email1Address = _Marie;
-				contact.Save();
-				CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"));
+				OutlookAddinTests.AddContact(_Outlook, "Marie Dupont", _Marie, "0x040C");
 			});
 		}
 
@@ -606,14 +590,7 @@ namespace Talnolia.Tests
 			string hans = "hans-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.de";
 			if (pGerman)
 			{
-				FormsThread.Invoke(() =>
-				{
-					ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
-					contact.FullName = "Hans Meier";
-					contact.Email1Address = hans;
-					contact.Save();
-					CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x0407"));
-				});
+				FormsThread.Invoke(() => OutlookAddinTests.AddContact(_Outlook, "Hans Meier", hans, "0x0407"));
 			}
 			_Shown.Clear();
 			_Answer = delegate (Form pForm) { Click(pForm, "btnCancel"); return true; };

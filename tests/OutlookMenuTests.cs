@@ -621,11 +621,7 @@ namespace Talnolia.Tests
 			{
 				new OutlookHost.MailTransport(_Outlook, _Server.BaseUrl, Path.Combine(_Server.DataFolder, "mail"),
 					new string[] { new CTransConfig(EProductType.PRO).CentralSiteMailID }, _Server.DataFolder);
-				ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
-				contact.FullName = "Marie Dupont";
-				contact.Email1Address = marie;
-				contact.Save();
-				CTransOutlookUtils.SetLanguageForContactItem(contact, new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x040C"));
+				OutlookAddinTests.AddContact(_Outlook, "Marie Dupont", marie, "0x040C");
 			});
 			Inspector window = Compose("Talnolia delivers next week.");
 			MailItem mail = (MailItem)window.CurrentItem;

@@ -64,17 +64,23 @@ namespace Talnolia.Tests
 				control.CreateControl();
 				_InvokeControl.SetValue(null, control);
 			}
+			PutBack(_Previous, Email);
+		}
+
+		/// <summary>Makes pPrevious the current user again (none when null) and deletes pEmail's settings.</summary>
+		public static void PutBack(object pPrevious, string pEmail)
+		{
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talnolia"))
 			{
-				if (_Previous != null)
+				if (pPrevious != null)
 				{
-					key.SetValue("EMailAddress", _Previous);
+					key.SetValue("EMailAddress", pPrevious);
 				}
 				else
 				{
 					key.DeleteValue("EMailAddress", false);
 				}
-				key.DeleteSubKeyTree(Email, false);
+				key.DeleteSubKeyTree(pEmail, false);
 			}
 		}
 
