@@ -349,7 +349,7 @@ namespace Talnolia.Tests
 
 		/// <summary>
 		/// The central site's CROSSED_MAIL_LIMIT answer to an unregistered user's request that reaches its limit of requests
-		/// without activation reloads the user, whose usage count becomes the Professional monthly limit.
+		/// without activation reloads the user: the next request meets the end of the trial.
 		/// </summary>
 		[Fact]
 		public void TheCentralSitesCrossedMailLimitAnswerReloadsTheUser()
@@ -362,7 +362,10 @@ namespace Talnolia.Tests
 				Assert.True(Send("Good morning.").Sent);
 			}
 
-			Assert.Equal(new CTransProductLimitRule(EProductType.Professional).MailsPerMonth, new CTransClientUser(_Email).UsageCount);
+			_Shown.Clear();
+			_Answer = delegate (Form pForm) { Click(pForm, "btnCancel"); return true; };
+			Assert.False(Send("Good morning.").Sent);
+			Assert.Equal(new string[] { "CUnRegTrialPeriodWarningDlg" }, _Shown);
 		}
 
 		/// <summary>
@@ -513,7 +516,7 @@ namespace Talnolia.Tests
 
 		/// <summary>
 		/// The composer's Translate of a mail not sent: the central site's answer, a draft translation, opens as the
-		/// mail to the original recipients.
+		/// mail to the original recipients, and sent it is not translated again.
 		/// </summary>
 		[Fact]
 		public void ADraftTranslationOpensAsTheMailToItsRecipients()
@@ -528,6 +531,10 @@ namespace Talnolia.Tests
 
 			Assert.NotSame(answer, opened);
 			Assert.Equal(_Marie, opened.Recipients.OfType<Microsoft.Office.Interop.Outlook.Recipient>().First().Address);
+			// Sent, it goes to her as it is, not through the central site again.
+			string subject = opened.Subject;
+			Watch(() => opened.Send());
+			Assert.Equal(subject, _Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items.OfType<MailItem>().Last().Subject);
 		}
 
 		/// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
@@ -598,14 +600,39 @@ namespace Talnolia.Tests
 			Assert.Equal(Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight, document.Characters.First.HighlightColorIndex);
 		}
 
-		/// <summary>In Any Document in a mail written in Word puts the selection into the do-not-translate list, once.</summary>
+		/// <summary>
+		/// In Any Document in a mail written in Word puts the selection into the do-not-translate list, once; the handlers
+		/// of a Word mail closed before do nothing (they log no error).
+		/// </summary>
 		[Fact]
 		public void DoNotTranslateInAnyDocumentAddsTheSelectionOnce()
 		{
+			Inspector closed = Compose("Closed before.");
+			FormsThread.Invoke(() => closed.Close(OlInspectorClose.olDiscard));
 			Inspector window = Compose("QualaVel delivers next week.");
 			Microsoft.Office.Interop.Word.Document document = (Microsoft.Office.Interop.Word.Document)window.WordEditor;
 			FormsThread.Invoke(() => { object start = 0, end = 8; document.Range(ref start, ref end).Select(); });
-			Assert.Empty(Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_ANYDOCUMENT_TAG")));
+			string log = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			FieldInfo events = typeof(CTransEvents).GetField("TalnoliaEventLog", BindingFlags.NonPublic | BindingFlags.Static);
+			object previous = events.GetValue(null);
+			// The add-in's event log, for this click, is Mono's file event log in a folder of its own.
+			Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + log);
+			events.SetValue(null, new EventLog { Source = "TalnoliaPro" });
+			try
+			{
+				Assert.Empty(Click(Tagged(window, "TALNOLIA_MENUBAR_CBB_DNT_ANYDOCUMENT_TAG")));
+			}
+			finally
+			{
+				events.SetValue(null, previous);
+				Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+			}
+			string[] logged = Directory.Exists(log) ? Directory.GetFiles(log, "*.log", SearchOption.AllDirectories) : new string[0];
+			if (Directory.Exists(log))
+			{
+				Directory.Delete(log, true);
+			}
+			Assert.Empty(logged);
 			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "QualaVel", "0x0809"));
 		}
 

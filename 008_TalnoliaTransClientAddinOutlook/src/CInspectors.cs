@@ -136,9 +136,13 @@ namespace Talnolia.TransClient.Addin.Outlook
 			Inspector.SetActiveFlag(true);
 		}
 
+		/// <summary>
+		/// Takes a closed inspector out; its commands no longer act (a Word mail's stay joined to Word's buttons).
+		/// </summary>
 		public void Remove(CInspector Inspector)
 		{
 			_Inspectors.Remove(Inspector);
+			Inspector.SetActiveFlag(false);
 			if (_ActiveInspector == Inspector)
 			{
 				_ActiveInspector = (_Inspectors.Count > 0) ? _Inspectors[_Inspectors.Count - 1] : null;

@@ -119,8 +119,9 @@ namespace Talnolia.TransClient.Common
 
 		/// <summary>
 		/// Whether the user may still translate: an unactivated user below the trial's TempRegisterRequestCount,
-		/// an activated one below the MailsPerMonth of the product (0 in Config.xml means no limit). A
-		/// configuration that cannot be read gives false.
+		/// an activated Light user below the Light product's MailsPerMonth (0 in Config.xml means no limit); other
+		/// activated products have no monthly limit, as in the Outlook add-in's send check. A configuration that
+		/// cannot be read gives false.
 		/// </summary>
 		public bool IsValidUser
 		{
@@ -131,7 +132,7 @@ namespace Talnolia.TransClient.Common
 					long limit;
 					if (IsActivatedUser)
 					{
-						limit = new CTransProductLimitRule(ProductType).MailsPerMonth;
+						limit = IsLightUser ? new CTransProductLimitRule(EProductType.LIGHT).MailsPerMonth : 0;
 					}
 					else
 					{

@@ -131,6 +131,12 @@ namespace Microsoft.Office.Interop.Outlook
 			set { _Type = value; if (Owner != null) { Owner.Changed(); } }
 		}
 
+		/// <summary>Makes the recipient the one-off entry of its name and address: resolved, with no contact behind it.</summary>
+		internal void MakeOneOff()
+		{
+			_AddressEntry = new AddressEntry(_Session, Name, Address, AddressEntry.MakeOneOffId(Name, Address), null);
+		}
+
 		/// <summary>Finds the contact, list or address the name stands for; false when there is none.</summary>
 		public bool Resolve()
 		{
@@ -222,7 +228,7 @@ namespace Microsoft.Office.Interop.Outlook
 		/// A one-off entry id as MAPI writes it: the provider, version 0, Unicode flags, then the display name, the
 		/// address type and the address, each in UTF-16 ending with a null (no contact's entry id inside it).
 		/// </summary>
-		private static string MakeOneOffId(string pName, string pAddress)
+		internal static string MakeOneOffId(string pName, string pAddress)
 		{
 			byte[] pStrings = Encoding.Unicode.GetBytes(pName + "\0SMTP\0" + pAddress + "\0");
 			return ONE_OFF + "00000190" + BitConverter.ToString(pStrings).Replace("-", "");

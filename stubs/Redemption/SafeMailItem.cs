@@ -286,10 +286,14 @@ namespace Redemption
 			return new SafeRecipient(_Mail.Recipients.Add(Convert.ToString(Name)));
 		}
 
-		/// <summary>Adds a recipient of that display name and address (of that address type) as To, CC or BCC.</summary>
+		/// <summary>
+		/// Adds a one-off recipient of that display name and address (of that address type) as To, CC or BCC: it is
+		/// resolved to that address alone, not to a contact of the address.
+		/// </summary>
 		public SafeRecipient AddEx(string Name, string Address, string AddressType, object Type)
 		{
-			Outlook.Recipient pRecipient = _Mail.Recipients.Add(Name + " <" + Address + ">");
+			Outlook.Recipient pRecipient = _Mail.Recipients.Add(Name, Address, (int)Outlook.OlMailRecipientType.olTo);
+			pRecipient.MakeOneOff();
 			if (Type != null && Type != System.Type.Missing)
 			{
 				pRecipient.Type = Convert.ToInt32(Type);
