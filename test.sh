@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # The one test command (README): installs what is missing (Mono, Xvfb and xauth, libgdiplus, x11-utils for the window checks; NuGet packages),
 # builds the solution, tests included, and installs the product (install.sh), sets up the printer (printer.sh), then
-# runs every test under Xvfb with MONO_IOMAP=all, one test class at a time.
+# runs every test under Xvfb with MONO_IOMAP=all, one test class at a time, in a profile of its own.
 set -euo pipefail
 cd "$(dirname "$0")"
 missing=""
@@ -16,6 +16,13 @@ fi
 export DOTNET_NOLOGO=1 DOTNET_CLI_TELEMETRY_OPTOUT=1
 ./install.sh
 ./printer.sh
+# The tests run as a user of a profile of their own (HOME: the user files under .config/Talnolia, HKCU under
+# .mono/registry), which the install step sets up as it does a user's and which is removed at the end: the users,
+# settings and requests the tests make stay out of the profile of whoever runs them, whose own stay out of the tests.
+profile=$(mktemp -d)
+trap 'rm -rf "$profile"' EXIT
+export HOME="$profile" XDG_CONFIG_HOME="$profile/.config"
+mono tools/Talnolia.Install/bin/Debug/Talnolia.Install.exe . "${TALNOLIA_INSTALL:-install}" >/dev/null
 # Each test class runs in a test process of its own: Mono's WinForms keeps process-wide state from the windows of one
 # class's tests (the control the first UI thread made for the synchronization context, message queues and timers)
 # that can stall the windows of the next.
