@@ -612,7 +612,7 @@ namespace Talnolia.Tests
 			Inspector window = Compose("QualaVel delivers next week.");
 			Microsoft.Office.Interop.Word.Document document = (Microsoft.Office.Interop.Word.Document)window.WordEditor;
 			FormsThread.Invoke(() => { object start = 0, end = 8; document.Range(ref start, ref end).Select(); });
-			string log = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			string log = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 			FieldInfo events = typeof(CTransEvents).GetField("TalnoliaEventLog", BindingFlags.NonPublic | BindingFlags.Static);
 			object previous = events.GetValue(null);
 			// The add-in's event log, for this click, is Mono's file event log in a folder of its own.
@@ -627,11 +627,8 @@ namespace Talnolia.Tests
 				events.SetValue(null, previous);
 				Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
 			}
-			string[] logged = Directory.Exists(log) ? Directory.GetFiles(log, "*.log", SearchOption.AllDirectories) : new string[0];
-			if (Directory.Exists(log))
-			{
-				Directory.Delete(log, true);
-			}
+			string[] logged = Directory.GetFiles(log, "*.log", SearchOption.AllDirectories);
+			Directory.Delete(log, true);
 			Assert.Empty(logged);
 			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "QualaVel", "0x0809"));
 		}

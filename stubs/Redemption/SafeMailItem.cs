@@ -292,12 +292,9 @@ namespace Redemption
 		/// </summary>
 		public SafeRecipient AddEx(string Name, string Address, string AddressType, object Type)
 		{
-			Outlook.Recipient pRecipient = _Mail.Recipients.Add(Name, Address, (int)Outlook.OlMailRecipientType.olTo);
+			int pType = Type != null && Type != System.Type.Missing ? Convert.ToInt32(Type) : (int)Outlook.OlMailRecipientType.olTo;
+			Outlook.Recipient pRecipient = _Mail.Recipients.Add(Name, Address, pType);
 			pRecipient.MakeOneOff();
-			if (Type != null && Type != System.Type.Missing)
-			{
-				pRecipient.Type = Convert.ToInt32(Type);
-			}
 			return new SafeRecipient(pRecipient);
 		}
 
