@@ -520,8 +520,7 @@ namespace DictionaryManager
 		
 		/// <summary>
 		/// Keeps only one row selected and records its view index in _lLoopCounter2. Edit, delete
-		/// and move act on that index, so they depend on this handler having run for the current
-		/// selection.
+		/// and move look up the selected row again before they act on that index.
 		/// </summary>
 		private void dgDNT_Click(object sender, System.EventArgs e)
 		{
@@ -1004,7 +1003,14 @@ namespace DictionaryManager
 
                     //Get info for select Row
                     DataView dvGrdView = (DataView)dgDNT.DataSource;
-                    // Row comes from _lLoopCounter2, set by dgDNT_Click, not from this loop.
+                    // Row comes from the single row currently selected in the grid.
+                    for (int lLoopCounter = 0; lLoopCounter < dvGrdView.Count; lLoopCounter++)
+                    {
+                        if (dgDNT.IsSelected(lLoopCounter))
+                        {
+                            _lLoopCounter2 = lLoopCounter;
+                        }
+                    }
                     DataRow drwGridRow = dvGrdView[_lLoopCounter2].Row;
 
                     try
@@ -1075,6 +1081,13 @@ namespace DictionaryManager
 
                     //Get info for select Row
                     DataView dvGrdView = (DataView)dgDNT.DataSource;
+                    for (int lLoopCounter = 0; lLoopCounter < dvGrdView.Count; lLoopCounter++)
+                    {
+                        if (dgDNT.IsSelected(lLoopCounter))
+                        {
+                            _lLoopCounter2 = lLoopCounter;
+                        }
+                    }
                     DataRow drwGridRow = dvGrdView[_lLoopCounter2].Row;
 
                     try
@@ -1195,6 +1208,13 @@ namespace DictionaryManager
 
                     //Get info for select Row
                     DataView dvGrdView = (DataView)dgDNT.DataSource;
+                    for (int lLoopCounter = 0; lLoopCounter < dvGrdView.Count; lLoopCounter++)
+                    {
+                        if (dgDNT.IsSelected(lLoopCounter))
+                        {
+                            _lLoopCounter2 = lLoopCounter;
+                        }
+                    }
                     DataRow drwGridRow = dvGrdView[_lLoopCounter2].Row;
 
                     DialogResult drDecision = MessageBox.Show("Do you really want to delete the selected DNT entry?", "Talnolia",MessageBoxButtons.YesNo,MessageBoxIcon.Question);
