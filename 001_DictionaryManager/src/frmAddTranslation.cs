@@ -414,6 +414,8 @@ namespace DictionaryManager
 		{
 			LoadLanguages(ref cmbATNTLang);
 			LoadPOS(ref cmbATNTPOS);
+			if(cmbATNTLang.SelectedValue == null)
+				return;
 			// The gender list depends on both the chosen target language and the POS, so it can
 			// only load after both combos have a selection.
 			LoadGender(ref cmbATNTGender,cmbATNTLang.SelectedValue.ToString(),cmbATNTPOS.SelectedValue.ToString());
@@ -535,6 +537,7 @@ namespace DictionaryManager
 				objCombo.DataSource = null;
 				objCombo.Items.Clear();
 				objCombo.DataSource = arlGender;
+				objCombo.Enabled = true;
 				objCombo.DisplayMember = "DisplayData";
 				objCombo.ValueMember = "ValueData";
 				//Set default selected item
@@ -550,7 +553,7 @@ namespace DictionaryManager
 		{
 			string strConfigValues = CTDMClientCommon.GetConfigKeyValue(this.m_strSourceTermLanguage
 				,"Targets");
-			string[] arrLang = null;
+			string[] arrLang = new string[0];
 			int intCounter = 0;
 			CTransLanguagePair objLanguage = null;
 			ArrayList arlLanguage = null;
@@ -592,7 +595,8 @@ namespace DictionaryManager
             objCombo.DisplayMember = "DisplayData";
             objCombo.ValueMember = "ValueData";
             //Set default selected item
-            objCombo.SelectedIndex = 0;
+            if (arlLanguage.Count > 0)
+                objCombo.SelectedIndex = 0;
         }
 		/// <summary>
 		/// Load the list of POS that are available for the source language
