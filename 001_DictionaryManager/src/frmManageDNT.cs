@@ -77,6 +77,14 @@ namespace DictionaryManager
 		public frmManageDNT(bool pEditDNTEntry, string pDntID, string pDntEntry, string pDntPOS)
 		{
 			InitializeComponent();
+
+			_EditDNTEntry = pEditDNTEntry;
+			_DNTEntryID = pDntID;
+			_DNTEntry = pDntEntry;
+			if (_EditDNTEntry)
+			{
+				LoadDNTToEdit();
+			}
 		}
 
 
