@@ -687,11 +687,12 @@ namespace DictionaryManager
 				MessageBox.Show(frmDM.GetResourceString("TDMMessage59"), frmDM.GetResourceString("TDMMessage89"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
 			}
-			// Walking backwards keeps the indices stable while removing items. It also means items
-			// land in the present list in reverse of their available order.
+			// Walking backwards keeps the indices stable while removing items. Each item is
+			// inserted at the same position, so they keep their available order.
+			int nStart = lsvPresent.Items.Count;
 			for( int i = lsvAvailable.Items.Count - 1; i >= 0; i-- ) 
 			{
-				ListViewItem listItem = lsvPresent.Items.Add(lsvAvailable.Items[i].Text);
+				ListViewItem listItem = lsvPresent.Items.Insert(nStart, lsvAvailable.Items[i].Text);
 				listItem.SubItems.Add(lsvAvailable.Items[i].SubItems[1].Text);
 				listItem.Tag = lsvAvailable.Items[i].Tag.ToString();
                 string sSubDict = CTDMClientCommon.GetSubDictionaries(lsvAvailable.Items[i].Tag.ToString());
