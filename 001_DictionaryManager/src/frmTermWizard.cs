@@ -1288,7 +1288,7 @@ namespace DictionaryManager
 			else
 			{
 				string strLanguages = CTDMClientCommon.GetConfigKeyValue(strSL, "Targets");
-				String[] arrHeader = null;
+				String[] arrHeader = new String[0];
 				if(strLanguages.Length > 0)
 				{
 					arrHeader = ((string)(strLanguages).ToString()).Split('|');
@@ -1321,8 +1321,11 @@ namespace DictionaryManager
 				}
 				// SelectedIndexChanged does not fire when the index is already 0, so the language
 				// bar is loaded explicitly here.
-				tbcTargets.SelectedIndex = 0;
-				LoadLanguageBar(this.tbcTargets.SelectedTab.Tag.ToString());
+				if (tbcTargets.TabPages.Count > 0)
+				{
+					tbcTargets.SelectedIndex = 0;
+					LoadLanguageBar(this.tbcTargets.SelectedTab.Tag.ToString());
+				}
 				
 			}
 			
