@@ -2091,10 +2091,10 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                                 _DocumentNameWithoutTagT = _GuidString + ".xml";
                             }
 
-                            // The event name is compared with the lower-cased expected name. A job
-                            // matches only when the file system reports the name in lower case.
+                            // The event name is compared with the expected name, both lower-cased.
+                            // A job matches whatever case the file system reports for the name.
                             // For example, "t-report(selectedtext7).xml" matches the job above.
-                            if (e.Name.Equals(_DocumentNameWithoutTagT.ToLower()))
+                            if (e.Name.ToLower().Equals(_DocumentNameWithoutTagT.ToLower()))
                             {
                                 _DirectoryName = Talnolia.TransClient.Common.CTransRegistry.GetDirectoryNameFromRegistry();
                                 // The response XML sits in the Response folder under the job name.
