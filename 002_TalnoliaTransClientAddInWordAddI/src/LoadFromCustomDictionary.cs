@@ -703,11 +703,15 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 							catch(CTransClientTDMEx exception)
 							{
 								// Only error 3001 gets a message naming the term. Other
-								// CTransClientTDMEx errors are dropped, and the loop goes on with
+								// CTransClientTDMEx errors show their own message, and the loop goes on with
 								// the next term.
 								if(exception.ErrorNo == 3001)
 								{
 									System.Windows.Forms.MessageBox.Show("\"" + LstDNT.Items[iCount].ToString() + "\" " + this._TransLocalisation.GetResourceString("WordMessage205"), this._TransLocalisation.GetResourceString("WordMessage59"));
+								}
+								else
+								{
+									System.Windows.Forms.MessageBox.Show("\"" + LstDNT.Items[iCount].ToString() + "\" " + exception.ErrorMessage, this._TransLocalisation.GetResourceString("WordMessage59"));
 								}
 							}
 							
@@ -721,11 +725,15 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 							}
 							catch(CTransClientTDMEx exception)
 							{
-								// Only error 2001 is reported. Other CTransClientTDMEx errors are
-								// dropped, and the loop continues.
+								// Error 2001 gets a message naming the entry. Other CTransClientTDMEx errors
+								// show their own message, and the loop continues.
 								if(exception.ErrorNo == 2001)
 								{
 									System.Windows.Forms.MessageBox.Show("\"" + ListEntry.Items[iCount].ToString() + "\" " + this._TransLocalisation.GetResourceString("WordMessage204"), this._TransLocalisation.GetResourceString("WordMessage59"));
+								}
+								else
+								{
+									System.Windows.Forms.MessageBox.Show("\"" + ListEntry.Items[iCount].ToString() + "\" " + exception.ErrorMessage, this._TransLocalisation.GetResourceString("WordMessage59"));
 								}
 							}
 						}
