@@ -1266,7 +1266,7 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                 {
                     this.NumGlobalDocumentSize.Enabled = false;
                 }
-                else if(this._ObjUserClass.UseTranslationServiceForWord)
+                else if(this._ObjUserClass.UseTranslationServiceForWord && !this._ObjUserClass.IsCorpUser)
                 {
                     this.NumGlobalDocumentSize.Enabled = true;
                 }
