@@ -165,8 +165,8 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 			if (!File.Exists(pFile))
 			{
 				// Without the XML file the NFWs and WAMs pages are removed and the load is
-				// skipped. Handlers that compare tab text are unaffected, while those that use
-				// SelectedIndex see the later pages renumbered.
+				// skipped. Handlers that compare tab text or the page itself are unaffected;
+				// only the first two pages keep matching by SelectedIndex.
 				TabReview.TabPages.Remove(TabNFWs);
 				this.TabReview.TabPages.Remove(TabWAMs);
 
@@ -1273,7 +1273,7 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 				// Indices follow the order pages are added to TabReview (Dict Items, DNTs, NFWs,
 				// WAMs, Named Entities, Properties), not their TabIndex values. When the
 				// constructor removes NFWs and WAMs, Named Entities moves to index 2 and
-				// Properties to 3.
+				// Properties to 3, so those later pages are matched by reference.
 				if(TabReview.SelectedIndex==0)
 				{
 					// A list with no selection makes SelectedItem null. The resulting exception is
@@ -1284,15 +1284,15 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 				{
 					this.search(this.ListDNT.SelectedItem.ToString(),start,end,true);
 				}
-				else if (TabReview.SelectedIndex==2)
+				else if (TabReview.SelectedTab==TabNFWs)
 				{
 					this.search(this.ListNFW.SelectedItem.ToString(),start,end,true);
 				}
-				else if(TabReview.SelectedIndex==3)
+				else if(TabReview.SelectedTab==TabWAMs)
 				{
 					this.search(this.listWAM.SelectedItem.ToString(),start,end,true);
 				}
-				else if(TabReview.SelectedIndex==4)
+				else if(TabReview.SelectedTab==TabNamedEntities)
 				{
 					this.search(this.listNamedEntities.SelectedItem.ToString(),start,end,true);
 				}
@@ -2083,8 +2083,12 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 		{
 			try
 			{
-				this.DeHighlight(VariableName);
-				this.deleteCountVariables(VariableName);
+				if(DirtyFlag)
+				{
+					this.DeHighlight(VariableName);
+					this.deleteCountVariables(VariableName);
+					DirtyFlag=false;
+				}
 				this.Close();
 				_ObjWordApplication.WindowState=Word.WdWindowState.wdWindowStateMaximize;
 				_ObjWordApplication.ScreenRefresh();
