@@ -928,7 +928,7 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
        {
             try
             {
-                Word.Range lFindRange = variableRange;
+                Word.Range lFindRange = variableRange.Duplicate;
                 
                 int lCounter = 0;
                 // _lCount is reset on every call, so it only reflects this search.
