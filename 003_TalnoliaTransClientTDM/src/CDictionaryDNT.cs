@@ -238,7 +238,7 @@ namespace Talnolia.TransClient.TDM
                     {
                         _DNTNode.Attributes["ID"].Value = DNTID;
                         _DNTNode.Attributes["Type"].Value = "dnt";
-                        _DNTNode.Attributes["POS"].Value = "PNOUN";
+                        _DNTNode.Attributes["POS"].Value = pPos;
                         _DNTNode.Attributes["LCID"].Value = pLCID;
                         _DNTNode.Attributes["WSDVer"].Value = "1";
                         _DNTNode.Attributes["Status"].Value = "0";
@@ -481,8 +481,11 @@ namespace Talnolia.TransClient.TDM
 
                         //Remove the Node.
 
-                        XmlNode objParentNode = objMapNode.ParentNode;
-                        objParentNode.RemoveChild(objMapNode);
+                        if (objMapNode != null)
+                        {
+                            XmlNode objParentNode = objMapNode.ParentNode;
+                            objParentNode.RemoveChild(objMapNode);
+                        }
 
                         //Save the DictMap
                         CTDMFileHandler.SaveFile(objDictMap, 1);
