@@ -740,9 +740,9 @@ namespace Talnolia.TransClient.TDM
                         if (tmp.InnerText == pNewEntry)
                         {
                             sSourceMapID = tmp.ParentNode.Attributes["ID"].Value.ToString();
-                            sbFilter = sbFilter + "Map[@Source=" + XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
+                            string sMapFilter = sbFilter + "Map[@Source=" + XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
 
-                            if (docDictMap.SelectNodes(sbFilter).Count > 0)
+                            if (docDictMap.SelectNodes(sMapFilter).Count > 0)
                             {
                                 bSource = true;
                                 break;
@@ -792,9 +792,9 @@ namespace Talnolia.TransClient.TDM
                         if (tmp.InnerText == pNewEntry)
                         {
                             sSourceMapID = tmp.ParentNode.Attributes["ID"].Value.ToString();
-                            sbFilter = sbFilter + "Map[@Source=" + XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
+                            string sMapFilter = sbFilter + "Map[@Source=" + XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
 
-                            if (docDictMap.SelectNodes(sbFilter).Count > 0)
+                            if (docDictMap.SelectNodes(sMapFilter).Count > 0)
                             {
                                 bSource = true;
                                 break;
@@ -1197,7 +1197,7 @@ namespace Talnolia.TransClient.TDM
                         CTDMCommon.AddNodeToUSD(pEmailAddress, strSourceEntryFilter, objNewEntry.OuterXml);
 
                         _SourceMap = strLatestId + "." + strLatestId;
-                        _SortColumnVal = pEntry;
+                        _SortColumnVal = CTDMCommon.HandleSpecialCharsGet(pEntry);
                         _FilterColumnVal = pPos;
 
                         _MapString.Append("<Map Source='" + _SourceMap + "' SortColumnVal='");
@@ -1671,6 +1671,7 @@ namespace Talnolia.TransClient.TDM
             catch (Exception exc)
             {
                 CTransEvents.Log(this, EventLogEntryType.Error, exc);
+                throw exc;
             }
         }
 
