@@ -69,6 +69,11 @@ namespace Talnolia.AddIn.IE.QualaVel
 		private bool _LoadingData = true;
 
 		/// <summary>
+		/// This field is true if the form should close as soon as it loads
+		/// </summary>
+		private bool _CloseOnLoad = false;
+
+		/// <summary>
 		/// Required designer variable.
 		/// </summary>
 		private System.Windows.Forms.CheckBox cbUseTranslationService;
@@ -107,7 +112,7 @@ namespace Talnolia.AddIn.IE.QualaVel
 				// values.
 				if (pUserEmailAddress == "")
 				{
-					Close();
+					_CloseOnLoad = true;
 				}
 				else
 				{
@@ -486,6 +491,11 @@ namespace Talnolia.AddIn.IE.QualaVel
 
 		private void IPProperty_Load(object sender, System.EventArgs e)
 		{
+			if (_CloseOnLoad)
+			{
+				Close();
+				return;
+			}
 			
 			// Replaces the designer's fixed path with the install directory read from the
 			// registry.
