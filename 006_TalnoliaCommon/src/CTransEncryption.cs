@@ -426,7 +426,8 @@ namespace Talnolia.Common
 			{
 				CTransEncryption objE = new CTransEncryption();
 				byte[] temp = new byte[pInputStream.Length];		
-				pInputStream.Read(temp,0,Convert.ToInt32(temp.Length));
+				pInputStream.Position = 0;
+				ReadFully(pInputStream, temp);
 				byte[] encbytes = objE.EncryptByte(temp);
 				Ret = new MemoryStream();
 				Ret.Write(encbytes,0,Convert.ToInt32(encbytes.Length));
@@ -447,7 +448,7 @@ namespace Talnolia.Common
 				pInputStream.Position = 0;
 				CTransEncryption objE = new CTransEncryption();
 				byte[] temp = new byte[pInputStream.Length];		
-				pInputStream.Read(temp,0,Convert.ToInt32(pInputStream.Length));
+				ReadFully(pInputStream, temp);
 				byte[] encbytes = objE.EncryptByte(temp);
 				FileStream objFS = new FileStream(pFileNameWithPath,FileMode.Create,FileAccess.ReadWrite);
 				BinaryWriter bw = new BinaryWriter(objFS);
@@ -463,6 +464,20 @@ namespace Talnolia.Common
 			}
 		}
 
+		private static void ReadFully(Stream pStream, byte[] pBuffer)
+		{
+			int offset = 0;
+			while (offset < pBuffer.Length)
+			{
+				int n = pStream.Read(pBuffer, offset, pBuffer.Length - offset);
+				if (n <= 0)
+				{
+					break;
+				}
+				offset += n;
+			}
+		}
+
 		public static Stream DecryptAndLoadStreamToStream(Stream pEncryptedStream)
 		{
 			Stream Ret;
@@ -473,7 +488,7 @@ namespace Talnolia.Common
 				Ret = new MemoryStream();
 				int s = Convert.ToInt32(pEncryptedStream.Length);
 				byte[] temp = new byte[s];
-				pEncryptedStream.Read(temp,0,s);
+				ReadFully(pEncryptedStream, temp);
 				byte[] decryptedbytes = objE.DecryptByte(temp);
 				Ret.Write(decryptedbytes, 0, decryptedbytes.Length);
 				Ret.Position = 0;
