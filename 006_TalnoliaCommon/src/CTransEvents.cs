@@ -124,7 +124,7 @@ namespace Talnolia.Common
 
 		/// <summary>
 		/// An Error entry records the full exception text with its stack trace. An Information
-		/// entry records only the exception's Message. For any other entry type, str stays null.
+		/// entry, or any other entry type, records only the exception's Message.
 		/// </summary>
 		public static void Log(Object Object, EventLogEntryType EntryType, Exception Ex)
 		{
@@ -145,7 +145,8 @@ namespace Talnolia.Common
 					break;
 
 				case EventLogEntryType.Information:
-					// Only the short message is kept for an informational entry.
+				default:
+					// Only the short message is kept for an informational or other entry.
 					str = ConstructMessage(Object, Sf, Ex.Message);
 					break;
 			}
@@ -174,6 +175,7 @@ namespace Talnolia.Common
 					break;
 
 				case EventLogEntryType.Information:
+				default:
 					str = ConstructMessage(Sf, Ex.Message);
 					break;
 			}
