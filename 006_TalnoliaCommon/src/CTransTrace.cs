@@ -43,7 +43,7 @@ namespace Talnolia.Common
 			// Initialize runs first so the event-log listener is attached before any message is
 			// built.
 			CTransEvents.Initialize();
-			CTransEvents.ConstructMessage(Object, new StackFrame(1, true), Message);
+			Trace.WriteLine(CTransEvents.ConstructMessage(Object, new StackFrame(1, true), Message));
 		}
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace Talnolia.Common
 		{		
 			CTransEvents.Initialize();
 
-			CTransEvents.ConstructMessage(new StackFrame(1, true), Message);
+			Trace.WriteLine(CTransEvents.ConstructMessage(new StackFrame(1, true), Message));
 		}
 	}
 }
