@@ -308,9 +308,10 @@ namespace Talnolia.TransClient.Addin.Outlook
                         _CurrentFolder.Uninitialize();
                         _CurrentFolder = null;
                     }
-                    // _NewFolder is not cleared after this. The same COM object can still be
-                    // released on the next BeforeFolderSwitch or in Uninitialize.
+                    // _CurrentFolder takes over the COM object, so _NewFolder is cleared and
+                    // no longer releases it.
                     _CurrentFolder = new CMAPIFolder(_NewFolder);
+                    _NewFolder = null;
                 }
                 else
                 {
