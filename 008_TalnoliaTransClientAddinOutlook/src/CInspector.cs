@@ -116,7 +116,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 // selection, so the inspector shares that wrapper instead of creating a second
                 // one.
                 CSelection Objects = Connect.Addin.Application.ActiveExplorer().Selection;
-                Int32 Count = Objects.Count;
+                Int32 Count = (Objects != null) ? Objects.Count : 0;
                 for (Int32 Index = 0; Index < Count; Index++)
                 {
                     CItem Object = Objects[Index];
@@ -127,6 +127,12 @@ namespace Talnolia.TransClient.Addin.Outlook
                     }
                 }
 
+                // An item that isn't in the selection gets its own wrapper, made as the
+                // selection makes its wrappers.
+                if (_Item == null)
+                {
+                    _Item = CItem.CreateItem(Item);
+                }
                 _Item.AttachInspector(this);
 
                 try
@@ -261,8 +267,8 @@ namespace Talnolia.TransClient.Addin.Outlook
                 }
                 else if (Mode == EMode.MODE_VIEW_ITEM)
                 {
-                    // In view mode the wrapper was taken from the explorer selection, so it is
-                    // detached before it is uninitialized.
+                    // In view mode the wrapper was taken from the explorer selection or made for
+                    // this window, so it is detached before it is uninitialized.
                     _Item.DetachInspector(this);
                     if (_Item is CMailItem)
                     {
