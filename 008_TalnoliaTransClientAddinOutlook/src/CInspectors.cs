@@ -10,7 +10,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 {
 	/// <summary>
 	/// The wrappers of Outlook's inspector windows. CItem.GetInspector sets GET_INSPECTOR before it
-	/// asks Outlook for an item's window, and waits for NEW_INSPECTOR, which the NewInspector
+	/// asks Outlook for an item's window, and then reads NEW_INSPECTOR, which the NewInspector
 	/// handler sets once the new window's wrapper is in the list.
 	/// </summary>
 	public class CInspectors
@@ -150,7 +150,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		}
 
 		/// <summary>
-		/// While GET_INSPECTOR waits, NEW_INSPECTOR also reads as set when every Outlook window has
+		/// While GET_INSPECTOR is set, NEW_INSPECTOR also reads as set when every Outlook window has
 		/// its wrapper: Outlook gave the item's window that was open already, and no new one comes.
 		/// </summary>
 		public bool GetEventFlag(EEventFlags Flag)

@@ -492,15 +492,17 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			get
 			{
-				// Sets GET_INSPECTOR before asking Outlook for the item's inspector. The loop
-				// below returns only once CInspectors reports NEW_INSPECTOR.
+				// Sets GET_INSPECTOR before asking Outlook for the item's inspector. If CInspectors
+				// does not report NEW_INSPECTOR, the inspector already attached (or null) is returned.
 				CInspectors oInspectorsEvents = Application.Inspectors;
 				oInspectorsEvents.SetEventFlag(CInspectors.EEventFlags.GET_INSPECTOR);
 				
 				Microsoft.Office.Interop.Outlook.Inspector oInspector = (Microsoft.Office.Interop.Outlook.Inspector) GetProperty("GetInspector");
-				do
+				if (oInspectorsEvents.GetEventFlag(CInspectors.EEventFlags.NEW_INSPECTOR) == false)
 				{
-				}while (oInspectorsEvents.GetEventFlag(CInspectors.EEventFlags.NEW_INSPECTOR) == false);
+					oInspectorsEvents.ResetEventFlag(CInspectors.EEventFlags.GET_INSPECTOR);
+					return _Inspector;
+				}
 
 				CInspector oNewInspector;
 
