@@ -32,8 +32,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 			// Store off the actual .NET reflected type instance 
 			_NETObject = NETObject;
 
-			// A null object leaves _Type null, and the GetProperty call below and every other
-			// reflection member dereference _Type, so the wrapped object must not be null.
+			// A null object leaves _Type null, and the reflection members dereference _Type,
+			// so they must not be called when the wrapped object is null.
 			if(_NETObject != null)
 			{
 				// Get the reflected Type information
@@ -45,7 +45,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 
 			// Get the parent information
-			_Parent = GetProperty("Parent");
+			_Parent = (_Type != null) ? GetProperty("Parent") : null;
 		}
 
 		/// <summary>
@@ -126,7 +126,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 				// The instantiated object of CNETObject shoulde be returned
 				// because CNETObject does not know who is the parent.
 				// It's nothing more than encapsuled NET object.
-				return new CNETObject(_Parent);
+				return new CNETObject(_Parent != null ? GetProperty("Parent") : null);
 
 			}
 		}
