@@ -73,7 +73,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 if (_ControlPartXmlNode == null)
                     return;
                 
-				string strXPathExpression = "//EMailAddress[@Mode='3']";
+				string strXPathExpression = ".//EMailAddress[@Mode='3']";
 				XmlNodeList ControlPartXmlNodeList = _ControlPartXmlNode.SelectNodes(strXPathExpression) ;
 
 				if (ControlPartXmlNodeList == null)
