@@ -658,9 +658,11 @@ namespace Talnolia.TransClient.Addin.Outlook
 				this.cmbDictionaryProfile.DataSource = this._DictionaryProfileDataView;
 				this.cmbDictionaryProfile.DisplayMember = "P_Name";
 				this.cmbDictionaryProfile.ValueMember = "P_GUID";
-				// This assumes at least one profile row. An empty table throws here, and the
-				// exception is logged by the catch below.
-				this.cmbDictionaryProfile.SelectedIndex = 0;
+				// With no profile rows, nothing is selected and the dictionary profile stays unset.
+				if(this.cmbDictionaryProfile.Items.Count > 0)
+				{
+					this.cmbDictionaryProfile.SelectedIndex = 0;
+				}
 
 				if(this._WhatDialog == 0)
 				{
@@ -773,6 +775,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 			{
 				// Exception handling
 				CTransEvents.Log(this, EventLogEntryType.Error, ex);
+				this._ProcessMail = false;
+				this.btnTranslate.Enabled = false;
 			}
 		}
 		
@@ -788,6 +792,10 @@ namespace Talnolia.TransClient.Addin.Outlook
 		private void cmbSource_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			bool lIsSupport = false;
+			if(this.cmbSource.SelectedIndex == -1)
+			{
+				return;
+			}
 			// The chosen source is accepted only if the current target appears in that source's
 			// supported target list.
 			string lCurrentSourceLanguage = this.cmbSource.SelectedItem.ToString();
@@ -830,9 +838,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 				}
 				else
 				{
-					// With no previously accepted source, the selection falls back to the item at
-					// index 1 of the sorted list.
-					this.cmbSource.SelectedIndex = 1;
+					// With no previously accepted source, the selection is cleared.
+					this.cmbSource.SelectedIndex = -1;
 				}
 			}
 			else
