@@ -1050,8 +1050,8 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			if (GrdContacts.CurrentRowIndex == 2)
 			{
-				MessageBox.Show(e.KeyChar.ToString());
-				MessageBox.Show("key press");
+				Debug.WriteLine(e.KeyChar.ToString());
+				Debug.WriteLine("key press");
 			}
 		}
 
@@ -1142,6 +1142,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 				myEnumDataTable.MoveNext();
 				CContactItem lContactItem;
 				string lLanguageValue;
+				bool lSameLanguageSet = false;
 				
 				for(int x=0; x < lDataTable.Rows.Count; x++) 
 				{
@@ -1159,11 +1160,11 @@ namespace Talnolia.TransClient.Addin.Outlook
 								lContactItem = (CContactItem)lRow["ContactItem"];
 								lLanguageValue = lRow["Language"].ToString();
 								SetLanguageForContactItem(lContactItem,lLanguageValue);
-								// SameLanguage starts as "" and "" is read as not yet set, so the
-								// next contact written sets it; a later contact with other text
-								// clears it. With two contacts both "German" it ends as "German".
-								if(SameLanguage == "")
+								// The first contact written sets SameLanguage; a later contact with
+								// other text clears it. With two contacts both "German" it ends as "German".
+								if(!lSameLanguageSet)
 								{
+									lSameLanguageSet = true;
 									SameLanguage = lLanguageValue;
 									SameLanguageFlag = true;
 								}
@@ -1281,7 +1282,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		
 		private void CTransContactsDistributionList_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			MessageBox.Show(e.KeyChar.ToString());
+			Debug.WriteLine(e.KeyChar.ToString());
 		}
 		
 		/// <summary>
