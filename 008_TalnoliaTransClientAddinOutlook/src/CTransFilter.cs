@@ -412,11 +412,14 @@ namespace Talnolia.TransClient.Addin.Outlook
 			try
 			{
 				// Group ids are walked from the highest ControlId down to 0, so the newest group
-				// is rendered first; a missing id makes SelectSingleNode return null and the throw
-				// is swallowed by the empty catch, leaving the second view unready.
+				// is rendered first; a missing id is skipped.
 				for (int lControlId = Convert.ToInt16(_MaxBodyPartGroupId); lControlId >= 0; lControlId--)
 				{
 					lBodyPartGroup = _MessageXmlDoc.SelectSingleNode("//BodyParts/" + CONST_BODYPARTGROUP + "[@" + CONST_BODYPARTGROUP_CONTROLID + "='" + lControlId.ToString() + "']");
+					if (lBodyPartGroup == null)
+					{
+						continue;
+					}
 					lSourceLanguage = GetAttribute(lBodyPartGroup, CONST_BODYPARTGROUP_SOURCELANGUAGE);
 					lBodyParts = lBodyPartGroup.ChildNodes;
 
@@ -534,8 +537,13 @@ namespace Talnolia.TransClient.Addin.Outlook
 				_SecondFilterStateBody = _Body;
 				_Body = "";
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				CTransEvents.Log(this,
+						 System.Diagnostics.EventLogEntryType.Error, ex);
+
+				_Body = "<html><body>";
+				_ThirdFilterState = 0;
 			}
 		}
 		#endregion (+) SecondFilterState
@@ -559,6 +567,10 @@ namespace Talnolia.TransClient.Addin.Outlook
 				for (int lControlId = Convert.ToInt16(_MaxBodyPartGroupId); lControlId >= 0; lControlId--)
 				{
 					lBodyPartGroup = _MessageXmlDoc.SelectSingleNode("//BodyParts/" + CONST_BODYPARTGROUP + "[@" + CONST_BODYPARTGROUP_CONTROLID + "='" + lControlId.ToString() + "']");
+					if (lBodyPartGroup == null)
+					{
+						continue;
+					}
 					lSourceLanguage = GetAttribute(lBodyPartGroup, CONST_BODYPARTGROUP_SOURCELANGUAGE);
 					lBodyParts = lBodyPartGroup.ChildNodes;
 
