@@ -870,7 +870,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 bool lWordStarted  = false;
                 bool lIsInHtmlFormat = false;
                 int lLoadWordStatus = 0;
-                _TranslateAllAttachments = false;
+                _TranslateAllAttachments = true;
                 bool lIsEncrypted = LoadEncryptedXml();
 
                 foreach (Microsoft.Office.Interop.Outlook.Attachment lAttachment in _OutlookMailItem.Attachments)
@@ -1398,9 +1398,8 @@ namespace Talnolia.TransClient.Addin.Outlook
                         {
                             _NoLanguagePairSupportRecipients = new Hashtable();
                         }
-                        // Keyed by display name. Hashtable.Add throws when the same name is added
-                        // twice.
-                        _NoLanguagePairSupportRecipients.Add(pAddressEntry.Name, lTransRecipientProperties);
+                        // Keyed by email id, which a recipient that is not ReadOnly holds alone.
+                        _NoLanguagePairSupportRecipients.Add(lRecipientEMailId, lTransRecipientProperties);
                     }
                 }
             }
@@ -2469,6 +2468,7 @@ namespace Talnolia.TransClient.Addin.Outlook
         {
             try
             {
+                if (_TransAttachments == null) return;
                 foreach (object o in _TransAttachments)
                 {
                     if (o is CTransAttachmentProperties)
