@@ -242,7 +242,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 				// are ignored.
 				if(hit.Type == DataGrid.HitTestType.RowHeader)
 				{
-					DataRow drow = _RecipientsDataTable.Rows[hit.Row];
+					DataRow drow = ((DataView)((CurrencyManager)this.BindingContext[dgView.DataSource, dgView.DataMember]).List)[hit.Row].Row;
 					if(drow == null)
 					{
 						return;
@@ -293,7 +293,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 			try
 			{
-				DataRow drow= _RecipientsDataTable.Rows[e.RowNumber];
+				DataRow drow= ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[e.RowNumber].Row;
 			
 				object RecipientObject = drow["RecipientData"];
 				// Non-editable rows are painted in the button background colour so they look
@@ -336,7 +336,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 			try
 			{
-				DataRow drow= _RecipientsDataTable.Rows[e.RowNumber];
+				DataRow drow= ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[e.RowNumber].Row;
 			
 				object RecipientObject = drow["RecipientData"];
 				// A read-only recipient cannot be edited here. A distribution list's language is
@@ -379,7 +379,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 			try
 			{
-				DataRow drow= _RecipientsDataTable.Rows[e.RowNumber];
+				DataRow drow= ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[e.RowNumber].Row;
 			
 				object RecipientObject = drow["RecipientData"];
 				if( RecipientObject is CTransRecipientProperties)
