@@ -257,6 +257,10 @@ namespace Talnolia.TransClient.Addin.Outlook
 
         private void btnOK_Click(object sender, System.EventArgs e)
         {
+            if (cmbLang.SelectedItem == null)
+            {
+                return;
+            }
             StringBuilder TextToSpeak = new StringBuilder();
             TextToSpeak = TextToSpeak.Append("The language '" + cmbLang.SelectedItem.ToString() + "' has been selected for Translation Check");
 
