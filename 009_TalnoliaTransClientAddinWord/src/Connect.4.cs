@@ -806,7 +806,7 @@ namespace Talnolia.TransClient.Addin.Word
 
 										// ** Get Document Path
 										//
-										string _DocumentPath = _ActiveDocument.FullName.Replace( ".doc", ".xml" );
+										string _DocumentPath = Path.ChangeExtension( _ActiveDocument.FullName, ".xml" );
 
 
                                         _pTransXmlPacker = new Talnolia.Common.CTransXMLPacker();
