@@ -49,7 +49,9 @@ namespace Talnolia.TransClient.Addin.Word
                     #region DNT THIS INSTANCE
 
                     // As with the menu, this block also runs when an existing bar was found, so
-                    // each call appends another full set of buttons to it.
+                    // the buttons it already holds are deleted before the full set is added.
+                    while (TalnoliaOutlookToolbar.Controls.Count > 0)
+                        TalnoliaOutlookToolbar.Controls[1].Delete(Type.Missing);
                     _DonotTranslateThisInstanceComposerToolBarCommandBarButton =
                         (CommandBarButton)TalnoliaOutlookToolbar.Controls.Add(MsoControlType.msoControlButton, 
                         System.Type.Missing, System.Type.Missing, System.Type.Missing, false);
@@ -366,9 +368,12 @@ namespace Talnolia.TransClient.Addin.Word
                 }
 
                 // This block also runs when an existing menu was found, so the items are added
-                // again on each call; nothing here clears old items first.
+                // again on each call; old items are deleted first.
                 if (TalnoliaWordMenu != null)
                 {
+                    while (TalnoliaWordMenu.Controls.Count > 0)
+                        TalnoliaWordMenu.Controls[1].Delete(Type.Missing);
+
                     #region DO NOT TRANSLATE MENU ITEMS
 
                     _PopDoNotTranslate = _TransWord._AddCommandBarWordPopup(TalnoliaWordMenu,

@@ -249,6 +249,12 @@ namespace Microsoft.Office.Core
 			return control;
 		}
 
+		/// <summary>The control at position Index, counted from 1.</summary>
+		public CommandBarControl this[object Index]
+		{
+			get { return _Items[(int)Index - 1]; }
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return _Items.ToArray().GetEnumerator();
