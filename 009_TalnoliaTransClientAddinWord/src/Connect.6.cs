@@ -34,7 +34,8 @@ namespace Talnolia.TransClient.Addin.Word
             {
                 // The menu is looked up by its Tag first, so an existing copy is reused rather
                 // than a second top-level popup being created. Whether it was found or just
-                // created, the child items below are added on every call.
+                // created, any child items it already holds are removed and the items below are
+                // added again on every call.
                 if ((TalnoliaOutlookMenu = FindOutlookMenu()) == null)
                 {
                     var mbContextMenuPosition = 0;
@@ -143,6 +144,11 @@ namespace Talnolia.TransClient.Addin.Word
                 // straight to the collection step.
                 if (TalnoliaOutlookMenu != null)
                 {
+                    while (TalnoliaOutlookMenu.Controls.Count > 0)
+                    {
+                        TalnoliaOutlookMenu.Controls[1].Delete(Type.Missing);
+                    }
+
                     #region Set Language For Recipients
 
                     // Each Controls.Add passes Type.Missing for Before, so items appear in the
