@@ -675,12 +675,17 @@ namespace Talnolia.TransClient.Addin.Word
 							catch(CTransClientTDMEx exTDM)
 							{
 								// Error 3001 marks an existing DNT entry and gets a message for
-								// that word. Other store errors are dropped, and the loop carries
-								// on with the next word.
+								// that word. Other store errors are shown with their own text, and
+								// the loop carries on with the next word.
 								if(exTDM.ErrorNo==3001)
 								{
 									MessageBox.Show("\""+LstDNT.Items[Count].ToString()+"\" "+
 										_TransLocalisation.GetResourceString ("WordMessage205"),_TransLocalisation.GetResourceString ("WordMessage59"));
+								}
+								else
+								{
+									Talnolia.Common.CTransEvents.Log(this,System.Diagnostics.EventLogEntryType.Error ,exTDM);
+									MessageBox.Show("\""+LstDNT.Items[Count].ToString()+"\" "+exTDM.ErrorMessage,_TransLocalisation.GetResourceString ("WordMessage59"));
 								}
 							}
 						}
@@ -695,11 +700,16 @@ namespace Talnolia.TransClient.Addin.Word
 							catch(CTransClientTDMEx exTDM)
 							{
 								// Error 2001 marks an existing draft. Other store errors are
-								// dropped in the same way.
+								// shown in the same way.
 								if(exTDM.ErrorNo==2001)
 								{
 									MessageBox.Show("\""+ListEntry.Items[Count].ToString()+"\" "+
 										_TransLocalisation.GetResourceString ("WordMessage204"),_TransLocalisation.GetResourceString ("WordMessage59"));
+								}
+								else
+								{
+									Talnolia.Common.CTransEvents.Log(this,System.Diagnostics.EventLogEntryType.Error ,exTDM);
+									MessageBox.Show("\""+ListEntry.Items[Count].ToString()+"\" "+exTDM.ErrorMessage,_TransLocalisation.GetResourceString ("WordMessage59"));
 								}
 							}
 						}
