@@ -673,7 +673,7 @@ namespace Talnolia.TransClient.Addin.Word
                 {
                     NumGlobalDocumentSize.Enabled = false;
                 }
-                else if (_ObjUserClass.UseTranslationServiceForWord)
+                else if (_ObjUserClass.UseTranslationServiceForWord && !_ObjUserClass.IsCorpUser)
                 {
                     NumGlobalDocumentSize.Enabled = true;
                 }
