@@ -3932,8 +3932,8 @@ namespace Talnolia.TransClient.AddIn.Word
 		}
 		private string GetOutlookVersion()
 		{
-			Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software",true);
-			Microsoft.Win32.RegistryKey hkOLpath = hklm.OpenSubKey("Microsoft\\Windows\\CurrentVersion\\App Paths\\OUTLOOK.EXE", true);
+			Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software");
+			Microsoft.Win32.RegistryKey hkOLpath = hklm.OpenSubKey("Microsoft\\Windows\\CurrentVersion\\App Paths\\OUTLOOK.EXE");
 			string strPath = hkOLpath.GetValue("Path").ToString();
 			
 			//C:\Progra~1\Micros~1\Office11
