@@ -430,10 +430,10 @@ namespace Talnolia.TransClient.Addin.Word
             {
                 object oBlank = "";
                 object wdFormatDocument = Microsoft.Office.Interop.Word.WdOriginalFormat.wdWordDocument;
-                // In order, these are the file name, the format, LockComments true, empty
+                // In order, these are the file name, the format, LockComments false, empty
                 // passwords, AddToRecentFiles false, and the remaining options false.
                 _pObjDoc.SaveAs(ref _pObjDocName, ref wdFormatDocument,
-                    ref _objTrue, ref oBlank, ref _objFalse, ref oBlank,
+                    ref _objFalse, ref oBlank, ref _objFalse, ref oBlank,
                     ref _objFalse, ref _objFalse, ref _objFalse, ref _objFalse,
                     ref _objFalse, ref _objFalse, ref _objFalse, ref _objFalse,
                     ref _objFalse, ref _objFalse);
