@@ -127,10 +127,10 @@ namespace Talnolia.TransClient.ALI
                 // The next search starts where the last block was removed, because the text after
                 // it has shifted left.
                 StartIdx = lStartIdx;
-                lStartIdx = outputHTML.IndexOf(StartTag, StartIdx);
+                lStartIdx = outputHTML.IndexOf(StartTag, StartIdx, StringComparison.OrdinalIgnoreCase);
                 if (lStartIdx >= 0)
                 {
-                    EndIdx = outputHTML.IndexOf(EndTag, lStartIdx);
+                    EndIdx = outputHTML.IndexOf(EndTag, lStartIdx, StringComparison.OrdinalIgnoreCase);
                     if (EndIdx < 0)
                     {
                         LoopEnds = true;
