@@ -88,6 +88,7 @@ namespace Talnolia.TransClient.Common
         private XmlElement _ReceiveOptionsElement;
         private XmlElement _ExchangeOptionsElement;
         private XmlElement _EMailAddressesElement;
+        private XmlElement _ExchangeEMailAddressesElement;
 
         private XmlElement _SendOptionsElement;
         private XmlElement _RecipientsElement;
@@ -334,10 +335,8 @@ namespace Talnolia.TransClient.Common
         {
             try
             {
-                // There is only one EMailAddresses element, held in a field shared with
-                // AddExchangeEmailAddress. It stays under whichever of ReceiveOptions or
-                // ExchangeOptions created it first, and all later addresses from either method go
-                // there.
+                // ReceiveOptions has its own EMailAddresses element, separate from the one under
+                // ExchangeOptions that AddExchangeEmailAddress uses.
                 AddEMailAddressesNode();
 
                 XmlElement emailaddressElement = _ControlPartDoc.CreateElement(CONST_EMAILADDRESSES_EMAILADDRESS);
@@ -364,8 +363,8 @@ namespace Talnolia.TransClient.Common
         }
 
         /// <summary>
-        /// Like AddEmailAddress, but it also writes Language and DNT. It shares the same single
-        /// EMailAddresses element.
+        /// Like AddEmailAddress, but it also writes Language and DNT. It writes to the
+        /// EMailAddresses element under ExchangeOptions.
         /// </summary>
         public void AddExchangeEmailAddress(EmailAddress pEmailAddress)
         {
@@ -374,7 +373,7 @@ namespace Talnolia.TransClient.Common
                 AddExchangeEMailAddressesNode();
 
                 XmlElement emailaddressElement = _ControlPartDoc.CreateElement(CONST_EMAILADDRESSES_EMAILADDRESS);
-                _EMailAddressesElement.AppendChild(emailaddressElement);
+                _ExchangeEMailAddressesElement.AppendChild(emailaddressElement);
 
                 if (pEmailAddress.Mode != null)
                 {
@@ -584,8 +583,8 @@ namespace Talnolia.TransClient.Common
             }
         }
         /// <summary>
-        /// Creates EMailAddresses under ExchangeOptions only if no EMailAddresses element exists
-        /// yet anywhere. Otherwise the existing one is reused wherever it sits.
+        /// Creates EMailAddresses under ExchangeOptions only if it does not exist there yet.
+        /// Otherwise the existing one is reused.
         /// </summary>
         private void AddExchangeEMailAddressesNode()
         {
@@ -593,10 +592,10 @@ namespace Talnolia.TransClient.Common
             {
                 AddExchangeOptionsNode();
 
-                if (_EMailAddressesElement == null)
+                if (_ExchangeEMailAddressesElement == null)
                 {
-                    _EMailAddressesElement = _ControlPartDoc.CreateElement(CONST_EXCHANGEOPTIONS_EMAILADDRESSES);
-                    _ExchangeOptionsElement.AppendChild(_EMailAddressesElement);
+                    _ExchangeEMailAddressesElement = _ControlPartDoc.CreateElement(CONST_EXCHANGEOPTIONS_EMAILADDRESSES);
+                    _ExchangeOptionsElement.AppendChild(_ExchangeEMailAddressesElement);
                 }
             }
             catch (System.SystemException e)
@@ -606,7 +605,7 @@ namespace Talnolia.TransClient.Common
             }
         }
         /// <summary>
-        /// Creates EMailAddresses under ReceiveOptions only if the shared field is still null.
+        /// Creates EMailAddresses under ReceiveOptions only if it does not exist there yet.
         /// </summary>
         private void AddEMailAddressesNode()
         {
