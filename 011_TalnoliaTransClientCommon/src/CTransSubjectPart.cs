@@ -87,9 +87,9 @@ namespace Talnolia.TransClient.Common
         {
             try
             {
-                // Returns only the inner markup, i.e. the SubjectPart child, without the group
-                // element and its ControlId and SourceLanguage attributes.
-                return _SubjectPartGroupElement.InnerXml.ToString();
+                // Returns the whole group element, with its ControlId and SourceLanguage
+                // attributes and the SubjectPart child.
+                return _SubjectPartGroupElement.OuterXml.ToString();
             }
             catch (SystemException lexpException)
             {
