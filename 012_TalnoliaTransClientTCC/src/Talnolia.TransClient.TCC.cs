@@ -294,10 +294,10 @@ namespace Talnolia.TransClient.TCC
 			{
 				// Passing false commits the checkbox change instead of discarding it. Editing is
 				// then resumed so the cell stays active for the next click.
-				GrdDocument.EndEdit(GrdDocument.TableStyles[0].GridColumnStyles["Discontinued"],e.Row,
+				GrdDocument.EndEdit(GrdDocument.TableStyles[0].GridColumnStyles["Translate"],e.Row,
 					false);
 				RefreshRow(e.Row);
-				GrdDocument.BeginEdit(GrdDocument.TableStyles[0].GridColumnStyles["Discontinued"],e.Row);
+				GrdDocument.BeginEdit(GrdDocument.TableStyles[0].GridColumnStyles["Translate"],e.Row);
 			}
 			catch(System.Exception ex)
 			{
