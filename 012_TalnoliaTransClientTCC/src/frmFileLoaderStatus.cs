@@ -133,13 +133,13 @@ namespace Talnolia.TransClient.TCC
         /// <summary>
         /// Counts tokens between spaces, tabs, newlines and ,;.:?(). Empty tokens from adjacent
         /// delimiters are skipped. Example: "Hi, there (you)." splits into "Hi", "", "there", "",
-        /// "you", "", "" and counts 3. A carriage return is not a delimiter, so it stays attached
-        /// to a word without adding one. Empty input gives 0.
+        /// "you", "", "" and counts 3. A carriage return is also a delimiter, so CRLF line endings
+        /// add no words. Empty input gives 0.
         /// </summary>
         private long GetNumberOfWords(string pBody)
         {
             int iWorkCount = 0;
-            string delimStr = " ,;.:?\t\n()";
+            string delimStr = " ,;.:?\t\r\n()";
             char[] delimiter = delimStr.ToCharArray();
             string[] word = null;
             word = pBody.Split(delimiter);
@@ -247,7 +247,7 @@ namespace Talnolia.TransClient.TCC
 
                 // The Open variant is chosen by Word's version string. Versions above 9.0 also get
                 // macros disabled in the documents they open. A version string not listed here
-                // opens no document.
+                // uses Open with macros disabled.
                 switch (m_WordApplication.Version) 
                 { 
                     case "12.0": 
@@ -290,6 +290,7 @@ namespace Talnolia.TransClient.TCC
                         break;
  
                     case "11.0": 
+                    default:
                         m_WordApplication.AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable;
                         m_WordApplication.DisplayAlerts = Microsoft.Office.Interop.Word.WdAlertLevel.wdAlertsNone;
                         m_WordDocument = m_WordApplication.Documents.Open(ref strFileParam,
