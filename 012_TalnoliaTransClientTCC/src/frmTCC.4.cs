@@ -128,7 +128,7 @@ namespace Talnolia.TransClient.TCC
 
                             // bIsXMLUploadError determine if skip the move processing.
 
-                            bool bIsXMLUploadError = false;
+                            bool bIsXMLUploadError = !RetStatus;
                             if (RetStatus == true)
                             {
                                 Upload = "FromTCC"; 
@@ -332,6 +332,10 @@ namespace Talnolia.TransClient.TCC
 
         protected override void WndProc(ref Message m) 
         {
+            if(m.Msg==0x0011) 
+            {
+                this._Exit = true; 
+            }
             base.WndProc (ref m); 
             // 0x0011 is WM_QUERYENDSESSION, sent at Windows logoff or shutdown. Base handling runs
             // first, then Close goes through frmTCC_Closing.
