@@ -107,7 +107,7 @@ namespace Talnolia.TransClient.TCC
                                 GrdDocument[ht.Row, checkCol] = !(bool)GrdDocument[ht.Row, checkCol];
                                 RefreshRow(ht.Row);
 
-                                for (int i = 0; i < m_dataTable.Rows.Count; i++)
+                                int i = ht.Row;
                                 {
                                     DataRow dr = m_dataTable.Rows[i];
                                     if (dr["Translate"].ToString() == "true")
