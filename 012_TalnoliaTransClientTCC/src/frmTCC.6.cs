@@ -486,8 +486,8 @@ namespace Talnolia.TransClient.TCC
                     _WordApplication = new Microsoft.Office.Interop.Word.ApplicationClass();
                 }
                 _WordApplication.DisplayAlerts = WdAlertLevel.wdAlertsNone;
-                //Word Version 2003...
-                if (_WordApplication.Version == "11.0")
+                //Word Version 2003 and later...
+                if (_WordApplication.Version != "10.0" && _WordApplication.Version != "9.0")
                 {
                     _WordApplication.AutomationSecurity = OfficeCore.MsoAutomationSecurity.msoAutomationSecurityForceDisable;
                     _WordApplication.DisplayAlerts = WdAlertLevel.wdAlertsNone;
@@ -914,6 +914,9 @@ namespace Talnolia.TransClient.TCC
                     catch (Exception exception)
                     {
                         MessageBox.Show(exception.Message);
+                        binWriter.Close();
+                        fs.Close();
+                        return;
                     }
                     binWriter.Close();
                     fs.Close();
