@@ -127,9 +127,9 @@ namespace Talnolia.TransClient.TCC
 
 				_SetJobStatusToComplete(pQueueID);
 			}
-			catch
+			catch(Exception ex)
 			{
-				
+				MessageBox.Show(ex.Message,"Talnolia Information",MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
 				
 		}
