@@ -319,6 +319,12 @@ namespace Talnolia.TransClient.TCC
                 TempPendingJobDirectory = strBasePath + "\\Talnolia";
 
                 LoadProperties();
+                if (_Exit)
+                {
+                    timerTCC.Enabled = false;
+                    notifyIcon1.Visible = false;
+                    return;
+                }
                 LoadCombobox();
                 LoadDocumentDataGrid();
                 _StartDictionaryDownloadTimer();
@@ -668,6 +674,11 @@ namespace Talnolia.TransClient.TCC
         /// </summary>
         private void _menuItemOpen_Click(object source, FileSystemEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new FileSystemEventHandler(_menuItemOpen_Click), new object[] { source, e });
+                return;
+            }
             try
             {
                 menuItemOpen_Click(source, e);
