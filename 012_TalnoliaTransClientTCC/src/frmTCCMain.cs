@@ -1768,6 +1768,7 @@ namespace Talnolia.TransClient.TCC
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            systemShutdown = true;
             System.Windows.Forms.Application.Exit();
         }
 
