@@ -987,7 +987,12 @@ namespace Talnolia.TransClient.TCCCB
 
                 // Anchors whose name starts with "talnolia" are replaced by a span carrying the
                 // class and action attributes below. The span keeps the anchor's inner HTML.
-                foreach (IHTMLElement anchorElement in anchorElements)
+                List<IHTMLElement> anchorList = new List<IHTMLElement>();
+                foreach (IHTMLElement anchorItem in anchorElements)
+                {
+                    anchorList.Add(anchorItem);
+                }
+                foreach (IHTMLElement anchorElement in anchorList)
                 {
                     if (anchorElement.getAttribute("name", 0) != null && anchorElement.getAttribute("name", 0).ToString().StartsWith("talnolia"))
                     {
