@@ -1024,6 +1024,7 @@ namespace DictionaryManager
                 {
                     t = true;
                     c++;
+                    _lLoopCounter2 = i;
                 }
             }
 
@@ -1086,14 +1087,15 @@ namespace DictionaryManager
         {
             bool tmpHasFocus = false;
             int ctr = 0;
-            // This loop only counts selected rows to insist on exactly one. The row acted on is
-            // the one stored in _lLoopCounter2 by the grid Click handler.
+            // This loop counts selected rows to insist on exactly one, and records that row in
+            // _lLoopCounter2 as the one acted on.
             for (int i = 0; i < _DataView.Count; i++)
             {
                 if (dgDictEntryDrafts.IsSelected(i) == true)
                 {
                     tmpHasFocus = true;
                     ctr++;
+                    _lLoopCounter2 = i;
                 }
             }
 
@@ -1207,6 +1209,7 @@ namespace DictionaryManager
                 {
                     tmpHasFocus = true;
                     ctr++;
+                    _lLoopCounter2 = i;
                 }
             }
 
