@@ -1692,7 +1692,7 @@ namespace DictionaryManager
         {
             bool blnReturn = false;
             string strConfigValue = CTDMClientCommon.GetConfigKeyValue(strSL, "Targets");
-            string[] objTargetLanguages = null;
+            string[] objTargetLanguages = new string[0];
             int intCount;
             // Check if the source language supports at least 
             // one target language.
@@ -1732,7 +1732,7 @@ namespace DictionaryManager
             }
 
             string strConfigValue = CTDMClientCommon.GetConfigKeyValue(strSL, "Targets");
-            string[] objTargetLanguages = null;
+            string[] objTargetLanguages = new string[0];
             int intCount;
             string strLangs;
 
