@@ -204,6 +204,27 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void AddTranslationOffersGendersOnceATargetLanguageHasThem()
+		{
+			Run(main =>
+			{
+				// A French noun: its first target, English, has no genders; German has.
+				frmAddTranslation form = new frmAddTranslation();
+				form.SourceTermLanguage = "0x040C";
+				form.SourceTermPOS = "NOUN";
+				form.PresentTranslationLanguages = "";
+				form.Show();
+				ComboBox languages = ProductUser.Field<ComboBox>(form, "cmbATNTLang");
+				ComboBox genders = ProductUser.Field<ComboBox>(form, "cmbATNTGender");
+				Assert.Equal("0x0809", languages.SelectedValue);
+				Assert.False(genders.Enabled);
+				languages.SelectedValue = "0x0407";
+				Assert.True(genders.Enabled);
+				form.Close();
+			});
+		}
+
+		[Fact]
 		public void ALightUserCreatesEntriesUpToFifty()
 		{
 			int errorId = 0;
