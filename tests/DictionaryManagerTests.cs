@@ -307,6 +307,30 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void DeleteRemovesTheDraftSelectedWithoutAClickOnTheGrid()
+		{
+			CTDMFileHandler.CreateUSD(_Email, CONST_EN);
+			CDictionaryDrafts drafts = new CDictionaryDrafts();
+			drafts.CreateDEDraft(_Email, "teapot", CTDMCommon.SourceApp.MSWord, "a.doc", CONST_EN);
+			drafts.CreateDEDraft(_Email, "kettle", CTDMCommon.SourceApp.MSWord, "a.doc", CONST_EN);
+			string selected = null;
+			Run(main =>
+			{
+				Menu(main, "DMMenuTools").DropDownItems[0].PerformClick();
+				ctlDraft control = (ctlDraft)main.ActiveMdiChild.Controls[0];
+				DataGrid grid = ProductUser.Field<DataGrid>(control, "dgDictEntryDrafts");
+				// The second row, selected as the keyboard does, without the grid's Click.
+				grid.Select(1);
+				selected = ((DataView)grid.DataSource)[1]["D_Entry"].ToString();
+				ProductUser.Field<Button>(control, "btnDeleteDraftEntry").PerformClick();
+			}, dialog => ProductUser.Answer(dialog, "Yes"));
+			int total;
+			DataTable left = drafts.GetDEDrafts(_Email, 1, 25, out total).Tables["Draft"];
+			Assert.Equal(1, left.Rows.Count);
+			Assert.NotEqual(selected, left.Rows[0]["D_Entry"]);
+		}
+
+		[Fact]
 		public void ChangePasswordRefusesAWrongOrShortOneAndSavesAValidOne()
 		{
 			Func<string> password = () => CTDMCommon.GetUSD().SelectSingleNode("//RegUser[@EmailAddress='" + _Email + "']").Attributes["Password"].Value;
