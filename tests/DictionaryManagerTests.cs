@@ -331,6 +331,25 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void IncludeAllIntoAProfileWithoutDictionariesKeepsTheDefaultFirstAndSaves()
+		{
+			CTDMFileHandler.CreateUSD(_Email, CONST_EN);
+			CDictionaryProfile profiles = new CDictionaryProfile();
+			profiles.SaveProfile(_Email, profiles.GetProfiles(_Email).Tables["Profile"].Rows[0]["P_Id"].ToString(), "");
+			Run(main =>
+			{
+				frmProfiles form = new frmProfiles();
+				form.Show();
+				ProductUser.Field<ListView>(form, "lsvProfiles").Items[0].Selected = true;
+				typeof(frmProfiles).GetMethod("lsvProfiles_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				ProductUser.Field<Button>(form, "btnDictIncludeAll").PerformClick();
+				ProductUser.Field<Button>(form, "btnSaveProfile").PerformClick();
+				form.Close();
+			});
+			Assert.StartsWith("1;2|", profiles.GetProfiles(_Email).Tables["Profile"].Rows[0]["P_DictIds"].ToString());
+		}
+
+		[Fact]
 		public void ChangePasswordRefusesAWrongOrShortOneAndSavesAValidOne()
 		{
 			Func<string> password = () => CTDMCommon.GetUSD().SelectSingleNode("//RegUser[@EmailAddress='" + _Email + "']").Attributes["Password"].Value;
