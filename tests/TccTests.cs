@@ -144,6 +144,56 @@ namespace Talnolia.Tests
 			}
 		}
 
+		/// <summary>
+		/// A corporate user whom the web service does not know is told so and TCC stops there: the add-in request
+		/// queued for the user stays in the Request folder, unsent.
+		/// </summary>
+		[Fact]
+		public void CorporateUserTheServiceRejectsSendsNothing()
+		{
+			using (ProductUser user = new ProductUser("tcc-corp", EProductType.CORP))
+			{
+				File.WriteAllText(Path.Combine(_Server.DataFolder, "UserPreferences.xml"), "<UserPreferences/>");
+				string source = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".doc");
+				File.WriteAllText(source, "<WordDocument><Paragraph>Dear Sir</Paragraph></WordDocument>");
+				new CTransRequestSubmit().Submit(user.Email, "0x0809", "0x040C", source, ERequestType.WordDoc, _Requests, false, false, "Standard");
+				string message = null;
+				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Talnolia\WS"))
+				{
+					object url = key.GetValue("URL");
+					key.SetValue("URL", _Server.BaseUrl + "WS");
+					try
+					{
+						FormsThread.Invoke(() =>
+						{
+							System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
+							watch.Tick += delegate
+							{
+								foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+								{
+									if (open.GetType().Name.Contains("MessageBox"))
+									{
+										message = message ?? ProductUser.Field<string>(open, "msgbox_text");
+										open.Close();
+									}
+								}
+							};
+							watch.Start();
+							new frmTCC(true).Dispose();
+							watch.Dispose();
+						});
+					}
+					finally
+					{
+						key.SetValue("URL", url);
+					}
+				}
+				Assert.Equal("The User : " + user.Email + " is not valid. Please contact Administrator", message);
+				Assert.Single(Directory.GetFiles(_Requests));
+				File.Delete(source);
+			}
+		}
+
 		/// <summary>The licence gate: a user the activation server never answered for is turned away at the start.</summary>
 		[Fact]
 		public void UnregisteredUserIsTurnedAway()
