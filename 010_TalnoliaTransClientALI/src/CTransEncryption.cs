@@ -473,8 +473,10 @@ namespace Talnolia.TransClient.ALI
 				CTransEncryption currentInstance=new CTransEncryption();
 				//Instantiate byte
 				byte[] inputBytes=new byte[pInputStream.Length];
+				//Position the stream to 0.
+				pInputStream.Position =0;
 				//Read Stream Content to byte.
-				pInputStream.Read(inputBytes,0,Convert.ToInt32(inputBytes.Length));
+				ReadFully(pInputStream,inputBytes);
 				//Instantiate encrypteddata into a bytes
 				byte[] encryptedInputData = currentInstance.EncryptByte(inputBytes);
 				//Create stream
@@ -513,7 +515,7 @@ namespace Talnolia.TransClient.ALI
 				byte[] inputBytes=new byte[pInputStream.Length];
                 
 				//Read Stream Content to byte.
-				pInputStream.Read(inputBytes,0,Convert.ToInt32(pInputStream.Length));
+				ReadFully(pInputStream,inputBytes);
 				//Instantiate encrypteddata into a bytes
 				byte[] encryptedInputData = currentInstance.EncryptByte(inputBytes);
 				FileStream fStream=new FileStream(pFileNameWithPath,System.IO.FileMode.Create,System.IO.FileAccess.ReadWrite);
@@ -525,6 +527,24 @@ namespace Talnolia.TransClient.ALI
 			catch(Exception ex)
 			{
 				throw ex;
+			}
+		}
+		#endregion
+		#region ReadFully
+		/// <summary>
+		/// Reads the stream into the whole buffer, as one Read may return fewer bytes.
+		/// </summary>
+		private static void ReadFully(Stream pStream,byte[] pBuffer)
+		{
+			int offset=0;
+			while(offset<pBuffer.Length)
+			{
+				int n=pStream.Read(pBuffer,offset,pBuffer.Length-offset);
+				if(n<=0)
+				{
+					break;
+				}
+				offset+=n;
 			}
 		}
 		#endregion
@@ -549,7 +569,7 @@ namespace Talnolia.TransClient.ALI
 				//Instantiate the byte array.
 				byte[] fileByteElements = new byte[fileLength];
 				//Read the stream contents into the array.
-				pEncryptedStream.Read(fileByteElements,0,fileLength);
+				ReadFully(pEncryptedStream,fileByteElements);
 				//Decrypt the byte array.
 				byte[] decryptedBytes = currentInstance.DecryptByte(fileByteElements);
 				//write the content into the stream object
