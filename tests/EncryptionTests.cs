@@ -34,6 +34,17 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void StreamJustWrittenIsEncryptedWhole()
+		{
+			byte[] data = Encoding.UTF8.GetBytes("<Talnolia><SourceLanguage>0x0409</SourceLanguage></Talnolia>");
+			MemoryStream written = new MemoryStream();
+			written.Write(data, 0, data.Length);
+
+			Stream encrypted = CTransEncryption.CreateEncryptedXMLFileStream(written);
+			Assert.Equal(data, ((MemoryStream)CTransEncryption.DecryptAndLoadStreamToStream(encrypted)).ToArray());
+		}
+
+		[Fact]
 		public void Version1TextFallsBackToVersion1()
 		{
 			// Nothing public writes V1 any more (EncryptBase64 is V2 only), so the old writer is called directly.
