@@ -190,6 +190,14 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void DraftWithAnApostropheMovesToTheDictionary()
+		{
+			new CDictionaryEntry().MoveDraftToDictionaryEntry(_Email, "O'Brien", "PNOUN", "M", CONST_EN, "a surname", "");
+
+			Assert.NotNull(FindEntries(_Email).SelectSingleNode("/Entries/Entry[@E_Source=\"O'Brien\"]"));
+		}
+
+		[Fact]
 		public void DuplicateDraftGivesError2001()
 		{
 			CDictionaryDrafts drafts = new CDictionaryDrafts();
