@@ -221,7 +221,15 @@ namespace Talnolia.TransClient.TDM
 		{
 			try
 			{
-				XmlNode nodeRoot = pUSD.SelectSingleNode("//Dictionaries/RegUser[@EmailAddress='" + pEmailAddress + "']/Dictionary/Header") ;
+				XmlNode nodeRoot = null;
+				foreach(XmlNode objRegUser in pUSD.SelectNodes("//Dictionaries/RegUser"))
+				{
+					if(objRegUser.Attributes["EmailAddress"] != null && objRegUser.Attributes["EmailAddress"].Value == pEmailAddress)
+					{
+						nodeRoot = objRegUser.SelectSingleNode("Dictionary/Header");
+						break;
+					}
+				}
 				if(nodeRoot!=null)
 				{
 					nodeRoot.Attributes["ModifiedDate"].Value =  DateTime.Now.ToString();
