@@ -104,6 +104,20 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void UserPropertiesOfAnAddressWithAnApostropheAreReadAndSaved()
+		{
+			string email = "o'brien-" + Guid.NewGuid().ToString("N") + "@example.com";
+			CTDMFileHandler.CreateUSD(email, CONST_EN);
+			CDictionaryUser user = new CDictionaryUser();
+			CUserProperties properties = user.GetUserProperties(email);
+			Assert.Equal(CONST_EN, properties.SourceLanguage);
+
+			properties.PageSize = 50;
+			Assert.True(user.SaveUserProperties(email, properties));
+			Assert.Equal(50, user.GetUserProperties(email).PageSize);
+		}
+
+		[Fact]
 		public void DictionaryEntryIsCreatedFoundEditedAndDeleted()
 		{
 			CreateEntry(_Email, "house", "maison");
