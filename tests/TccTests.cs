@@ -144,6 +144,37 @@ namespace Talnolia.Tests
 			}
 		}
 
+		/// <summary>A ticked document whose request can't be saved for upload (its folder can't be made) keeps its row.</summary>
+		[Fact]
+		public void DocumentThatCannotBePackedKeepsItsRow()
+		{
+			using (ProductUser user = new ProductUser("tcc-keep", EProductType.PRO))
+			{
+				CTransClientUser preferences = new CTransClientUser(user.Email);
+				preferences.SourceLanguageForTCC = "0x0809";
+				preferences.TargetLanguageForTCC = "0x040C";
+				string letter = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
+				File.WriteAllText(letter, "Dear Sir");
+
+				int rows = -1;
+				FormsThread.Invoke(() =>
+				{
+					frmTCC tcc = new frmTCC(true);
+					Assert.NotEqual(IntPtr.Zero, ProductUser.Field<Control>(tcc, "GrdDocument").Handle);
+					DataObject files = new DataObject(DataFormats.FileDrop, new[] { letter });
+					typeof(frmTCC).GetMethod("frmTCC_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(tcc, new object[] { tcc, new DragEventArgs(files, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+					// The upload folder lies under a file, so it can't be made and the request isn't saved.
+					typeof(frmTCC).GetField("TempUploadDirectory", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tcc, Path.Combine(letter, "Uploaded"));
+					typeof(frmTCC).GetMethod("BtnUploadToCS_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tcc, new object[] { tcc, EventArgs.Empty });
+					rows = ProductUser.Field<System.Data.DataTable>(tcc, "m_dataTable").Rows.Count;
+					tcc.Dispose();
+				});
+				Assert.Equal(1, rows);
+				File.Delete(letter);
+			}
+		}
+
 		/// <summary>
 		/// A corporate user whom the web service does not know is told so and TCC stops there: the add-in request
 		/// queued for the user stays in the Request folder, unsent.
