@@ -641,7 +641,7 @@ namespace Talnolia.TransClient.TCC
         internal static int GetNumberOfWords(string pBody)
         {
             int WCount = 0;
-            string seperators = " ,;.:?\t\n()";
+            string seperators = " ,;.:?\t\r\n()";
             char[] strSep = seperators.ToCharArray();
             string[] buff = null;
             buff = pBody.Split(strSep);
