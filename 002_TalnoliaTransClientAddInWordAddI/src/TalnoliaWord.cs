@@ -480,9 +480,9 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                 object objNull = "";
                 object objEncodeType = Word.WdOriginalFormat.wdWordDocument;
                 // The argument order follows Word's SaveAs signature: file name, format, then
-                // LockComments true, an empty password and write password, and false for the
+                // LockComments false, an empty password and write password, and false for the
                 // remaining flags.
-                _pObjDoc.SaveAs(ref _pObjDocName, ref objEncodeType, ref _objTrue, ref objNull, ref _objFalse, 
+                _pObjDoc.SaveAs(ref _pObjDocName, ref objEncodeType, ref _objFalse, ref objNull, ref _objFalse, 
                     ref objNull, ref _objFalse, ref _objFalse, ref _objFalse, ref _objFalse, ref _objFalse, 
                     ref _objFalse,ref _objFalse,ref _objFalse,ref _objFalse,
                     ref _objFalse);
