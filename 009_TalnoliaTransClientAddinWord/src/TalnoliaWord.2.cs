@@ -86,7 +86,7 @@ namespace Talnolia.TransClient.Addin.Word
         {
             try
             {
-                Range lFindRange = variableRange;
+                Range lFindRange = variableRange.Duplicate;
 
                 int lCounter = 0;
                 _lCount = 0;

@@ -105,6 +105,12 @@ namespace Microsoft.Office.Interop.Word
 			get { return new Bookmarks(_Document, this); }
 		}
 
+		/// <summary>A new range over the same text, which moves on its own.</summary>
+		public Range Duplicate
+		{
+			get { return new Range(_Document, _Start, _End); }
+		}
+
 		public Find Find
 		{
 			get
