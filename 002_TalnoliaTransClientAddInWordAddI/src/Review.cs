@@ -1585,15 +1585,15 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 				{
 					this.search(this.ListDNT.SelectedItem.ToString(),start,end,true);
 				}
-				else if(TabReview.SelectedIndex==2)
+				else if(TabReview.SelectedTab==TabNFWs)
 				{
 					this.search(this.ListNFW.SelectedItem.ToString(),start,end,true);
 				}
-				else if(TabReview.SelectedIndex==3)
+				else if(TabReview.SelectedTab==TabWAMs)
 				{
 					this.search(this.listWAM.SelectedItem.ToString(),start,end,true);
 				}
-				else if(TabReview.SelectedIndex==4)
+				else if(TabReview.SelectedTab==TabNamedEntities)
 				{
 					this.search(this.listNamedEntities.SelectedItem.ToString(),start,end,true);
 				}
@@ -1620,15 +1620,15 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 				{
 					this.search(this.ListDNT.SelectedItem.ToString(),start,end,false);
 				}
-				else if(TabReview.SelectedIndex==2)
+				else if(TabReview.SelectedTab==TabNFWs)
 				{
 					this.search(this.ListNFW.SelectedItem.ToString(),start,end,false);
 				}
-				else if(TabReview.SelectedIndex==3)
+				else if(TabReview.SelectedTab==TabWAMs)
 				{
 					this.search(this.listWAM.SelectedItem.ToString(),start,end,false);
 				}
-				else if(TabReview.SelectedIndex==4)
+				else if(TabReview.SelectedTab==TabNamedEntities)
 				{
 					this.search(this.listNamedEntities.SelectedItem.ToString(),start,end,false);
 				}
@@ -1685,15 +1685,15 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 				{
 					this.search(this.ListDNT.SelectedItem.ToString(),start,end,false);
 				}
-				else if(TabReview.SelectedIndex==2)
+				else if(TabReview.SelectedTab==TabNFWs)
 				{
 					this.search(this.ListNFW.SelectedItem.ToString(),start,end,false);
 				}
-				else if(TabReview.SelectedIndex==3)
+				else if(TabReview.SelectedTab==TabWAMs)
 				{
 					this.search(this.listWAM.SelectedItem.ToString(),start,end,false);
 				}
-				else if(TabReview.SelectedIndex==4)
+				else if(TabReview.SelectedTab==TabNamedEntities)
 				{
 					this.search(this.listNamedEntities.SelectedItem.ToString(),start,end,false);
 				}
