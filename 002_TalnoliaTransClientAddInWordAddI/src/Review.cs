@@ -161,7 +161,7 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 			_ObjWordApplication=ObjWordApplication;
 			_TransWord= new TalnoliaWord(_ObjWordApplication);
 			//--Load the NFWS			
-			string pFile=_ObjWordApplication.ActiveDocument.FullName.Replace(".doc","")+".xml";
+			string pFile=Path.ChangeExtension(_ObjWordApplication.ActiveDocument.FullName,".xml");
 			if (!File.Exists(pFile))
 			{
 				// Without the XML file the NFWs and WAMs pages are removed and the load is
