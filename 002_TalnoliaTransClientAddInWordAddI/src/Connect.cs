@@ -2127,11 +2127,10 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                                         _ResponseFileNameToUpper = _ResponseFilePath + "\\" + _DocumentNameWithoutTagT;
                                         // A check result is written next to the active document,
                                         // with the extension swapped. For example,
-                                        // "C:\Docs\Plan.doc" becomes "C:\Docs\Plan.xml". Replace
-                                        // changes every ".doc" in the path, and only in lower
-                                        // case. This uses the document that is active now, which
-                                        // may not be the one that was checked.
-                                        string _RequestTempFileNameToUpper = this._ActiveDocument.FullName.Replace(".doc", ".xml");
+                                        // "C:\Docs\Plan.doc" becomes "C:\Docs\Plan.xml". Only the
+                                        // extension is changed. This uses the document that is
+                                        // active now, which may not be the one that was checked.
+                                        string _RequestTempFileNameToUpper = System.IO.Path.ChangeExtension(this._ActiveDocument.FullName, ".xml");
 
                                         // copy the Response translated file into Request File.
                                         Talnolia.Common.CTransXMLPacker Packer = new Talnolia.Common.CTransXMLPacker();
