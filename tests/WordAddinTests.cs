@@ -434,6 +434,25 @@ namespace Talnolia.Tests
 			Assert.Equal("harbour", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
 		}
 
+		/// <summary>A term the drafts refuse (a blank line of the dictionary) is named with the store's reason.</summary>
+		[Fact]
+		public void RefusedCustomDictionaryTermIsReported()
+		{
+			string dictionary = Path.Combine(_Folder, "terms.dic");
+			File.WriteAllText(dictionary, "#LID 2057\r\nharbour\r\n\r\n");
+			FormsThread.Invoke(() => _Word.CustomDictionaries.Add(dictionary).LanguageID = WdLanguageID.wdEnglishUK);
+			Open("letter.doc", "Dear Sir");
+			Assert.Equal(new[] { "\"\" Please enter a valid draft entry (1 to 320 characters)" }, Click(Button("Tools", "Load from Custom Dictionary..."), "OK", form =>
+			{
+				_Get<ComboBox>(form, "CmbLanguage").SelectedItem = "English (UK)";
+				_Get<ComboBox>(form, "CmbDictionary").SelectedItem = "terms.dic";
+				_Get<ListBox>(form, "LstDictionaryEntries").SelectedItem = "";
+				Press(form, "BtnAddEntry");
+				// Pressed once this tick is over, so the next one answers the message box it shows.
+				form.BeginInvoke((MethodInvoker)(() => Press(form, "BtnSave")));
+			}));
+		}
+
 		/// <summary>The language of the selection, or of the whole document, is detected and named.</summary>
 		[Fact]
 		public void LanguageIsDetected()
