@@ -177,6 +177,28 @@ namespace Talnolia.Tests
 			Assert.Contains(BODY, translation.Body);
 		}
 
+		/// <summary>A packet whose body part group ids have a gap still gives the filtered view its text.</summary>
+		[Fact]
+		public void TheFilterButtonShowsTheTextOfAPacketWithAGroupIdGap()
+		{
+			MailItem translation = ReceiveTranslation();
+			CTransEncryption encryption = new CTransEncryption();
+			string packet = encryption.DecryptBase64(EncryptedData(translation)).Replace("ControlId=\"0\"", "ControlId=\"1\"");
+			Assert.Contains("ControlId=\"1\"", packet);
+
+			FormsThread.Invoke(() =>
+			{
+				_Explorer.Select(new object[0]);
+				Connect.Addin.TransOutlookAddin.MAPI.FindProperty(translation.MAPIOBJECT, "EncryptedData", false).Value = encryption.EncryptBase64(packet);
+				_Explorer.Select(new object[] { translation });
+				translation.Display(false);
+				CommandBar menu = translation.GetInspector.CommandBars["Menu Bar"];
+				((CommandBarButton)menu.FindControl(MsoControlType.msoControlButton, Type.Missing, "TALNOLIA_MENUBAR_CBB_FILTER_TAG", Type.Missing, true)).Execute();
+			});
+
+			Assert.Contains(BODY, translation.Body);
+		}
+
 		[Fact]
 		public void AReplyToATranslationCarriesItsPacketAndBannerAndIsTranslated()
 		{
