@@ -421,6 +421,25 @@ namespace Talnolia.Tests
 			Assert.Contains("0x040C", recipients);
 		}
 
+		/// <summary>Two recipients of one name whose language has no pair with the mail's are both listed as unsupported.</summary>
+		[Fact]
+		public void ComposerListsTwoRecipientsOfOneNameWithAnUnsupportedLanguage()
+		{
+			FormsThread.Invoke(() =>
+			{
+				OutlookAddinTests.AddContact(_Outlook, "Pierre Martin", "pierre@example.com", "0x0409");
+				OutlookAddinTests.AddContact(_Outlook, "Pierre Martin", "pierre@example.org", "0x0409");
+			});
+			Inspector window = Compose("pierre@example.com; pierre@example.org", "We launch today.");
+			int unsupported = 0;
+			Assert.Empty(Click(Button(window.CommandBars, "Set Language for Recipient"), "OK", dialog =>
+			{
+				unsupported = Field<CTransMessageProperties>(dialog, "_TransMessageProperties").NoLanguagePairSupportRecipients.Count;
+				dialog.Close();
+			}));
+			Assert.Equal(2, unsupported);
+		}
+
 		/// <summary>
 		/// J10: in the HTML composer, This Instance bookmarks the selected words in the mail's HTML, the highlight
 		/// switch colours the bookmark, and Remove Do Not Translate takes it away again.
