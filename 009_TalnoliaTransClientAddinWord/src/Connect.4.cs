@@ -997,6 +997,10 @@ namespace Talnolia.TransClient.Addin.Word
 
 				if( TalnoliaWordToolbar != null )
 				{
+					// ** Delete the buttons a found toolbar already holds before the full set is added
+					while( TalnoliaWordToolbar.Controls.Count > 0 )
+						TalnoliaWordToolbar.Controls[1].Delete( Type.Missing );
+
 					// ** SelectedText to DNT
 
 					// ** This Instance
