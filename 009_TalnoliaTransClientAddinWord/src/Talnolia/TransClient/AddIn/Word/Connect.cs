@@ -2184,7 +2184,7 @@ namespace Talnolia.TransClient.AddIn.Word
 			try
 			{
 				// An existing toolbar, left in the add-in template by an earlier session, is
-				// reused instead of adding a duplicate; the buttons are still added each time.
+				// reused instead of adding a duplicate; the buttons it holds are deleted and added again.
 				TalnoliaWordToolbar = FindWordToolbar();
 				if (TalnoliaWordToolbar==null)
 				{
@@ -2197,6 +2197,8 @@ namespace Talnolia.TransClient.AddIn.Word
 				}
 				if(TalnoliaWordToolbar!=null)
 				{
+					while(TalnoliaWordToolbar.Controls.Count>0)
+						TalnoliaWordToolbar.Controls[1].Delete(System.Type.Missing);
 					_BtnDNTThisInstance=_TransWord. _AddCommandBarWordButton(TalnoliaWordToolbar,_TransLocalisation.GetResourceString("WordMessage51"),true,_FaceIDDNTSelectedText);
 					// Tags are cached because later code finds buttons by tag, so each tag must be
 					// unique.
@@ -2293,6 +2295,8 @@ namespace Talnolia.TransClient.AddIn.Word
 				}
 				if(TalnoliaOutlookToolbar != null)
 				{
+					while(TalnoliaOutlookToolbar.Controls.Count>0)
+						TalnoliaOutlookToolbar.Controls[1].Delete(System.Type.Missing);
 					// Outlook buttons get fixed tags that _SetHighlightState and
 					// _DNTToggleHighlight search for; the highlight button reuses the menu-bar
 					// highlight tag and the remove button the toolbar tag, so one tag finds the
@@ -2419,6 +2423,8 @@ namespace Talnolia.TransClient.AddIn.Word
 				}
 				if(TalnoliaWordMenu != null)
 				{
+					while(TalnoliaWordMenu.Controls.Count>0)
+						TalnoliaWordMenu.Controls[1].Delete(System.Type.Missing);
 					_PopDoNotTranslate=_TransWord. _AddCommandBarWordPopup(TalnoliaWordMenu,_TransLocalisation.GetResourceString("WordMessage10"),_TransLocalisation.GetResourceString("WordMessage11"));
 					_MnuBtnDNTThisInstance=_TransWord. _AddCommandBarWordButton(_PopDoNotTranslate,_TransLocalisation.GetResourceString("WordMessage12"),false,_TransLocalisation.GetResourceString("WordMessage13"),_FaceIDDNTSelectedText);
 					_MnuBtnDNTThisInstanceTag=_MnuBtnDNTThisInstance.Tag;
@@ -2527,6 +2533,8 @@ namespace Talnolia.TransClient.AddIn.Word
 				}
 				if(TalnoliaOutlookMenu!= null)
 				{
+					while(TalnoliaOutlookMenu.Controls.Count>0)
+						TalnoliaOutlookMenu.Controls[1].Delete(System.Type.Missing);
 					_SetLanguageForRecipientComposerMenuBarCommandBarButton=(CommandBarButton)TalnoliaOutlookMenu.Controls.Add( MsoControlType.msoControlButton, System.Type.Missing, System.Type.Missing, System.Type.Missing, false);
 					_SetLanguageForRecipientComposerMenuBarCommandBarButton.Caption=_TransLocalisation.GetResourceString("CBB_SETLANGUAGEFORRECIPIENT_CAPTION");
 					_SetLanguageForRecipientComposerMenuBarCommandBarButton.Tag="TALNOLIA_MENUBAR_CBB_SETLANGUAGEFORRECIPIENT_TAG";
