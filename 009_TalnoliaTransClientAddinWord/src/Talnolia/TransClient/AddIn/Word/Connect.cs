@@ -2068,8 +2068,8 @@ namespace Talnolia.TransClient.AddIn.Word
 
 											_SaveFile=_ResponseFilePath + "\\" + TranslationDoc;
 											// The check result is written beside the active
-											// document with .doc replaced by .xml.
-											string _OriFile=((Microsoft.Office.Interop.Word._Document)_ActiveDocument).FullName.Replace(".doc",".xml");
+											// document with its extension replaced by .xml.
+											string _OriFile=Path.ChangeExtension(((Microsoft.Office.Interop.Word._Document)_ActiveDocument).FullName,".xml");
 											 Talnolia.Common.CTransXMLPacker _XmlPack=new Talnolia.Common.CTransXMLPacker();
 										
 											_XmlPack.DecryptNodeIntoFile(_SaveFile,_OriFile);
