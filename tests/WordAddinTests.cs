@@ -347,6 +347,30 @@ namespace Talnolia.Tests
 			Assert.Equal("Review: Dear thank you for your letter", review);
 		}
 
+		/// <summary>A check result that comes back while another document is active leaves that document as it was.</summary>
+		[Fact]
+		public void TranslationCheckResultLeavesTheActiveDocument()
+		{
+			Open("letter.doc", "Dear Sir, thank you for your letter.");
+			string notes = Path.Combine(_Folder, "notes.rtf"), text = null, review = null;
+			_WithTcc(() =>
+				{
+					Assert.Empty(Click(Button("Translate", "Translation Check"), "OK", form => Press(form, "BtnTranslate")));
+					XmlElement request = _Request("letter.doc.xml");
+					Open("notes.rtf", "Our notes for the meeting.");
+					Assert.Empty(Click(Button("Do Not Translate", "Show Do Not Translate Highlights")));
+					text = File.ReadAllText(notes);
+					_AnswerAsTcc(request, "C-", ERequestType.WordCheck);
+				},
+				form =>
+				{
+					review = form.GetType().Name;
+					form.Close();
+				},
+				() => review, "Yes");
+			Assert.Equal(text, File.ReadAllText(notes));
+		}
+
 		/// <summary>The request the add-in queued for this user (the newest of the name).</summary>
 		private XmlElement _Request(string pPattern)
 		{
