@@ -199,6 +199,25 @@ namespace Talnolia.Tests
 			Assert.Contains(BODY, translation.Body);
 		}
 
+		/// <summary>A translation opened while it is not selected (e.g. from a search) gets its own wrapper: the filter shows the original.</summary>
+		[Fact]
+		public void TheFilterButtonShowsTheOriginalOfATranslationOpenedUnselected()
+		{
+			MailItem translation = ReceiveTranslation();
+			string translated = translation.Body;
+
+			FormsThread.Invoke(() =>
+			{
+				_Explorer.Select(new object[0]);
+				translation.Display(false);
+				CommandBar menu = translation.GetInspector.CommandBars["Menu Bar"];
+				((CommandBarButton)menu.FindControl(MsoControlType.msoControlButton, Type.Missing, "TALNOLIA_MENUBAR_CBB_FILTER_TAG", Type.Missing, true)).Execute();
+			});
+
+			Assert.NotEqual(translated, translation.Body);
+			Assert.Contains(BODY, translation.Body);
+		}
+
 		[Fact]
 		public void AReplyToATranslationCarriesItsPacketAndBannerAndIsTranslated()
 		{
