@@ -261,6 +261,38 @@ namespace Talnolia.Tests
 			Assert.Equal(chosen, language.Value);
 		}
 
+		/// <summary>A distribution list whose three contacts are saved with three languages has no one language.</summary>
+		[Fact]
+		public void AListOfContactsWithDifferentLanguagesHasNoSameLanguage()
+		{
+			CTransContactsDistributionList dialog = null;
+			FormsThread.Invoke(() =>
+			{
+				DistListItem list = (DistListItem)_Outlook.CreateItem(OlItemType.olDistributionListItem);
+				list.DLName = "Partners";
+				foreach (string name in new string[] { "pierre", "hans", "luca" })
+				{
+					ContactItem contact = (ContactItem)_Outlook.CreateItem(OlItemType.olContactItem);
+					contact.FullName = name;
+					contact.Email1Address = name + "@example.com";
+					contact.Save();
+					list.AddMember(_Outlook.Session.CreateRecipient(contact.Email1Address));
+				}
+				list.Save();
+				CTransClientUser user = Connect.Addin.TransClientUser;
+				dialog = new CTransContactsDistributionList(list, ref user, new string[0]);
+				dialog.Show();
+				ComboBox languages = Field<ComboBox>(dialog, "CmbApplyLanguage");
+				System.Data.DataTable rows = ((System.Data.DataSet)Field<DataGrid>(dialog, "GrdContacts").DataSource).Tables[0];
+				for (int i = 0; i < 3; i++)
+				{
+					rows.Rows[i]["Language"] = languages.Items[i + 1].ToString();
+				}
+				dialog.BtnSave.PerformClick();
+			});
+			Assert.Equal("", dialog.SameLanguage);
+		}
+
 		/// <summary>
 		/// Translate in the main window sends one request to the central site for each selected mail and counts each
 		/// as one use.
