@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Windows.Forms;
 using System.Data;
 
@@ -1051,7 +1052,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		}
 		private void CTransSetLanguageForMultipleContacts_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			MessageBox.Show(e.KeyChar.ToString());
+			Debug.WriteLine(e.KeyChar.ToString());
 		}
 
 		private void CTransSetLanguageForMultipleContacts_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
