@@ -178,7 +178,7 @@ namespace Talnolia.Tests
 			return false;
 		}
 
-		/// <summary>J1: for a user who is not Light, the bar shows with auto-detection chosen and the language pairs.</summary>
+		/// <summary>For a user who is not Light, the bar shows with auto-detection chosen and the language pairs.</summary>
 		[Fact]
 		public void ToolbarShowsTheLanguagePairs()
 		{
@@ -202,7 +202,7 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// J2: the page's language is detected and confirmed; the page is saved with its addresses made absolute (mailto:
+		/// The page's language is detected and confirmed; the page is saved with its addresses made absolute (mailto:
 		/// left as it is, two same style blocks both rewritten) and queued for TCC as a page request, and TCC is started.
 		/// </summary>
 		[Fact]
@@ -245,7 +245,7 @@ namespace Talnolia.Tests
 			Assert.Empty(NewRequests());
 		}
 
-		/// <summary>J3: Detect Language names the page's language.</summary>
+		/// <summary>Detect Language names the page's language.</summary>
 		[Fact]
 		public void DetectLanguageNamesThePageLanguage()
 		{
@@ -254,7 +254,7 @@ namespace Talnolia.Tests
 			Assert.Contains(new CTransLanguagePair("0x0809").GetLocalisedLanguage("0x0809"), message);
 		}
 
-		/// <summary>J4: Properties stores the target language, the word limit and the service turned off (confirmed).</summary>
+		/// <summary>Properties stores the target language, the word limit and the service turned off (confirmed).</summary>
 		[Fact]
 		public void PropertiesAreStored()
 		{
@@ -315,7 +315,7 @@ namespace Talnolia.Tests
 			}
 		}
 
-		/// <summary>J5: Help opens the installed help file in the help viewer.</summary>
+		/// <summary>Help opens the installed help file in the help viewer.</summary>
 		[Fact]
 		public void HelpOpensTheInstalledHelpFile()
 		{
@@ -341,7 +341,7 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// J6: About shows the installed About texts; Technical Support opens the support page in the browser (started by
+		/// About shows the installed About texts; Technical Support opens the support page in the browser (started by
 		/// name from the browser's folder), the missing licence agreement is reported.
 		/// </summary>
 		[Fact]

@@ -12,7 +12,7 @@ using OutlookApplication = Microsoft.Office.Interop.Outlook.Application;
 namespace Talnolia.Tests
 {
 	/// <summary>
-	/// The Outlook add-in's jobs of issue 11 in the Outlook stand-in, the add-in loaded from its registration as the
+	/// The Outlook add-in's jobs in the Outlook stand-in, the add-in loaded from its registration as the
 	/// host stand-in loads it, its mail going through the host's transport to the central site of the server
 	/// stand-in, for a Pro user set up through the user store. A contact writes French.
 	/// </summary>
@@ -238,7 +238,7 @@ namespace Talnolia.Tests
 			Assert.Equal(2, Directory.GetFiles(Path.Combine(_Server.DataFolder, "mail", _Marie), "*.eml").Length);
 		}
 
-		/// <summary>J24: the marked copy that Outlook's discarded response of a reply leaves in Deleted Items goes when the main window is active again.</summary>
+		/// <summary>The marked copy that Outlook's discarded response of a reply leaves in Deleted Items goes when the main window is active again.</summary>
 		[Fact]
 		public void TheDiscardedResponseOfAReplyIsCleanedUp()
 		{

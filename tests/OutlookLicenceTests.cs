@@ -17,7 +17,7 @@ using OutlookApplication = Microsoft.Office.Interop.Outlook.Application;
 namespace Talnolia.Tests
 {
 	/// <summary>
-	/// The Outlook add-in's licence checks (issue 13) in the Outlook stand-in, the add-in loaded as the host loads it,
+	/// The Outlook add-in's licence checks in the Outlook stand-in, the add-in loaded as the host loads it,
 	/// for an unregistered, a Light, a Pro and a Corporate user set up through the user store. The add-in's dialogs are
 	/// answered as a person would; a browser on PATH records the pages the add-in opens.
 	/// </summary>

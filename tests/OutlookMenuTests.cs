@@ -428,7 +428,7 @@ namespace Talnolia.Tests
 			return Open(mail);
 		}
 
-		/// <summary>J7: Set Language for Recipient keeps the language chosen for the recipient on the mail.</summary>
+		/// <summary>Set Language for Recipient keeps the language chosen for the recipient on the mail.</summary>
 		[Fact]
 		public void ComposerSetsTheRecipientsLanguage()
 		{
@@ -473,7 +473,7 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// J10: in the HTML composer, This Instance bookmarks the selected words in the mail's HTML, the highlight
+		/// In the HTML composer, This Instance bookmarks the selected words in the mail's HTML, the highlight
 		/// switch colours the bookmark, and Remove Do Not Translate takes it away again.
 		/// </summary>
 		[Fact]
@@ -497,7 +497,7 @@ namespace Talnolia.Tests
 			Assert.Contains("We launch Talnolia Mail today.", mail.HTMLBody);
 		}
 
-		/// <summary>J11: In Any Document puts the words selected in the composer into the user's do-not-translate list.</summary>
+		/// <summary>In Any Document puts the words selected in the composer into the user's do-not-translate list.</summary>
 		[Fact]
 		public void ComposerAddsTheSelectionToTheDntList()
 		{
@@ -507,7 +507,7 @@ namespace Talnolia.Tests
 			Assert.True(new CDictionaryDNT().IsDNTExist(_User.Email, "QualaVel", "0x0809"));
 		}
 
-		/// <summary>J12: the read window's Add Selected Text to Dictionary makes a draft entry of the words selected in the HTML mail.</summary>
+		/// <summary>The read window's Add Selected Text to Dictionary makes a draft entry of the words selected in the HTML mail.</summary>
 		[Fact]
 		public void ReadWindowAddsTheSelectionToTheDrafts()
 		{
@@ -525,7 +525,7 @@ namespace Talnolia.Tests
 			Assert.Equal("the goods", new CDictionaryDrafts().GetDEDrafts(_User.Email, 1, 25, out total).Tables["Draft"].Rows[0]["D_Entry"]);
 		}
 
-		/// <summary>J13: Detect Language names the language the received mail is written in.</summary>
+		/// <summary>Detect Language names the language the received mail is written in.</summary>
 		[Fact]
 		public void ReadWindowDetectsTheMailsLanguage()
 		{
@@ -536,7 +536,7 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
-		/// J17: the compose window's About shows the About box, Getting Started opens its page in the browser, Help
+		/// The compose window's About shows the About box, Getting Started opens its page in the browser, Help
 		/// (there is no help file) opens nothing.
 		/// </summary>
 		[Fact]
