@@ -7,7 +7,7 @@ namespace Talnolia.TransClient.TCC
     /// <summary>
     /// The tick-box column of the document grid ("Translate"), whose cells hold TrueValue/FalseValue
     /// (the strings "true"/"false"). The grid's indexer reads and writes the tick as a bool. The form
-    /// toggles the tick itself after its checks (frmTCC.5.cs), so the column does not edit on its own.
+    /// toggles the tick itself after its checks (frmTCC.DocumentGridAndTransfers.cs), so the column does not edit on its own.
     /// The value mapping and the painting are spelt out so that Mono's DataGrid shows the same.
     /// </summary>
     public class FormattableBooleanColumn : DataGridBoolColumn
