@@ -1432,8 +1432,8 @@ namespace Talnolia.TransClient.Addin.Outlook
                         _RemoveDntThisInstanceMenuCommandBarButton.Enabled = false;
                         _RemoveDntThisInstanceToolbarCommandBarButton.Enabled = false;
 
-                        _HightLightDntThisInstanceMenuCommandBarButton.FaceId = 240;
-                        _HightLightDntThisInstanceToolbarCommandBarButton.FaceId = 240;
+                        _HightLightDntThisInstanceMenuCommandBarButton.FaceId = FACEID_HIGHLIGHT;
+                        _HightLightDntThisInstanceToolbarCommandBarButton.FaceId = FACEID_HIGHLIGHT;
 
                         _HightLightDntThisInstanceMenuCommandBarButton.Caption = CTransOutlookUtils.GetResourceString("CBB_DNT_HIGLIGHT_ON_CAPTION");
                         _HightLightDntThisInstanceToolbarCommandBarButton.TooltipText = CTransOutlookUtils.GetResourceString("CBB_DNT_HIGLIGHT_ON_TOOLTIP");

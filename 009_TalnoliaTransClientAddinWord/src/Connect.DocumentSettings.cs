@@ -366,7 +366,7 @@ namespace Talnolia.TransClient.Addin.Word
 					_TransWebService.Url = _GetFromRegistry();
 				}
 				bool _TranslationAllowed = (_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 2).Equals("1")) ? true : false;
-				int _MaxDocSize = System.Convert.ToInt32(_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 8));
+				int _MaxDocSize = System.Convert.ToInt32(_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, _CONST_MAXSIZE_OF_DOCUMENTS));
 				bool _Formality = (_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 12).Equals("1")) ? true : false;
 				bool _MultiTrans = (_TransWebService.QueryUserPreferences(_TransClientUser.EmailAddress, 11).Equals("1")) ? true : false;
 				if (_TransClientUser.FormalityForWord != _Formality)

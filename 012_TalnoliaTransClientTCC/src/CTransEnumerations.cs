@@ -4,8 +4,7 @@ namespace Talnolia.TransClient.TCC
     {
         /// <summary>
         /// Preference ids of the corporate web service (CTransWebService.QueryUserPreferences).
-        /// 4 and 8 are the ids frmTCC.UploadAndTimers.cs passes as numbers; 11 and 12 are the ones the Word add-in
-        /// uses for alternate translations and formality.
+        /// 11 and 12 are the ids the Word add-in uses for alternate translations and formality.
         /// </summary>
         public enum QueryUserPref
         {

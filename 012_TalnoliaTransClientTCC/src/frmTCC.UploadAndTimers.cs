@@ -67,7 +67,7 @@ namespace Talnolia.TransClient.TCC
                                 // in the registry.
                                 _lws = new CTransWebService();
                                 _lws.Url = _GetFromRegistry();
-                                if (_lws.QueryUserPreferences(TransClientUser.EmailAddress, 4) != "1")  // Corp User can send for translation
+                                if (_lws.QueryUserPreferences(TransClientUser.EmailAddress, (int)CTransEnumerations.QueryUserPref.Use_Translation_Service_For_TCC) != "1")  // Corp User can send for translation
                                 {
                                     bIsAllowTranslate = false; 
                                 }
@@ -76,7 +76,7 @@ namespace Talnolia.TransClient.TCC
                                     // The size limit is rounded to a whole number with banker's
                                     // rounding before comparing: "2048.5" becomes 2048, so a Size
                                     // of 2049 is refused.
-                                    if (Convert.ToDecimal(dr["Size"]) > decimal.Round(Convert.ToDecimal(_lws.QueryUserPreferences(TransClientUser.EmailAddress, 8)), 0)) //  Max doc size
+                                    if (Convert.ToDecimal(dr["Size"]) > decimal.Round(Convert.ToDecimal(_lws.QueryUserPreferences(TransClientUser.EmailAddress, (int)CTransEnumerations.QueryUserPref.MaximumSizeOfDocument)), 0)) //  Max doc size
                                     {
                                         bIsAllowTranslate = false; 
                                     }
