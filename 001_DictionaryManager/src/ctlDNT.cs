@@ -640,7 +640,7 @@ namespace DictionaryManager
 		/// </summary>
 		private DataTable tblBuildTable(string strTableName, DataColumn[] dclA, string strIndex)
 		{
-			DataColumn[] cola;
+			DataColumn[] primaryKey;
 			DataTable tabTable = new DataTable(strTableName);
 			tabTable.Columns.AddRange (dclA);
 
@@ -654,9 +654,9 @@ namespace DictionaryManager
 					property.AutoIncrement = true;
 					property.AutoIncrementSeed =1;
 					property.AutoIncrementStep =1;
-					cola = new DataColumn[1];
-					cola[0] = property;
-					tabTable.PrimaryKey = cola;
+					primaryKey = new DataColumn[1];
+					primaryKey[0] = property;
+					tabTable.PrimaryKey = primaryKey;
 				}
 				catch
 				{}

@@ -3220,17 +3220,17 @@ namespace Talnolia.TransClient.Addin.Outlook
 					
 					for (int i = 1; i <= ValidFirts.Count; i++) 
 					{
-						mshtml.IHTMLElement Hase = (mshtml.IHTMLElement)ValidFirts[i];
-						pEle = Hase;
+						mshtml.IHTMLElement element = (mshtml.IHTMLElement)ValidFirts[i];
+						pEle = element;
 						String innerHtml1 = pEle.innerHTML;
-						pRelRang.moveToElementText(Hase);
+						pRelRang.moveToElementText(element);
 						pRelRang.execCommand("UnBookmark", false, "");
 					}
 					pVadatedBln = true;
 					for (int i = 1; i <= ValidFirts.Count; i++) 
 					{
-						mshtml.IHTMLElement Hase = (mshtml.IHTMLElement)ValidFirts[i];
-						pEle = Hase;
+						mshtml.IHTMLElement element = (mshtml.IHTMLElement)ValidFirts[i];
+						pEle = element;
 						pEle.removeAttribute("style",0);
 					}
 				}
@@ -3353,10 +3353,10 @@ namespace Talnolia.TransClient.Addin.Outlook
 					pRelRang = Bodyele.createTextRange();
 					for (int i = 1; i <= ValidFirts.Count; i++) 
 					{
-						mshtml.IHTMLElement Hase = (mshtml.IHTMLElement)ValidFirts[i];
-						pEle = Hase;
+						mshtml.IHTMLElement element = (mshtml.IHTMLElement)ValidFirts[i];
+						pEle = element;
 						String innerHtml1 = pEle.innerHTML;
-						pRelRang.moveToElementText(Hase);
+						pRelRang.moveToElementText(element);
 						pRelRang.execCommand("UnBookmark", false, "");
 					}
 				}

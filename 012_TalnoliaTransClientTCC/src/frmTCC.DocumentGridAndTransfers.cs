@@ -417,12 +417,12 @@ namespace Talnolia.TransClient.TCC
                             CTransRequestAttributes objRequestAttributes = new CTransRequestAttributes();
 
                             objRequestAttributes = (CTransRequestAttributes)objAddInRequest.XmlFiles[i];
-                            bool vkds = CreateXMLPackerAndSave(objRequestAttributes.SourceFilePath.ToString(),
+                            bool saved = CreateXMLPackerAndSave(objRequestAttributes.SourceFilePath.ToString(),
                                 objRequestAttributes.EMailAddress.ToString(),
                                 objRequestAttributes.SourceLanguage.ToString(), objRequestAttributes.TargetLanguage.ToString(),
                                objRequestAttributes.SubmitType, objRequestAttributes.Formality, objRequestAttributes.MultiModeTranslation,
                                 objRequestAttributes.GuidString.ToString(), objRequestAttributes.DictionaryProfile);
-                            if (vkds == true)
+                            if (saved == true)
                             {
                                 Upload = "AddInJobs";
                                 UploadXMLRetValue = this._UploadXML(XMLFilePath);

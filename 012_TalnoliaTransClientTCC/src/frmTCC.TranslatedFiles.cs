@@ -359,19 +359,19 @@ namespace Talnolia.TransClient.TCC
 			try
 			{
 				DateTime objdt=DateTime.Now;
-				string datee= objdt.ToString("dd/MM/yyyy HH:mm");
-				string[] strdf= datee.Split(' ');
-				string[] UKsf;
+				string dateText= objdt.ToString("dd/MM/yyyy HH:mm");
+				string[] dateAndTime= dateText.Split(' ');
+				string[] timeParts;
 				if (TransClientUser.LocalisationLanguageId.ToString()=="0x0410")
 				{
-					UKsf = strdf[1].Split('.');
+					timeParts = dateAndTime[1].Split('.');
 				}
 				else
 				{
-					UKsf = strdf[1].Split(':');
+					timeParts = dateAndTime[1].Split(':');
 				}
-				string strHour = UKsf[0];
-				string strMins = UKsf[1];
+				string strHour = timeParts[0];
+				string strMins = timeParts[1];
 				
 				if(Convert.ToInt32(strHour.Trim()) == 12)
 				{

@@ -231,15 +231,15 @@ namespace Talnolia.TransClient.TransEditor
         {
             string text = m_TextBox.Text;
             int position = Math.Min(pPosition, text.Length);
-            int crs = 0;
+            int carriageReturns = 0;
             for (int i = 0; i < position; i++)
             {
                 if (text[i] == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
                 {
-                    crs++;
+                    carriageReturns++;
                 }
             }
-            return position - crs;
+            return position - carriageReturns;
         }
 
         private int ToView(int pPosition)

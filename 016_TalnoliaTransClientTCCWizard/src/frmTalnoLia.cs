@@ -67,8 +67,8 @@ namespace Talnolia.TransClient.TCCWizard
 
         private void btnSMD_Click(object sender, EventArgs e)
         {
-            frmTCCMD kmd = new frmTCCMD ();
-            kmd.ShowDialog();
+            frmTCCMD dialog = new frmTCCMD ();
+            dialog.ShowDialog();
         }
 
        
