@@ -230,7 +230,6 @@ namespace Talnolia.TransClient.TCCDP
                     }
                 }
             }
-            //Fixed 11353-2005/09/10: TCC user monitor issues :TCCDP/ Have webException..
             catch (WebException webEx)
             {
                 res = false;
@@ -532,7 +531,6 @@ namespace Talnolia.TransClient.TCCDP
             }
 
 
-            //Fixed 11353-2005/09/10: TCC user monitor issues :TCCDP/ Have webException..
             catch (WebException webEx)
             {
                 res = false;
@@ -691,7 +689,6 @@ namespace Talnolia.TransClient.TCCDP
                     QueueStatusDesc = objRes.SelectSingleNode("TalnoliaResponse/Header").Attributes["StatusDescription"].Value;
                 }
             }
-            //Fixed 11353-2005/09/10: TCC user monitor issues :TCCDP/ Have webException..
             catch (WebException webEx)
             {
                 res = false;
