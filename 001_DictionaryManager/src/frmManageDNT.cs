@@ -289,7 +289,7 @@ namespace DictionaryManager
 
             // The limit counts characters of Text. Whitespace-only text passes the empty check
             // above, because only "" is rejected.
-            if (richTxtDNTEntry.Text.ToString().Length > 320)
+            if (richTxtDNTEntry.Text.Length > 320)
             {
                 MessageBox.Show (frmDM.GetResourceString("TDMMessage77"), frmDM.GetResourceString("TDMMessage89"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 richTxtDNTEntry.Focus();
@@ -304,7 +304,7 @@ namespace DictionaryManager
 					CDictionaryEntry objDictionaryEntry = new CDictionaryEntry();
 					// The duplicate check runs against the user's source language before the
 					// write, so a found match never reaches SaveDNTEntry.
-					if(objDictionaryEntry.IsSourceDictionaryEntryExist( CUserClientProperties.strEmailAddress.ToString(), richTxtDNTEntry.Text.ToString(), CUserClientProperties.strSourceLanguageLCID.ToString()) == true)  
+					if(objDictionaryEntry.IsSourceDictionaryEntryExist( CUserClientProperties.strEmailAddress.ToString(), richTxtDNTEntry.Text, CUserClientProperties.strSourceLanguageLCID.ToString()) == true)  
 					{
 						MessageBox.Show (frmDM.GetResourceString("TDMMessage202"), frmDM.GetResourceString("TDMMessage89"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						return ;
@@ -312,7 +312,7 @@ namespace DictionaryManager
 
 					_CDictionaryDNT = new CDictionaryDNT();
 
-					_CDictionaryDNT.SaveDNTEntry(  CUserClientProperties.strEmailAddress, CUserClientProperties.strSourceLanguageLCID, _DNTEntryID ,richTxtDNTEntry.Text.ToString() ,CTDMClientCommon.CONST_POS_PNOUN); 
+					_CDictionaryDNT.SaveDNTEntry(  CUserClientProperties.strEmailAddress, CUserClientProperties.strSourceLanguageLCID, _DNTEntryID ,richTxtDNTEntry.Text ,CTDMClientCommon.CONST_POS_PNOUN); 
 
 					// The form closes only after a successful save. On an exception it stays open
 					// with the text intact.
@@ -344,7 +344,7 @@ namespace DictionaryManager
 
 					// check any terms that has the same source language
 					CDictionaryEntry objDictionaryEntry = new CDictionaryEntry();
-					if(objDictionaryEntry.IsSourceDictionaryEntryExist( CUserClientProperties.strEmailAddress.ToString(), richTxtDNTEntry.Text.ToString(), CUserClientProperties.strSourceLanguageLCID.ToString()) == true)  
+					if(objDictionaryEntry.IsSourceDictionaryEntryExist( CUserClientProperties.strEmailAddress.ToString(), richTxtDNTEntry.Text, CUserClientProperties.strSourceLanguageLCID.ToString()) == true)  
 					{
 						MessageBox.Show (frmDM.GetResourceString("TDMMessage202"), frmDM.GetResourceString("TDMMessage89"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 						return ;
@@ -354,7 +354,7 @@ namespace DictionaryManager
 
 					// New entries are always stored with part of speech "PNOUN", and the entry
 					// text is passed in two argument positions.
-					_CDictionaryDNT.CreateNewDNTEntry(CUserClientProperties.strEmailAddress.ToString(), richTxtDNTEntry.Text.ToString(), "PNOUN" , CUserClientProperties.strSourceLanguageLCID.ToString(), richTxtDNTEntry.Text.ToString(), "" ); 
+					_CDictionaryDNT.CreateNewDNTEntry(CUserClientProperties.strEmailAddress.ToString(), richTxtDNTEntry.Text, "PNOUN" , CUserClientProperties.strSourceLanguageLCID.ToString(), richTxtDNTEntry.Text, "" ); 
 
 					MessageBox.Show (frmDM.GetResourceString("TDMMessage182"), frmDM.GetResourceString("TDMMessage89"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					

@@ -384,8 +384,7 @@ namespace Talnolia.TransClient.Addin.Outlook
         {
             try
             {
-                CTransConfig tConfig = new CTransConfig(EProductType.enumEntProd);
-                Process.Start("IExplore.exe", tConfig.GettingStartedURL);
+                Process.Start("IExplore.exe", new CTransConfig(EProductType.enumEntProd).GettingStartedURL);
             }
             catch (Exception ex)
             {

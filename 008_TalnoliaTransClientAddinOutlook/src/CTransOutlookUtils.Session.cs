@@ -264,8 +264,7 @@ namespace Talnolia.TransClient.Addin.Outlook
                 {
                     return false;
                 }
-                CTransClientUser lUser = new CTransClientUser(pEmailAddress);
-                return lUser.IsCorpUser;
+                return new CTransClientUser(pEmailAddress).IsCorpUser;
             }
             catch (Exception e)
             {

@@ -267,8 +267,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 		{
 			if (!chkUseTranslationService.Checked && this.Visible)
 			{
-				DialogResult tResult = MessageBox.Show(this, resources.GetString("MSG_SERVICE_OFF"), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-				if (tResult != DialogResult.Yes)
+				if (MessageBox.Show(this, resources.GetString("MSG_SERVICE_OFF"), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 				{
 					chkUseTranslationService.Checked = true;
 					return;

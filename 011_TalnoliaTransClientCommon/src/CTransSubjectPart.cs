@@ -89,7 +89,7 @@ namespace Talnolia.TransClient.Common
             {
                 // Returns the whole group element, with its ControlId and SourceLanguage
                 // attributes and the SubjectPart child.
-                return _SubjectPartGroupElement.OuterXml.ToString();
+                return _SubjectPartGroupElement.OuterXml;
             }
             catch (SystemException lexpException)
             {

@@ -114,7 +114,7 @@ namespace Talnolia.TransClient.TCC
                         }
                     }
                 }
-                TransClientUser.DictionaryProfileForTCC = CboPropertyDictionaryProfile.Text.ToString();
+                TransClientUser.DictionaryProfileForTCC = CboPropertyDictionaryProfile.Text;
 
                 if (TransClientUser.IsCorpUser != true)
                 {

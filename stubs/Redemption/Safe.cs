@@ -226,8 +226,7 @@ namespace Redemption
 			{
 				return (Outlook.ItemBase)pObject;
 			}
-			object pMapi = pObject.GetType().InvokeMember("MAPIOBJECT", System.Reflection.BindingFlags.GetProperty, null, pObject, null);
-			return (Outlook.ItemBase)pMapi;
+			return (Outlook.ItemBase)pObject.GetType().InvokeMember("MAPIOBJECT", System.Reflection.BindingFlags.GetProperty, null, pObject, null);
 		}
 
 		internal static Outlook.AddressEntry Resolve(Outlook.NameSpace pSession, string pName, string pAddress)

@@ -60,8 +60,7 @@ namespace TranslationServer
 			Console.WriteLine("Translation server stand-in on http://127.0.0.1:" + pPort + "/, data in " + pDataFolder);
 			while (true)
 			{
-				HttpListenerContext pContext = pListener.GetContext();
-				pServer.Handle(pContext);
+				pServer.Handle(pListener.GetContext());
 			}
 		}
 

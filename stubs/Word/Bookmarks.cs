@@ -134,8 +134,7 @@ namespace Microsoft.Office.Interop.Word
 		/// <summary>The number of the first bookmark holding that position; 0 when none does.</summary>
 		internal int IdAt(int pPosition)
 		{
-			int index = _All.FindIndex(b => b.Start <= pPosition && pPosition < b.End);
-			return index + 1;
+			return _All.FindIndex(b => b.Start <= pPosition && pPosition < b.End) + 1;
 		}
 
 		internal void Move(Func<int, int> pMoveStart, Func<int, int> pMoveEnd)
