@@ -993,6 +993,7 @@ namespace DictionaryManager
 					//Keep a count of how many rows are selected
 					blnSelected = true;
 					intSelected=intSelected+1;
+					_lLoopCounter2 = lLoopCounter;
 				}
 			}
             if (blnSelected)
@@ -1003,14 +1004,7 @@ namespace DictionaryManager
 
                     //Get info for select Row
                     DataView dvGrdView = (DataView)dgDNT.DataSource;
-                    // Row comes from the single row currently selected in the grid.
-                    for (int lLoopCounter = 0; lLoopCounter < dvGrdView.Count; lLoopCounter++)
-                    {
-                        if (dgDNT.IsSelected(lLoopCounter))
-                        {
-                            _lLoopCounter2 = lLoopCounter;
-                        }
-                    }
+                    // Row comes from the single selected row that the loop above recorded.
                     DataRow drwGridRow = dvGrdView[_lLoopCounter2].Row;
 
                     try
@@ -1072,6 +1066,7 @@ namespace DictionaryManager
 					//Keep a count of how many rows are selected
 					blnSelected=true;
 					intSelected=intSelected+1;
+					_lLoopCounter2 = lLoopCounter;
 				}
 			}
             if (blnSelected)
@@ -1081,13 +1076,6 @@ namespace DictionaryManager
 
                     //Get info for select Row
                     DataView dvGrdView = (DataView)dgDNT.DataSource;
-                    for (int lLoopCounter = 0; lLoopCounter < dvGrdView.Count; lLoopCounter++)
-                    {
-                        if (dgDNT.IsSelected(lLoopCounter))
-                        {
-                            _lLoopCounter2 = lLoopCounter;
-                        }
-                    }
                     DataRow drwGridRow = dvGrdView[_lLoopCounter2].Row;
 
                     try
@@ -1199,6 +1187,7 @@ namespace DictionaryManager
 					//Keep a count of how many rows are selected
 					blnSelected = true;
 					intSelected=intSelected+1;
+					_lLoopCounter2 = lLoopCounter;
 				}
 			}
             if (blnSelected)
@@ -1208,13 +1197,6 @@ namespace DictionaryManager
 
                     //Get info for select Row
                     DataView dvGrdView = (DataView)dgDNT.DataSource;
-                    for (int lLoopCounter = 0; lLoopCounter < dvGrdView.Count; lLoopCounter++)
-                    {
-                        if (dgDNT.IsSelected(lLoopCounter))
-                        {
-                            _lLoopCounter2 = lLoopCounter;
-                        }
-                    }
                     DataRow drwGridRow = dvGrdView[_lLoopCounter2].Row;
 
                     DialogResult drDecision = MessageBox.Show("Do you really want to delete the selected DNT entry?", "Talnolia",MessageBoxButtons.YesNo,MessageBoxIcon.Question);
