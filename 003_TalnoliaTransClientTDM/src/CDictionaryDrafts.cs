@@ -24,7 +24,7 @@ namespace Talnolia.TransClient.TDM
         {
             // The address is quoted through XPathLiteral so an apostrophe or double quote in it
             // cannot break or change the query.
-            string sXpath = "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries";
+            string sXpath = "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries";
 
             try
             {
@@ -87,7 +87,7 @@ namespace Talnolia.TransClient.TDM
 
                             // Only the filled template Draft node is copied in; the rest of the
                             // template document is discarded.
-                            CTDMCommon.AddNodeToUSD(pEmailAddress, "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries", _DraftNode.OuterXml);
+                            CTDMCommon.AddNodeToUSD(pEmailAddress, "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries", _DraftNode.OuterXml);
                         }
                     }
                     else
@@ -115,7 +115,7 @@ namespace Talnolia.TransClient.TDM
             try
             {
                 XmlDocument dicEntryDoc = CTDMCommon.GetUSD();
-                XmlNode dicEntryNode = dicEntryDoc.SelectSingleNode("//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries/Draft[@D_Id=" + XPathLiteral(pDraftId) + "]");
+                XmlNode dicEntryNode = dicEntryDoc.SelectSingleNode("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries/Draft[@D_Id=" + CTDMFileHandler.XPathLiteral(pDraftId) + "]");
                 // Deleting an id that does not exist does nothing and does not save the file.
                 if (dicEntryNode != null)
                 {
@@ -162,10 +162,10 @@ namespace Talnolia.TransClient.TDM
             {
                 XmlDocument xmlDicEntryDoc = CTDMCommon.GetUSD();
                 //Get number of drafts of the user 
-                int nDrafts = xmlDicEntryDoc.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries/Draft").Count;
+                int nDrafts = xmlDicEntryDoc.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries/Draft").Count;
                 if (nDrafts > 0)
                 {
-                    XmlNodeList xmlDraftNodes = xmlDicEntryDoc.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries/Draft");
+                    XmlNodeList xmlDraftNodes = xmlDicEntryDoc.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Drafts/DictionaryEntries/Draft");
                     foreach (XmlNode xmlDraftNode in xmlDraftNodes)
                     {
                         // The comparison ignores case but not spaces, so "Cat" matches "CAT" but
@@ -188,29 +188,6 @@ namespace Talnolia.TransClient.TDM
                 throw ex;
             }
             return blnIsDraftExist;
-        }
-
-        /// <summary>
-        /// XPath 1.0 strings cannot escape quotes, so the value is wrapped in whichever quote it
-        /// lacks; with both, concat splices each apostrophe in as a double-quoted piece, e.g. a'b"c
-        /// gives concat('a',"'",'b"c').
-        /// </summary>
-        private static string XPathLiteral(string pValue)
-        {
-            if (pValue == null)
-            {
-                // Null is treated as an empty string literal, matching only an empty attribute.
-                return "''";
-            }
-            if (pValue.IndexOf('\'') < 0)
-            {
-                return "'" + pValue + "'";
-            }
-            if (pValue.IndexOf('"') < 0)
-            {
-                return "\"" + pValue + "\"";
-            }
-            return "concat('" + pValue.Replace("'", "',\"'\",'") + "')";
         }
     }
 }

@@ -49,8 +49,8 @@ namespace Talnolia.TransClient.TDM
             bool bReturn = true;
             try
             {
-                string sFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-                sFilter += "/Map[@Source=" + XPathLiteral(strTermID) + "]";
+                string sFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+                sFilter += "/Map[@Source=" + CTDMFileHandler.XPathLiteral(strTermID) + "]";
 
                 _DictMapDoc = CTDMCommon.GetDictMap();
                 XmlNode objSrcDoc = _DictMapDoc.SelectSingleNode(sFilter);
@@ -92,8 +92,8 @@ namespace Talnolia.TransClient.TDM
             bool bReturn = true;
             try
             {
-                string strFilter1 = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                strFilter1 += "/Dictionary/Entries/Entry[@ID=" + XPathLiteral(strTermID) + "]";
+                string strFilter1 = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                strFilter1 += "/Dictionary/Entries/Entry[@ID=" + CTDMFileHandler.XPathLiteral(strTermID) + "]";
 
                 XmlDocument objUSDDoc = CTDMCommon.GetUSD();
                 XmlNode objSrcDoc1 = objUSDDoc.SelectSingleNode(strFilter1);
@@ -105,8 +105,8 @@ namespace Talnolia.TransClient.TDM
                     objBaseNode.Attributes["Gender"].Value = strTermGender;
                     CTDMFileHandler.SaveFile(objUSDDoc, 0);
 
-                    string strFilter = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                    strFilter += "/Mappings/Mapping/Map[@Source=" + XPathLiteral(strTermID + "." + strTermID) + "]";
+                    string strFilter = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                    strFilter += "/Mappings/Mapping/Map[@Source=" + CTDMFileHandler.XPathLiteral(strTermID + "." + strTermID) + "]";
 
                     _DictMapDoc = CTDMCommon.GetDictMap();
                     XmlNode objSrcDoc = _DictMapDoc.SelectSingleNode(strFilter);
@@ -144,8 +144,8 @@ namespace Talnolia.TransClient.TDM
                     DeleteEntry(pEmailAddress, strTargetId.Split('.')[0].ToString());
                 }
 
-                _TgtAsSrcFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-                _TgtAsSrcFilter += "/Map[@Source=" + XPathLiteral(strSourceId) + "]/TargetMap[@Target=" + XPathLiteral(strTargetId) + "]";
+                _TgtAsSrcFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+                _TgtAsSrcFilter += "/Map[@Source=" + CTDMFileHandler.XPathLiteral(strSourceId) + "]/TargetMap[@Target=" + CTDMFileHandler.XPathLiteral(strTargetId) + "]";
 
                 _DictMapDoc = CTDMCommon.GetDictMap();
                 DeleteMapping(ref _DictMapDoc, _TgtAsSrcFilter);
@@ -175,15 +175,15 @@ namespace Talnolia.TransClient.TDM
                 string strMapId0 = strTermID.Split('.')[0].ToString(); //Id
                 string strMapId1 = strTermID.Split('.')[1].ToString(); //Meaning Id
 
-                string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                strFilter += "/Dictionary/Entries/Entry[@ID=" + XPathLiteral(strMapId0) + "]";
+                string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                strFilter += "/Dictionary/Entries/Entry[@ID=" + CTDMFileHandler.XPathLiteral(strMapId0) + "]";
 
                 XmlDocument objUSD = CTDMCommon.GetUSD();
                 XmlNode objMeanings = objUSD.SelectSingleNode(strFilter);
 
                 if (objMeanings != null)
                 {
-                    XmlNode objMeaning = objMeanings.SelectSingleNode("Meanings/Meaning[@ID=" + XPathLiteral(strMapId1) + "]");
+                    XmlNode objMeaning = objMeanings.SelectSingleNode("Meanings/Meaning[@ID=" + CTDMFileHandler.XPathLiteral(strMapId1) + "]");
                     objMeaning.SelectSingleNode("ShortDef").InnerText = strSDef;
                     objMeaning.SelectSingleNode("Def").InnerText = strLDef;
                     CTDMFileHandler.SaveFile(objUSD, 0);
@@ -217,9 +217,9 @@ namespace Talnolia.TransClient.TDM
                 lsbMap.Append("<TargetMap TargetLCID='" + strTargetLCID + "' Target='");
                 lsbMap.Append(strTargetEntryID + "' Status='1'/>");
 
-                string strFilter = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                strFilter += "/Mappings/Mapping[@SourceLCID=" + XPathLiteral(strSourceLCID) + "]";
-                strFilter += "/Map[@Source=" + XPathLiteral(strSourceTermID) + "]";
+                string strFilter = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                strFilter += "/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(strSourceLCID) + "]";
+                strFilter += "/Map[@Source=" + CTDMFileHandler.XPathLiteral(strSourceTermID) + "]";
 
                 XmlDocument objDict = CTDMCommon.GetDictMap();
                 XmlDocumentFragment objDocUSDTermMap = objDict.CreateDocumentFragment();
@@ -258,8 +258,8 @@ namespace Talnolia.TransClient.TDM
                 objTargetEntry.LastChild.Attributes["Active"].Value = _LatestId;
                 objTargetEntry.LastChild.FirstChild.Attributes["ID"].Value = _LatestId;
 
-                String strTargetEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                strTargetEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(strTargetLCID) + "]";
+                String strTargetEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                strTargetEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(strTargetLCID) + "]";
 
                 CTDMCommon.AddNodeToUSD(pEmailAddress, strTargetEntryFilter, objTargetEntry.OuterXml);
 
@@ -319,8 +319,8 @@ namespace Talnolia.TransClient.TDM
                             else if (tmp.ParentNode.Attributes["Mode"].Value == ((int)Mode.UpdateExistingTargetEntry).ToString())
                             {
                                 string[] strMapIdsTgt = tmp.ParentNode.Attributes["MapID"].Value.Split('.');
-                                string strCheckTgtEntryFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                                strCheckTgtEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(tmp.Attributes["LCID"].Value) + "]/Entry[@Type='multi' and @ID=" + XPathLiteral(strMapIdsTgt[0]) + "]";
+                                string strCheckTgtEntryFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                                strCheckTgtEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["LCID"].Value) + "]/Entry[@Type='multi' and @ID=" + CTDMFileHandler.XPathLiteral(strMapIdsTgt[0]) + "]";
 
                                 XmlDocument docUSD = CTDMCommon.GetUSD();
                                 XmlNode objCheckTgtEntry = docUSD.SelectSingleNode(strCheckTgtEntryFilter);
@@ -341,8 +341,8 @@ namespace Talnolia.TransClient.TDM
                             {
                                 DeleteEntry(pEmailAddress, tmp.Attributes["ID"].Value);
 
-                                _TgtAsSrcFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-                                _TgtAsSrcFilter += "/Map/TargetMap[@Target=" + XPathLiteral(tmp.ParentNode.Attributes["MapID"].Value) + "]";
+                                _TgtAsSrcFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+                                _TgtAsSrcFilter += "/Map/TargetMap[@Target=" + CTDMFileHandler.XPathLiteral(tmp.ParentNode.Attributes["MapID"].Value) + "]";
 
                                 _DictMapDoc = CTDMCommon.GetDictMap();
                                 DeleteMapping(ref _DictMapDoc, _TgtAsSrcFilter);
@@ -350,7 +350,7 @@ namespace Talnolia.TransClient.TDM
                             }
                             else if (tmp.ParentNode.Attributes["Mode"].Value == ((int)Mode.CreateTargetEntry).ToString())
                             {
-                                string strTargetEntryFilter = "/NewEntries/Target/Entry[@ID=" + XPathLiteral(tmp.Attributes["ID"].Value) + "]";
+                                string strTargetEntryFilter = "/NewEntries/Target/Entry[@ID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["ID"].Value) + "]";
                                 SaveSourceTargetEntry(pEmailAddress, objSourceTargetEntries, strTargetEntryFilter);
                             }
                             else  // create
@@ -358,8 +358,8 @@ namespace Talnolia.TransClient.TDM
                                 string tgtMapId = tmp.ParentNode.Attributes["MapID"].Value;
                                 string tgtPMapId = tmp.ParentNode.Attributes["PMapId"].Value;
 
-                                string strPMapFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping/Map[@Source=";
-                                strPMapFilter += XPathLiteral(_SourceMap) + "]/TargetMap[@Target=" + XPathLiteral(tgtPMapId) + "]";
+                                string strPMapFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping/Map[@Source=";
+                                strPMapFilter += CTDMFileHandler.XPathLiteral(_SourceMap) + "]/TargetMap[@Target=" + CTDMFileHandler.XPathLiteral(tgtPMapId) + "]";
 
                                 XmlDocument objDictMap = CTDMCommon.GetDictMap();
                                 XmlNode objPMapNode = objDictMap.SelectSingleNode(strPMapFilter);
@@ -369,11 +369,11 @@ namespace Talnolia.TransClient.TDM
                                     objPMapNode.Attributes["Target"].Value = tgtMapId;
                                 }
 
-                                string strCheckPMapFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-                                strCheckPMapFilter += "/Map/TargetMap[@Target=" + XPathLiteral(tgtPMapId) + "]";
+                                string strCheckPMapFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+                                strCheckPMapFilter += "/Map/TargetMap[@Target=" + CTDMFileHandler.XPathLiteral(tgtPMapId) + "]";
 
-                                string strCheckPMapFilter1 = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-                                strCheckPMapFilter1 += "/Map[@Source=" + XPathLiteral(tgtPMapId) + "]/TargetMap";
+                                string strCheckPMapFilter1 = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+                                strCheckPMapFilter1 += "/Map[@Source=" + CTDMFileHandler.XPathLiteral(tgtPMapId) + "]/TargetMap";
 
                                 int iCheckOne = objDictMap.SelectNodes(strCheckPMapFilter).Count;
                                 int iCheckTwo = objDictMap.SelectNodes(strCheckPMapFilter1).Count;
@@ -382,8 +382,8 @@ namespace Talnolia.TransClient.TDM
                                 {
                                     DeleteEntry(pEmailAddress, tgtPMapId.Split('.')[0]);
 
-                                    string strDelMapFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-                                    strDelMapFilter += "/Map[@Source=" + XPathLiteral(tgtPMapId) + "]";
+                                    string strDelMapFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+                                    strDelMapFilter += "/Map[@Source=" + CTDMFileHandler.XPathLiteral(tgtPMapId) + "]";
 
                                     XmlNode objDeleteMapSource = objDictMap.SelectSingleNode(strDelMapFilter);
                                     XmlNode objDeleteMapSourceParent = objDeleteMapSource.ParentNode;
@@ -395,11 +395,11 @@ namespace Talnolia.TransClient.TDM
                         }
                         else
                         {
-                            strFilterTarget = "/NewEntries/Target/Entry[@LCID=" + XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
+                            strFilterTarget = "/NewEntries/Target/Entry[@LCID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
                             _SrcTgtEntry = AddEntry(pEmailAddress, objSourceTargetEntries, strFilterTarget, 2);
 
-                            string strTargetEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                            strTargetEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
+                            string strTargetEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                            strTargetEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
 
                             CTDMCommon.AddNodeToUSD(pEmailAddress, strTargetEntryFilter, _SrcTgtEntry.OuterXml);
 
@@ -446,18 +446,18 @@ namespace Talnolia.TransClient.TDM
 			if(pFilter.ToUpper() == "ALL")
 			{
 				lsbFilter.Append("//DictMappings/RegUser[@EmailAddress=");
-				lsbFilter.Append(XPathLiteral(pEMailAddress)+"]");
+				lsbFilter.Append(CTDMFileHandler.XPathLiteral(pEMailAddress)+"]");
 				lsbFilter.Append("/Mappings/Mapping[@SourceLCID=");
-				lsbFilter.Append(XPathLiteral(pSourceLCID)+"]");
+				lsbFilter.Append(CTDMFileHandler.XPathLiteral(pSourceLCID)+"]");
 
 			}
 			else
 			{
 				lsbFilter.Append("/DictMappings/RegUser[@EmailAddress=");
-				lsbFilter.Append(XPathLiteral(pEMailAddress)+"]");
-				lsbFilter.Append("/Mappings/Mapping[@SourceLCID="+XPathLiteral(pSourceLCID)+"]");
+				lsbFilter.Append(CTDMFileHandler.XPathLiteral(pEMailAddress)+"]");
+				lsbFilter.Append("/Mappings/Mapping[@SourceLCID="+CTDMFileHandler.XPathLiteral(pSourceLCID)+"]");
 
-				lsbFilter.Append("/Map[@FilterColumnVal="+XPathLiteral(pFilter.Split('|')[0].ToUpper())+"]");
+				lsbFilter.Append("/Map[@FilterColumnVal="+CTDMFileHandler.XPathLiteral(pFilter.Split('|')[0].ToUpper())+"]");
 				iFilterType = 2;
 			}
 
@@ -534,18 +534,18 @@ namespace Talnolia.TransClient.TDM
             if (pFilter.ToUpper() == "ALL")
             {
                 lsbFilter.Append("//DictMappings/RegUser[@EmailAddress=");
-                lsbFilter.Append(XPathLiteral(pEMailAddress) + "]");
+                lsbFilter.Append(CTDMFileHandler.XPathLiteral(pEMailAddress) + "]");
                 lsbFilter.Append("/Mappings/Mapping[@SourceLCID=");
-                lsbFilter.Append(XPathLiteral(pSourceLCID) + "]");
+                lsbFilter.Append(CTDMFileHandler.XPathLiteral(pSourceLCID) + "]");
 
             }
             else
             {
                 lsbFilter.Append("/DictMappings/RegUser[@EmailAddress=");
-                lsbFilter.Append(XPathLiteral(pEMailAddress) + "]");
-                lsbFilter.Append("/Mappings/Mapping[@SourceLCID=" + XPathLiteral(pSourceLCID) + "]");
+                lsbFilter.Append(CTDMFileHandler.XPathLiteral(pEMailAddress) + "]");
+                lsbFilter.Append("/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(pSourceLCID) + "]");
 
-                lsbFilter.Append("/Map[@FilterColumnVal=" + XPathLiteral(pFilter.Split('|')[0].ToUpper()) + "]");
+                lsbFilter.Append("/Map[@FilterColumnVal=" + CTDMFileHandler.XPathLiteral(pFilter.Split('|')[0].ToUpper()) + "]");
                 iFilterType = 2;
 
             }
@@ -630,8 +630,8 @@ namespace Talnolia.TransClient.TDM
             {
                 _SrcTgtEntry = AddEntry(pEmailAddress, objNewEntries, strFilterSource, (int)CheckDictEntry.Source);
 
-                String strSourceEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                strSourceEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]";
+                String strSourceEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                strSourceEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]";
 
                 CTDMCommon.AddNodeToUSD(pEmailAddress, strSourceEntryFilter, _SrcTgtEntry.OuterXml);
 
@@ -659,8 +659,8 @@ namespace Talnolia.TransClient.TDM
                             else
                             {
                                 string[] strMapIdsTgt = tmp.ParentNode.Attributes["MapID"].Value.Split('.');
-                                string strCheckTgtEntryFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                                strCheckTgtEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(tmp.Attributes["LCID"].Value) + "]/Entry[@Type='multi' and @ID=" + XPathLiteral(strMapIdsTgt[0]) + "]";
+                                string strCheckTgtEntryFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                                strCheckTgtEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["LCID"].Value) + "]/Entry[@Type='multi' and @ID=" + CTDMFileHandler.XPathLiteral(strMapIdsTgt[0]) + "]";
 
                                 XmlDocument docUSD = CTDMCommon.GetUSD();
                                 XmlNode objCheckTgtEntry = docUSD.SelectSingleNode(strCheckTgtEntryFilter);
@@ -679,11 +679,11 @@ namespace Talnolia.TransClient.TDM
                         }
                         else
                         {
-                            strFilterTarget = "/NewEntries/Target/Entry[@LCID=" + XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
+                            strFilterTarget = "/NewEntries/Target/Entry[@LCID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
                             _SrcTgtEntry = AddEntry(pEmailAddress, objNewEntries, strFilterTarget, (int)CheckDictEntry.Target);
 
-                            String strTargetEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                            strTargetEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
+                            String strTargetEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                            strTargetEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(tmp.Attributes["LCID"].Value) + "]";
 
                             CTDMCommon.AddNodeToUSD(pEmailAddress, strTargetEntryFilter, _SrcTgtEntry.OuterXml);
 
@@ -717,22 +717,22 @@ namespace Talnolia.TransClient.TDM
         public bool IsSourceDictionaryEntryExist(string pEmailAddress, string pNewEntry, string pLCID, string pPOS, string pGender)
         {
             bool bSource = false;
-            string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
+            string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
 
-            strFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]/Entry[@Type='multi' and @POS=" + XPathLiteral(pPOS.ToUpper()) + "]";
-            strFilter = strFilter + "/Base[@Gender=" + XPathLiteral(pGender) + "]";
+            strFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/Entry[@Type='multi' and @POS=" + CTDMFileHandler.XPathLiteral(pPOS.ToUpper()) + "]";
+            strFilter = strFilter + "/Base[@Gender=" + CTDMFileHandler.XPathLiteral(pGender) + "]";
 
             try
             {
                 XmlDocument docUSD = CTDMCommon.GetUSD();
-                int iCount = docUSD.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]/Entry[@Type='multi']").Count;
+                int iCount = docUSD.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/Entry[@Type='multi']").Count;
 
                 if (iCount != 0)
                 {
                     XmlDocument docDictMap = CTDMCommon.GetDictMap();
                     string sbFilter = null;
                     string sSourceMapID = null;
-                    sbFilter = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping[@SourceLCID=" + XPathLiteral(pLCID) + "]/";
+                    sbFilter = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/";
 
                     XmlNodeList objNodes = docUSD.SelectNodes(strFilter);
                     foreach (XmlNode tmp in objNodes)
@@ -740,7 +740,7 @@ namespace Talnolia.TransClient.TDM
                         if (tmp.InnerText == pNewEntry)
                         {
                             sSourceMapID = tmp.ParentNode.Attributes["ID"].Value.ToString();
-                            string sMapFilter = sbFilter + "Map[@Source=" + XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
+                            string sMapFilter = sbFilter + "Map[@Source=" + CTDMFileHandler.XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
 
                             if (docDictMap.SelectNodes(sMapFilter).Count > 0)
                             {
@@ -770,29 +770,29 @@ namespace Talnolia.TransClient.TDM
         public bool IsSourceDictionaryEntryExist(string pEmailAddress, string pNewEntry, string pLCID)
         {
             bool bSource = false;
-            string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
+            string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
 
-            strFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]/Entry[@Type='multi']";
+            strFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/Entry[@Type='multi']";
             strFilter += "/Base";
 
             try
             {
                 XmlDocument docUSD = CTDMCommon.GetUSD();
-                int iCount = docUSD.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]/Entry[@Type='multi']").Count;
+                int iCount = docUSD.SelectNodes("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/Entry[@Type='multi']").Count;
 
                 if (iCount != 0)
                 {
                     XmlDocument docDictMap = CTDMCommon.GetDictMap();
                     string sbFilter = null;
                     string sSourceMapID = null;
-                    sbFilter = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping[@SourceLCID=" + XPathLiteral(pLCID) + "]/";
+                    sbFilter = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/";
                     XmlNodeList objNodes = docUSD.SelectNodes(strFilter);
                     foreach (XmlNode tmp in objNodes)
                     {
                         if (tmp.InnerText == pNewEntry)
                         {
                             sSourceMapID = tmp.ParentNode.Attributes["ID"].Value.ToString();
-                            string sMapFilter = sbFilter + "Map[@Source=" + XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
+                            string sMapFilter = sbFilter + "Map[@Source=" + CTDMFileHandler.XPathLiteral(sSourceMapID + "." + sSourceMapID) + "]";
 
                             if (docDictMap.SelectNodes(sMapFilter).Count > 0)
                             {
@@ -821,9 +821,9 @@ namespace Talnolia.TransClient.TDM
         /// <returns></returns>
         public void IsTargetDictionaryEntryExist(string pEmailAddress, string pNewEntry, string pLCID, string pPOS, string pGender, string pShortDef, out int pMode, out string pMapId, out string pPreShortDef)
         {
-            string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-            strFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]/Entry[@Type='multi' and @POS=" + XPathLiteral(pPOS) + "]";
-            strFilter = strFilter + "/Base[@Gender=" + XPathLiteral(pGender) + "]";
+            string strFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+            strFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]/Entry[@Type='multi' and @POS=" + CTDMFileHandler.XPathLiteral(pPOS) + "]";
+            strFilter = strFilter + "/Base[@Gender=" + CTDMFileHandler.XPathLiteral(pGender) + "]";
             pMode = 0;
             pMapId = null;
             pPreShortDef = null;
@@ -884,11 +884,11 @@ namespace Talnolia.TransClient.TDM
             {
                 XPathDocument xpDocUSD = new XPathDocument(CTDMCommon.GetUSDReader());
                 XPathNavigator nav = xpDocUSD.CreateNavigator();
-                int iEntryCountUSD = Convert.ToInt32(nav.Evaluate("count(//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEMailAddress) + "]/Dictionary/Entries/Entry[@Type='dnt'])"));
+                int iEntryCountUSD = Convert.ToInt32(nav.Evaluate("count(//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEMailAddress) + "]/Dictionary/Entries/Entry[@Type='dnt'])"));
 
                  xpDocUSD = new XPathDocument(CTDMCommon.GetMappingsReader());
                  nav = xpDocUSD.CreateNavigator();
-                 int iEntryCountMaps = Convert.ToInt32(nav.Evaluate("count(//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEMailAddress) + "]/Mappings/Mapping/Map[TargetMap])"));
+                 int iEntryCountMaps = Convert.ToInt32(nav.Evaluate("count(//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEMailAddress) + "]/Mappings/Mapping/Map[TargetMap])"));
                     
                 return iEntryCountUSD + iEntryCountMaps;
             }
@@ -934,7 +934,7 @@ namespace Talnolia.TransClient.TDM
                 XPathNavigator navUSD = docUSD.CreateNavigator();
                 IndexingXPathNavigator iNavUSD = BuildIndex(pEMailAddress, navUSD);
 
-                string strEntFilterUSD = "key('EntryId'," + XPathLiteral(strSrcEntryId) + ")";
+                string strEntFilterUSD = "key('EntryId'," + CTDMFileHandler.XPathLiteral(strSrcEntryId) + ")";
                 // Get Source Entry
                 XPathNodeIterator objEntry = iNavUSD.Select(strEntFilterUSD);
 
@@ -950,7 +950,7 @@ namespace Talnolia.TransClient.TDM
                     strGender = objEntry.Current.GetAttribute("Gender", "");
 
                     objEntry.Current.MoveToParent();
-                    XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + XPathLiteral(strSrcEntryMapMeaningId) + "]/ShortDef");
+                    XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + CTDMFileHandler.XPathLiteral(strSrcEntryMapMeaningId) + "]/ShortDef");
 
                     objMeanings.MoveNext();
                     strShortDef = objMeanings.Current.Value;
@@ -985,7 +985,7 @@ namespace Talnolia.TransClient.TDM
                     string strMapId = strTargetMapIds.GetValue(i).ToString();
                     string strTgtEntryId = strMapId.Split(strSepMap).GetValue(0).ToString();
                     string strTgtEntryMapMeaningId = strMapId.Split(strSepMap).GetValue(1).ToString();
-                    strEntFilterUSD = "key('EntryId'," + XPathLiteral(strTgtEntryId) + ")";
+                    strEntFilterUSD = "key('EntryId'," + CTDMFileHandler.XPathLiteral(strTgtEntryId) + ")";
 
                     objEntry = iNavUSD.Select(strEntFilterUSD);
 
@@ -1002,7 +1002,7 @@ namespace Talnolia.TransClient.TDM
                         strGender = objEntry.Current.GetAttribute("Gender", "");
 
                         objEntry.Current.MoveToParent();
-                        XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + XPathLiteral(strTgtEntryMapMeaningId) + "]/ShortDef");
+                        XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + CTDMFileHandler.XPathLiteral(strTgtEntryMapMeaningId) + "]/ShortDef");
 
                         objMeanings.MoveNext();
                         strShortDef = objMeanings.Current.Value;
@@ -1045,10 +1045,10 @@ namespace Talnolia.TransClient.TDM
         {
             string strSeperatorID = "|";
             string[] strSrcTgtId = pSrcTgtId.Split(strSeperatorID.ToCharArray());
-            string strGenMapForTarget = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-            strGenMapForTarget = strGenMapForTarget + "/Map[@Source !=" + XPathLiteral(strSrcTgtId[0]) + "]/TargetMap[@TargetLCID=" + XPathLiteral(pLCID) + " and @Target=" + XPathLiteral(strSrcTgtId[1]) + "]";
-            string strGenMapForSource = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-            strGenMapForSource = strGenMapForSource + "/Map[@Source=" + XPathLiteral(strSrcTgtId[1]) + "]/TargetMap";
+            string strGenMapForTarget = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+            strGenMapForTarget = strGenMapForTarget + "/Map[@Source !=" + CTDMFileHandler.XPathLiteral(strSrcTgtId[0]) + "]/TargetMap[@TargetLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + " and @Target=" + CTDMFileHandler.XPathLiteral(strSrcTgtId[1]) + "]";
+            string strGenMapForSource = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+            strGenMapForSource = strGenMapForSource + "/Map[@Source=" + CTDMFileHandler.XPathLiteral(strSrcTgtId[1]) + "]/TargetMap";
             int iDelMode = 0;
 
             try
@@ -1103,22 +1103,22 @@ namespace Talnolia.TransClient.TDM
             string[] strSrcTgtId = pSrcTgtIds.Split(strSeperatorID.ToCharArray());
             int Length = strSrcTgtId.Length;
 
-            string sFilterTgt = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
-            sFilterTgt = sFilterTgt + "/Map/TargetMap[@TargetLCID=" + XPathLiteral(pLCID) + " and @Target=";
+            string sFilterTgt = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+            sFilterTgt = sFilterTgt + "/Map/TargetMap[@TargetLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + " and @Target=";
 
-            _TgtAsSrcFilter = "/DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
+            _TgtAsSrcFilter = "/DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Mappings/Mapping";
             _TgtAsSrcFilter += "/Map[@Source=";
 
             try
             {
                 _DictMapDoc = CTDMCommon.GetDictMap();
 
-                int iCount1 = _DictMapDoc.SelectNodes(sFilterTgt + XPathLiteral(strSrcTgtId[0]) + "]").Count;
+                int iCount1 = _DictMapDoc.SelectNodes(sFilterTgt + CTDMFileHandler.XPathLiteral(strSrcTgtId[0]) + "]").Count;
                 if (iCount1 == 0)
                 {
                     DeleteEntry(pEmailAddress, strSrcTgtId[0].Split('.')[0]);
 
-                    XmlNode objDeleteMapSource = _DictMapDoc.SelectSingleNode(_TgtAsSrcFilter + XPathLiteral(strSrcTgtId[0]) + "]");
+                    XmlNode objDeleteMapSource = _DictMapDoc.SelectSingleNode(_TgtAsSrcFilter + CTDMFileHandler.XPathLiteral(strSrcTgtId[0]) + "]");
                     XmlNode objDeleteMapSourceParent = objDeleteMapSource.ParentNode;
                     objDeleteMapSourceParent.RemoveChild(objDeleteMapSource);
                 }
@@ -1129,17 +1129,17 @@ namespace Talnolia.TransClient.TDM
 
                 for (int i = 1; i <= Length - 1; i++)
                 {
-                    string sFilterSrc = _TgtAsSrcFilter + XPathLiteral(strSrcTgtId[i]) + "]/TargetMap";
+                    string sFilterSrc = _TgtAsSrcFilter + CTDMFileHandler.XPathLiteral(strSrcTgtId[i]) + "]/TargetMap";
 
                     int iCount2 = _DictMapDoc.SelectNodes(sFilterSrc).Count;
 
                     if (iCount2 == 0)
                     {
-                        iCount1 = _DictMapDoc.SelectNodes(sFilterTgt + XPathLiteral(strSrcTgtId[i]) + "]").Count;
+                        iCount1 = _DictMapDoc.SelectNodes(sFilterTgt + CTDMFileHandler.XPathLiteral(strSrcTgtId[i]) + "]").Count;
                         if (iCount1 == 0)
                         {
                             DeleteEntry(pEmailAddress, strSrcTgtId[i].Split('.')[0]);
-                            DeleteMapping(ref _DictMapDoc, _TgtAsSrcFilter + XPathLiteral(strSrcTgtId[i]) + "]");
+                            DeleteMapping(ref _DictMapDoc, _TgtAsSrcFilter + CTDMFileHandler.XPathLiteral(strSrcTgtId[i]) + "]");
                         }
                     }
                 }
@@ -1191,8 +1191,8 @@ namespace Talnolia.TransClient.TDM
                         objNewEntry.LastChild.FirstChild.FirstChild.InnerText = pLongDef;
                         objNewEntry.LastChild.FirstChild.LastChild.InnerText = pShortDef;
 
-                        String strSourceEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                        strSourceEntryFilter += "/Dictionary/Entries[@LCID=" + XPathLiteral(pLCID) + "]";
+                        String strSourceEntryFilter = "/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                        strSourceEntryFilter += "/Dictionary/Entries[@LCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]";
 
                         CTDMCommon.AddNodeToUSD(pEmailAddress, strSourceEntryFilter, objNewEntry.OuterXml);
 
@@ -1236,7 +1236,7 @@ namespace Talnolia.TransClient.TDM
             try
             {
                 XmlDocument objUSD = CTDMCommon.GetUSD();
-                XmlNode objNewEntry = objUSD.SelectSingleNode("Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Dictionary/Entries/Entry[@ID=" + XPathLiteral(pEntryId) + "]");
+                XmlNode objNewEntry = objUSD.SelectSingleNode("Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Dictionary/Entries/Entry[@ID=" + CTDMFileHandler.XPathLiteral(pEntryId) + "]");
 
                 if (objNewEntry != null)
                 {
@@ -1292,7 +1292,7 @@ namespace Talnolia.TransClient.TDM
             _SourceMap = objSrcEntry.ParentNode.Attributes["MapID"].Value;
             _SourceLCID = objSrcEntry.ParentNode.Attributes["LCID"].Value;
             string strEntryId = objSrcEntry.ParentNode.Attributes["MapID"].Value.Split('.')[0];
-            strEntryId = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]/Dictionary/Entries/Entry[@ID=" + XPathLiteral(strEntryId) + "]";
+            strEntryId = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Dictionary/Entries/Entry[@ID=" + CTDMFileHandler.XPathLiteral(strEntryId) + "]";
             try
             {
                 XmlDocument docUSD = CTDMCommon.GetUSD();
@@ -1318,8 +1318,8 @@ namespace Talnolia.TransClient.TDM
         /// <param name="pEntryId"></param>
         private void DeleteEntry(string pEmailAddress, string pEntryId)
         {
-            string strPEntryIdFilter = "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-            strPEntryIdFilter += "/Dictionary/Entries/Entry[@ID=" + XPathLiteral(pEntryId) + "]";
+            string strPEntryIdFilter = "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+            strPEntryIdFilter += "/Dictionary/Entries/Entry[@ID=" + CTDMFileHandler.XPathLiteral(pEntryId) + "]";
 
             try
             {
@@ -1398,8 +1398,8 @@ namespace Talnolia.TransClient.TDM
             try
             {
                 XmlDocument docMapDoc = CTDMCommon.GetDictMap();
-                string strSourceMap = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                strSourceMap += "/Mappings/Mapping[@SourceLCID=" + XPathLiteral(pLCID) + "]";
+                string strSourceMap = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                strSourceMap += "/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]";
 
                 XmlDocumentFragment docMaps = docMapDoc.CreateDocumentFragment();
                 docMaps.InnerXml = pMap.ToString();
@@ -1431,14 +1431,14 @@ namespace Talnolia.TransClient.TDM
 
                 if (pSrcTgtMap == (int)SourceTargetMap.CreateTranslationTerm)
                 {
-                    strSourceMap = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                    strSourceMap += "/Mappings/Mapping[@SourceLCID=" + XPathLiteral(pLCID) + "]";
-                    strSourceMap += "/Map[@Source=" + XPathLiteral(_SourceMapForNew) + "]";
+                    strSourceMap = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                    strSourceMap += "/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]";
+                    strSourceMap += "/Map[@Source=" + CTDMFileHandler.XPathLiteral(_SourceMapForNew) + "]";
                 }
                 else
                 {
-                    strSourceMap = "//DictMappings/RegUser[@EmailAddress=" + XPathLiteral(pEmailAddress) + "]";
-                    strSourceMap += "/Mappings/Mapping[@SourceLCID=" + XPathLiteral(pLCID) + "]";
+                    strSourceMap = "//DictMappings/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]";
+                    strSourceMap += "/Mappings/Mapping[@SourceLCID=" + CTDMFileHandler.XPathLiteral(pLCID) + "]";
                 }
 
                 docMapDoc = CTDMCommon.GetDictMap();
@@ -1523,7 +1523,7 @@ namespace Talnolia.TransClient.TDM
         private IndexingXPathNavigator BuildIndex(string pEMailAddress,XPathNavigator nav)
         {
             IndexingXPathNavigator iNav = new IndexingXPathNavigator(nav);
-            iNav.AddKey("EntryId", "//Dictionaries/RegUser[@EmailAddress=" + XPathLiteral(pEMailAddress) + "]/Dictionary/Entries/Entry", "@ID");
+            iNav.AddKey("EntryId", "//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEMailAddress) + "]/Dictionary/Entries/Entry", "@ID");
             iNav.BuildIndexes();
             return iNav;
         }
@@ -1607,7 +1607,7 @@ namespace Talnolia.TransClient.TDM
                 {
 					strEntryId = objMap.Attributes["SourceId"].Value.Split(strSepMap)[0].ToString();
 					strMapId = objMap.Attributes["SourceId"].Value.Split(strSepMap)[1].ToString();
-                    string strEntFilterUSD = "key('EntryId'," + XPathLiteral(strEntryId) + ")";
+                    string strEntFilterUSD = "key('EntryId'," + CTDMFileHandler.XPathLiteral(strEntryId) + ")";
 
                     // Get Source Entry
                     XPathNodeIterator objEntry = iNavUSD.Select(strEntFilterUSD);
@@ -1624,7 +1624,7 @@ namespace Talnolia.TransClient.TDM
 						if (FilterMatch(strTermFilter,strBF))
 						{
 							objEntry.Current.MoveToParent();
-							XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + XPathLiteral(strMapId) + "]/ShortDef");
+							XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + CTDMFileHandler.XPathLiteral(strMapId) + "]/ShortDef");
 
 							objMeanings.MoveNext();
 							strShortDef = objMeanings.Current.Value;
@@ -1641,7 +1641,7 @@ namespace Talnolia.TransClient.TDM
 							{
 							
 								string strTgtEntryId = (string)strTargetMapIds.GetValue(iCount).ToString().Split(strSepMap).GetValue(0);
-								strEntFilterUSD = "key('EntryId'," + XPathLiteral(strTgtEntryId) + ")";
+								strEntFilterUSD = "key('EntryId'," + CTDMFileHandler.XPathLiteral(strTgtEntryId) + ")";
 
 								objEntry = iNavUSD.Select(strEntFilterUSD);
 
@@ -1723,7 +1723,7 @@ namespace Talnolia.TransClient.TDM
 
                     strEntryId = (string)objMap.Attributes["SourceId"].Value.Split(strSepMap).GetValue(0);
                     strMapId = (string)objMap.Attributes["SourceId"].Value.Split(strSepMap).GetValue(1);
-                    string strEntFilterUSD = "key('EntryId'," + XPathLiteral(strEntryId) + ")";
+                    string strEntFilterUSD = "key('EntryId'," + CTDMFileHandler.XPathLiteral(strEntryId) + ")";
 
                     // Get Source Entry
                     XPathNodeIterator objEntry = iNavUSD.Select(strEntFilterUSD);
@@ -1738,7 +1738,7 @@ namespace Talnolia.TransClient.TDM
                         strBF = CTDMCommon.HandleSpecialCharsGet(strBF);
 
                         objEntry.Current.MoveToParent();
-                        XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + XPathLiteral(strMapId) + "]/ShortDef");
+                        XPathNodeIterator objMeanings = objEntry.Current.Select("./Meanings/Meaning[@ID=" + CTDMFileHandler.XPathLiteral(strMapId) + "]/ShortDef");
 
                         objMeanings.MoveNext();
                         strShortDef = objMeanings.Current.Value;
@@ -1749,7 +1749,7 @@ namespace Talnolia.TransClient.TDM
                         for (int iCount = strTargetMapIds.GetLowerBound(0); iCount < strTargetMapIds.GetUpperBound(0); iCount++)
                         {
                             string strTgtEntryId = (string)strTargetMapIds.GetValue(iCount).ToString().Split(strSepMap).GetValue(0);
-                            strEntFilterUSD = "key('EntryId'," + XPathLiteral(strTgtEntryId) + ")";
+                            strEntFilterUSD = "key('EntryId'," + CTDMFileHandler.XPathLiteral(strTgtEntryId) + ")";
 
                             objEntry = iNavUSD.Select(strEntFilterUSD);
 
@@ -1855,22 +1855,6 @@ namespace Talnolia.TransClient.TDM
             XmlNode objXNode = pDoc.SelectSingleNode(pFilter);
             XmlNode objXNodeParent = objXNode.ParentNode;
             objXNodeParent.RemoveChild(objXNode);
-        }
-
-        /// <summary>
-        /// Returns the given value as an XPath string literal.
-        /// </summary>
-        /// <param name="pValue"></param>
-        /// <returns></returns>
-        private static string XPathLiteral(string pValue)
-        {
-            if (pValue == null)
-                pValue = "";
-            if (pValue.IndexOf('\'') < 0)
-                return "'" + pValue + "'";
-            if (pValue.IndexOf('"') < 0)
-                return "\"" + pValue + "\"";
-            return "concat('" + pValue.Replace("'", "', \"'\", '") + "')";
         }
     }
 }

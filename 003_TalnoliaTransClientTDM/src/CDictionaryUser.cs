@@ -54,7 +54,7 @@ namespace Talnolia.TransClient.TDM
 			{
 				_lUserProperties = new CUserProperties();
 				XmlDocument objUSD = CTDMCommon.GetUSD();
-				XmlNode objRegUserNode = FindRegUserByEmail(objUSD, "//Dictionaries/RegUser", pEmailAddress);
+				XmlNode objRegUserNode = objUSD.SelectSingleNode("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]");
 				if (objRegUserNode != null)
 				{
 					_lUserProperties.PageSize = Convert.ToInt32(objRegUserNode.Attributes["PageSize"].Value);
@@ -83,7 +83,7 @@ namespace Talnolia.TransClient.TDM
 			try
 			{
 				XmlDocument objUSD = CTDMCommon.GetUSD();
-				_RegUserNode = FindRegUserByEmail(objUSD, "/Dictionaries/RegUser", pEmailAddress);
+				_RegUserNode = objUSD.SelectSingleNode("/Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]");
 				if (_RegUserNode != null)
 				{
 					_RegUserNode.Attributes["PageSize"].Value = pObjUserProp.PageSize.ToString();
@@ -155,22 +155,6 @@ namespace Talnolia.TransClient.TDM
 				XmlAttribute objPassword = objNode.Attributes["Password"];
 				if (objEmail != null && objPassword != null
 					&& objEmail.Value == (pEmailAddress ?? "") && objPassword.Value == (pPassword ?? ""))
-				{
-					return objNode;
-				}
-			}
-			return null;
-		}
-
-		/// <summary>
-		/// Finds the registered user with the given email address
-		/// </summary>
-		private static XmlNode FindRegUserByEmail(XmlDocument pUSD, string pPath, string pEmailAddress)
-		{
-			foreach (XmlNode objNode in pUSD.SelectNodes(pPath))
-			{
-				XmlAttribute objEmail = objNode.Attributes["EmailAddress"];
-				if (objEmail != null && objEmail.Value == (pEmailAddress ?? ""))
 				{
 					return objNode;
 				}

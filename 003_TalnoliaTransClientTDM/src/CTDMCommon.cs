@@ -221,15 +221,7 @@ namespace Talnolia.TransClient.TDM
 		{
 			try
 			{
-				XmlNode nodeRoot = null;
-				foreach(XmlNode objRegUser in pUSD.SelectNodes("//Dictionaries/RegUser"))
-				{
-					if(objRegUser.Attributes["EmailAddress"] != null && objRegUser.Attributes["EmailAddress"].Value == pEmailAddress)
-					{
-						nodeRoot = objRegUser.SelectSingleNode("Dictionary/Header");
-						break;
-					}
-				}
+				XmlNode nodeRoot = pUSD.SelectSingleNode("//Dictionaries/RegUser[@EmailAddress=" + CTDMFileHandler.XPathLiteral(pEmailAddress) + "]/Dictionary/Header") ;
 				if(nodeRoot!=null)
 				{
 					nodeRoot.Attributes["ModifiedDate"].Value =  DateTime.Now.ToString();

@@ -40,7 +40,7 @@ namespace Talnolia.TransClient.TDM
 		/// the content. A value holding both quote kinds is split into pieces joined by concat(),
 		/// e.g. a'b"c becomes concat('a',"'",'b"c').
 		/// </summary>
-		private static string XPathLiteral(string pValue)
+		internal static string XPathLiteral(string pValue)
 		{
 			// A null address becomes the empty literal, so the query matches only nodes whose
 			// attribute is empty.
