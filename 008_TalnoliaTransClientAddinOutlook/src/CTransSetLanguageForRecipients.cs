@@ -226,6 +226,14 @@ namespace Talnolia.TransClient.Addin.Outlook
 			}
 		}
 		/// <summary>
+		/// The table row shown at that grid row, through the grid's view (it may be sorted).
+		/// </summary>
+		private DataRow RecipientRowAt(int pRowNumber)
+		{
+			return ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[pRowNumber].Row;
+		}
+
+		/// <summary>
 		///  Called when the Data Grid is double clicked.
 		/// </summary>
 		/// <param name="sender">Object that raised the event.</param>
@@ -242,7 +250,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 				// are ignored.
 				if(hit.Type == DataGrid.HitTestType.RowHeader)
 				{
-					DataRow drow = ((DataView)((CurrencyManager)this.BindingContext[dgView.DataSource, dgView.DataMember]).List)[hit.Row].Row;
+					DataRow drow = RecipientRowAt(hit.Row);
 					if(drow == null)
 					{
 						return;
@@ -293,7 +301,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 			try
 			{
-				DataRow drow= ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[e.RowNumber].Row;
+				DataRow drow= RecipientRowAt(e.RowNumber);
 			
 				object RecipientObject = drow["RecipientData"];
 				// Non-editable rows are painted in the button background colour so they look
@@ -336,7 +344,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 			try
 			{
-				DataRow drow= ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[e.RowNumber].Row;
+				DataRow drow= RecipientRowAt(e.RowNumber);
 			
 				object RecipientObject = drow["RecipientData"];
 				// A read-only recipient cannot be edited here. A distribution list's language is
@@ -379,7 +387,7 @@ namespace Talnolia.TransClient.Addin.Outlook
 
 			try
 			{
-				DataRow drow= ((DataView)((CurrencyManager)this.BindingContext[dgRecipients.DataSource, dgRecipients.DataMember]).List)[e.RowNumber].Row;
+				DataRow drow= RecipientRowAt(e.RowNumber);
 			
 				object RecipientObject = drow["RecipientData"];
 				if( RecipientObject is CTransRecipientProperties)
