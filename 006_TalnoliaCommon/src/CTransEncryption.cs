@@ -384,11 +384,11 @@ namespace Talnolia.Common
 				br.Read(temp,0,s);
 				br.Close();
 				objFS1.Close();
+				CTransEncryption objE = new CTransEncryption();
+				byte[] encbytes = objE.EncryptByte(temp);
 				File.Delete(pFilePath);
 
 				FileStream objFS2 = new FileStream(pFilePath,FileMode.OpenOrCreate,FileAccess.ReadWrite);
-				CTransEncryption objE = new CTransEncryption();
-				byte[] encbytes = objE.EncryptByte(temp);
 				BinaryWriter bw = new BinaryWriter(objFS2);
 				bw.Write(encbytes);
 				bw.Close();

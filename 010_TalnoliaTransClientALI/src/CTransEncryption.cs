@@ -405,13 +405,13 @@ namespace Talnolia.TransClient.ALI
 				binReader.Close();
 				//Closing file stream.
 				fStream.Close();
+				CTransEncryption ObjEncrypt=new CTransEncryption();
+				//Encrypt the incoming file before the original is deleted.
+				byte[] encryptBytes = ObjEncrypt.EncryptByte(byteReader);
 				//Deletes the existing file for fresh creation.
 				File.Delete(pFilePath);
                 //Open the file with the same path to create a nm/encrypted xml file.
 				FileStream openStream=new FileStream(pFilePath,System.IO.FileMode.OpenOrCreate,System.IO.FileAccess.ReadWrite);
-				CTransEncryption ObjEncrypt=new CTransEncryption();
-				//Encrypt the incoming file.				
-				byte[] encryptBytes = ObjEncrypt.EncryptByte(byteReader);
 				//Instantiate filewriter class.
 				BinaryWriter binWriter=new BinaryWriter(openStream);
 				//write the encryted values.
