@@ -45,6 +45,25 @@ namespace Talnolia.Tests
 		}
 
 		[Fact]
+		public void TextWithCharactersAbove255RoundTrips()
+		{
+			// Common's cipher and the ALI library's own internal copy.
+			foreach (System.Type type in new[] { typeof(CTransEncryption), typeof(Talnolia.TransClient.ALI.CLanguageDetection).Assembly.GetType("Talnolia.TransClient.ALI.CTransEncryption") })
+			{
+				object encryption = System.Activator.CreateInstance(type);
+				object encrypted = type.GetMethod("Encrypt", new[] { typeof(string) }).Invoke(encryption, new object[] { "<a>Ελληνικά €</a>" });
+				Assert.Equal("<a>Ελληνικά €</a>", type.GetMethod("Decrypt", new[] { typeof(string) }).Invoke(encryption, new[] { encrypted }));
+
+				string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+				type.GetMethod("CreateEncryptedXMLFile", new[] { typeof(string), typeof(string) }).Invoke(null, new object[] { "<a>Ελληνικά é</a>", path });
+				System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+				document.Load((Stream)type.GetMethod("DecryptAndLoadFileToStream").Invoke(null, new object[] { path }));
+				File.Delete(path);
+				Assert.Equal("Ελληνικά é", document.DocumentElement.InnerText);
+			}
+		}
+
+		[Fact]
 		public void Version1TextFallsBackToVersion1()
 		{
 			// Nothing public writes V1 any more (EncryptBase64 is V2 only), so the old writer is called directly.

@@ -216,7 +216,7 @@ namespace Talnolia.Common
 			try
 			{
 				string temp;
-				byte[] encbyte = EncryptByte(ConvertStringToBytes(pSource));
+				byte[] encbyte = EncryptByte(Encoding.UTF8.GetBytes(pSource));
 				temp = ConvertBytesToString(encbyte);
 				return temp;
 			}
@@ -273,7 +273,7 @@ namespace Talnolia.Common
 			{
 				string tt;
 				byte[] encbyte = DecryptByte(ConvertStringToBytes(pSource));
-				tt = ConvertBytesToString(encbyte);
+				tt = Encoding.UTF8.GetString(encbyte);
 				return tt;
 			}
 			catch(Exception oException)
@@ -405,7 +405,7 @@ namespace Talnolia.Common
 			try
 			{
 				CTransEncryption objE = new CTransEncryption();
-				byte[] temp = objE.ConvertStringToBytes(pInputString);
+				byte[] temp = Encoding.UTF8.GetBytes(pInputString);
 				byte[] encbytes = objE.EncryptByte(temp);
 				FileStream objFS = new FileStream(pFileNameWithPath,FileMode.Create,FileAccess.ReadWrite);
 				BinaryWriter bw = new BinaryWriter(objFS);

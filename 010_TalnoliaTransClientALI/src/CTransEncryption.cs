@@ -183,7 +183,7 @@ namespace Talnolia.TransClient.ALI
 			try
 			{
 				string ResultString;//The resultant string.
-				byte[] ResultByte = EncryptByte(ConvertStringToBytes(pSource));//Gets resultent byte[].
+				byte[] ResultByte = EncryptByte(System.Text.Encoding.UTF8.GetBytes(pSource));//Gets resultent byte[].
 				ResultString = ConvertBytesToString(ResultByte);//converting byte[] to character array.
 				return ResultString;//containing encrypted string.
 					
@@ -276,7 +276,7 @@ namespace Talnolia.TransClient.ALI
 			{
 				string ResultString;//The resultant string.
 				byte[] ResultByte = DecryptByte(ConvertStringToBytes(pSource));//Gets resultent byte[].
-				ResultString = ConvertBytesToString(ResultByte);//converting byte[] to character array.
+				ResultString = System.Text.Encoding.UTF8.GetString(ResultByte);//converting byte[] to string.
 				return ResultString;//containing decrypted string.
 			}
 			catch(Exception errDecrypt)
@@ -441,7 +441,7 @@ namespace Talnolia.TransClient.ALI
 			{
 				CTransEncryption currentInstance=new CTransEncryption();
 				//Get the in put string converted to bytes.
-				byte[] inputBytes = currentInstance.ConvertStringToBytes(pInputString);
+				byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(pInputString);
 				//Get Encrypted byte[]
 				byte[] encryptedInputData = currentInstance.EncryptByte(inputBytes);
 				FileStream fStream=new FileStream(pFileNameWithPath,System.IO.FileMode.Create,System.IO.FileAccess.ReadWrite);
