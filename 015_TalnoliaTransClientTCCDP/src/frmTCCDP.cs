@@ -421,7 +421,7 @@ namespace Talnolia.TransClient.TCCDP
                 //****MBMI20457736 Compiling errors due to TC username string****//
                 StringBuilder Request = new StringBuilder();
                 Request.Append("<TalnoliaRequest>");
-                Request.Append("<Header EMailAddress='" + TCCUser.TransClientUser.EmailAddress + "' ");
+                Request.Append("<Header EMailAddress='" + System.Security.SecurityElement.Escape(TCCUser.TransClientUser.EmailAddress) + "' ");
                 Request.Append("ProductType='" + strForProduct + "' ");
                 Request.Append("RequestType='8' ");
                 Request.Append("EncryptVersion='2' ");
