@@ -175,7 +175,7 @@ namespace Talnolia.TransClient.TCCDP
             try
             {
                 string strURL = TCCConfig.DownloadDictURL;
-                strURL = strURL + "?Email=" + strEMail;
+                strURL = strURL + "?Email=" + Uri.EscapeDataString(strEMail);
                 // RequestType=8 is the same value sent in the header of the compile request.
                 strURL = strURL + "&RequestType=8&localizationID=" + LOCId;
                 strURL = strURL + "&ProductType=" + ProductType;
