@@ -24,22 +24,29 @@ namespace Talnolia.Tests
 	/// </summary>
 	public class TccdpTests : IClassFixture<ServerFixture>
 	{
-		private readonly string _Email = "tccdp-" + Guid.NewGuid().ToString("N") + "@example.com";
+		private string _Email = "tccdp-" + Guid.NewGuid().ToString("N") + "@example.com";
 
 		public TccdpTests(ServerFixture pServer)
 		{
+			UseUser(_Email);
+			// What the start loads, with the server URLs pointed at this test's server.
+			TCCConfig.LoadAppConfiguration();
+			TCCConfig.DownloadDictURL = pServer.BaseUrl + "TCCDownloadDictionary";
+			TCCConfig.CompilationURL = pServer.BaseUrl + "TCCCompilation";
+			TCCConfig.CompilationStatusURL = pServer.BaseUrl + "TCCCompilationStatus";
+		}
+
+		/// <summary>Sets pEmail up as a Pro user with a dictionary and makes it TCCDP's current user.</summary>
+		private void UseUser(string pEmail)
+		{
+			_Email = pEmail;
 			CTransClientUser user = new CTransClientUser(_Email);
 			int errorId = 0;
 			string errorMessage = "";
 			Stream reply = new CTransXMLPacker().CreateActivationResponse(true, EProductType.PRO, 0, 0, "", DateTime.Now.AddDays(-3));
 			Assert.True(user.ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
 			CTDMFileHandler.CreateUSD(_Email, "0x0409");
-			// What the start loads, with the server URLs pointed at this test's server.
 			TCCUser.TransClientUser = user;
-			TCCConfig.LoadAppConfiguration();
-			TCCConfig.DownloadDictURL = pServer.BaseUrl + "TCCDownloadDictionary";
-			TCCConfig.CompilationURL = pServer.BaseUrl + "TCCCompilation";
-			TCCConfig.CompilationStatusURL = pServer.BaseUrl + "TCCCompilationStatus";
 		}
 
 		/// <summary>Shows the form for the job until it shows its OK button (the job has ended); returns the status line.</summary>
@@ -72,7 +79,7 @@ namespace Talnolia.Tests
 
 		private XmlNode UserNode(XmlDocument pDocument)
 		{
-			return pDocument.SelectSingleNode("//RegUser[@EmailAddress='" + _Email + "']");
+			return pDocument.SelectSingleNode("//RegUser[@EmailAddress=\"" + _Email + "\"]");
 		}
 
 		[Fact]
@@ -92,6 +99,14 @@ namespace Talnolia.Tests
 			CTDMFileHandler.SaveFile(usd, 0);
 			Assert.Equal("Dictionary download completed", Run(CTCCDPUtils.DPJob.DownloadDict));
 			Assert.Equal(dictionary, UserNode(CTDMCommon.GetUSD()).SelectSingleNode("Dictionary").OuterXml);
+		}
+
+		[Fact]
+		public void DictionaryOfAnAddressWithAnApostropheAnAmpersandAndAPlusIsCompiledThenDownloaded()
+		{
+			// The compile request's XML and the download's query carry the address as it is written.
+			UseUser("o'brien&co+" + _Email);
+			DictionaryIsCompiledOnTheServerThenDownloaded();
 		}
 
 		[Fact]
