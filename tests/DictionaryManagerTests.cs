@@ -151,16 +151,16 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>Adds a noun the way the term wizard fills the entry template.</summary>
-		private void CreateEntry(string pTerm)
+		private void CreateEntry(string pTerm, string pLCID = CONST_EN)
 		{
 			XmlDocument template = new XmlDocument();
 			template.Load("NewDictionaryEntry.xml");
 			XmlNode entry = template.SelectSingleNode("NewEntries/Source/Entry");
 			entry.Attributes["Type"].Value = "multi";
 			entry.Attributes["POS"].Value = "NOUN";
-			entry.Attributes["LCID"].Value = CONST_EN;
+			entry.Attributes["LCID"].Value = pLCID;
 			entry.FirstChild.InnerText = pTerm;
-			new CDictionaryEntry().CreateNewDictionaryEntry(_Email, CONST_EN, "<NewEntries><Source LCID='" + CONST_EN + "' MapID=''>" + entry.OuterXml + "</Source></NewEntries>");
+			new CDictionaryEntry().CreateNewDictionaryEntry(_Email, pLCID, "<NewEntries><Source LCID='" + pLCID + "' MapID=''>" + entry.OuterXml + "</Source></NewEntries>");
 		}
 
 		/// <summary>The main window's menu of that title (resource key).</summary>
@@ -222,6 +222,31 @@ namespace Talnolia.Tests
 				Assert.True(genders.Enabled);
 				form.Close();
 			});
+		}
+
+		[Fact]
+		public void EditEntryOfAGermanDictionaryShowsATabForEachOtherLanguage()
+		{
+			const string CONST_DE = "0x0407";
+			CTDMFileHandler.CreateUSD(_Email, CONST_DE);
+			CreateEntry("Haus", CONST_DE);
+			int total;
+			XmlDocument found = new XmlDocument();
+			found.LoadXml(new CDictionaryEntry().GetDictionaryEntriesV2(_Email, CONST_DE, "ALL", "", out total));
+			string sourceId = found.SelectSingleNode("/Entries/Entry[@E_Source='Haus']").Attributes["E_ID"].Value;
+			List<string> tabs = new List<string>();
+			List<string> dialogs = Run(main =>
+			{
+				frmEditEntry form = new frmEditEntry(sourceId, "");
+				form.Show();
+				foreach (TabPage page in ProductUser.Field<TabControl>(form, "tbNounEdit").TabPages)
+				{
+					tabs.Add(page.Text);
+				}
+				form.Close();
+			});
+			Assert.Empty(dialogs);
+			Assert.Equal(new[] { "English", "French", "Italian", "Spanish" }, tabs);
 		}
 
 		[Fact]

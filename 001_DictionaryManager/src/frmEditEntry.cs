@@ -371,10 +371,10 @@ namespace DictionaryManager
 						objTbc.Controls.Add(arrControl[1]);
 						break;
 					case "GERMAN":
-						objTbc.Controls.Add(arrControl[2]);
+						objTbc.Controls.Add(arrControl[3]);
 						break;
 					case "ITALIAN":
-						objTbc.Controls.Add(arrControl[3]);
+						objTbc.Controls.Add(arrControl[2]);
 						break;
 					case "SPANISH":
 						objTbc.Controls.Add(arrControl[4]);
