@@ -1182,9 +1182,10 @@ namespace DictionaryManager
 						}
 						catch(Exception err)
 						{
-							// An error on one target is shown, and the loop goes on with the next
-							// tab.
+							// An error on one target is shown and, as for the source, the save stops:
+							// the half-built batch is not sent.
 							MessageBox.Show(err.Message);
+							return;
 						}
 					}
 					else
