@@ -1259,6 +1259,7 @@ namespace DictionaryManager
 						catch(Exception err)
 						{
 							MessageBox.Show(err.Message);
+							return;
 						}
 					}
 				} //End of For loop
