@@ -1267,6 +1267,7 @@ namespace DictionaryManager
 			catch(Exception err)
 			{
 				MessageBox.Show(err.Message);
+				return;
 			}
 			_sb.Append("</NewEntries>");
 			
