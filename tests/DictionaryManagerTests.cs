@@ -32,15 +32,11 @@ namespace Talnolia.Tests
 		public DictionaryManagerTests(ServerFixture pServer)
 		{
 			Directory.SetCurrentDirectory(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "DM"));
-			int errorId = 0;
-			string errorMessage = "";
-			Stream reply = new CTransXMLPacker().CreateActivationResponse(true, EProductType.PRO, 0, 0, "", DateTime.Now.AddDays(-3));
-			Assert.True(new CTransClientUser(_Email).ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Talnolia"))
 			{
 				_PreviousUser = key.GetValue("EMailAddress");
-				key.SetValue("EMailAddress", _Email);
 			}
+			UseProUser(_Email);
 			// The compilation URLs point at this test's server, polled every 0.1 s: set in the settings Mono has loaded
 			// (its RefreshSection does not reload them).
 			object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -48,6 +44,19 @@ namespace Talnolia.Tests
 			settings["CompilationURL"].Value = pServer.BaseUrl + "CompilationURL";
 			settings["CompilationStatusURL"].Value = pServer.BaseUrl + "CompilationStatusURL";
 			settings["CSPingInterval"].Value = "100";
+		}
+
+		/// <summary>Makes pEmail a Pro user through the user store and the current user.</summary>
+		private static void UseProUser(string pEmail)
+		{
+			int errorId = 0;
+			string errorMessage = "";
+			Stream reply = new CTransXMLPacker().CreateActivationResponse(true, EProductType.PRO, 0, 0, "", DateTime.Now.AddDays(-3));
+			Assert.True(new CTransClientUser(pEmail).ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Talnolia"))
+			{
+				key.SetValue("EMailAddress", pEmail);
+			}
 		}
 
 		public void Dispose()
@@ -274,9 +283,22 @@ namespace Talnolia.Tests
 		[Fact]
 		public void CompileSendsTheDictionaryAndTheCompileMenuFollowsItsStatus()
 		{
+			Compile(_Email);
+		}
+
+		[Fact]
+		public void CompileSendsTheDictionaryOfAnAddressWithAnApostrophe()
+		{
+			string email = "o'" + _Email;
+			UseProUser(email);
+			Compile(email);
+		}
+
+		private void Compile(string pEmail)
+		{
 			Func<string> lastStatus = () =>
 			{
-				XmlNode log = CTDMCommon.GetLogs().SelectSingleNode("//RegUser[@EmailAddress='" + _Email + "']/CLogs/CLog[last()]");
+				XmlNode log = CTDMCommon.GetLogs().SelectSingleNode("//RegUser[@EmailAddress=\"" + pEmail + "\"]/CLogs/CLog[last()]");
 				return log == null ? "" : log.Attributes["L_Status"].Value;
 			};
 			List<string> dialogs = Run(main =>
@@ -296,7 +318,7 @@ namespace Talnolia.Tests
 			Assert.Equal(new[] { "MessageBoxForm" }, dialogs);
 			Assert.Equal("9", lastStatus());
 			string queueId;
-			Assert.Equal("0", new CDictionaryCompile().GetCompilationStatus(_Email, out queueId));
+			Assert.Equal("0", new CDictionaryCompile().GetCompilationStatus(pEmail, out queueId));
 		}
 
 		[Fact]

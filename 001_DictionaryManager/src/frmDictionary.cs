@@ -3122,7 +3122,7 @@ namespace DictionaryManager
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<TalnoliaRequest>");
-                sb.Append("<Header EMailAddress='" + CUserClientProperties.strEmailAddress + "' ");
+                sb.Append("<Header EMailAddress='" + System.Security.SecurityElement.Escape(CUserClientProperties.strEmailAddress) + "' ");
                 sb.Append("ProductType='" + strPT + "' ");
                 sb.Append("RequestType='8' ");
                 sb.Append("EncryptVersion='2' ");
