@@ -147,6 +147,19 @@ namespace Talnolia.Tests
 			Assert.False(string.IsNullOrEmpty(EncryptedData(translation)));
 		}
 
+		/// <summary>The add-in's notice that a plain-text translation is selected leaves its body and format as they are.</summary>
+		[Fact]
+		public void TheSelectionNoticeKeepsAPlainTranslationsBody()
+		{
+			MailItem translation = ReceiveTranslation();
+			string body = translation.Body;
+
+			FormsThread.Invoke(() => CTransOutlookAddin.SelectionChange(translation.EntryID));
+
+			Assert.Equal(OlBodyFormat.olFormatPlain, translation.BodyFormat);
+			Assert.Equal(body, translation.Body);
+		}
+
 		/// <summary>The answer to an HTML mail is unpacked too, and Show Translation/Original is offered for it.</summary>
 		[Fact]
 		public void AReceivedHtmlTranslationIsUnpackedAndCanBeFiltered()

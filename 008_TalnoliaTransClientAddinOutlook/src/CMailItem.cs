@@ -1311,9 +1311,9 @@ namespace Talnolia.TransClient.Addin.Outlook
 			SetEventFlag(CMailItem.EEventFlags.SELECTION_CHANGE);
 			try
 			{
-				// Reacts only when the selected item is this one. The saved original body, without
-				// tags, is written back as HTML.
-				if (this.EntryID == EntryID)
+				// Reacts only when the selected item is this one and its original body was saved as
+				// HTML. That body, without tags, is written back as HTML.
+				if (this.EntryID == EntryID && _OriginalBodyFormat == EBodyFormat.HTML)
 				{
 					//Set the original body
 					//This problem occurs for IE7, if the user selects a other mail and back to the 'talnolia mail',
