@@ -477,10 +477,14 @@ namespace Talnolia.Tests
 			}));
 		}
 
-		/// <summary>The language of the selection, or of the whole document, is detected and named.</summary>
+		/// <summary>
+		/// The language of the selection, or of the whole document, is detected and named; with no document open it is
+		/// reported as not detected.
+		/// </summary>
 		[Fact]
 		public void LanguageIsDetected()
 		{
+			Assert.Equal(new[] { "Language detection ()\n\nThe language of the text could not be detected." }, Click(Button("Tools", "Detect Language")));
 			Open("lettre.doc", "Monsieur, nous vous remercions de votre lettre et nous vous prions de trouver ci-joint la facture de la commande.");
 			List<string> messages = Click(Button("Tools", "Detect Language"));
 			Assert.Equal(new[] { "Language detection (lettre.doc)\nThe language of the text is: French" }, messages);

@@ -389,9 +389,11 @@ namespace Talnolia.TransClient.Addin.Word
 			string AliSource = "";
 			string LocalisedDescription = "";
 			string TextData = "";
+			string DocumentName = "";
 			try
 			{
                 _ActiveDocument = WordApplication.ActiveDocument;
+                DocumentName = _ActiveDocument.Name;
 
                 _GetDocumentSpecificProperties(_ActiveDocument);
 
@@ -443,9 +445,9 @@ namespace Talnolia.TransClient.Addin.Word
 			catch (Exception Ex)
 			{
                 CTransEvents.Log(this, System.Diagnostics.EventLogEntryType.Error, Ex);
-                // This message reads _ActiveDocument, which was set at the start of the try block.
-                // A failure before that assignment uses whatever document was set last.
-                _DisplayError(_TransLocalisation.GetResourceString("WordMessage103") + "(" + _ActiveDocument.Name.ToString() +  ")\n\n" + _TransLocalisation.GetResourceString("WordMessage203"));
+                // This message names the document read at the start of the try block; with no
+                // document open the name stays empty.
+                _DisplayError(_TransLocalisation.GetResourceString("WordMessage103") + "(" + DocumentName +  ")\n\n" + _TransLocalisation.GetResourceString("WordMessage203"));
 			}
 		}
 

@@ -1146,9 +1146,11 @@ namespace Talnolia.TransClient.AddIn.Word
 			string _LanguageId="";
 			string _SourceLanguage="";
 			string _SelectedTextBkp="";
+			string _DocumentName="";
 			try
 			{
 				_ActiveDocument = ((Microsoft.Office.Interop.Word._Application)WordApplication).ActiveDocument;
+				_DocumentName=_ActiveDocument.Name;
 				_GetDocumentSpecificProperties(_ActiveDocument);
 				Talnolia.TransClient.ALI.CALI _Ali=new Talnolia.TransClient.ALI.CALI ();
 				// With nothing selected the whole document text is used for detection.
@@ -1189,7 +1191,7 @@ namespace Talnolia.TransClient.AddIn.Word
 			catch(System.Exception ex)
 			{
 				CTransEvents.Log(this,EventLogEntryType.Error,ex);
-				_DisplayError(_TransLocalisation.GetResourceString("WordMessage103")+ "(" + _ActiveDocument.Name.ToString() + ")" + "\n\n" +_TransLocalisation.GetResourceString("WordMessage203"));
+				_DisplayError(_TransLocalisation.GetResourceString("WordMessage103")+ "(" + _DocumentName + ")" + "\n\n" +_TransLocalisation.GetResourceString("WordMessage203"));
 			}
 		}
 		private void _BtnProperties_Click(CommandBarButton Btn, ref bool val)
