@@ -253,6 +253,27 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
+		/// A draft takes the source language of its document, also when the add-in is loaded with the document open
+		/// (no window of it is activated then).
+		/// </summary>
+		[Fact]
+		public void DraftTakesTheLanguageOfItsDocument()
+		{
+			Document lettre = Open("lettre.doc", "Monsieur, Talnolia vous remercie.");
+			FormsThread.Invoke(() =>
+			{
+				object french = "0x040c";
+				lettre.Variables.Add("SourceLanguageForWord", ref french);
+				_AddIns.Shutdown();
+				Assert.Equal(1, _AddIns.Connect(_Word));
+				_AddIns.StartupComplete();
+			});
+			Select(lettre, "Talnolia");
+			Assert.Empty(Click(Button("Dictionary", "Add Selected Text")));
+			Assert.Equal("0x040c", CTDMCommon.GetUSD().SelectSingleNode("//RegUser[@EmailAddress='" + _User.Email + "']/Drafts/DictionaryEntries/Draft[@D_Entry='Talnolia']/@D_LCID").Value);
+		}
+
+		/// <summary>
 		/// Sending is refused with nothing selected, for an unsaved document the user won't save, and (for a Pro user,
 		/// after asking) past the user's word limit.
 		/// </summary>

@@ -971,7 +971,7 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
         private void _BtnAddSelectedTextToDictionary_Click(CommandBarButton Btn, ref bool val)
         {
             // Saves the untrimmed selection as a dictionary draft, tagged with the document name
-            // and the cached source language.
+            // and the document's source language.
             try
             {
                 if (_ObjWordApplication.Selection.Start.Equals(_ObjWordApplication.Selection.End))
@@ -986,6 +986,7 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                   
 
                     CreateDraftClass();
+                    _GetDocumentSpecificProperties(_ObjWordApplication.ActiveDocument);
                     objDraft.CreateDEDraft(_ObjUserClass.EmailAddress,
 								CurrentSeletion, 
 								TDM.CTDMCommon.SourceApp.MSWORD,

@@ -223,11 +223,12 @@ namespace Talnolia.TransClient.Addin.Word
                 }
                 else
                 {
-                    // The draft object is created before it is used on the next line.
+                    // The draft object is created before it is used below.
                     this.CreateDraftClass();
                     // The entry records the user's e-mail, the selected text, the document name
                     // and the document's source language, so the document properties must be
                     // loaded first.
+                    _GetDocumentSpecificProperties(WordApplication.ActiveDocument);
                     objDraft.CreateDEDraft(_TransClientUser.EmailAddress, TransSrcPhraseSentence, TDM.CTDMCommon.SourceApp.WORDADDIN, WordApplication.ActiveDocument.Name.ToString(), _DocumentSpecificSourceLanguage);
                 }
 			}

@@ -1014,6 +1014,7 @@ namespace Talnolia.TransClient.AddIn.Word
 				else
 				{
 					CreateDraftClass();
+					_GetDocumentSpecificProperties(((Microsoft.Office.Interop.Word._Application)WordApplication).ActiveDocument);
 					objDraft.CreateDEDraft(_ObjUserClass.EmailAddress,_SelectedText,(CTDMCommon.SourceApp)(SourceApp.MSWord),((Microsoft.Office.Interop.Word._Application)WordApplication).ActiveDocument.Name.ToString(),_DocumentSpecificSourceLanguage);
 				}
 			}
