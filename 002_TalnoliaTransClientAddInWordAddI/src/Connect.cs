@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Extensibility;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -839,7 +840,8 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
 
                 if (_IsCorrectSelection)
                 {
-                    foreach (Word.Bookmark bmk in this._ObjWordApplication.Selection.Bookmarks)
+                    // A copy is walked, so that the deletions skip none.
+                    foreach (Word.Bookmark bmk in this._ObjWordApplication.Selection.Bookmarks.Cast<Word.Bookmark>().ToList())
                     {
                         if (bmk.Name.StartsWith(_TransConstants.CONST_DO_NOT_TRANSLATE))
                         {
@@ -2732,7 +2734,8 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                 if (_IsAlreadyDoNotTranslate)
                 {
                     Word.Selection _ObjSelection = _ObjWordApplication.Selection;
-                    foreach (Word.Bookmark _ObjBookMark in _ObjWordApplication.Selection.Bookmarks)
+                    // A copy is walked, so that the deletions skip none.
+                    foreach (Word.Bookmark _ObjBookMark in _ObjWordApplication.Selection.Bookmarks.Cast<Word.Bookmark>().ToList())
                     {
                         if (_ObjBookMark.Name.StartsWith(_TransConstants.CONST_DO_NOT_TRANSLATE))
                         {
@@ -4224,7 +4227,8 @@ namespace Talnolia.TransClient.AddIn.WordAddIn
                     bool _USDBookMarkWarning = false;
                     bool _IsDeleteBookmark = false;
 
-                    foreach (Word.Bookmark _ObjLocalBookMark in _ActiveDocument.Bookmarks)
+                    // A copy is walked, so that the deletions skip none.
+                    foreach (Word.Bookmark _ObjLocalBookMark in _ActiveDocument.Bookmarks.Cast<Word.Bookmark>().ToList())
                     {
                         if (_ObjLocalBookMark.Name.StartsWith(_TransConstants.CONST_DO_NOT_TRANSLATE) &&
                             _ObjLocalBookMark.Range.Text.Equals(_SearchText))

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime;
 using System.Resources;
 using System.Runtime.InteropServices;
@@ -189,8 +190,8 @@ namespace Talnolia.TransClient.Addin.Word
                 {
                     // The bookmark collection is walked a second time, because the first pass only
                     // counted matches. Each match has its highlight turned off and is then deleted
-                    // from the document by name.
-                    foreach (Bookmark bkms in WordApplication.Selection.Bookmarks)
+                    // from the document by name. A copy is walked, so that the deletions skip none.
+                    foreach (Bookmark bkms in WordApplication.Selection.Bookmarks.Cast<Bookmark>().ToList())
                     {
                         if (bkms.Name.StartsWith("Talnolia_DNT"))
                         {

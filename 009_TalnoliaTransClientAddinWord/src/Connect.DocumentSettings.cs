@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Extensibility;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
@@ -679,10 +680,10 @@ namespace Talnolia.TransClient.Addin.Word
 				}
 				else
 				{
-					// delete any bookmark in the document
+					// delete any bookmark in the document (a copy is walked, so that the deletions skip none)
 					if (foundLocalDNT)
 					{
-						foreach (Word.Bookmark pBookMark in pCurrentSelection.Bookmarks)
+						foreach (Word.Bookmark pBookMark in pCurrentSelection.Bookmarks.Cast<Word.Bookmark>().ToList())
 						{
 							if (pBookMark.Name.StartsWith("Talnolia_DNT"))
 							{

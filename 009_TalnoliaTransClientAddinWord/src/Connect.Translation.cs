@@ -794,7 +794,8 @@ namespace Talnolia.TransClient.Addin.Word
                 {
                     bool _DisplayAgain = false;
                     bool _DeleteBookMark = false;
-                    foreach (Microsoft.Office.Interop.Word.Bookmark lBookMark in _ActiveDocument.Bookmarks)
+                    // A copy is walked, so that the deletions skip none.
+                    foreach (Microsoft.Office.Interop.Word.Bookmark lBookMark in _ActiveDocument.Bookmarks.Cast<Microsoft.Office.Interop.Word.Bookmark>().ToList())
                     {
                         // Every do-not-translate bookmark whose text matches the trimmed selection
                         // is a candidate. The user is asked only once, and that answer is applied

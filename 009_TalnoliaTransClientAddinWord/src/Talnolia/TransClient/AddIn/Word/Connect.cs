@@ -3,6 +3,7 @@ namespace Talnolia.TransClient.AddIn.Word
 	using System;
 	using System.Collections;
 	using System.Diagnostics;
+	using System.Linq;
 	using System.IO;
 	using System.Windows.Forms;
 	using Extensibility; 
@@ -881,8 +882,9 @@ namespace Talnolia.TransClient.AddIn.Word
 				if(_StartRemoving)
 				{
 					// Highlight is cleared before the bookmark is deleted because the range is no
-					// longer reachable once the bookmark is gone.
-					foreach(Bookmark _BookMarkList in ((Microsoft.Office.Interop.Word._Application)WordApplication).Selection.Bookmarks)
+					// longer reachable once the bookmark is gone. A copy is walked, so that the
+					// deletions skip none.
+					foreach(Bookmark _BookMarkList in ((Microsoft.Office.Interop.Word._Application)WordApplication).Selection.Bookmarks.Cast<Bookmark>().ToList())
 					{
 						if(_BookMarkList.Name.StartsWith(_TransConstants.CONST_DO_NOT_TRANSLATE))
 						{
@@ -3071,7 +3073,8 @@ namespace Talnolia.TransClient.AddIn.Word
 				{
 					if(_BookMarkShift)
 					{
-						foreach(Bookmark _BookMarkList in((Microsoft.Office.Interop.Word._Application)WordApplication).Selection.Bookmarks)
+						// A copy is walked, so that the deletions skip none.
+						foreach(Bookmark _BookMarkList in((Microsoft.Office.Interop.Word._Application)WordApplication).Selection.Bookmarks.Cast<Bookmark>().ToList())
 						{
 							if(_BookMarkList.Name.StartsWith(_TransConstants.CONST_DO_NOT_TRANSLATE))
 							{
@@ -3978,7 +3981,8 @@ namespace Talnolia.TransClient.AddIn.Word
 					bool DuplicateFound=false;
 					bool DeleteCheck=false;
 
-					foreach(Bookmark _BookMark in ((Microsoft.Office.Interop.Word._Document)_ActiveDocument).Bookmarks)
+					// A copy is walked, so that the deletions skip none.
+					foreach(Bookmark _BookMark in ((Microsoft.Office.Interop.Word._Document)_ActiveDocument).Bookmarks.Cast<Bookmark>().ToList())
 					{
 						if(_BookMark.Name.StartsWith(_TransConstants.CONST_DO_NOT_TRANSLATE))
 						{
