@@ -505,7 +505,7 @@ namespace Talnolia.TransClient.Addin.Word
 
 		/// <summary>
 		/// Toggles the custom dictionary menu item between down and up. The toolbar button is shown
-		/// only in the down state, and the user setting follows the button's visibility.
+		/// only in the down state, and the user setting follows the item's state.
 		/// </summary>
 		private void _BtnEnableCustomDictionary_Click(CommandBarButton Btn, ref bool val)
 		{
@@ -540,27 +540,34 @@ namespace Talnolia.TransClient.Addin.Word
 						btn_CustomDictionary = (CommandBarButton)QualaVel.FindControl(MsoControlType.msoControlButton, missing, _BtnLoadFromCustomDictionaryTag, missing, true);
 					}
 
-					// Both buttons are used here without a null check. If either lookup failed,
-					// the outer catch logs the error and shows it to the user.
+					// The menu item is used without a null check. If its lookup failed, the outer
+					// catch logs the error and shows it to the user. The toolbar button, when
+					// there is one, follows the item's state.
 					if (btn_EnableCustomDictionary.State == MsoButtonState.msoButtonDown)
 					{
 						btn_EnableCustomDictionary.State = MsoButtonState.msoButtonUp;
-						btn_CustomDictionary.Visible = false;
+						if (btn_CustomDictionary != null)
+						{
+							btn_CustomDictionary.Visible = false;
+						}
 					}
 					else
 					{
 						if (btn_EnableCustomDictionary.State == MsoButtonState.msoButtonUp)
 						{
 							btn_EnableCustomDictionary.State = MsoButtonState.msoButtonDown;
-							btn_CustomDictionary.Visible = true;
+							if (btn_CustomDictionary != null)
+							{
+								btn_CustomDictionary.Visible = true;
+							}
 						}
 					}
 
-					// The setting is written only when it differs from the visibility, so an
+					// The setting is written only when it differs from the item's state, so an
 					// unchanged value is not assigned again.
-					if (_TransClientUser.EnableCustomDictionaryForWord != btn_CustomDictionary.Visible)
+					if (_TransClientUser.EnableCustomDictionaryForWord != (btn_EnableCustomDictionary.State == MsoButtonState.msoButtonDown))
 					{
-						_TransClientUser.EnableCustomDictionaryForWord = btn_CustomDictionary.Visible;
+						_TransClientUser.EnableCustomDictionaryForWord = (btn_EnableCustomDictionary.State == MsoButtonState.msoButtonDown);
 					}
 
 					// Each COM reference is released once and then set to null. The repeat inside

@@ -1264,21 +1264,28 @@ namespace Talnolia.TransClient.AddIn.Word
 					_Cbb2 = (CommandBarButton)_Bar2.FindControl(MsoControlType.msoControlButton,missing,_BtnLoadFromCustomDictionaryTag,missing,true);
 				}
 				// The menu item's pressed state is the source of truth: the toolbar button's
-				// visibility is switched to match and then stored in the user settings.
+				// visibility, when there is one, is switched to match, and the state is stored in
+				// the user settings.
 				if(_Cbb.State == MsoButtonState.msoButtonDown)
 				{
 					_Cbb.State =MsoButtonState.msoButtonUp;
-					_Cbb2.Visible=false;
+					if(_Cbb2 != null)
+					{
+						_Cbb2.Visible=false;
+					}
 				}
 				else if(_Cbb.State == MsoButtonState.msoButtonUp)
 				{
 					_Cbb.State =MsoButtonState.msoButtonDown;
-					_Cbb2.Visible=true;
+					if(_Cbb2 != null)
+					{
+						_Cbb2.Visible=true;
+					}
 				}
 				// The setting is written only on change, to avoid rewriting it on every click.
-				if(_ObjUserClass.EnableCustomDictionaryForWord != _Cbb2.Visible)
+				if(_ObjUserClass.EnableCustomDictionaryForWord != (_Cbb.State == MsoButtonState.msoButtonDown))
 				{
-					_ObjUserClass.EnableCustomDictionaryForWord=_Cbb2.Visible;
+					_ObjUserClass.EnableCustomDictionaryForWord=(_Cbb.State == MsoButtonState.msoButtonDown);
 				}
 			}
 			catch (System.Exception ex)
