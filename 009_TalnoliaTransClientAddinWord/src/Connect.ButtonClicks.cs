@@ -781,11 +781,14 @@ namespace Talnolia.TransClient.Addin.Word
 						btn_DetectLanguage = (CommandBarButton)QualaVel.FindControl(MsoControlType.msoControlButton, missing, _BtnDetectLanguageTag, missing, true);
 					}
 
-					// Both buttons are used without a null check. A failed lookup ends in the
-					// outer catch.
+					// The menu item is used without a null check. A failed lookup ends in the
+					// outer catch. The toolbar button, when there is one, follows its state.
 					if (btn_EnableDetectLanguage.State == MsoButtonState.msoButtonDown)
 					{
-						btn_DetectLanguage.Visible = false;
+						if (btn_DetectLanguage != null)
+						{
+							btn_DetectLanguage.Visible = false;
+						}
 						btn_EnableDetectLanguage.State = MsoButtonState.msoButtonUp;
 					}
 					else
@@ -793,13 +796,16 @@ namespace Talnolia.TransClient.Addin.Word
 						if (btn_EnableDetectLanguage.State == MsoButtonState.msoButtonUp)
 						{
 							btn_EnableDetectLanguage.State = MsoButtonState.msoButtonDown;
-							btn_DetectLanguage.Visible = true;
+							if (btn_DetectLanguage != null)
+							{
+								btn_DetectLanguage.Visible = true;
+							}
 						}
 					}
 
-					if (_TransClientUser.EnableDetectLanguageForWord != btn_DetectLanguage.Visible)
+					if (_TransClientUser.EnableDetectLanguageForWord != (btn_EnableDetectLanguage.State == MsoButtonState.msoButtonDown))
 					{
-						_TransClientUser.EnableDetectLanguageForWord = btn_DetectLanguage.Visible;
+						_TransClientUser.EnableDetectLanguageForWord = (btn_EnableDetectLanguage.State == MsoButtonState.msoButtonDown);
 					}
 
 					// Each reference is released once, and the finally repeat only acts if that

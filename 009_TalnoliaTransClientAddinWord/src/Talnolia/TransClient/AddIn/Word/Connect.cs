@@ -1321,17 +1321,23 @@ namespace Talnolia.TransClient.AddIn.Word
 				// button.
 				if(_Cbb.State == MsoButtonState.msoButtonDown)
 				{
-					_Cbb2.Visible=false;
+					if(_Cbb2 != null)
+					{
+						_Cbb2.Visible=false;
+					}
 					_Cbb.State =MsoButtonState.msoButtonUp;
 				}
 				else if(_Cbb.State == MsoButtonState.msoButtonUp)
 				{
 					_Cbb.State =MsoButtonState.msoButtonDown;
-					_Cbb2.Visible=true;
+					if(_Cbb2 != null)
+					{
+						_Cbb2.Visible=true;
+					}
 				}
-				if(_ObjUserClass.EnableDetectLanguageForWord != _Cbb2.Visible)
+				if(_ObjUserClass.EnableDetectLanguageForWord != (_Cbb.State == MsoButtonState.msoButtonDown))
 				{
-					_ObjUserClass.EnableDetectLanguageForWord=_Cbb2.Visible;
+					_ObjUserClass.EnableDetectLanguageForWord=(_Cbb.State == MsoButtonState.msoButtonDown);
 				}
 			}
 			catch (System.Exception ex)
