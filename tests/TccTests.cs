@@ -243,5 +243,45 @@ namespace Talnolia.Tests
 				Assert.True(ProductUser.Field<bool>(form, "_Exit"));
 			}
 		}
+
+		/// <summary>
+		/// TCC's translation properties, opened with a stored target that the stored source doesn't offer (so no target
+		/// is shown): Save stores the other settings and says so.
+		/// </summary>
+		[Fact]
+		public void PropertiesAreSavedWhenNoTargetIsShown()
+		{
+			using (ProductUser user = new ProductUser("tcc-props", EProductType.PRO))
+			{
+				CTransClientUser preferences = new CTransClientUser(user.Email);
+				preferences.SourceLanguageForTCC = "0x0416";
+				preferences.TargetLanguageForTCC = "0x040C";
+				preferences.MultiModeTranslationForTCC = false;
+				string message = null;
+				FormsThread.Invoke(() =>
+				{
+					System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
+					watch.Tick += delegate
+					{
+						foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+						{
+							if (open.GetType().Name.Contains("MessageBox"))
+							{
+								message = ProductUser.Answer(open, "OK");
+							}
+						}
+					};
+					watch.Start();
+					frmTranslationProperties form = new frmTranslationProperties();
+					form.Show();
+					ProductUser.Field<CheckBox>(form, "chkAAT").Checked = true;
+					ProductUser.Field<Button>(form, "btnSave").PerformClick();
+					form.Dispose();
+					watch.Dispose();
+				});
+				Assert.Equal("TCC properties saved successfully", message);
+				Assert.True(new CTransClientUser(user.Email).MultiModeTranslationForTCC);
+			}
+		}
 	}
 }

@@ -283,7 +283,12 @@ namespace Talnolia.TransClient.TCC
                 TransClientUser.UseTranslationServiceForTCC = (bool)btnService.Tag;
                 TransClientUser.MaximumSizeOfDocumentToBeTranslatedForTCC = Convert.ToInt32(nudSize.Value);
                 TransClientUser.SourceLanguageForTCC = cmbSL.SelectedValue.ToString();
-                TransClientUser.TargetLanguageForTCC = cmbTL.SelectedValue.ToString();
+                // No target is shown after the "0" source, or when the stored target is not one of the
+                // source's; the stored target is kept then.
+                if (cmbTL.SelectedValue != null)
+                {
+                    TransClientUser.TargetLanguageForTCC = cmbTL.SelectedValue.ToString();
+                }
                 if (cmbFormality.SelectedValue.ToString() == "1")
                 {
                     TransClientUser.FormalityForTCC = true;
