@@ -176,6 +176,35 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>
+		/// The job worker of TCC's newer main window: a document that can't be packed for upload (gone since it was
+		/// added) is marked in error with the packer's own message.
+		/// </summary>
+		[Fact]
+		public void DocumentThatCannotBePackedIsMarkedWithWhy()
+		{
+			using (ProductUser user = new ProductUser("tcc-pack", EProductType.PRO))
+			{
+				string letter = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".doc");
+				string reported = null;
+				FormsThread.Invoke(() =>
+				{
+					frmTCCMain form = new frmTCCMain(false);
+					System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true };
+					worker.ProgressChanged += (sender, e) =>
+					{
+						Type job = e.UserState.GetType();
+						reported = job.GetProperty("Status").GetValue(e.UserState, null) + " " + job.GetProperty("ErrorText").GetValue(e.UserState, null);
+					};
+					CTranslationOptions options = new CTranslationOptions { FileName = letter, FileIndex = 1 };
+					typeof(frmTCCMain).GetMethod("bkJobWorker_DoWork", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(form, new object[] { worker, new System.ComponentModel.DoWorkEventArgs(new System.Collections.ArrayList { options }) });
+					form.Dispose();
+				});
+				Assert.Equal("Error File not found", reported);
+			}
+		}
+
+		/// <summary>
 		/// A corporate user whom the web service does not know is told so and TCC stops there: the add-in request
 		/// queued for the user stays in the Request folder, unsent.
 		/// </summary>

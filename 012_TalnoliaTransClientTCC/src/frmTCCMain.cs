@@ -999,6 +999,7 @@ namespace Talnolia.TransClient.TCC
             }
             catch
             {
+                throw;
             }
             return strOutFileName;
         }
