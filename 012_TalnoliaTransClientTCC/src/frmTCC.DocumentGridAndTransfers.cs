@@ -751,7 +751,7 @@ namespace Talnolia.TransClient.TCC
             try
             {
                 string wWebServiceRequest = ConfigurationSettings.AppSettings["DownloadDictionaryURL"] +
-                    "?Email=" + LblLogOnUser.Text +
+                    "?Email=" + Uri.EscapeDataString(LblLogOnUser.Text) +
                     "&RequestType=8&localizationID=" + TransClientUser.LocalisationLanguageId.ToString() +
                     "&ProductType=" + TransClientUser.ProductType.ToString();
                 WebClient webClient = new WebClient();
