@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,8 @@ using System.Windows.Forms;
 using Talnolia.Common;
 using Talnolia.TransClient.Common;
 using Talnolia.TransClient.TCC;
+using Talnolia.TransClient.TCCCommon;
+using Talnolia.TransClient.TCCDP;
 using Xunit;
 
 namespace Talnolia.Tests
@@ -310,6 +313,46 @@ namespace Talnolia.Tests
 				});
 				Assert.Equal("TCC properties saved successfully", message);
 				Assert.True(new CTransClientUser(user.Email).MultiModeTranslationForTCC);
+			}
+		}
+
+		/// <summary>
+		/// A light user whose address has a plus sign and an ampersand gets, at the download timer, the dictionary that
+		/// TCCDP compiled for it on the server.
+		/// </summary>
+		[Fact]
+		public void LightUserWithAPlusAndAnAmpersandInTheAddressDownloadsItsDictionary()
+		{
+			using (ProductUser user = new ProductUser("tcc&light+dict", EProductType.LIGHT))
+			{
+				TCCConfig.CompilationURL = _Server.BaseUrl + "TCCCompilation";
+				TCCConfig.CompilationStatusURL = _Server.BaseUrl + "TCCCompilationStatus";
+				Assert.Equal("Dictionary compilation completed", TccdpTests.Run(CTCCDPUtils.DPJob.CompileDict));
+				// The download URL points at this test's server: set in the settings Mono has loaded.
+				object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+				((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings
+					.Add("DownloadDictionaryURL", _Server.BaseUrl + "DownloadDictionaryURL");
+				string message = null;
+				FormsThread.Invoke(() =>
+				{
+					System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
+					watch.Tick += delegate
+					{
+						foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+						{
+							if (open.GetType().Name.Contains("MessageBox"))
+							{
+								message = ProductUser.Answer(open, "OK");
+							}
+						}
+					};
+					watch.Start();
+					frmTCC form = new frmTCC(true);
+					typeof(frmTCC).GetMethod("timerDictionaryDownloadInterval_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+					form.Dispose();
+					watch.Dispose();
+				});
+				Assert.Equal("Your user dictionary has been downloaded.", message);
 			}
 		}
 	}

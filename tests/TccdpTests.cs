@@ -50,7 +50,7 @@ namespace Talnolia.Tests
 		}
 
 		/// <summary>Shows the form for the job until it shows its OK button (the job has ended); returns the status line.</summary>
-		private static string Run(CTCCDPUtils.DPJob pJob)
+		internal static string Run(CTCCDPUtils.DPJob pJob)
 		{
 			string status = null;
 			ManualResetEvent done = new ManualResetEvent(false);
