@@ -51,12 +51,13 @@ namespace Talnolia.Tests
 		/// The add-in path: a request the Word add-in queues in the Request folder is sent by TCC at its start ("Silent",
 		/// as the add-ins start it), translated, fetched and saved next to the document; one whose document is gone is
 		/// dropped. TCC runs as its own program from a
-		/// copy whose app.config points at this test's server.
+		/// copy whose app.config points at this test's server. The user's address has a plus sign, which the status
+		/// requests carry as written.
 		/// </summary>
 		[Fact]
 		public void AddInRequestIsSentTranslatedAndFetched()
 		{
-			using (ProductUser user = new ProductUser("tcc", EProductType.PRO))
+			using (ProductUser user = new ProductUser("tcc+status", EProductType.PRO))
 			{
 				string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 				Directory.CreateDirectory(folder);

@@ -565,7 +565,7 @@ namespace Talnolia.TransClient.TCC
 				// skipped entirely, but the download step below still runs.
 				if(this._lAllowLoad)
 				{
-					strWeb=ConfigurationSettings.AppSettings["GetStatusURL"]+"?EMail="+((System.Windows.Forms.Control)this.LblLogOnUser).Text.ToString()+"&LocalisationId="+this.TransClientUser.LocalisationLanguageId.ToString();
+					strWeb=ConfigurationSettings.AppSettings["GetStatusURL"]+"?EMail="+Uri.EscapeDataString(((System.Windows.Forms.Control)this.LblLogOnUser).Text)+"&LocalisationId="+this.TransClientUser.LocalisationLanguageId.ToString();
 					myWebRequest = System.Net.WebRequest.Create(strWeb);
 					myProxy = new System.Net.WebProxy();
 					myProxy = (System.Net.WebProxy)myWebRequest.Proxy;

@@ -819,7 +819,7 @@ namespace Talnolia.TransClient.TCC
         {
             try
             {
-                string url = ConfigurationSettings.AppSettings["GetStatusURL"] + "?EMail=" + LblLogOnUser.Text.ToString();
+                string url = ConfigurationSettings.AppSettings["GetStatusURL"] + "?EMail=" + Uri.EscapeDataString(LblLogOnUser.Text);
                 WebRequest request = WebRequest.Create(url);
                 WebProxy wProxy = new WebProxy();
                 wProxy = (WebProxy)request.Proxy;

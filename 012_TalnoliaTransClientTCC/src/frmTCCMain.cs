@@ -354,7 +354,7 @@ namespace Talnolia.TransClient.TCC
             XmlDocument doc = new XmlDocument();
             try
             {
-                string strURL = TCCConfig.GetStatusURL + "?EMail=" + TCCUser.TransClientUser.EmailAddress + "&LocalisationId=" + TCCUser.TransClientUser.LocalisationLanguageId.ToString();
+                string strURL = TCCConfig.GetStatusURL + "?EMail=" + Uri.EscapeDataString(TCCUser.TransClientUser.EmailAddress) + "&LocalisationId=" + TCCUser.TransClientUser.LocalisationLanguageId.ToString();
                 strURL += "&V=2&Q=" + strQueues;
 
                 HttpWebRequest wrq = (HttpWebRequest)WebRequest.Create(strURL);

@@ -777,7 +777,7 @@ namespace Talnolia.TransClient.TCCCB
             {
                 // Queue ids go in the Q parameter; the reply's root element lists one child per
                 // queue, each with QueueId and Status attributes.
-                string strURL = TCCConfig.GetStatusURL + "?EMail=" + TCCUser.TransClientUser.EmailAddress + "&LocalisationId=" + TCCUser.TransClientUser.LocalisationLanguageId.ToString();
+                string strURL = TCCConfig.GetStatusURL + "?EMail=" + Uri.EscapeDataString(TCCUser.TransClientUser.EmailAddress) + "&LocalisationId=" + TCCUser.TransClientUser.LocalisationLanguageId.ToString();
 
                 strURL = strURL + "&V=2" + "&Q=" + strQueues;
                 HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(strURL);
