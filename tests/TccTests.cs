@@ -277,6 +277,30 @@ namespace Talnolia.Tests
 			}
 		}
 
+		/// <summary>Runs pJob on the forms thread, answering OK to each message box it shows; returns the last one's text.</summary>
+		private static string Answering(Action pJob)
+		{
+			string message = null;
+			FormsThread.Invoke(() =>
+			{
+				System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
+				watch.Tick += delegate
+				{
+					foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+					{
+						if (open.GetType().Name.Contains("MessageBox"))
+						{
+							message = ProductUser.Answer(open, "OK");
+						}
+					}
+				};
+				watch.Start();
+				pJob();
+				watch.Dispose();
+			});
+			return message;
+		}
+
 		/// <summary>
 		/// TCC's translation properties, opened with a stored target that the stored source doesn't offer (so no target
 		/// is shown): Save stores the other settings and says so.
@@ -290,27 +314,13 @@ namespace Talnolia.Tests
 				preferences.SourceLanguageForTCC = "0x0416";
 				preferences.TargetLanguageForTCC = "0x040C";
 				preferences.MultiModeTranslationForTCC = false;
-				string message = null;
-				FormsThread.Invoke(() =>
+				string message = Answering(() =>
 				{
-					System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
-					watch.Tick += delegate
-					{
-						foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
-						{
-							if (open.GetType().Name.Contains("MessageBox"))
-							{
-								message = ProductUser.Answer(open, "OK");
-							}
-						}
-					};
-					watch.Start();
 					frmTranslationProperties form = new frmTranslationProperties();
 					form.Show();
 					ProductUser.Field<CheckBox>(form, "chkAAT").Checked = true;
 					ProductUser.Field<Button>(form, "btnSave").PerformClick();
 					form.Dispose();
-					watch.Dispose();
 				});
 				Assert.Equal("TCC properties saved successfully", message);
 				Assert.True(new CTransClientUser(user.Email).MultiModeTranslationForTCC);
@@ -333,25 +343,11 @@ namespace Talnolia.Tests
 				object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 				((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings
 					.Add("DownloadDictionaryURL", _Server.BaseUrl + "DownloadDictionaryURL");
-				string message = null;
-				FormsThread.Invoke(() =>
+				string message = Answering(() =>
 				{
-					System.Windows.Forms.Timer watch = new System.Windows.Forms.Timer { Interval = 100 };
-					watch.Tick += delegate
-					{
-						foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
-						{
-							if (open.GetType().Name.Contains("MessageBox"))
-							{
-								message = ProductUser.Answer(open, "OK");
-							}
-						}
-					};
-					watch.Start();
 					frmTCC form = new frmTCC(true);
 					typeof(frmTCC).GetMethod("timerDictionaryDownloadInterval_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
 					form.Dispose();
-					watch.Dispose();
 				});
 				Assert.Equal("Your user dictionary has been downloaded.", message);
 			}
