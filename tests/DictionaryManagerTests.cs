@@ -32,31 +32,20 @@ namespace Talnolia.Tests
 		public DictionaryManagerTests(ServerFixture pServer)
 		{
 			Directory.SetCurrentDirectory(Path.Combine(CTransRegistry.GetDirectoryNameFromRegistry(), "DM"));
-			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Talnolia"))
-			{
-				_PreviousUser = key.GetValue("EMailAddress");
-			}
-			UseProUser(_Email);
-			// The compilation URLs point at this test's server, polled every 0.1 s: set in the settings Mono has loaded
-			// (its RefreshSection does not reload them).
-			object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			KeyValueConfigurationCollection settings = ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
-			settings["CompilationURL"].Value = pServer.BaseUrl + "CompilationURL";
-			settings["CompilationStatusURL"].Value = pServer.BaseUrl + "CompilationStatusURL";
-			settings["CSPingInterval"].Value = "100";
-		}
-
-		/// <summary>Makes pEmail a Pro user through the user store and the current user.</summary>
-		private static void UseProUser(string pEmail)
-		{
 			int errorId = 0;
 			string errorMessage = "";
 			Stream reply = new CTransXMLPacker().CreateActivationResponse(true, EProductType.PRO, 0, 0, "", DateTime.Now.AddDays(-3));
-			Assert.True(new CTransClientUser(pEmail).ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
+			Assert.True(new CTransClientUser(_Email).ApplyActivationReply(reply, "CODE", ref errorId, ref errorMessage));
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Talnolia"))
 			{
-				key.SetValue("EMailAddress", pEmail);
+				_PreviousUser = key.GetValue("EMailAddress");
+				key.SetValue("EMailAddress", _Email);
 			}
+			// The compilation URLs point at this test's server, polled every 0.1 s: set in the settings Mono has loaded.
+			KeyValueConfigurationCollection settings = ServerFixture.LoadedAppSettings();
+			settings["CompilationURL"].Value = pServer.BaseUrl + "CompilationURL";
+			settings["CompilationStatusURL"].Value = pServer.BaseUrl + "CompilationStatusURL";
+			settings["CSPingInterval"].Value = "100";
 		}
 
 		public void Dispose()
@@ -289,9 +278,10 @@ namespace Talnolia.Tests
 		[Fact]
 		public void CompileSendsTheDictionaryOfAnAddressWithAnApostrophe()
 		{
-			string email = "o'" + _Email;
-			UseProUser(email);
-			Compile(email);
+			using (ProductUser user = new ProductUser("o'dm", EProductType.PRO))
+			{
+				Compile(user.Email);
+			}
 		}
 
 		private void Compile(string pEmail)

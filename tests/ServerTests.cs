@@ -42,6 +42,16 @@ namespace Talnolia.Tests
 			return Process.Start(start);
 		}
 
+		/// <summary>
+		/// The app settings Mono has loaded for the test process (its RefreshSection does not reload them), so that a
+		/// test can point a program's URLs at its server.
+		/// </summary>
+		public static System.Configuration.KeyValueConfigurationCollection LoadedAppSettings()
+		{
+			object system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			return ((System.Configuration.Configuration)system.GetType().GetProperty("Configuration", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+		}
+
 		public ServerFixture()
 		{
 			string exe = Path.Combine(RepoFolder(), "stubs/TranslationServer/bin/Debug/TranslationServer.exe");

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -340,9 +339,7 @@ namespace Talnolia.Tests
 				TCCConfig.CompilationStatusURL = _Server.BaseUrl + "TCCCompilationStatus";
 				Assert.Equal("Dictionary compilation completed", TccdpTests.Run(CTCCDPUtils.DPJob.CompileDict));
 				// The download URL points at this test's server: set in the settings Mono has loaded.
-				object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-				((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings
-					.Add("DownloadDictionaryURL", _Server.BaseUrl + "DownloadDictionaryURL");
+				ServerFixture.LoadedAppSettings().Add("DownloadDictionaryURL", _Server.BaseUrl + "DownloadDictionaryURL");
 				string message = Answering(() =>
 				{
 					frmTCC form = new frmTCC(true);
